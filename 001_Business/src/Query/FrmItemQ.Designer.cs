@@ -1,0 +1,190 @@
+namespace Business.Query
+{
+    partial class FrmItemQ
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.groupBox1 = new System.Windows.Forms.GroupBox();
+            this.lblNo = new System.Windows.Forms.Label();
+            this.txtNo = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.lblYear = new System.Windows.Forms.Label();
+            this.txtYear = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.gtBSelect = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.radiobyLicNo = new System.Windows.Forms.RadioButton();
+            this.radiobyProg = new System.Windows.Forms.RadioButton();
+            this.btnQuery = new System.Windows.Forms.Button();
+            this.AllcheckBox = new System.Windows.Forms.CheckBox();
+            this.groupBox1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // groupBox1
+            // 
+            this.groupBox1.Controls.Add(this.lblNo);
+            this.groupBox1.Controls.Add(this.txtNo);
+            this.groupBox1.Controls.Add(this.lblYear);
+            this.groupBox1.Controls.Add(this.txtYear);
+            this.groupBox1.Controls.Add(this.gtBSelect);
+            this.groupBox1.Controls.Add(this.radiobyLicNo);
+            this.groupBox1.Controls.Add(this.radiobyProg);
+            this.groupBox1.Location = new System.Drawing.Point(0, 0);
+            this.groupBox1.Name = "groupBox1";
+            this.groupBox1.Size = new System.Drawing.Size(393, 79);
+            this.groupBox1.TabIndex = 1;
+            this.groupBox1.TabStop = false;
+            // 
+            // lblNo
+            // 
+            this.lblNo.AutoSize = true;
+            this.lblNo.Location = new System.Drawing.Point(272, 55);
+            this.lblNo.Name = "lblNo";
+            this.lblNo.Size = new System.Drawing.Size(17, 12);
+            this.lblNo.TabIndex = 23;
+            this.lblNo.Text = "号";
+            // 
+            // txtNo
+            // 
+            this.txtNo.ImeMode = System.Windows.Forms.ImeMode.Off;
+            this.txtNo.Location = new System.Drawing.Point(195, 51);
+            this.txtNo.Name = "txtNo";
+            this.txtNo.Numeric = true;
+            this.txtNo.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.txtNo.Size = new System.Drawing.Size(71, 21);
+            this.txtNo.TabIndex = 22;
+            // 
+            // lblYear
+            // 
+            this.lblYear.AutoSize = true;
+            this.lblYear.Location = new System.Drawing.Point(172, 55);
+            this.lblYear.Name = "lblYear";
+            this.lblYear.Size = new System.Drawing.Size(17, 12);
+            this.lblYear.TabIndex = 21;
+            this.lblYear.Text = "年";
+            // 
+            // txtYear
+            // 
+            this.txtYear.ImeMode = System.Windows.Forms.ImeMode.Off;
+            this.txtYear.Location = new System.Drawing.Point(98, 50);
+            this.txtYear.Name = "txtYear";
+            this.txtYear.Numeric = true;
+            this.txtYear.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.txtYear.Size = new System.Drawing.Size(71, 21);
+            this.txtYear.TabIndex = 20;
+            // 
+            // gtBSelect
+            // 
+            this.gtBSelect.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
+            this.gtBSelect.DropDownGridWidth = 192;
+            this.gtBSelect.Filter = null;
+            this.gtBSelect.FilterHeader = null;
+            this.gtBSelect.Location = new System.Drawing.Point(98, 23);
+            this.gtBSelect.MaxDropDownItems = 8;
+            this.gtBSelect.MaxLength = 32767;
+            this.gtBSelect.MessageBlocked = false;
+            this.gtBSelect.Multiline = false;
+            this.gtBSelect.Name = "gtBSelect";
+            this.gtBSelect.Numeric = false;
+            this.gtBSelect.NumericType = default(Agile.WinForm.GarveVik.Windows.Forms.NumericType);
+            this.gtBSelect.ReadOnly = true;
+            this.gtBSelect.SelectionLength = 0;
+            this.gtBSelect.SelectionStart = 0;
+            this.gtBSelect.Size = new System.Drawing.Size(281, 21);
+            this.gtBSelect.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Button;
+            this.gtBSelect.TabIndex = 13;
+            this.gtBSelect.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
+            this.gtBSelect.ButtonClick += new System.EventHandler(this.gtBSelect_ButtonClick);
+            // 
+            // radiobyLicNo
+            // 
+            this.radiobyLicNo.AutoSize = true;
+            this.radiobyLicNo.Location = new System.Drawing.Point(23, 51);
+            this.radiobyLicNo.Name = "radiobyLicNo";
+            this.radiobyLicNo.Size = new System.Drawing.Size(71, 16);
+            this.radiobyLicNo.TabIndex = 11;
+            this.radiobyLicNo.TabStop = true;
+            this.radiobyLicNo.Text = "按许可证";
+            this.radiobyLicNo.UseVisualStyleBackColor = true;
+            // 
+            // radiobyProg
+            // 
+            this.radiobyProg.AutoSize = true;
+            this.radiobyProg.Checked = true;
+            this.radiobyProg.Location = new System.Drawing.Point(25, 24);
+            this.radiobyProg.Name = "radiobyProg";
+            this.radiobyProg.Size = new System.Drawing.Size(59, 16);
+            this.radiobyProg.TabIndex = 10;
+            this.radiobyProg.TabStop = true;
+            this.radiobyProg.Text = "按项目";
+            this.radiobyProg.UseVisualStyleBackColor = true;
+            // 
+            // btnQuery
+            // 
+            this.btnQuery.Location = new System.Drawing.Point(326, 85);
+            this.btnQuery.Name = "btnQuery";
+            this.btnQuery.Size = new System.Drawing.Size(55, 23);
+            this.btnQuery.TabIndex = 3;
+            this.btnQuery.Text = "查询";
+            this.btnQuery.UseVisualStyleBackColor = true;
+            this.btnQuery.Click += new System.EventHandler(this.btnQuery_Click);
+            // 
+            // AllcheckBox
+            // 
+            this.AllcheckBox.AutoSize = true;
+            this.AllcheckBox.Checked = true;
+            this.AllcheckBox.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.AllcheckBox.Location = new System.Drawing.Point(10, 87);
+            this.AllcheckBox.Name = "AllcheckBox";
+            this.AllcheckBox.Size = new System.Drawing.Size(72, 16);
+            this.AllcheckBox.TabIndex = 4;
+            this.AllcheckBox.Text = "使用条件";
+            this.AllcheckBox.UseVisualStyleBackColor = true;
+            // 
+            // FrmItemQ
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(393, 112);
+            this.Controls.Add(this.AllcheckBox);
+            this.Controls.Add(this.btnQuery);
+            this.Controls.Add(this.groupBox1);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "FrmItemQ";
+            this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.Text = "查询条件";
+            this.Load += new System.EventHandler(this.FrmItemQ_Load);
+            this.groupBox1.ResumeLayout(false);
+            this.groupBox1.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.RadioButton radiobyLicNo;
+        private System.Windows.Forms.RadioButton radiobyProg;
+        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox gtBSelect;
+        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtYear;
+        private System.Windows.Forms.Label lblNo;
+        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtNo;
+        private System.Windows.Forms.Label lblYear;
+        private System.Windows.Forms.Button btnQuery;
+        private System.Windows.Forms.CheckBox AllcheckBox;
+    }
+}

@@ -1,0 +1,7 @@
+namespace GarveVik.WinFormCtl.Windows.Forms
+{
+    public enum BlankColumnZone
+    {
+        FixedList, DynamicList,
+    }
+}

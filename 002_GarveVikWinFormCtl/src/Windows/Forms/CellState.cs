@@ -1,0 +1,7 @@
+namespace GarveVik.WinFormCtl.Windows.Forms
+{
+    enum CellState
+    {
+        HighLighted, Selected, Unspecified
+    }
+}

@@ -1,0 +1,7 @@
+namespace GarveVik.WinFormCtl.Windows.Forms
+{
+    public enum CellZone
+    {
+        GridDynamic, GridFixed, GridIndex, GridTree, PageFooter, PageHeader, ReportHeader, ReportFooter,
+    }
+}

@@ -1,0 +1,7 @@
+namespace GarveVik.WinFormCtl.Windows.Forms
+{
+    public enum ColumnHeaderCaptionStyle
+    {
+        AlphabeticalCaption, CustomCaption, IndexicalCaption, None
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace GarveVik.WinFormCtl.Windows.Forms
+{
+    public enum NodeSpanType
+    {
+        ExpandCollapse, Footer, Index, DynamicList, FixedList, Tree, Unknown
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace GarveVik.WinFormCtl.Windows.Forms
+{
+    public enum NumericType
+    {
+        Decimal, Integer, PositiveInteger, Unspecified,
+    }
+}
