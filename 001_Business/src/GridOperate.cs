@@ -1,8 +1,8 @@
 using System;
 using System.Data;
 using System.Drawing;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Brinolor.Common;
 
 namespace Business
@@ -18,7 +18,7 @@ namespace Business
 		/// <param name="grid">DataGridView</param>
 		/// <param name="sColumnsName">列名字符串数组</param>
 		/// <param name="nColumnsWidth">列宽整形数组</param>
-        public static void SetColumsShow(ref Agile.WinForm.GarveVik.Windows.Forms.Grid grid, string[] sColumnsName, int[] nColumnsWidth, ControlDataType[] dataTypes, BindedControlType[] ctrlTypes, bool[] readOnly, bool[] isShow)
+        public static void SetColumsShow(ref GarveVik.WinFormCtl.Windows.Forms.Grid grid, string[] sColumnsName, int[] nColumnsWidth, ControlDataType[] dataTypes, BindedControlType[] ctrlTypes, bool[] readOnly, bool[] isShow)
 		{		
 			//定义序号列属性与显示属性
             ColumnHeaderField columnField = new ColumnHeaderField();
@@ -71,7 +71,7 @@ namespace Business
         /// <summary>
         /// Overload without visibility: every column is shown.
         /// </summary>
-        public static void SetColumsShow(ref Agile.WinForm.GarveVik.Windows.Forms.Grid grid, string[] sColumnsName, int[] nColumnsWidth, ControlDataType[] dataTypes, BindedControlType[] ctrlTypes, bool[] readOnly)
+        public static void SetColumsShow(ref GarveVik.WinFormCtl.Windows.Forms.Grid grid, string[] sColumnsName, int[] nColumnsWidth, ControlDataType[] dataTypes, BindedControlType[] ctrlTypes, bool[] readOnly)
         {
             SetColumsShow(ref grid, sColumnsName, nColumnsWidth, dataTypes, ctrlTypes, readOnly, null);
         }
@@ -79,7 +79,7 @@ namespace Business
         /// <summary>
         /// Overload without read-only flags: every column is read-only and shown.
         /// </summary>
-        public static void SetColumsShow(ref Agile.WinForm.GarveVik.Windows.Forms.Grid grid, string[] sColumnsName, int[] nColumnsWidth, ControlDataType[] dataTypes, BindedControlType[] ctrlTypes)
+        public static void SetColumsShow(ref GarveVik.WinFormCtl.Windows.Forms.Grid grid, string[] sColumnsName, int[] nColumnsWidth, ControlDataType[] dataTypes, BindedControlType[] ctrlTypes)
         {
             SetColumsShow(ref grid, sColumnsName, nColumnsWidth, dataTypes, ctrlTypes,null);
         }
@@ -90,7 +90,7 @@ namespace Business
 		/// <param name="grid">DataGridView</param>
 		/// <param name="sColumnsName">列名字符串数组</param>
 		/// <param name="nColumnsWidth">列宽整形数组</param>
-		public static void SetColumsShow(ref Agile.WinForm.GarveVik.Windows.Forms.Grid grid, string[] sColumnsName, int[] nColumnsWidth)
+		public static void SetColumsShow(ref GarveVik.WinFormCtl.Windows.Forms.Grid grid, string[] sColumnsName, int[] nColumnsWidth)
 		{
 			//定义序号列属性与显示属性
 			ColumnHeaderField columnField = new ColumnHeaderField();
@@ -122,7 +122,7 @@ namespace Business
 		/// <param name="grid">DataGridView</param>
 		/// <param name="sBindColums">绑定的字符串数组</param>
 		/// <param name="dt">数据表</param>
-		public static void FillGrid(ref Agile.WinForm.GarveVik.Windows.Forms.Grid grid, string[] sBindColums, DataTable dt)
+		public static void FillGrid(ref GarveVik.WinFormCtl.Windows.Forms.Grid grid, string[] sBindColums, DataTable dt)
 		{
             // Any rows already in the grid are removed first, so calling this again replaces the
             // contents instead of appending. When dt has no rows, the grid is simply left empty
@@ -189,7 +189,7 @@ namespace Business
 		/// <param name="grid">DataGridView</param>
 		/// <param name="colIndex">列序号数组</param>
 		/// <param name="Alignment">水平位置数组</param>
-		public static void SetGirdColHorizontal(ref Agile.WinForm.GarveVik.Windows.Forms.Grid grid, int[] colIndex, StringAlignment[] Alignment)
+		public static void SetGirdColHorizontal(ref GarveVik.WinFormCtl.Windows.Forms.Grid grid, int[] colIndex, StringAlignment[] Alignment)
 		{
 			for(int i=0;i<Alignment.GetLength(0);i++)
 			{
@@ -210,7 +210,7 @@ namespace Business
 		/// </summary>
 		/// <param name="grid">grid</param>
 		/// <param name="Alignment">水平位置数组</param>
-        public static void SetGirdColHorizontal(ref Agile.WinForm.GarveVik.Windows.Forms.Grid grid, StringAlignment[] Alignment)
+        public static void SetGirdColHorizontal(ref GarveVik.WinFormCtl.Windows.Forms.Grid grid, StringAlignment[] Alignment)
 		{
 			// Alignments are applied by position; when Alignment has fewer entries than there are
 			// columns, the remaining columns keep their current alignment.
@@ -230,7 +230,7 @@ namespace Business
 		/// 设置grid各列的显示位置,都以靠近方式显示
 		/// </summary>
 		/// <param name="grid">grid</param>
-        public static void SetGirdColHorizontal(ref Agile.WinForm.GarveVik.Windows.Forms.Grid grid)
+        public static void SetGirdColHorizontal(ref GarveVik.WinFormCtl.Windows.Forms.Grid grid)
 		{
 			for(int i=0;i<grid.Header.DynamicColumnHeaders[0].Fields.Count;i++)
 			{

@@ -1,5 +1,5 @@
 using System;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Brinolor.Common.MsgBox;
 
 namespace Business

@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 using Brinolor.DbLink;
 using Brinolor.Common.PanConvert;
 using Brinolor.Common.FilePath;
@@ -59,12 +59,12 @@ namespace Business.CheckAccept
 			this.gpboxTitle = new System.Windows.Forms.GroupBox();
 			this.lblProg = new System.Windows.Forms.Label();
 			this.lblAcceptType = new System.Windows.Forms.Label();
-			this.txtProgName = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+			this.txtProgName = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
 			this.cbAcceptType = new System.Windows.Forms.ComboBox();
 			this.gpboxDetail = new System.Windows.Forms.GroupBox();
 			this.label1 = new System.Windows.Forms.Label();
-			this.txtNCZZ = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
-			this.txtNCFZZ = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+			this.txtNCZZ = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
+			this.txtNCFZZ = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
 			this.lblNCFZZ = new System.Windows.Forms.Label();
 			this.lblNCZZ = new System.Windows.Forms.Label();
 			this.txtNorth = new System.Windows.Forms.TextBox();
@@ -146,12 +146,12 @@ namespace Business.CheckAccept
 			this.txtProgName.Multiline = false;
 			this.txtProgName.Name = "txtProgName";
 			this.txtProgName.Numeric = false;
-			this.txtProgName.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+			this.txtProgName.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
 			this.txtProgName.ReadOnly = true;
 			this.txtProgName.SelectionLength = 0;
 			this.txtProgName.SelectionStart = 0;
 			this.txtProgName.Size = new System.Drawing.Size(462, 20);
-			this.txtProgName.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Red;
+			this.txtProgName.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Red;
 			this.txtProgName.TabIndex = 1;
 			this.txtProgName.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.txtProgName.ButtonClick += new System.EventHandler(this.txtProgName_ButtonClick);
@@ -211,7 +211,7 @@ namespace Business.CheckAccept
 			this.txtNCZZ.Location = new System.Drawing.Point(121, 105);
 			this.txtNCZZ.Name = "txtNCZZ";
 			this.txtNCZZ.Numeric = true;
-			this.txtNCZZ.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+			this.txtNCZZ.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
 			this.txtNCZZ.Size = new System.Drawing.Size(174, 21);
 			this.txtNCZZ.TabIndex = 9;
 			// 
@@ -221,7 +221,7 @@ namespace Business.CheckAccept
 			this.txtNCFZZ.Location = new System.Drawing.Point(421, 105);
 			this.txtNCFZZ.Name = "txtNCFZZ";
 			this.txtNCFZZ.Numeric = true;
-			this.txtNCFZZ.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+			this.txtNCFZZ.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
 			this.txtNCFZZ.Size = new System.Drawing.Size(174, 21);
 			this.txtNCFZZ.TabIndex = 10;
 			// 
@@ -551,7 +551,7 @@ namespace Business.CheckAccept
 		/// updates it instead of adding a row, and the type and project pickers are disabled.
 		/// </summary>
 		private Common.DataStructure.Biz_AcceptItem.Biz_AcceptItemRow biz_AcceptItemRow;
-		private Agile.WinForm.GarveVik.Windows.Forms.Grid gridShow;
+		private GarveVik.WinFormCtl.Windows.Forms.Grid gridShow;
 
 		/// <summary>
 		/// 弹出项目选择窗口
@@ -1140,7 +1140,7 @@ namespace Business.CheckAccept
 		/// </summary>
 		private void BuildGrid()
 		{
-			this.gridShow = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+			this.gridShow = new GarveVik.WinFormCtl.Windows.Forms.Grid();
 			this.pnlMain.Controls.Add(gridShow);
 			gridShow.Dock = DockStyle.Fill;
 			gridShow.ShowColumnHeader = true;

@@ -15,7 +15,7 @@ namespace Business.CheckAccept
     [FunctionModule("验收受理", "FrmAcceptStart", "新建|修改|刷新|项目信息|导出|预览|打印|确认")]
     public partial class FrmAcceptStart : Form
     {
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridShow = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridShow = new GarveVik.WinFormCtl.Windows.Forms.Grid();
 
         public FrmAcceptStart()
         {
@@ -29,7 +29,7 @@ namespace Business.CheckAccept
         {
 
             // 创建列表
-            this.gridShow = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridShow = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             // The grid is added to the panel before it is docked, so Fill sizes it to the panel
             // under the toolbar.
             this.pnlMain.Controls.Add(this.gridShow);
@@ -46,25 +46,25 @@ namespace Business.CheckAccept
 
             string[] columnName = null;
             int[] columnWidth = null;
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] columnValueType = null;
-            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] columnEditType = null;
+            GarveVik.WinFormCtl.Shared.ControlDataType[] columnValueType = null;
+            GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] columnEditType = null;
 
             // 建立列头
             columnName = new string[] { "已受理但未处理项目", "收件日期", "许可证号", "收件人" };
             // A width of 0 keeps the receive-date column out of view while it stays in the grid.
             // The four arrays must stay the same length and in the same order as the column names.
             columnWidth = new int[] { 400, 0, 100, 100 };
-            columnValueType = new Agile.WinForm.GarveVik.Shared.ControlDataType[] {
-                        Agile.WinForm.GarveVik.Shared.ControlDataType.String,
-                        Agile.WinForm.GarveVik.Shared.ControlDataType.DateTime,
-                        Agile.WinForm.GarveVik.Shared.ControlDataType.String,
-                        Agile.WinForm.GarveVik.Shared.ControlDataType.String
+            columnValueType = new GarveVik.WinFormCtl.Shared.ControlDataType[] {
+                        GarveVik.WinFormCtl.Shared.ControlDataType.String,
+                        GarveVik.WinFormCtl.Shared.ControlDataType.DateTime,
+                        GarveVik.WinFormCtl.Shared.ControlDataType.String,
+                        GarveVik.WinFormCtl.Shared.ControlDataType.String
                     };
-            columnEditType = new Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] {
-                        Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.Label,
-                        Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.Label,
-                        Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.Label,
-                        Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.Label
+            columnEditType = new GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] {
+                        GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label,
+                        GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label,
+                        GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label,
+                        GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label
                     };
             GridOperate.SetColumsShow(ref this.gridShow, columnName, columnWidth, columnValueType, columnEditType);
             GridOperate.SetGirdColHorizontal(ref this.gridShow,
@@ -114,7 +114,7 @@ namespace Business.CheckAccept
                 // the loop below, not from the table.
                 GridOperate.FillGrid(ref this.gridShow, new string[] { "sFileName", "dDate", "", "sFilelistMan" }, dt);
 
-                foreach (Agile.WinForm.GarveVik.Windows.Forms.Node node in this.gridShow.View.Nodes)
+                foreach (GarveVik.WinFormCtl.Windows.Forms.Node node in this.gridShow.View.Nodes)
                 {
                     // Each node's Tag holds its source DataRow, and every handler below relies on
                     // that to read nid and nProgId.

@@ -30,7 +30,7 @@ namespace Business.CheckAccept
         private System.Windows.Forms.ComboBox cmbShouJian;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Button btnNext;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox gTBProgram;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox gTBProgram;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label1;
 
@@ -163,7 +163,7 @@ namespace Business.CheckAccept
             this.cmbShouJian = new System.Windows.Forms.ComboBox();
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnNext = new System.Windows.Forms.Button();
-            this.gTBProgram = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.gTBProgram = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -214,12 +214,12 @@ namespace Business.CheckAccept
             this.gTBProgram.Multiline = false;
             this.gTBProgram.Name = "gTBProgram";
             this.gTBProgram.Numeric = false;
-            this.gTBProgram.NumericType = default(Agile.WinForm.GarveVik.Windows.Forms.NumericType);
+            this.gTBProgram.NumericType = default(GarveVik.WinFormCtl.Windows.Forms.NumericType);
             this.gTBProgram.ReadOnly = true;
             this.gTBProgram.SelectionLength = 0;
             this.gTBProgram.SelectionStart = 0;
             this.gTBProgram.Size = new System.Drawing.Size(248, 21);
-            this.gTBProgram.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Button;
+            this.gTBProgram.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Button;
             this.gTBProgram.TabIndex = 9;
             this.gTBProgram.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.gTBProgram.ButtonClick += new System.EventHandler(this.gTBProgram_ButtonClick);

@@ -30,8 +30,8 @@ namespace Business.CheckAccept
         {
             this.gpboxDetail = new System.Windows.Forms.GroupBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.txtNCZZ = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
-            this.txtNCFZZ = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.txtNCZZ = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
+            this.txtNCFZZ = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.lblNCFZZ = new System.Windows.Forms.Label();
             this.lblNCZZ = new System.Windows.Forms.Label();
             this.txtNorth = new System.Windows.Forms.TextBox();
@@ -51,7 +51,7 @@ namespace Business.CheckAccept
             this.gpboxTitle = new System.Windows.Forms.GroupBox();
             this.lblProg = new System.Windows.Forms.Label();
             this.lblAcceptType = new System.Windows.Forms.Label();
-            this.txtProgName = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.txtProgName = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.cbAcceptType = new System.Windows.Forms.ComboBox();
             this.gpboxUpload = new System.Windows.Forms.GroupBox();
             this.bntpiclist = new System.Windows.Forms.Button();
@@ -116,7 +116,7 @@ namespace Business.CheckAccept
             this.txtNCZZ.Location = new System.Drawing.Point(116, 96);
             this.txtNCZZ.Name = "txtNCZZ";
             this.txtNCZZ.Numeric = true;
-            this.txtNCZZ.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.numeric;
+            this.txtNCZZ.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.numeric;
             this.txtNCZZ.Size = new System.Drawing.Size(148, 21);
             this.txtNCZZ.TabIndex = 9;
             // 
@@ -126,7 +126,7 @@ namespace Business.CheckAccept
             this.txtNCFZZ.Location = new System.Drawing.Point(399, 96);
             this.txtNCFZZ.Name = "txtNCFZZ";
             this.txtNCFZZ.Numeric = true;
-            this.txtNCFZZ.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.numeric;
+            this.txtNCFZZ.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.numeric;
             this.txtNCFZZ.Size = new System.Drawing.Size(174, 21);
             this.txtNCFZZ.TabIndex = 10;
             // 
@@ -305,12 +305,12 @@ namespace Business.CheckAccept
             this.txtProgName.Multiline = false;
             this.txtProgName.Name = "txtProgName";
             this.txtProgName.Numeric = false;
-            this.txtProgName.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.numeric;
+            this.txtProgName.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.numeric;
             this.txtProgName.ReadOnly = false;
             this.txtProgName.SelectionLength = 0;
             this.txtProgName.SelectionStart = 0;
             this.txtProgName.Size = new System.Drawing.Size(298, 20);
-            this.txtProgName.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.filter;
+            this.txtProgName.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.filter;
             this.txtProgName.TabIndex = 1;
             this.txtProgName.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             // 
@@ -498,8 +498,8 @@ namespace Business.CheckAccept
 
         private System.Windows.Forms.GroupBox gpboxDetail;
         private System.Windows.Forms.Label label1;
-        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtNCZZ;
-        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtNCFZZ;
+        private GarveVik.WinFormCtl.Windows.Forms.NumericTextBox txtNCZZ;
+        private GarveVik.WinFormCtl.Windows.Forms.NumericTextBox txtNCFZZ;
         private System.Windows.Forms.Label lblNCFZZ;
         private System.Windows.Forms.Label lblNCZZ;
         private System.Windows.Forms.TextBox txtNorth;
@@ -519,7 +519,7 @@ namespace Business.CheckAccept
         private System.Windows.Forms.GroupBox gpboxTitle;
         private System.Windows.Forms.Label lblProg;
         private System.Windows.Forms.Label lblAcceptType;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox txtProgName;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox txtProgName;
         private System.Windows.Forms.ComboBox cbAcceptType;
         private System.Windows.Forms.GroupBox gpboxUpload;
         private System.Windows.Forms.Button bntAdd;

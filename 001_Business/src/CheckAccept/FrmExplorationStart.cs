@@ -8,8 +8,8 @@ using Brinolor.DbLink;
 
 
 using Brinolor.Common.RightManage;
-using Agile.WinForm.GarveVik.Windows.Forms; 
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms; 
+using GarveVik.WinFormCtl.Shared;
 using Brinolor.Common.MsgBox;
 using Business.ListForms;
 namespace Business.CheckAccept

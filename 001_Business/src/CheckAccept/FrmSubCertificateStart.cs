@@ -12,7 +12,7 @@ using SConfig = Brinolor.Common.Config;
 using Agile.Common;
 using Agile.Config.BizConfig;
 using Agile.DbLink;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 
 using Common.Components;
 

@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using System.Drawing;
 
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 
 
 using Brinolor.Common.RightManage;
@@ -23,7 +23,7 @@ namespace Business.HouseBreaking
 		private System.Windows.Forms.ToolStripButton tSBtnDelete;
 		private System.Windows.Forms.ToolStripButton tSBtnRefresh;
 		private System.ComponentModel.IContainer components = null;
-		private Agile.WinForm.GarveVik.Windows.Forms.Grid gridConstructDynamicCheck;
+		private GarveVik.WinFormCtl.Windows.Forms.Grid gridConstructDynamicCheck;
 		private System.Windows.Forms.ToolStripButton tSBtnWord;
 		private System.Windows.Forms.ToolStripButton tSBtnPreview;
 		private System.Windows.Forms.ToolStripButton tSBtnQuery;
@@ -66,7 +66,7 @@ namespace Business.HouseBreaking
             this.tSBtnQuery = new System.Windows.Forms.ToolStripButton();
             this.tSBtnPreview = new System.Windows.Forms.ToolStripButton();
             this.tSBtnWord = new System.Windows.Forms.ToolStripButton();
-            this.gridConstructDynamicCheck = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridConstructDynamicCheck = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.toolBar.SuspendLayout();
@@ -201,7 +201,7 @@ namespace Business.HouseBreaking
             this.gridConstructDynamicCheck.Name = "gridConstructDynamicCheck";
             this.gridConstructDynamicCheck.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridConstructDynamicCheck.NodeFieldTextBoxMultiline = false;
-            this.gridConstructDynamicCheck.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Default;
+            this.gridConstructDynamicCheck.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Default;
             this.gridConstructDynamicCheck.NodeHeight = 19F;
             this.gridConstructDynamicCheck.NodeIndent = 18;
             this.gridConstructDynamicCheck.PathSeperator = "/";
@@ -215,7 +215,7 @@ namespace Business.HouseBreaking
             this.gridConstructDynamicCheck.ShowVScrollBar = false;
             this.gridConstructDynamicCheck.Size = new System.Drawing.Size(602, 390);
             this.gridConstructDynamicCheck.TabIndex = 2;
-            this.gridConstructDynamicCheck.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.Auto;
+            this.gridConstructDynamicCheck.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.Auto;
             // 
             // toolStripSeparator1
             // 
@@ -392,7 +392,7 @@ namespace Business.HouseBreaking
 		{
 			string[] gridFieldsName=new string[]{"信息Id","项目名称","施工单位","检查时间","巡查员"};
 			int[] fieldWidths=new int[]{0, 288, 252, 80,130};
-			Agile.WinForm.GarveVik.Shared.ControlDataType[] dataType=new Agile.WinForm.GarveVik.Shared.ControlDataType[]{Agile.WinForm.GarveVik.Shared.ControlDataType.PlainText,Agile.WinForm.GarveVik.Shared.ControlDataType.PlainText,Agile.WinForm.GarveVik.Shared.ControlDataType.PlainText,Agile.WinForm.GarveVik.Shared.ControlDataType.DateTime,Agile.WinForm.GarveVik.Shared.ControlDataType.PlainText};
+			GarveVik.WinFormCtl.Shared.ControlDataType[] dataType=new GarveVik.WinFormCtl.Shared.ControlDataType[]{GarveVik.WinFormCtl.Shared.ControlDataType.PlainText,GarveVik.WinFormCtl.Shared.ControlDataType.PlainText,GarveVik.WinFormCtl.Shared.ControlDataType.PlainText,GarveVik.WinFormCtl.Shared.ControlDataType.DateTime,GarveVik.WinFormCtl.Shared.ControlDataType.PlainText};
 			bool[] fieldLocks=new bool[]{false, true,true,true,true};
 			Business.GridOperate.SetColumsShow(ref this.gridConstructDynamicCheck,gridFieldsName,fieldWidths,dataType,null,null,fieldLocks);
 		}

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 using Common.DataStructure;
@@ -250,7 +250,7 @@ namespace Business.HouseBreaking
             this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
             this.tSBtnRefresh = new System.Windows.Forms.ToolStripButton();
             this.tSBtnPonits = new System.Windows.Forms.ToolStripButton();
-            this.gridConstructOrga = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridConstructOrga = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.tSBtnPersons = new System.Windows.Forms.ToolStripButton();
             this.tSBtnPoints = new System.Windows.Forms.ToolStripButton();
@@ -358,7 +358,7 @@ namespace Business.HouseBreaking
             this.gridConstructOrga.Name = "gridConstructOrga";
             this.gridConstructOrga.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridConstructOrga.NodeFieldTextBoxMultiline = false;
-            this.gridConstructOrga.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.None;
+            this.gridConstructOrga.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.None;
             this.gridConstructOrga.NodeHeight = 19F;
             this.gridConstructOrga.NodeIndent = 18;
             this.gridConstructOrga.PathSeperator = "/";
@@ -372,7 +372,7 @@ namespace Business.HouseBreaking
             this.gridConstructOrga.ShowVScrollBar = false;
             this.gridConstructOrga.Size = new System.Drawing.Size(622, 391);
             this.gridConstructOrga.TabIndex = 1;
-            this.gridConstructOrga.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
+            this.gridConstructOrga.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
             // 
             // toolStripSeparator1
             // 
@@ -415,7 +415,7 @@ namespace Business.HouseBreaking
         }
 
         private System.Windows.Forms.ToolStrip toolBar;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridConstructOrga;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridConstructOrga;
         private System.Windows.Forms.ToolStripButton toolStripButton1;
         private System.Windows.Forms.ToolStripButton toolStripButton2;
         private System.Windows.Forms.ToolStripButton toolStripButton3;

@@ -38,7 +38,7 @@ namespace Business.HouseBreaking
             this.tSBtnDelete = new System.Windows.Forms.ToolStripButton();
             this.tSBtnRefresh = new System.Windows.Forms.ToolStripButton();
             this.toolExcel = new System.Windows.Forms.ToolStripButton();
-            this.gridConstructOrgaPerson =new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridConstructOrgaPerson =new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolBar.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -142,7 +142,7 @@ namespace Business.HouseBreaking
             this.gridConstructOrgaPerson.Name = "gridConstructOrgaPerson";
             this.gridConstructOrgaPerson.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridConstructOrgaPerson.NodeFieldTextBoxMultiline = false;
-            this.gridConstructOrgaPerson.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Lowercase;
+            this.gridConstructOrgaPerson.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Lowercase;
             this.gridConstructOrgaPerson.NodeHeight = 19F;
             this.gridConstructOrgaPerson.NodeIndent = 18;
             this.gridConstructOrgaPerson.PathSeperator = "/";
@@ -156,7 +156,7 @@ namespace Business.HouseBreaking
             this.gridConstructOrgaPerson.ShowVScrollBar = false;
             this.gridConstructOrgaPerson.Size = new System.Drawing.Size(588, 382);
             this.gridConstructOrgaPerson.TabIndex = 1;
-            this.gridConstructOrgaPerson.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.Fixed;
+            this.gridConstructOrgaPerson.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.Fixed;
             // 
             // FrmConstructOrgaPerson
             // 
@@ -181,7 +181,7 @@ namespace Business.HouseBreaking
         private System.Windows.Forms.ToolStripButton tSBtnAdd;
         private System.Windows.Forms.ToolStripButton tSBtnModify;
         private System.Windows.Forms.ToolStripButton tSBtnDelete;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridConstructOrgaPerson;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridConstructOrgaPerson;
         private System.Windows.Forms.ToolStripButton tSBtnRefresh;
         private System.Windows.Forms.ToolStripButton toolExcel;
     }

@@ -189,9 +189,9 @@ namespace Business.HouseBreaking
             string[] sColsName=new string[]{"人员Id","姓  名","电  话","联系地址","施工单位"};
             // A width of 0 hides the person id, but the grid still holds it so Delete can read it.
             int[] nColWidth=new int[]{0,120,100,260,260};
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] nColType=new Agile.WinForm.GarveVik.Shared.ControlDataType[] { Agile.WinForm.GarveVik.Shared.ControlDataType.联系Id,
-            Agile.WinForm.GarveVik.Shared.ControlDataType.文本框,Agile.WinForm.GarveVik.Shared.ControlDataType.文本框,Agile.WinForm.GarveVik.Shared.ControlDataType.文本框,
-            Agile.WinForm.GarveVik.Shared.ControlDataType.文本框};
+            GarveVik.WinFormCtl.Shared.ControlDataType[] nColType=new GarveVik.WinFormCtl.Shared.ControlDataType[] { GarveVik.WinFormCtl.Shared.ControlDataType.联系Id,
+            GarveVik.WinFormCtl.Shared.ControlDataType.文本框,GarveVik.WinFormCtl.Shared.ControlDataType.文本框,GarveVik.WinFormCtl.Shared.ControlDataType.文本框,
+            GarveVik.WinFormCtl.Shared.ControlDataType.文本框};
             bool[] bIsSort=new bool[]{false,true,true,true,true};
             GridOperate.SetColumsShow(ref gridConstructOrgaPerson, sColsName, nColWidth, nColType, null, bIsSort);
         }

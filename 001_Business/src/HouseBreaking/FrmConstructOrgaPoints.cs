@@ -4,8 +4,8 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
 using Agile.WinForm.GarveVik.Collections;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Common;
 using Common.DataStructure;
 using Common.Enumerate;
@@ -33,7 +33,7 @@ namespace Business.HouseBreaking
         private System.Windows.Forms.ToolStripButton toolStripButton1;
         private System.Windows.Forms.ToolStripButton toolStripButton2;
         private System.Windows.Forms.ToolStripButton toolStripButton3;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridConstructOrgaPoints;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridConstructOrgaPoints;
         private System.Windows.Forms.ToolStripButton tSBtnRefresh;
         private System.Windows.Forms.ToolStripButton tSBtnPonits;
         private System.Windows.Forms.ToolStripButton tSBtnQuery;
@@ -379,7 +379,7 @@ namespace Business.HouseBreaking
             toolStripButton3 = new System.Windows.Forms.ToolStripButton();
             tSBtnRefresh = new System.Windows.Forms.ToolStripButton();
             tSBtnPonits = new System.Windows.Forms.ToolStripButton();
-            gridConstructOrgaPoints = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            gridConstructOrgaPoints = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             tSBtnQuery = new System.Windows.Forms.ToolStripButton();
             toolBar.SuspendLayout();
             SuspendLayout();
@@ -485,7 +485,7 @@ namespace Business.HouseBreaking
             gridConstructOrgaPoints.Name = "gridConstructOrgaPoints";
             gridConstructOrgaPoints.NodeFieldComboBoxMaxDropDownItems = 8;
             gridConstructOrgaPoints.NodeFieldTextBoxMultiline = false;
-            gridConstructOrgaPoints.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Default;
+            gridConstructOrgaPoints.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Default;
             gridConstructOrgaPoints.NodeHeight = 19F;
             gridConstructOrgaPoints.NodeIndent = 18;
             gridConstructOrgaPoints.PathSeperator = "/";
@@ -499,7 +499,7 @@ namespace Business.HouseBreaking
             gridConstructOrgaPoints.ShowVScrollBar = false;
             gridConstructOrgaPoints.Size = new System.Drawing.Size(602, 390);
             gridConstructOrgaPoints.TabIndex = 1;
-            gridConstructOrgaPoints.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.Default;
+            gridConstructOrgaPoints.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.Default;
             // 
             // tSBtnQuery
             // 

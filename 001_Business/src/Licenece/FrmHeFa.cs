@@ -9,8 +9,8 @@ using System.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.RightManage;
 using Brinolor.DbLink;
-using BindedControlType = Agile.WinForm.GarveVik.Windows.Forms.BindedControlType;
-using ControlDataType = Agile.WinForm.GarveVik.Shared.ControlDataType;
+using BindedControlType = GarveVik.WinFormCtl.Windows.Forms.BindedControlType;
+using ControlDataType = GarveVik.WinFormCtl.Shared.ControlDataType;
 
 #endregion
 
@@ -58,7 +58,7 @@ namespace Business.Licenece
         /// </summary>
         private void BuildGrid()
         {
-            this.gridShow = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridShow = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.pnlMain.Controls.Add(this.gridShow);
             this.gridShow.Dock = DockStyle.Fill;
             this.gridShow.ShowColumnHeader = true;
@@ -102,7 +102,7 @@ namespace Business.Licenece
         private ToolStripSeparator toolStripSeparator2;
         private ToolStripButton toolOk;
         private Panel pnlMain;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridShow;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridShow;
         private ToolStripSeparator toolStripSeparator3;
         private ToolStripButton toolproginfo;
         #endregion
@@ -159,7 +159,7 @@ namespace Business.Licenece
                 // Column 2 is bound to an empty field name and stays blank here. The loop below
                 // writes the permit number into it.
                 GridOperate.FillGrid(ref this.gridShow, new string[] { "sFileName", "dDate",string.Empty, "sFilelistMan" }, dt);
-                foreach (Agile.WinForm.GarveVik.Windows.Forms.Node node in this.gridShow.View.Nodes)
+                foreach (GarveVik.WinFormCtl.Windows.Forms.Node node in this.gridShow.View.Nodes)
                 {
                     // Each node's Tag is the DataRow it was filled from. The program id is
                     // normalised before it goes into the SQL text.

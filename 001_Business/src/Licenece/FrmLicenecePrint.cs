@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Business.ListForms;
 using Common.DataStructure;
 using Brinolor.DbLink;
@@ -18,7 +18,7 @@ namespace Business.Licenece
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox gTBProgram;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox gTBProgram;
         private System.Windows.Forms.Button btnNext;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.ComboBox cmbShouJian;
@@ -41,7 +41,7 @@ namespace Business.Licenece
         {
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.gTBProgram = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.gTBProgram = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.btnNext = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.cmbShouJian = new System.Windows.Forms.ComboBox();
@@ -80,12 +80,12 @@ namespace Business.Licenece
             this.gTBProgram.Multiline = false;
             this.gTBProgram.Name = "gTBProgram";
             this.gTBProgram.Numeric = false;
-            this.gTBProgram.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.gTBProgram.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.gTBProgram.ReadOnly = true;
             this.gTBProgram.SelectionLength = 0;
             this.gTBProgram.SelectionStart = 0;
             this.gTBProgram.Size = new System.Drawing.Size(248, 21);
-            this.gTBProgram.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Button;
+            this.gTBProgram.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Button;
             this.gTBProgram.TabIndex = 2;
             this.gTBProgram.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.gTBProgram.ButtonClick += new System.EventHandler(this.gTBProgram_ButtonClick);

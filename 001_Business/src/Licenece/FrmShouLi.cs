@@ -4,8 +4,8 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Business.Licenece.JieShou;
 using Business.Licenece.PingGu;
 using Business.SystemManagement;
@@ -30,7 +30,7 @@ namespace Business.Licenece
         /// <summary>
         /// This field is set in BuildGrid, so it stays null until the form has loaded.
         /// </summary>
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridShow;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridShow;
 
         public FrmShouLi()
         {

@@ -5,7 +5,7 @@ using Common.Enumerate;
 using Brinolor.Common;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.RightManage;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Brinolor.DbLink;
 using System.Windows.Forms;
 using Business.Licenece.JieShou;
@@ -192,14 +192,14 @@ namespace Business.Licenece
             gridShow.View.DoubleClick += new EventHandler(gridShow_View_DoubleClick);
             string[] sDisplayFields = null;
             int[] iColsSize = null;
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] dataTypes = null;
+            GarveVik.WinFormCtl.Shared.ControlDataType[] dataTypes = null;
             BindedControlType[] ctlTypes = null;
             sDisplayFields = new string[] { "已收件待踏勘项", "收件日期", "收件人" };
             iColsSize = new int[] { 400, 100, 100 };
-            dataTypes = new Agile.WinForm.GarveVik.Shared.ControlDataType[] { 
-                Agile.WinForm.GarveVik.Shared.ControlDataType.Numeric, 
-                Agile.WinForm.GarveVik.Shared.ControlDataType.DateTime,                
-                Agile.WinForm.GarveVik.Shared.ControlDataType.Numeric
+            dataTypes = new GarveVik.WinFormCtl.Shared.ControlDataType[] { 
+                GarveVik.WinFormCtl.Shared.ControlDataType.Numeric, 
+                GarveVik.WinFormCtl.Shared.ControlDataType.DateTime,                
+                GarveVik.WinFormCtl.Shared.ControlDataType.Numeric
             };
             ctlTypes = new BindedControlType[] {
                 BindedControlType.TextBox,

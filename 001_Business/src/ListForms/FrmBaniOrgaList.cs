@@ -5,8 +5,8 @@ using Common.DataStructure;
 using Brinolor.DbLink;
 using Business.Permission.Framework;
 using Common;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 
 namespace Business.ListForms
 {

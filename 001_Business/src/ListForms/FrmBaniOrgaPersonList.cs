@@ -23,7 +23,7 @@ namespace Business.ListForms
         private System.Windows.Forms.Button btnA;
         private System.Windows.Forms.Panel pnlGrid;
         private System.Windows.Forms.Button btnborrow;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridmain;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridmain;
 
         private System.ComponentModel.IContainer components = null;
 
@@ -243,7 +243,7 @@ namespace Business.ListForms
 
         private void InitGrid()
         {
-            this.gridmain = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridmain = new GarveVik.WinFormCtl.Windows.Forms.Grid();
 
             pnlGrid.Controls.Add(gridmain);
             gridmain.Dock = DockStyle.Fill;
@@ -259,20 +259,20 @@ namespace Business.ListForms
             // The id column has width 0 and is hidden, but it still carries the id that btnA_Click
             // reads.
             int[] colwidth = new int[] { 50, 0, 60, 250 };
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] coltype = new Agile.WinForm.GarveVik.Shared.ControlDataType[]
+            GarveVik.WinFormCtl.Shared.ControlDataType[] coltype = new GarveVik.WinFormCtl.Shared.ControlDataType[]
 			    {
-				Agile.WinForm.GarveVik.Shared.ControlDataType.None,
-				Agile.WinForm.GarveVik.Shared.ControlDataType.Char,
-				Agile.WinForm.GarveVik.Shared.ControlDataType.Char,
-				Agile.WinForm.GarveVik.Shared.ControlDataType.Char
+				GarveVik.WinFormCtl.Shared.ControlDataType.None,
+				GarveVik.WinFormCtl.Shared.ControlDataType.Char,
+				GarveVik.WinFormCtl.Shared.ControlDataType.Char,
+				GarveVik.WinFormCtl.Shared.ControlDataType.Char
 			    };
 
-            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] bindingConType = new Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[]
+            GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] bindingConType = new GarveVik.WinFormCtl.Windows.Forms.BindedControlType[]
                 {
-					Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.CheckBox,	//选择
-					Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.Label,		//人员id
-					Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.Label,		//人员名称
-					Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.Label,		//动迁单位
+					GarveVik.WinFormCtl.Windows.Forms.BindedControlType.CheckBox,	//选择
+					GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label,		//人员id
+					GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label,		//人员名称
+					GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label,		//动迁单位
                 };
 
             bool[] coleEables = new bool[] { false, true, true, true };

@@ -100,6 +100,6 @@ namespace Business.ListForms
         private System.Windows.Forms.Button btnC;
         private System.Windows.Forms.Button btnA;
         private System.Windows.Forms.Panel pnlGrid;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridmain;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridmain;
     }
 }

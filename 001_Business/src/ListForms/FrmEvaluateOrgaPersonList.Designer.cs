@@ -96,7 +96,7 @@ namespace Business.ListForms
 
         #endregion
 
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridmain;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridmain;
         private System.Windows.Forms.Button bntnew;
         private System.Windows.Forms.Button btnC;
         private System.Windows.Forms.Button btnA;

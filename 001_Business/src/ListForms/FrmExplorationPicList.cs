@@ -2,8 +2,8 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 
 using Common.DataStructure;
 using Brinolor.DbLink;
@@ -196,7 +196,7 @@ namespace Business.ListForms
 
         private void InitGrid()
         {
-            this.gridmain = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridmain = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.gridmain.View.DoubleClick += new EventHandler(gridmain_View_DoubleClick);
 
             pnlGrid.Controls.Add(gridmain);
@@ -247,7 +247,7 @@ namespace Business.ListForms
                 return;
             }
 
-            Agile.WinForm.GarveVik.Windows.Forms.Node node = null;
+            GarveVik.WinFormCtl.Windows.Forms.Node node = null;
             for (int i = 0; i < pictable._Biz_ProgramPic.Rows.Count; i++)
             {
                 node = gridmain.NewNode();

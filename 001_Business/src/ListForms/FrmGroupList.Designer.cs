@@ -1,7 +1,7 @@
 using Common;
 using Common.DataStructure;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 
 namespace Business.ListForms
 {
@@ -111,10 +111,10 @@ namespace Business.ListForms
                 return userGpNames;
             }
         }
-        Agile.WinForm.GarveVik.Windows.Forms.Grid gridmain;
+        GarveVik.WinFormCtl.Windows.Forms.Grid gridmain;
         private void InitGrid()
         {
-            gridmain = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            gridmain = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.pnlGrid.Controls.Add(gridmain);
             gridmain.Dock = System.Windows.Forms.DockStyle.Fill;
 
@@ -128,17 +128,17 @@ namespace Business.ListForms
 
             string[] headerText = new string[] { "选择", "用户组id", "用户组名称" };
             int[] colWidth = new int[] { 50, 0, 250 };
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] colType = new Agile.WinForm.GarveVik.Shared.ControlDataType[] 
+            GarveVik.WinFormCtl.Shared.ControlDataType[] colType = new GarveVik.WinFormCtl.Shared.ControlDataType[] 
             {
-                                    Agile.WinForm.GarveVik.Shared.ControlDataType.Int , 
-                                    Agile.WinForm.GarveVik.Shared.ControlDataType.String, 
-                                    Agile.WinForm.GarveVik.Shared.ControlDataType.String
+                                    GarveVik.WinFormCtl.Shared.ControlDataType.Int , 
+                                    GarveVik.WinFormCtl.Shared.ControlDataType.String, 
+                                    GarveVik.WinFormCtl.Shared.ControlDataType.String
             };
-            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] controlType = new Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] 
+            GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] controlType = new GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] 
             {
-                                    Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.CheckBox,
-                                    Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.LabelString,
-                                    Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.LabelString
+                                    GarveVik.WinFormCtl.Windows.Forms.BindedControlType.CheckBox,
+                                    GarveVik.WinFormCtl.Windows.Forms.BindedControlType.LabelString,
+                                    GarveVik.WinFormCtl.Windows.Forms.BindedControlType.LabelString
             };
             bool[] headerVisible = new bool[] { false, true, true };
             bool[] editable = new bool[] { true, false, true };

@@ -10,8 +10,8 @@ using Brinolor.Common.MsgBox;
 using Brinolor.DbLink;
 using Brinolor.Common.MailWeb;
 using Brinolor.Common.RightManage ;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Business.SystemManagement;
 using Business;
 using Business.Properties;
@@ -31,7 +31,7 @@ namespace Business.ListForms
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripButton toolSelectAll;
         private System.Windows.Forms.ToolStripButton toolCancelAll;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridmain;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridmain;
 
         /// <summary>
         /// 1:巴尼人员变更记录
@@ -175,7 +175,7 @@ namespace Business.ListForms
         /// </summary>
         private void InitGrid()
         {
-            gridmain = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            gridmain = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.pnlGrid.Controls.Add(gridmain);
             gridmain.Dock = DockStyle.Fill;
             gridmain.ShowColumnHeader = true;

@@ -26,9 +26,9 @@ namespace Business.ListForms
             this.btnQuery = new System.Windows.Forms.Button();
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.lblNo = new System.Windows.Forms.Label();
-            this.txtNo = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.txtNo = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.lblYear = new System.Windows.Forms.Label();
-            this.txtYear = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.txtYear = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
@@ -71,7 +71,7 @@ namespace Business.ListForms
             this.txtNo.Location = new System.Drawing.Point(155, 13);
             this.txtNo.Name = "txtNo";
             this.txtNo.Numeric = true;
-            this.txtNo.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.txtNo.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.txtNo.Size = new System.Drawing.Size(71, 21);
             this.txtNo.TabIndex = 22;
             // 
@@ -90,7 +90,7 @@ namespace Business.ListForms
             this.txtYear.Location = new System.Drawing.Point(59, 12);
             this.txtYear.Name = "txtYear";
             this.txtYear.Numeric = true;
-            this.txtYear.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.txtYear.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.txtYear.Size = new System.Drawing.Size(71, 21);
             this.txtYear.TabIndex = 20;
             // 
@@ -129,9 +129,9 @@ namespace Business.ListForms
         private System.Windows.Forms.Button btnQuery;
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.Label lblNo;
-        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtNo;
+        private GarveVik.WinFormCtl.Windows.Forms.NumericTextBox txtNo;
         private System.Windows.Forms.Label lblYear;
-        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtYear;
+        private GarveVik.WinFormCtl.Windows.Forms.NumericTextBox txtYear;
         private System.Windows.Forms.Label label1;
     }
 }

@@ -5,8 +5,8 @@ using System.ComponentModel;
 
 using Common;
 using Common.DataStructure;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 namespace Business.ListForms

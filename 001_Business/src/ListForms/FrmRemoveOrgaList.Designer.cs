@@ -105,6 +105,6 @@ namespace Business.ListForms
         private System.Windows.Forms.Button btnA;
         private System.Windows.Forms.Button bntnew;
         private System.Windows.Forms.Button btnModi;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridmain;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridmain;
     }
 }

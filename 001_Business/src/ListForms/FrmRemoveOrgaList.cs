@@ -40,7 +40,7 @@ namespace Business.ListForms
             // grid returning null rather than throwing when nothing is selected.
             if (this.gridmain.SelectedNodes[0] != null)
             {
-                Business.RemoveOrga.FrmRemoveOrgaDetail frm = new Business.RemoveOrga.FrmRemoveOrgaDetail((Business.Common.DataStructure.Biz_RemoveOrga.Biz_RemoveOrgaRow)this.gridmain.SelectedNodes[0].Tag);
+                Business.RemoveOrga.FrmRemoveOrgaDetail frm = new Business.RemoveOrga.FrmRemoveOrgaDetail((Common.DataStructure.Biz_RemoveOrga.Biz_RemoveOrgaRow)this.gridmain.SelectedNodes[0].Tag);
                 frm.ShowDialog();
                 // Reloading after the detail dialog closes also resets every checkbox to false, so
                 // earlier ticks are lost.
@@ -111,7 +111,7 @@ namespace Business.ListForms
         {
             if (this.gridmain.SelectedNodes[0] != null)
             {
-                Business.RemoveOrga.FrmRemoveOrgaDetail frm = new Business.RemoveOrga.FrmRemoveOrgaDetail((Business.Common.DataStructure.Biz_RemoveOrga.Biz_RemoveOrgaRow)this.gridmain.SelectedNodes[0].Tag);
+                Business.RemoveOrga.FrmRemoveOrgaDetail frm = new Business.RemoveOrga.FrmRemoveOrgaDetail((Common.DataStructure.Biz_RemoveOrga.Biz_RemoveOrgaRow)this.gridmain.SelectedNodes[0].Tag);
                 frm.ShowDialog();
                 FillGrid();
             }
@@ -138,7 +138,7 @@ namespace Business.ListForms
         private void InitGrid()
         {
 
-            gridmain = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            gridmain = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.pnlGrid.Controls.Add(gridmain);
             gridmain.Dock = DockStyle.Fill;
             gridmain.ShowColumnHeader = true;
@@ -149,16 +149,16 @@ namespace Business.ListForms
             gridmain.View.DoubleClick += new EventHandler(gridmain_View_DoubleClick);
             string[] _fieldText;
             int[] _fieldWidth;
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] _fieldDataType;
-            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] _fieldControlType;
+            GarveVik.WinFormCtl.Shared.ControlDataType[] _fieldDataType;
+            GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] _fieldControlType;
             bool[] _fieldAllowEdit;
             bool[] _fieldAlloColSort;
             _fieldText = new string[] { "选择", "单位id", "单位名称" };
             // The id column has width 0, so it stays hidden while still holding the value read on
             // confirm.
             _fieldWidth = new int[] { 50, 0, 250 };
-            _fieldDataType = new Agile.WinForm.GarveVik.Shared.ControlDataType[] { default(Agile.WinForm.GarveVik.Shared.ControlDataType), Agile.WinForm.GarveVik.Shared.ControlDataType.String, Agile.WinForm.GarveVik.Shared.ControlDataType.String };
-            _fieldControlType = new Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] { Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.CheckBox, Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.Label, Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.Label };
+            _fieldDataType = new GarveVik.WinFormCtl.Shared.ControlDataType[] { default(GarveVik.WinFormCtl.Shared.ControlDataType), GarveVik.WinFormCtl.Shared.ControlDataType.String, GarveVik.WinFormCtl.Shared.ControlDataType.String };
+            _fieldControlType = new GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] { GarveVik.WinFormCtl.Windows.Forms.BindedControlType.CheckBox, GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label, GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label };
             _fieldAllowEdit = new bool[] { false, true, true };
             _fieldAlloColSort = new bool[] { true, false, true };
 
@@ -169,11 +169,11 @@ namespace Business.ListForms
         #region "填充Grid"
         private void FillGrid()
         {
-            Business.Common.DataStructure.Biz_RemoveOrga data = new Business.Common.DataStructure.Biz_RemoveOrga();
+            Common.DataStructure.Biz_RemoveOrga data = new Common.DataStructure.Biz_RemoveOrga();
             //构造条件语句
             string strCmd = "select * from " + data._Biz_RemoveOrga.TableName + " where " + data._Biz_RemoveOrga.bVoidColumn.ColumnName + " = 1";
             Brinolor.DbLink.IDbOperator oper = Brinolor.DbLink.DbProvider.GetInstance(Brinolor.DbLink.CommonVariable.DataBaseType, Brinolor.DbLink.DataActionMode.Normal, Brinolor.DbLink.CommonVariable.ConnectionString);
-            data = (Business.Common.DataStructure.Biz_RemoveOrga)oper.Read(data.GetType(), data._Biz_RemoveOrga.TableName, strCmd);
+            data = (Common.DataStructure.Biz_RemoveOrga)oper.Read(data.GetType(), data._Biz_RemoveOrga.TableName, strCmd);
             // The connection is disposed right after Read, so nothing stays open while the form is
             // shown.
             oper.Dispose();

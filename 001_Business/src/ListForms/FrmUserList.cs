@@ -5,8 +5,8 @@ using Brinolor.DbLink;
 
 using Common.DataStructure;
 
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 
 namespace Business.ListForms
 {

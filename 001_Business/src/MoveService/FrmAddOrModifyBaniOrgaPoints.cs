@@ -22,7 +22,7 @@ namespace Business.MoveService
         #region Designer 生成的代码
         System.Windows.Forms.Button btnCancel;
         System.Windows.Forms.Button btnOk;
-        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtnPoits;
+        private GarveVik.WinFormCtl.Windows.Forms.NumericTextBox txtnPoits;
         private System.Windows.Forms.Label label6;
         private System.Windows.Forms.TextBox txtsDispose;
         private System.Windows.Forms.Label label5;
@@ -30,10 +30,10 @@ namespace Business.MoveService
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.DateTimePicker dTPnDate;
         private System.Windows.Forms.Label label3;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox txtBaniOrga;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox txtBaniOrga;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label1;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox txtProgram;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox txtProgram;
         private System.Windows.Forms.ComboBox cmbPingFen;
         private System.Windows.Forms.Label label7;
         private System.ComponentModel.IContainer components = null;
@@ -405,7 +405,7 @@ namespace Business.MoveService
         {
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnOk = new System.Windows.Forms.Button();
-            this.txtnPoits = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.txtnPoits = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.label6 = new System.Windows.Forms.Label();
             this.txtsDispose = new System.Windows.Forms.TextBox();
             this.label5 = new System.Windows.Forms.Label();
@@ -413,10 +413,10 @@ namespace Business.MoveService
             this.label4 = new System.Windows.Forms.Label();
             this.dTPnDate = new System.Windows.Forms.DateTimePicker();
             this.label3 = new System.Windows.Forms.Label();
-            this.txtBaniOrga = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.txtBaniOrga = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.txtProgram = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.txtProgram = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.cmbPingFen = new System.Windows.Forms.ComboBox();
             this.label7 = new System.Windows.Forms.Label();
             this.SuspendLayout();
@@ -448,7 +448,7 @@ namespace Business.MoveService
             this.txtnPoits.Location = new System.Drawing.Point(364, 278);
             this.txtnPoits.Name = "txtnPoits";
             this.txtnPoits.Numeric = true;
-            this.txtnPoits.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.IntegerAndFloat;
+            this.txtnPoits.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.IntegerAndFloat;
             this.txtnPoits.Size = new System.Drawing.Size(200, 21);
             this.txtnPoits.TabIndex = 5;
             // 
@@ -529,12 +529,12 @@ namespace Business.MoveService
             this.txtBaniOrga.Multiline = false;
             this.txtBaniOrga.Name = "txtBaniOrga";
             this.txtBaniOrga.Numeric = false;
-            this.txtBaniOrga.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.IntegerAndFloat;
+            this.txtBaniOrga.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.IntegerAndFloat;
             this.txtBaniOrga.ReadOnly = true;
             this.txtBaniOrga.SelectionLength = 0;
             this.txtBaniOrga.SelectionStart = 0;
             this.txtBaniOrga.Size = new System.Drawing.Size(484, 21);
-            this.txtBaniOrga.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.DropDownList;
+            this.txtBaniOrga.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.DropDownList;
             this.txtBaniOrga.TabIndex = 0;
             this.txtBaniOrga.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.txtBaniOrga.ButtonClick += new System.EventHandler(this.txtBaniOrga_ButtonClick);
@@ -572,12 +572,12 @@ namespace Business.MoveService
             this.txtProgram.Multiline = false;
             this.txtProgram.Name = "txtProgram";
             this.txtProgram.Numeric = false;
-            this.txtProgram.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.IntegerAndFloat;
+            this.txtProgram.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.IntegerAndFloat;
             this.txtProgram.ReadOnly = true;
             this.txtProgram.SelectionLength = 0;
             this.txtProgram.SelectionStart = 0;
             this.txtProgram.Size = new System.Drawing.Size(484, 21);
-            this.txtProgram.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.DropDownList;
+            this.txtProgram.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.DropDownList;
             this.txtProgram.TabIndex = 1;
             this.txtProgram.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.txtProgram.ButtonClick += new System.EventHandler(this.txtProgram_ButtonClick);

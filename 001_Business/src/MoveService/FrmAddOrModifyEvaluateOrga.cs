@@ -389,7 +389,7 @@ namespace Business.MoveService
             this.txtsLicNo = new System.Windows.Forms.TextBox();
             this.label7 = new System.Windows.Forms.Label();
             this.txtsTel = new System.Windows.Forms.TextBox();
-            this.txtnPersonNum = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.txtnPersonNum = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.cmbEvaluateOrgaLevel = new System.Windows.Forms.ComboBox();
             this.txtsAddress = new System.Windows.Forms.TextBox();
@@ -490,7 +490,7 @@ namespace Business.MoveService
             this.txtnPersonNum.Location = new System.Drawing.Point(72, 124);
             this.txtnPersonNum.Name = "txtnPersonNum";
             this.txtnPersonNum.Numeric = true;
-            this.txtnPersonNum.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Int;
+            this.txtnPersonNum.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Int;
             this.txtnPersonNum.Size = new System.Drawing.Size(272, 21);
             this.txtnPersonNum.TabIndex = 48;
             // 
@@ -628,7 +628,7 @@ namespace Business.MoveService
         private System.Windows.Forms.Button btnPersonInfo;
         private System.Windows.Forms.GroupBox groupBoxOragInfo;
         private System.Windows.Forms.TextBox txtsTel;
-        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtnPersonNum;
+        private GarveVik.WinFormCtl.Windows.Forms.NumericTextBox txtnPersonNum;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.ComboBox cmbEvaluateOrgaLevel;
         private System.Windows.Forms.TextBox txtsAddress;

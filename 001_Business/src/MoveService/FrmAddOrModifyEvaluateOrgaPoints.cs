@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 
 using Brinolor.Common.Controls;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Brinolor.Common.Function;
 using Brinolor.Common.MsgBox;
 using Brinolor.DbLink;
@@ -67,7 +67,7 @@ namespace Business.MoveService
         {
             this.btnCancel = new System.Windows.Forms.Button();
             this.btnOk = new System.Windows.Forms.Button();
-            this.txtnPoits = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.txtnPoits = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.label6 = new System.Windows.Forms.Label();
             this.txtsDispose = new System.Windows.Forms.TextBox();
             this.label5 = new System.Windows.Forms.Label();
@@ -75,10 +75,10 @@ namespace Business.MoveService
             this.label4 = new System.Windows.Forms.Label();
             this.dTPnDate = new System.Windows.Forms.DateTimePicker();
             this.label3 = new System.Windows.Forms.Label();
-            this.txtEvaluateOrga = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.txtEvaluateOrga = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.label1 = new System.Windows.Forms.Label();
-            this.txtProgram = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.txtProgram = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.label7 = new System.Windows.Forms.Label();
             this.cmbPingFen = new System.Windows.Forms.ComboBox();
             this.SuspendLayout();
@@ -110,7 +110,7 @@ namespace Business.MoveService
             this.txtnPoits.Location = new System.Drawing.Point(365, 288);
             this.txtnPoits.Name = "txtnPoits";
             this.txtnPoits.Numeric = true;
-            this.txtnPoits.NumericType = default(Agile.WinForm.GarveVik.Windows.Forms.NumericType);
+            this.txtnPoits.NumericType = default(GarveVik.WinFormCtl.Windows.Forms.NumericType);
             this.txtnPoits.Size = new System.Drawing.Size(200, 21);
             this.txtnPoits.TabIndex = 5;
             // 
@@ -191,12 +191,12 @@ namespace Business.MoveService
             this.txtEvaluateOrga.Multiline = false;
             this.txtEvaluateOrga.Name = "txtEvaluateOrga";
             this.txtEvaluateOrga.Numeric = false;
-            this.txtEvaluateOrga.NumericType = default(Agile.WinForm.GarveVik.Windows.Forms.NumericType);
+            this.txtEvaluateOrga.NumericType = default(GarveVik.WinFormCtl.Windows.Forms.NumericType);
             this.txtEvaluateOrga.ReadOnly = true;
             this.txtEvaluateOrga.SelectionLength = 0;
             this.txtEvaluateOrga.SelectionStart = 0;
             this.txtEvaluateOrga.Size = new System.Drawing.Size(484, 21);
-            this.txtEvaluateOrga.Style = default(Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle) + 1;
+            this.txtEvaluateOrga.Style = default(GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle) + 1;
             this.txtEvaluateOrga.TabIndex = 0;
             this.txtEvaluateOrga.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.txtEvaluateOrga.ButtonClick += new System.EventHandler(this.txtEvaluateOrga_ButtonClick);
@@ -234,12 +234,12 @@ namespace Business.MoveService
             this.txtProgram.Multiline = false;
             this.txtProgram.Name = "txtProgram";
             this.txtProgram.Numeric = false;
-            this.txtProgram.NumericType = default(Agile.WinForm.GarveVik.Windows.Forms.NumericType);
+            this.txtProgram.NumericType = default(GarveVik.WinFormCtl.Windows.Forms.NumericType);
             this.txtProgram.ReadOnly = true;
             this.txtProgram.SelectionLength = 0;
             this.txtProgram.SelectionStart = 0;
             this.txtProgram.Size = new System.Drawing.Size(484, 21);
-            this.txtProgram.Style = default(Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle) + 1;
+            this.txtProgram.Style = default(GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle) + 1;
             this.txtProgram.TabIndex = 1;
             this.txtProgram.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.txtProgram.ButtonClick += new System.EventHandler(this.txtProgram_ButtonClick);

@@ -26,7 +26,7 @@ namespace Business.MoveService
             this.tSBtnPersons = new System.Windows.Forms.ToolStripButton();
             this.tSBtnPoints = new System.Windows.Forms.ToolStripButton();
             this.tSBtnBaniOrgaPoint = new System.Windows.Forms.ToolStripButton();
-            this.gridBaniOrga = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridBaniOrga = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolBar.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -156,7 +156,7 @@ namespace Business.MoveService
             this.gridBaniOrga.Name = "gridBaniOrga";
             this.gridBaniOrga.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridBaniOrga.NodeFieldTextBoxMultiline = false;
-            this.gridBaniOrga.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Normal;
+            this.gridBaniOrga.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Normal;
             this.gridBaniOrga.NodeHeight = 19F;
             this.gridBaniOrga.NodeIndent = 18;
             this.gridBaniOrga.PathSeperator = "/";
@@ -170,7 +170,7 @@ namespace Business.MoveService
             this.gridBaniOrga.ShowVScrollBar = false;
             this.gridBaniOrga.Size = new System.Drawing.Size(575, 389);
             this.gridBaniOrga.TabIndex = 1;
-            this.gridBaniOrga.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
+            this.gridBaniOrga.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
             // 
             // FrmBaniOrga
             // 
@@ -193,7 +193,7 @@ namespace Business.MoveService
         private System.Windows.Forms.ToolStrip toolBar;
         private System.Windows.Forms.ToolStripButton tSBtnModify;
         private System.Windows.Forms.ToolStripButton tSBtnDelete;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridBaniOrga;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridBaniOrga;
         private System.Windows.Forms.ToolStripButton tSBtnRefresh;
         private System.Windows.Forms.ToolStripButton toolStripButton1;
         private System.Windows.Forms.ToolStripButton tSBtnBaniOrgaPoint;

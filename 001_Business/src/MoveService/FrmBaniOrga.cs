@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Shared;
 using Business.Report;
 using Business.SystemManagement;
 using Common;
@@ -250,7 +250,7 @@ namespace Business.MoveService
 
             #region "列是否设置Combox"
 
-            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] columnBindedTypes = null;
+            GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] columnBindedTypes = null;
 
             #endregion 
 

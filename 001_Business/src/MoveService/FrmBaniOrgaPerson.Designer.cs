@@ -4,8 +4,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using Brinolor.Common.RightManage;
 using Agile.Common;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Common.Enumerate;
 
 namespace Business.MoveService
@@ -35,7 +35,7 @@ namespace Business.MoveService
             this.tSBtnRefresh = new System.Windows.Forms.ToolStripButton();
             this.tSBtnChanges = new System.Windows.Forms.ToolStripButton();
             this.toolExcel = new System.Windows.Forms.ToolStripButton();
-            this.gridBaniOrgaPerson = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridBaniOrgaPerson = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolBar.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -150,7 +150,7 @@ namespace Business.MoveService
             this.gridBaniOrgaPerson.Name = "gridBaniOrgaPerson";
             this.gridBaniOrgaPerson.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridBaniOrgaPerson.NodeFieldTextBoxMultiline = false;
-            this.gridBaniOrgaPerson.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Default;
+            this.gridBaniOrgaPerson.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Default;
             this.gridBaniOrgaPerson.NodeHeight = 19F;
             this.gridBaniOrgaPerson.NodeIndent = 18;
             this.gridBaniOrgaPerson.PathSeperator = "/";
@@ -164,7 +164,7 @@ namespace Business.MoveService
             this.gridBaniOrgaPerson.ShowVScrollBar = false;
             this.gridBaniOrgaPerson.Size = new System.Drawing.Size(638, 420);
             this.gridBaniOrgaPerson.TabIndex = 1;
-            this.gridBaniOrgaPerson.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.FitTextContent;
+            this.gridBaniOrgaPerson.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.FitTextContent;
             // 
             // FrmBaniOrgaPerson
             // 

@@ -8,8 +8,8 @@ using Brinolor.DbLink;
 using Brinolor.Common;
 using Brinolor.Common.MsgBox;
 using Agile.Common;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Common.DataStructure;
 using static Common.BizVar;
 using Common.Enumerate;
@@ -100,7 +100,7 @@ namespace Business.MoveService
 
 		private void toolBar_ItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)
 		{
-            Agile.WinForm.GarveVik.Windows.Forms.View.ViewNode node;
+            GarveVik.WinFormCtl.Windows.Forms.View.ViewNode node;
             Biz_BaniOrgaPerson.Biz_BaniOrgaPersonRow row;
             // Actions are chosen by the button caption, so a caption must match both a case label
             // here and the right name passed to IsHaveRight. The change-history and export buttons
@@ -195,7 +195,7 @@ namespace Business.MoveService
 
         private void gridBaniOrgaPerson_View_DoubleClick(object sender, System.EventArgs e)
         {
-            Agile.WinForm.GarveVik.Windows.Forms.View.ViewNode node;
+            GarveVik.WinFormCtl.Windows.Forms.View.ViewNode node;
             Biz_BaniOrgaPerson.Biz_BaniOrgaPersonRow row;
             if (!FrmRightManager.IsHaveRight(CurrentUserInfo, "FrmBaniOrgaPerson", "查看详情"))
             {
@@ -217,7 +217,7 @@ namespace Business.MoveService
 
         private void tSBtnChanges_Click(object sender, System.EventArgs e)
         {
-            Agile.WinForm.GarveVik.Windows.Forms.View.ViewNode node;
+            GarveVik.WinFormCtl.Windows.Forms.View.ViewNode node;
             Biz_BaniOrgaPerson.Biz_BaniOrgaPersonRow row;
             FrmPersonChangeRecordList frmAfterShowDescriptor;
             if (!FrmRightManager.IsHaveRight(CurrentUserInfo, "FrmBaniOrgaPerson", "变更记录"))
@@ -255,7 +255,7 @@ namespace Business.MoveService
         /// </summary>
         private void SetColumnShow()
         {
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] controlDataTypes;
+            GarveVik.WinFormCtl.Shared.ControlDataType[] controlDataTypes;
             bool[] bReadOnly;
             string[] columnNames = { "人员Id", "姓  名", "电  话", "上岗证号", "动迁单位" };
             // A width of 0 hides the Id column from view. Its value is still read when a row is

@@ -5,9 +5,9 @@ using Brinolor.Common.RightManage;
 using Brinolor.Common;
 using Brinolor.Common.MsgBox;
 
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 using System;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Shared;
 using Agile.WinForm.GarveVik.Common;
 
 using Common.DataStructure;
@@ -56,7 +56,7 @@ namespace Business.MoveService
         /// </summary>
         private void InitializeComponent()
         {
-            this.gridBaniOrgaPoints = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridBaniOrgaPoints = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
             this.toolBar = new System.Windows.Forms.ToolStrip();
             this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
@@ -106,7 +106,7 @@ namespace Business.MoveService
             this.gridBaniOrgaPoints.Name = "gridBaniOrgaPoints";
             this.gridBaniOrgaPoints.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridBaniOrgaPoints.NodeFieldTextBoxMultiline = false;
-            this.gridBaniOrgaPoints.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Default;
+            this.gridBaniOrgaPoints.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Default;
             this.gridBaniOrgaPoints.NodeHeight = 19F;
             this.gridBaniOrgaPoints.NodeIndent = 18;
             this.gridBaniOrgaPoints.PathSeperator = "/";
@@ -120,7 +120,7 @@ namespace Business.MoveService
             this.gridBaniOrgaPoints.ShowVScrollBar = false;
             this.gridBaniOrgaPoints.Size = new System.Drawing.Size(602, 390);
             this.gridBaniOrgaPoints.TabIndex = 3;
-            this.gridBaniOrgaPoints.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
+            this.gridBaniOrgaPoints.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
             // 
             // toolStripButton3
             // 

@@ -37,7 +37,7 @@ namespace Business.MoveService
             this.tSBtnPersons = new System.Windows.Forms.ToolStripButton();
             this.tSBtnPoints = new System.Windows.Forms.ToolStripButton();
             this.tSBtnBaniOrgaPoint = new System.Windows.Forms.ToolStripButton();
-            this.gridEvaluateOrga = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridEvaluateOrga = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolBar.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -169,7 +169,7 @@ namespace Business.MoveService
             this.gridEvaluateOrga.Name = "gridEvaluateOrga";
             this.gridEvaluateOrga.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridEvaluateOrga.NodeFieldTextBoxMultiline = false;
-            this.gridEvaluateOrga.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.SingleLine;
+            this.gridEvaluateOrga.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.SingleLine;
             this.gridEvaluateOrga.NodeHeight = 19F;
             this.gridEvaluateOrga.NodeIndent = 18;
             this.gridEvaluateOrga.PathSeperator = "/";
@@ -183,7 +183,7 @@ namespace Business.MoveService
             this.gridEvaluateOrga.ShowVScrollBar = false;
             this.gridEvaluateOrga.Size = new System.Drawing.Size(622, 406);
             this.gridEvaluateOrga.TabIndex = 1;
-            this.gridEvaluateOrga.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.Manual;
+            this.gridEvaluateOrga.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.Manual;
             // 
             // FrmEvaluateOrga
             // 
@@ -205,7 +205,7 @@ namespace Business.MoveService
         #endregion
 
         private System.Windows.Forms.ToolStrip toolBar;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridEvaluateOrga;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridEvaluateOrga;
         private System.Windows.Forms.ToolStripButton toolStripButton1;
         private System.Windows.Forms.ToolStripButton toolStripButton2;
         private System.Windows.Forms.ToolStripButton toolStripButton3;

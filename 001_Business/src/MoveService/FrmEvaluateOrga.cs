@@ -7,8 +7,8 @@ using Common.DataStructure;
 using Common.Enumerate;
 using Common;
 using Business.SystemManagement;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 using Brinolor.Common.RightManage;
 
 

@@ -26,7 +26,7 @@ namespace Business.MoveService
     {
         private System.Windows.Forms.ToolStripButton toolStripButton3;
         private System.Windows.Forms.ToolStripButton toolStripButton2;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridEvaluateOrgaPerson;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridEvaluateOrgaPerson;
         private System.Windows.Forms.ToolStrip toolBar;
         private System.Windows.Forms.ToolStripButton toolStripButton1;
         private System.Windows.Forms.ToolStripButton tSBtnRefresh;
@@ -240,12 +240,12 @@ namespace Business.MoveService
             // stays hidden but can still be read back on delete.
             string[] sColumnsNames = { "人员Id", "姓  名", "电  话", "上岗证号", "评估单位" };
             int[] iWidths = { 0, 100, 80, 260, 260 };
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] cdtDataTypes = {
-                Agile.WinForm.GarveVik.Shared.ControlDataType.Number,
-			    Agile.WinForm.GarveVik.Shared.ControlDataType.String,
-                Agile.WinForm.GarveVik.Shared.ControlDataType.String,
-                Agile.WinForm.GarveVik.Shared.ControlDataType.String,
-                Agile.WinForm.GarveVik.Shared.ControlDataType.String};
+            GarveVik.WinFormCtl.Shared.ControlDataType[] cdtDataTypes = {
+                GarveVik.WinFormCtl.Shared.ControlDataType.Number,
+			    GarveVik.WinFormCtl.Shared.ControlDataType.String,
+                GarveVik.WinFormCtl.Shared.ControlDataType.String,
+                GarveVik.WinFormCtl.Shared.ControlDataType.String,
+                GarveVik.WinFormCtl.Shared.ControlDataType.String};
             bool[] bColumnsRead = { false, true, true, true, true };
 
             GridOperate.SetColumsShow(ref gridEvaluateOrgaPerson, sColumnsNames, iWidths, cdtDataTypes, null, bColumnsRead);
@@ -337,7 +337,7 @@ namespace Business.MoveService
         {
             this.toolStripButton3 = new System.Windows.Forms.ToolStripButton();
             this.toolStripButton2 = new System.Windows.Forms.ToolStripButton();
-            this.gridEvaluateOrgaPerson = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridEvaluateOrgaPerson = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolBar = new System.Windows.Forms.ToolStrip();
             this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
             this.tSBtnRefresh = new System.Windows.Forms.ToolStripButton();
@@ -401,7 +401,7 @@ namespace Business.MoveService
             this.gridEvaluateOrgaPerson.Name = "gridEvaluateOrgaPerson";
             this.gridEvaluateOrgaPerson.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridEvaluateOrgaPerson.NodeFieldTextBoxMultiline = false;
-            this.gridEvaluateOrgaPerson.NodeFieldTextBoxStyle = default(Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle);
+            this.gridEvaluateOrgaPerson.NodeFieldTextBoxStyle = default(GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle);
             this.gridEvaluateOrgaPerson.NodeHeight = 19F;
             this.gridEvaluateOrgaPerson.NodeIndent = 18;
             this.gridEvaluateOrgaPerson.PathSeperator = "/";
@@ -415,7 +415,7 @@ namespace Business.MoveService
             this.gridEvaluateOrgaPerson.ShowVScrollBar = false;
             this.gridEvaluateOrgaPerson.Size = new System.Drawing.Size(586, 386);
             this.gridEvaluateOrgaPerson.TabIndex = 3;
-            this.gridEvaluateOrgaPerson.WidthAdjustStyle = default(Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle);
+            this.gridEvaluateOrgaPerson.WidthAdjustStyle = default(GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle);
             // 
             // toolBar
             // 

@@ -4,8 +4,8 @@ using System.Drawing;
 using System.Data;
 using System.Globalization;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 
 using Brinolor.Common.RightManage;
 
@@ -22,7 +22,7 @@ namespace Business.MoveService
         private ToolStripButton toolStripButton2;
         private ToolStripButton toolStripButton3;
 		private System.Windows.Forms.Panel panel1;
-		private Agile.WinForm.GarveVik.Windows.Forms.Grid gridEvaluateOrgaPoints;
+		private GarveVik.WinFormCtl.Windows.Forms.Grid gridEvaluateOrgaPoints;
         private ToolStripButton tSbtnRefresh;
         private ToolStripButton tSBtnBaniOrgaPoint;
         private ToolStripButton tSBtnQuery;
@@ -89,7 +89,7 @@ namespace Business.MoveService
             this.tSbtnRefresh = new System.Windows.Forms.ToolStripButton();
             this.tSBtnBaniOrgaPoint = new System.Windows.Forms.ToolStripButton();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.gridEvaluateOrgaPoints = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridEvaluateOrgaPoints = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.tSBtnQuery = new System.Windows.Forms.ToolStripButton();
             this.toolBar.SuspendLayout();
             this.panel1.SuspendLayout();
@@ -205,7 +205,7 @@ namespace Business.MoveService
             this.gridEvaluateOrgaPoints.Name = "gridEvaluateOrgaPoints";
             this.gridEvaluateOrgaPoints.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridEvaluateOrgaPoints.NodeFieldTextBoxMultiline = false;
-            this.gridEvaluateOrgaPoints.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Default;
+            this.gridEvaluateOrgaPoints.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Default;
             this.gridEvaluateOrgaPoints.NodeHeight = 19F;
             this.gridEvaluateOrgaPoints.NodeIndent = 18;
             this.gridEvaluateOrgaPoints.PathSeperator = "/";
@@ -219,7 +219,7 @@ namespace Business.MoveService
             this.gridEvaluateOrgaPoints.ShowVScrollBar = false;
             this.gridEvaluateOrgaPoints.Size = new System.Drawing.Size(602, 396);
             this.gridEvaluateOrgaPoints.TabIndex = 6;
-            this.gridEvaluateOrgaPoints.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
+            this.gridEvaluateOrgaPoints.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
             // 
             // tSBtnQuery
             // 

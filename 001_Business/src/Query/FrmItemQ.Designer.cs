@@ -19,10 +19,10 @@ namespace Business.Query
         {
             this.groupBox1 = new System.Windows.Forms.GroupBox();
             this.lblNo = new System.Windows.Forms.Label();
-            this.txtNo = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.txtNo = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.lblYear = new System.Windows.Forms.Label();
-            this.txtYear = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
-            this.gtBSelect = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.txtYear = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
+            this.gtBSelect = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.radiobyLicNo = new System.Windows.Forms.RadioButton();
             this.radiobyProg = new System.Windows.Forms.RadioButton();
             this.btnQuery = new System.Windows.Forms.Button();
@@ -60,7 +60,7 @@ namespace Business.Query
             this.txtNo.Location = new System.Drawing.Point(195, 51);
             this.txtNo.Name = "txtNo";
             this.txtNo.Numeric = true;
-            this.txtNo.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.txtNo.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.txtNo.Size = new System.Drawing.Size(71, 21);
             this.txtNo.TabIndex = 22;
             // 
@@ -79,7 +79,7 @@ namespace Business.Query
             this.txtYear.Location = new System.Drawing.Point(98, 50);
             this.txtYear.Name = "txtYear";
             this.txtYear.Numeric = true;
-            this.txtYear.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.txtYear.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.txtYear.Size = new System.Drawing.Size(71, 21);
             this.txtYear.TabIndex = 20;
             // 
@@ -96,12 +96,12 @@ namespace Business.Query
             this.gtBSelect.Multiline = false;
             this.gtBSelect.Name = "gtBSelect";
             this.gtBSelect.Numeric = false;
-            this.gtBSelect.NumericType = default(Agile.WinForm.GarveVik.Windows.Forms.NumericType);
+            this.gtBSelect.NumericType = default(GarveVik.WinFormCtl.Windows.Forms.NumericType);
             this.gtBSelect.ReadOnly = true;
             this.gtBSelect.SelectionLength = 0;
             this.gtBSelect.SelectionStart = 0;
             this.gtBSelect.Size = new System.Drawing.Size(281, 21);
-            this.gtBSelect.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Button;
+            this.gtBSelect.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Button;
             this.gtBSelect.TabIndex = 13;
             this.gtBSelect.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.gtBSelect.ButtonClick += new System.EventHandler(this.gtBSelect_ButtonClick);
@@ -179,10 +179,10 @@ namespace Business.Query
         private System.Windows.Forms.GroupBox groupBox1;
         private System.Windows.Forms.RadioButton radiobyLicNo;
         private System.Windows.Forms.RadioButton radiobyProg;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox gtBSelect;
-        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtYear;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox gtBSelect;
+        private GarveVik.WinFormCtl.Windows.Forms.NumericTextBox txtYear;
         private System.Windows.Forms.Label lblNo;
-        private Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox txtNo;
+        private GarveVik.WinFormCtl.Windows.Forms.NumericTextBox txtNo;
         private System.Windows.Forms.Label lblYear;
         private System.Windows.Forms.Button btnQuery;
         private System.Windows.Forms.CheckBox AllcheckBox;

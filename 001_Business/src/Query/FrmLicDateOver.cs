@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Brinolor.DbLink;
 using System.Data;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms.GridCommon;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms.GridCommon;
 using Common;
 using Brinolor.Common;
 

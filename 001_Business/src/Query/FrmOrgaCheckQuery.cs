@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Business.ListForms;
 
@@ -221,7 +221,7 @@ namespace Business.Query
 			this.label3 = new System.Windows.Forms.Label();
 			this.dTPEndDate = new System.Windows.Forms.DateTimePicker();
 			this.dTPBeginDate = new System.Windows.Forms.DateTimePicker();
-			this.gTBOrga = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+			this.gTBOrga = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
 			this.btnOk = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.groupBox1.SuspendLayout();
@@ -304,12 +304,12 @@ namespace Business.Query
 			this.gTBOrga.Multiline = false;
 			this.gTBOrga.Name = "gTBOrga";
 			this.gTBOrga.Numeric = false;
-			this.gTBOrga.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+			this.gTBOrga.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
 			this.gTBOrga.ReadOnly = false;
 			this.gTBOrga.SelectionLength = 0;
 			this.gTBOrga.SelectionStart = 0;
 			this.gTBOrga.Size = new System.Drawing.Size(331, 21);
-			this.gTBOrga.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Button;
+			this.gTBOrga.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Button;
 			this.gTBOrga.TabIndex = 2;
 			this.gTBOrga.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
 			this.gTBOrga.ButtonClick += new System.EventHandler(this.gTBOrga_ButtonClick);

@@ -6,8 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Brinolor.DbLink;
 using Brinolor.Common.PanConvert;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 using Brinolor.Common.MsgBox;
 using Common.DataStructure;
 using Brinolor.Common.PubFunction;
@@ -325,23 +325,23 @@ namespace Business.Query
             this.lblMonth3 = new System.Windows.Forms.Label();
             this.lblArea2 = new System.Windows.Forms.Label();
             this.lblNum2 = new System.Windows.Forms.Label();
-            this.ntxtarea = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.ntxtarea = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.lblArea = new System.Windows.Forms.Label();
             this.txtAddress = new System.Windows.Forms.TextBox();
             this.lblAdress = new System.Windows.Forms.Label();
-            this.ntxtMonth = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.ntxtMonth = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.lblMonth2 = new System.Windows.Forms.Label();
             this.lblMonth = new System.Windows.Forms.Label();
-            this.ntxtNum = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.ntxtNum = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.lblNum = new System.Windows.Forms.Label();
             this.cmbLevel = new System.Windows.Forms.ComboBox();
             this.lblOrgaLevel = new System.Windows.Forms.Label();
-            this.ntxtPrice = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.ntxtPrice = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.txtProg = new System.Windows.Forms.TextBox();
             this.lblPrice2 = new System.Windows.Forms.Label();
             this.lblPrice = new System.Windows.Forms.Label();
             this.lblProg = new System.Windows.Forms.Label();
-            this.gridEvaluateOrgaInfo = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridEvaluateOrgaInfo = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolBar.SuspendLayout();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
@@ -595,7 +595,7 @@ namespace Business.Query
             this.ntxtarea.Location = new System.Drawing.Point(79, 82);
             this.ntxtarea.Name = "ntxtarea";
             this.ntxtarea.Numeric = true;
-            this.ntxtarea.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Decimal;
+            this.ntxtarea.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Decimal;
             this.ntxtarea.Size = new System.Drawing.Size(109, 21);
             this.ntxtarea.TabIndex = 36;
             // 
@@ -633,7 +633,7 @@ namespace Business.Query
             this.ntxtMonth.Location = new System.Drawing.Point(479, 145);
             this.ntxtMonth.Name = "ntxtMonth";
             this.ntxtMonth.Numeric = true;
-            this.ntxtMonth.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Decimal;
+            this.ntxtMonth.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Decimal;
             this.ntxtMonth.ReadOnly = true;
             this.ntxtMonth.Size = new System.Drawing.Size(40, 21);
             this.ntxtMonth.TabIndex = 40;
@@ -663,7 +663,7 @@ namespace Business.Query
             this.ntxtNum.Location = new System.Drawing.Point(79, 144);
             this.ntxtNum.Name = "ntxtNum";
             this.ntxtNum.Numeric = true;
-            this.ntxtNum.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.ntxtNum.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.ntxtNum.ReadOnly = true;
             this.ntxtNum.Size = new System.Drawing.Size(109, 21);
             this.ntxtNum.TabIndex = 39;
@@ -704,7 +704,7 @@ namespace Business.Query
             this.ntxtPrice.Location = new System.Drawing.Point(79, 103);
             this.ntxtPrice.Name = "ntxtPrice";
             this.ntxtPrice.Numeric = true;
-            this.ntxtPrice.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Decimal;
+            this.ntxtPrice.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Decimal;
             this.ntxtPrice.ReadOnly = true;
             this.ntxtPrice.Size = new System.Drawing.Size(109, 21);
             this.ntxtPrice.TabIndex = 37;
@@ -781,7 +781,7 @@ namespace Business.Query
             this.gridEvaluateOrgaInfo.Name = "gridEvaluateOrgaInfo";
             this.gridEvaluateOrgaInfo.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridEvaluateOrgaInfo.NodeFieldTextBoxMultiline = false;
-            this.gridEvaluateOrgaInfo.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.UseFieldSetting;
+            this.gridEvaluateOrgaInfo.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.UseFieldSetting;
             this.gridEvaluateOrgaInfo.NodeHeight = 19F;
             this.gridEvaluateOrgaInfo.NodeIndent = 18;
             this.gridEvaluateOrgaInfo.PathSeperator = "/";
@@ -795,7 +795,7 @@ namespace Business.Query
             this.gridEvaluateOrgaInfo.ShowVScrollBar = false;
             this.gridEvaluateOrgaInfo.Size = new System.Drawing.Size(711, 282);
             this.gridEvaluateOrgaInfo.TabIndex = 4;
-            this.gridEvaluateOrgaInfo.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
+            this.gridEvaluateOrgaInfo.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.None;
             // 
             // FrmPingGuInfo
             // 

@@ -32,8 +32,8 @@ namespace Business.Query
             this.toolproginfo = new System.Windows.Forms.ToolStripButton();
             this.pnlMain = new System.Windows.Forms.Panel();
             this.splitPnl = new System.Windows.Forms.SplitContainer();
-            this.gridFileList = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
-            this.gridinfo = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridFileList = new GarveVik.WinFormCtl.Windows.Forms.Grid();
+            this.gridinfo = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolBar.SuspendLayout();
             this.pnlMain.SuspendLayout();
             this.splitPnl.Panel1.SuspendLayout();
@@ -137,7 +137,7 @@ namespace Business.Query
             this.gridFileList.Name = "gridFileList";
             this.gridFileList.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridFileList.NodeFieldTextBoxMultiline = false;
-            this.gridFileList.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Normal;
+            this.gridFileList.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Normal;
             this.gridFileList.NodeHeight = 19F;
             this.gridFileList.NodeIndent = 18;
             this.gridFileList.PathSeperator = "/";
@@ -151,7 +151,7 @@ namespace Business.Query
             this.gridFileList.ShowVScrollBar = false;
             this.gridFileList.Size = new System.Drawing.Size(257, 308);
             this.gridFileList.TabIndex = 0;
-            this.gridFileList.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.Auto;
+            this.gridFileList.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.Auto;
             // 
             // gridinfo
             // 
@@ -190,7 +190,7 @@ namespace Business.Query
             this.gridinfo.Name = "gridinfo";
             this.gridinfo.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridinfo.NodeFieldTextBoxMultiline = false;
-            this.gridinfo.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Normal;
+            this.gridinfo.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Normal;
             this.gridinfo.NodeHeight = 19F;
             this.gridinfo.NodeIndent = 18;
             this.gridinfo.PathSeperator = "/";
@@ -204,7 +204,7 @@ namespace Business.Query
             this.gridinfo.ShowVScrollBar = false;
             this.gridinfo.Size = new System.Drawing.Size(241, 308);
             this.gridinfo.TabIndex = 0;
-            this.gridinfo.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.Auto;
+            this.gridinfo.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.Auto;
             // 
             // FrmProgInfoQuery
             // 
@@ -227,8 +227,8 @@ namespace Business.Query
         }
 
         #endregion
-        internal Agile.WinForm.GarveVik.Windows.Forms.Grid gridFileList;
-        internal Agile.WinForm.GarveVik.Windows.Forms.Grid gridinfo;
+        internal GarveVik.WinFormCtl.Windows.Forms.Grid gridFileList;
+        internal GarveVik.WinFormCtl.Windows.Forms.Grid gridinfo;
         private System.Windows.Forms.ToolStrip toolBar;
         private System.Windows.Forms.ToolStripButton tSbtnUpdate;
         private System.Windows.Forms.Panel pnlMain;

@@ -3,8 +3,8 @@ using System.Data;
 using System.Windows.Forms;
 using Common.DataStructure;
 using Common.Enumerate;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 

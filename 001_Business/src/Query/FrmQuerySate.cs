@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 using System.Windows;
 using System.Windows.Forms;
 using System.Drawing;
@@ -22,7 +22,7 @@ namespace Business.Query
    public class FrmQuerySate : Form
    {
       private IContainer components = null;
-      private Agile.WinForm.GarveVik.Windows.Forms.Grid gridmain;
+      private GarveVik.WinFormCtl.Windows.Forms.Grid gridmain;
 
       private ToolStrip toolBar;
       private ToolStripButton toolExcel;

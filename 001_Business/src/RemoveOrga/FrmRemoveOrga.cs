@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Forms;
 
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 using Business;

@@ -35,7 +35,7 @@ namespace Business.Report
             this.label1 = new System.Windows.Forms.Label();
             this.dTPBeginCheckDate = new System.Windows.Forms.DateTimePicker();
             this.lblBaniOrga = new System.Windows.Forms.Label();
-            this.txtBaniOrga = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.txtBaniOrga = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.btnpreview = new System.Windows.Forms.Button();
             this.groupBox1.SuspendLayout();
             this.SuspendLayout();
@@ -122,12 +122,12 @@ namespace Business.Report
             this.txtBaniOrga.Multiline = false;
             this.txtBaniOrga.Name = "txtBaniOrga";
             this.txtBaniOrga.Numeric = false;
-            this.txtBaniOrga.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.txtBaniOrga.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.txtBaniOrga.ReadOnly = true;
             this.txtBaniOrga.SelectionLength = 0;
             this.txtBaniOrga.SelectionStart = 0;
             this.txtBaniOrga.Size = new System.Drawing.Size(307, 21);
-            this.txtBaniOrga.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.DropDownList;
+            this.txtBaniOrga.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.DropDownList;
             this.txtBaniOrga.TabIndex = 35;
             this.txtBaniOrga.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.txtBaniOrga.ButtonClick += new System.EventHandler(this.txtBaniOrga_Click);
@@ -171,7 +171,7 @@ namespace Business.Report
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.DateTimePicker dTPBeginCheckDate;
         private System.Windows.Forms.Label lblBaniOrga;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox txtBaniOrga;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox txtBaniOrga;
         private System.Windows.Forms.Button btnpreview;
         private System.Windows.Forms.DateTimePicker dTPEndCheckDate;
         private System.Windows.Forms.Label label3;

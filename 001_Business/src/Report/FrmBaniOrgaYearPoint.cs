@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Business.ListForms;
 using Common;
 using Common.Enumerate;

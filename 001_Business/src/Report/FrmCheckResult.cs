@@ -6,8 +6,8 @@ using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 
 using Business.Report;
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 
 namespace Business.Report
 {

@@ -17,7 +17,7 @@ namespace Business.Report
 
         private GroupBox groupBox1;
         private Label label1;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox txtEvaluateOrga;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox txtEvaluateOrga;
         private Label label2;
         private DateTimePicker dTPBeginCheckDate;
         private Button btnOk;
@@ -367,8 +367,8 @@ namespace Business.Report
         {
             // The begin and end pickers start at the first and last day of the current business
             // year.
-            this.dTPBeginCheckDate.Value = System.DateTime.Parse(Brinolor.Common.PanConvert.DateCon.GetYearFirstDay(Business.Common.BizVar.CurrentDateTime));
-            this.dTPEndCheckDate.Value = System.DateTime.Parse(Brinolor.Common.PanConvert.DateCon.GetYearLastDay(Business.Common.BizVar.CurrentDateTime));
+            this.dTPBeginCheckDate.Value = System.DateTime.Parse(Brinolor.Common.PanConvert.DateCon.GetYearFirstDay(Common.BizVar.CurrentDateTime));
+            this.dTPEndCheckDate.Value = System.DateTime.Parse(Brinolor.Common.PanConvert.DateCon.GetYearLastDay(Common.BizVar.CurrentDateTime));
         }
 
         #region Windows 窗体设计器生成的代码
@@ -395,7 +395,7 @@ namespace Business.Report
             this.label3 = new System.Windows.Forms.Label();
             this.dTPBeginCheckDate = new System.Windows.Forms.DateTimePicker();
             this.label2 = new System.Windows.Forms.Label();
-            this.txtEvaluateOrga = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.txtEvaluateOrga = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.btnOk = new System.Windows.Forms.Button();
             this.btnpreview = new System.Windows.Forms.Button();
@@ -465,12 +465,12 @@ namespace Business.Report
             this.txtEvaluateOrga.Multiline = false;
             this.txtEvaluateOrga.Name = "txtEvaluateOrga";
             this.txtEvaluateOrga.Numeric = false;
-            this.txtEvaluateOrga.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.txtEvaluateOrga.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.txtEvaluateOrga.ReadOnly = false;
             this.txtEvaluateOrga.SelectionLength = 0;
             this.txtEvaluateOrga.SelectionStart = 0;
             this.txtEvaluateOrga.Size = new System.Drawing.Size(290, 21);
-            this.txtEvaluateOrga.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Text;
+            this.txtEvaluateOrga.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Text;
             this.txtEvaluateOrga.TabIndex = 1;
             this.txtEvaluateOrga.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.txtEvaluateOrga.ButtonClick += new System.EventHandler(this.txtBaniOrga_Click);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Common.DataStructure;
 using Brinolor.DbLink;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 
 using System.Data;
 using Brinolor.Common.MsgBox;
@@ -564,7 +564,7 @@ namespace Business.SystemManagement
             this.gridRights.Header.TreeColumnHeader.CaptionStyle = ColumnHeaderCaptionStyle.Delete;
             this.gridRights.Header.TreeColumnHeader.Fields.Add(cf0);
 
-            Agile.WinForm.GarveVik.Windows.Forms.ColumnHeader ch = new Agile.WinForm.GarveVik.Windows.Forms.ColumnHeader();
+            GarveVik.WinFormCtl.Windows.Forms.ColumnHeader ch = new GarveVik.WinFormCtl.Windows.Forms.ColumnHeader();
             this.gridRights.Header.DynamicColumnHeaders.Add(ch);
 
             this.gridRights.Header.DynamicColumnHeaders[0].CaptionStyle = ColumnHeaderCaptionStyle.Delete;
@@ -575,7 +575,7 @@ namespace Business.SystemManagement
             this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].Text = "选择";
             this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].Width = 60;
             this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].BindedControlType = BindedControlType.CheckBox;
-            this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].DataType = Agile.WinForm.GarveVik.Shared.ControlDataType.String;
+            this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].DataType = GarveVik.WinFormCtl.Shared.ControlDataType.String;
         }
         /// <summary>
         /// Loads the modules as a two-level tree. Modules with an empty parent name are roots,

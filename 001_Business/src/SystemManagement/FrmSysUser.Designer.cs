@@ -38,9 +38,9 @@ namespace Business.SystemManagement
             this.panel1 = new System.Windows.Forms.Panel();
             this.tabs = new System.Windows.Forms.TabControl();
             this.tabGroup = new System.Windows.Forms.TabPage();
-            this.gridGroup = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridGroup = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.tabUser = new System.Windows.Forms.TabPage();
-            this.gridUser = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridUser = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             this.toolBar.SuspendLayout();
             this.panel1.SuspendLayout();
             this.tabs.SuspendLayout();
@@ -187,7 +187,7 @@ namespace Business.SystemManagement
             this.gridGroup.Name = "gridGroup";
             this.gridGroup.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridGroup.NodeFieldTextBoxMultiline = false;
-            this.gridGroup.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.TextBox;
+            this.gridGroup.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.TextBox;
             this.gridGroup.NodeHeight = 19F;
             this.gridGroup.NodeIndent = 18;
             this.gridGroup.PathSeperator = "/";
@@ -201,7 +201,7 @@ namespace Business.SystemManagement
             this.gridGroup.ShowVScrollBar = false;
             this.gridGroup.Size = new System.Drawing.Size(580, 358);
             this.gridGroup.TabIndex = 0;
-            this.gridGroup.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.Manual;
+            this.gridGroup.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.Manual;
             // 
             // tabUser
             // 
@@ -251,7 +251,7 @@ namespace Business.SystemManagement
             this.gridUser.Name = "gridUser";
             this.gridUser.NodeFieldComboBoxMaxDropDownItems = 8;
             this.gridUser.NodeFieldTextBoxMultiline = false;
-            this.gridUser.NodeFieldTextBoxStyle = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.TextBox;
+            this.gridUser.NodeFieldTextBoxStyle = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.TextBox;
             this.gridUser.NodeHeight = 19F;
             this.gridUser.NodeIndent = 18;
             this.gridUser.PathSeperator = "/";
@@ -265,7 +265,7 @@ namespace Business.SystemManagement
             this.gridUser.ShowVScrollBar = false;
             this.gridUser.Size = new System.Drawing.Size(580, 358);
             this.gridUser.TabIndex = 0;
-            this.gridUser.WidthAdjustStyle = Agile.WinForm.GarveVik.Windows.Forms.ColumnHeaderWidthAdjustStyle.Manual;
+            this.gridUser.WidthAdjustStyle = GarveVik.WinFormCtl.Windows.Forms.ColumnHeaderWidthAdjustStyle.Manual;
             // 
             // FrmSysUser
             // 
@@ -299,8 +299,8 @@ namespace Business.SystemManagement
         private System.Windows.Forms.TabControl tabs;
         private System.Windows.Forms.TabPage tabGroup;
         private System.Windows.Forms.TabPage tabUser;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridGroup;
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridUser;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridGroup;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridUser;
         private System.Windows.Forms.ToolStripButton tSBtnRefresh;
     }
 }

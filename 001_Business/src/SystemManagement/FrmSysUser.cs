@@ -223,16 +223,16 @@ namespace Business.SystemManagement
             // arrays must be reordered together.
             string[] valueNames = {"用户Id", "用户名称", "用户角色", "所属部门"};
             int[] columnWidths = { 100, 100, 100, 150, 80 };
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] columnDataTypes = {
-                                                            Agile.WinForm.GarveVik.Shared.ControlDataType.String,
-                                                            Agile.WinForm.GarveVik.Shared.ControlDataType.String,
-                                                            Agile.WinForm.GarveVik.Shared.ControlDataType.String,
-                                                            Agile.WinForm.GarveVik.Shared.ControlDataType.String };
-            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] columnBindedControlTypes={
-                                                            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.TextBox,
-                                                            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.TextBox,
-                                                            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.TextBox,
-                                                            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.TextBox};
+            GarveVik.WinFormCtl.Shared.ControlDataType[] columnDataTypes = {
+                                                            GarveVik.WinFormCtl.Shared.ControlDataType.String,
+                                                            GarveVik.WinFormCtl.Shared.ControlDataType.String,
+                                                            GarveVik.WinFormCtl.Shared.ControlDataType.String,
+                                                            GarveVik.WinFormCtl.Shared.ControlDataType.String };
+            GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] columnBindedControlTypes={
+                                                            GarveVik.WinFormCtl.Windows.Forms.BindedControlType.TextBox,
+                                                            GarveVik.WinFormCtl.Windows.Forms.BindedControlType.TextBox,
+                                                            GarveVik.WinFormCtl.Windows.Forms.BindedControlType.TextBox,
+                                                            GarveVik.WinFormCtl.Windows.Forms.BindedControlType.TextBox};
             GridOperate.SetColumsShow(ref this.gridUser, valueNames, columnWidths, columnDataTypes, columnBindedControlTypes);
         }
 
@@ -292,12 +292,12 @@ namespace Business.SystemManagement
             // These headers line up by position with the value names in FillGridGroup.
             string[] valueNames = {"用户组Id", "用户组名称"};
             int[] columnWidths = { 100, 100, 80 };
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] columnDataTypes = {
-                                                            Agile.WinForm.GarveVik.Shared.ControlDataType.String,
-                                                            Agile.WinForm.GarveVik.Shared.ControlDataType.String };
-            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] columnBindedControlTypes={
-                                                            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.TextBox,
-                                                            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.TextBox};
+            GarveVik.WinFormCtl.Shared.ControlDataType[] columnDataTypes = {
+                                                            GarveVik.WinFormCtl.Shared.ControlDataType.String,
+                                                            GarveVik.WinFormCtl.Shared.ControlDataType.String };
+            GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] columnBindedControlTypes={
+                                                            GarveVik.WinFormCtl.Windows.Forms.BindedControlType.TextBox,
+                                                            GarveVik.WinFormCtl.Windows.Forms.BindedControlType.TextBox};
             GridOperate.SetColumsShow(ref this.gridGroup, valueNames, columnWidths, columnDataTypes, columnBindedControlTypes);
         }
 

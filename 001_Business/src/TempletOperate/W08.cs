@@ -1,6 +1,6 @@
 using System;
 using Business.FileGenerator;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Common;
 
 using Common.DataStructure;

@@ -1,6 +1,6 @@
 using System;
 using Business.FileGenerator;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 using System.Windows.Forms;
 using Common.DataStructure;
 using Brinolor.DbLink;

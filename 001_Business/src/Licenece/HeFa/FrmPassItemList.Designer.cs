@@ -1,4 +1,4 @@
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 
 namespace Business.Licenece.HeFa
 {

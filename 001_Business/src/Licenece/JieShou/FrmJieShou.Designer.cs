@@ -20,7 +20,7 @@ namespace Business.Licenece.JieShou
             this.gbFile = new System.Windows.Forms.GroupBox();
             this.cmbLicType = new System.Windows.Forms.ComboBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.gtBSelect = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.gtBSelect = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.label1 = new System.Windows.Forms.Label();
             this.btnOk = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
@@ -89,12 +89,12 @@ namespace Business.Licenece.JieShou
             this.gtBSelect.Multiline = false;
             this.gtBSelect.Name = "gtBSelect";
             this.gtBSelect.Numeric = false;
-            this.gtBSelect.NumericType = default(Agile.WinForm.GarveVik.Windows.Forms.NumericType);
+            this.gtBSelect.NumericType = default(GarveVik.WinFormCtl.Windows.Forms.NumericType);
             this.gtBSelect.ReadOnly = true;
             this.gtBSelect.SelectionLength = 0;
             this.gtBSelect.SelectionStart = 0;
             this.gtBSelect.Size = new System.Drawing.Size(349, 21);
-            this.gtBSelect.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Button;
+            this.gtBSelect.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Button;
             this.gtBSelect.TabIndex = 1;
             this.gtBSelect.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.gtBSelect.ButtonClick += new System.EventHandler(this.gtBSelect_ButtonClick);
@@ -257,7 +257,7 @@ namespace Business.Licenece.JieShou
         #endregion
 
         private System.Windows.Forms.GroupBox gbFile;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox gtBSelect;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox gtBSelect;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Button btnOk;
         private System.Windows.Forms.Button btnCancel;

@@ -1643,11 +1643,11 @@ namespace Business.Licenece.JieShou
                     ((TextBox)cl).BackColor = Color.White;
                 }
                 // Picker boxes are switched to label style, which removes their pick button.
-                if (cl is Agile.WinForm.GarveVik.Windows.Forms.GridTextBox)
+                if (cl is GarveVik.WinFormCtl.Windows.Forms.GridTextBox)
                 {
-                    ((Agile.WinForm.GarveVik.Windows.Forms.GridTextBox)cl).BackColor = Color.White;
-                    ((Agile.WinForm.GarveVik.Windows.Forms.GridTextBox)cl).Style = 
-                        Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Label;
+                    ((GarveVik.WinFormCtl.Windows.Forms.GridTextBox)cl).BackColor = Color.White;
+                    ((GarveVik.WinFormCtl.Windows.Forms.GridTextBox)cl).Style = 
+                        GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Label;
                 }
                 if (cl is DateTimePicker)
                 {

@@ -36,18 +36,18 @@ namespace Business.Licenece.PingGu
             this.lblMonth3 = new System.Windows.Forms.Label();
             this.lblArea2 = new System.Windows.Forms.Label();
             this.lblNum2 = new System.Windows.Forms.Label();
-            this.ntxtarea = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.ntxtarea = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.lblArea = new System.Windows.Forms.Label();
             this.txtAddress = new System.Windows.Forms.TextBox();
             this.lblAdress = new System.Windows.Forms.Label();
-            this.ntxtMonth = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.ntxtMonth = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.lblMonth2 = new System.Windows.Forms.Label();
             this.lblMonth = new System.Windows.Forms.Label();
-            this.ntxtNum = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.ntxtNum = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.lblNum = new System.Windows.Forms.Label();
             this.cmbLevel = new System.Windows.Forms.ComboBox();
             this.lblOrgaLevel = new System.Windows.Forms.Label();
-            this.ntxtPrice = new Agile.WinForm.GarveVik.Windows.Forms.NumericTextBox();
+            this.ntxtPrice = new GarveVik.WinFormCtl.Windows.Forms.NumericTextBox();
             this.txtProg = new System.Windows.Forms.TextBox();
             this.lblPrice2 = new System.Windows.Forms.Label();
             this.lblPrice = new System.Windows.Forms.Label();
@@ -152,7 +152,7 @@ namespace Business.Licenece.PingGu
             this.ntxtarea.Location = new System.Drawing.Point(78, 101);
             this.ntxtarea.Name = "ntxtarea";
             this.ntxtarea.Numeric = true;
-            this.ntxtarea.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Float;
+            this.ntxtarea.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Float;
             this.ntxtarea.Size = new System.Drawing.Size(109, 21);
             this.ntxtarea.TabIndex = 2;
             // 
@@ -188,7 +188,7 @@ namespace Business.Licenece.PingGu
             this.ntxtMonth.Location = new System.Drawing.Point(117, 226);
             this.ntxtMonth.Name = "ntxtMonth";
             this.ntxtMonth.Numeric = true;
-            this.ntxtMonth.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Float;
+            this.ntxtMonth.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Float;
             this.ntxtMonth.Size = new System.Drawing.Size(40, 21);
             this.ntxtMonth.TabIndex = 6;
             // 
@@ -216,7 +216,7 @@ namespace Business.Licenece.PingGu
             this.ntxtNum.Location = new System.Drawing.Point(78, 196);
             this.ntxtNum.Name = "ntxtNum";
             this.ntxtNum.Numeric = true;
-            this.ntxtNum.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Int;
+            this.ntxtNum.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Int;
             this.ntxtNum.Size = new System.Drawing.Size(109, 21);
             this.ntxtNum.TabIndex = 5;
             // 
@@ -253,7 +253,7 @@ namespace Business.Licenece.PingGu
             this.ntxtPrice.Location = new System.Drawing.Point(78, 132);
             this.ntxtPrice.Name = "ntxtPrice";
             this.ntxtPrice.Numeric = true;
-            this.ntxtPrice.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Float;
+            this.ntxtPrice.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Float;
             this.ntxtPrice.Size = new System.Drawing.Size(109, 21);
             this.ntxtPrice.TabIndex = 3;
             // 

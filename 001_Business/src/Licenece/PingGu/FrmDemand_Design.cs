@@ -20,7 +20,7 @@ using Brinolor.Common.PanConvert;
 
 using Agile.WinForm.Common.ShortCut;
 using Agile.WinForm.Common.TreeManager;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 
 namespace Business.Licenece.PingGu
 {

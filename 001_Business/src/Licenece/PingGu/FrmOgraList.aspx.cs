@@ -13,7 +13,7 @@ namespace Business.Licenece.PingGu
     {
 
         #region ---变量---------------------------------------------------------------
-        private Agile.WinForm.GarveVik.Windows.Forms.Grid gridmain;
+        private GarveVik.WinFormCtl.Windows.Forms.Grid gridmain;
         private System.Windows.Forms.Panel pnlGrid;
         private System.Windows.Forms.Button btnC;
         private System.Windows.Forms.Button btnA;
@@ -112,7 +112,7 @@ namespace Business.Licenece.PingGu
         /// </summary>
         private void InitGrid()
         {
-            this.gridmain = new Agile.WinForm.GarveVik.Windows.Forms.Grid();
+            this.gridmain = new GarveVik.WinFormCtl.Windows.Forms.Grid();
             pnlGrid.Controls.Add(this.gridmain);
             this.gridmain.Dock = System.Windows.Forms.DockStyle.Fill;
             this.gridmain.ShowColumnHeader = true;
@@ -127,14 +127,14 @@ namespace Business.Licenece.PingGu
             // The id column has width 0 and is hidden, but its value is still read when saving.
             int[] columsWidth = new int[] { 50, 0, 250 };
 
-            Agile.WinForm.GarveVik.Shared.ControlDataType[] columsControlDataType = new Agile.WinForm.GarveVik.Shared.ControlDataType[] { 
-                Agile.WinForm.GarveVik.Shared.ControlDataType.NvarcharType,
-                Agile.WinForm.GarveVik.Shared.ControlDataType.DecimalType, 
-                Agile.WinForm.GarveVik.Shared.ControlDataType.DecimalType};
-            Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] columsBindedControlType = new Agile.WinForm.GarveVik.Windows.Forms.BindedControlType[] { 
-                Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.CheckBoxEdit,
-                Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.TextBoxEdit, 
-                Agile.WinForm.GarveVik.Windows.Forms.BindedControlType.TextBoxEdit };
+            GarveVik.WinFormCtl.Shared.ControlDataType[] columsControlDataType = new GarveVik.WinFormCtl.Shared.ControlDataType[] { 
+                GarveVik.WinFormCtl.Shared.ControlDataType.NvarcharType,
+                GarveVik.WinFormCtl.Shared.ControlDataType.DecimalType, 
+                GarveVik.WinFormCtl.Shared.ControlDataType.DecimalType};
+            GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] columsBindedControlType = new GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] { 
+                GarveVik.WinFormCtl.Windows.Forms.BindedControlType.CheckBoxEdit,
+                GarveVik.WinFormCtl.Windows.Forms.BindedControlType.TextBoxEdit, 
+                GarveVik.WinFormCtl.Windows.Forms.BindedControlType.TextBoxEdit };
             bool[] columsIsReadOnly = new bool[] { false, true, true };
             bool[] colmsVisable = new bool[] { true, false, true };
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
 using Brinolor.DbLink;
 
 namespace Business.Licenece.PingGu
@@ -10,7 +10,7 @@ namespace Business.Licenece.PingGu
     public partial class FrmOrgaListCheck : Form
     {
         // 控件定义
-        Agile.WinForm.GarveVik.Windows.Forms.Grid gridmain;
+        GarveVik.WinFormCtl.Windows.Forms.Grid gridmain;
         private string thisProgId = string.Empty;
 
         public FrmOrgaListCheck(string ProgId)

@@ -22,11 +22,11 @@ namespace Business.Licenece.PingGu
             this.lblProg = new System.Windows.Forms.Label();
             this.txtProg = new System.Windows.Forms.TextBox();
             this.gpbox = new System.Windows.Forms.GroupBox();
-            this.gtxtPersons = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.gtxtPersons = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.label2 = new System.Windows.Forms.Label();
-            this.gtxtPersonMain = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.gtxtPersonMain = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.gtxtOrga = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.gtxtOrga = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.lblOrga = new System.Windows.Forms.Label();
             this.gpbox.SuspendLayout();
             this.SuspendLayout();
@@ -98,12 +98,12 @@ namespace Business.Licenece.PingGu
             this.gtxtPersons.Multiline = false;
             this.gtxtPersons.Name = "gtxtPersons";
             this.gtxtPersons.Numeric = false;
-            this.gtxtPersons.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.gtxtPersons.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.gtxtPersons.ReadOnly = true;
             this.gtxtPersons.SelectionLength = 0;
             this.gtxtPersons.SelectionStart = 0;
             this.gtxtPersons.Size = new System.Drawing.Size(329, 21);
-            this.gtxtPersons.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Button;
+            this.gtxtPersons.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Button;
             this.gtxtPersons.TabIndex = 23;
             this.gtxtPersons.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.gtxtPersons.ButtonClick += new System.EventHandler(this.gtxtPersons_ButtonClick);
@@ -130,12 +130,12 @@ namespace Business.Licenece.PingGu
             this.gtxtPersonMain.Multiline = false;
             this.gtxtPersonMain.Name = "gtxtPersonMain";
             this.gtxtPersonMain.Numeric = false;
-            this.gtxtPersonMain.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.gtxtPersonMain.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.gtxtPersonMain.ReadOnly = true;
             this.gtxtPersonMain.SelectionLength = 0;
             this.gtxtPersonMain.SelectionStart = 0;
             this.gtxtPersonMain.Size = new System.Drawing.Size(329, 21);
-            this.gtxtPersonMain.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Button;
+            this.gtxtPersonMain.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Button;
             this.gtxtPersonMain.TabIndex = 21;
             this.gtxtPersonMain.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.gtxtPersonMain.ButtonClick += new System.EventHandler(this.gtxtPersonMain_ButtonClick);
@@ -162,12 +162,12 @@ namespace Business.Licenece.PingGu
             this.gtxtOrga.Multiline = false;
             this.gtxtOrga.Name = "gtxtOrga";
             this.gtxtOrga.Numeric = false;
-            this.gtxtOrga.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.gtxtOrga.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.gtxtOrga.ReadOnly = true;
             this.gtxtOrga.SelectionLength = 0;
             this.gtxtOrga.SelectionStart = 0;
             this.gtxtOrga.Size = new System.Drawing.Size(329, 21);
-            this.gtxtOrga.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.Button;
+            this.gtxtOrga.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.Button;
             this.gtxtOrga.TabIndex = 1;
             this.gtxtOrga.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.gtxtOrga.ButtonClick += new System.EventHandler(this.gtxtOrga_ButtonClick);
@@ -211,10 +211,10 @@ namespace Business.Licenece.PingGu
         private System.Windows.Forms.TextBox txtProg;
         private System.Windows.Forms.GroupBox gpbox;
         private System.Windows.Forms.Label lblOrga;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox gtxtOrga;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox gtxtPersons;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox gtxtOrga;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox gtxtPersons;
         private System.Windows.Forms.Label label2;
-        private Agile.WinForm.GarveVik.Windows.Forms.GridTextBox gtxtPersonMain;
+        private GarveVik.WinFormCtl.Windows.Forms.GridTextBox gtxtPersonMain;
         private System.Windows.Forms.Label label1;
     }
 }

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Common.DataStructure;
 using Business.ListForms;
-using Agile.WinForm.GarveVik.Windows.Forms;
+using GarveVik.WinFormCtl.Windows.Forms;
 
 namespace Business.Licenece.PingGu
 {

@@ -3,8 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Agile.WinForm.GarveVik.Windows.Forms;
-using Agile.WinForm.GarveVik.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.PanConvert;
@@ -242,7 +242,7 @@ namespace Business.Licenece.PingGu
             this.btnC = new System.Windows.Forms.Button();
             this.btnA = new System.Windows.Forms.Button();
             this.grbox = new System.Windows.Forms.GroupBox();
-            this.gtxtOrga = new Agile.WinForm.GarveVik.Windows.Forms.GridTextBox();
+            this.gtxtOrga = new GarveVik.WinFormCtl.Windows.Forms.GridTextBox();
             this.lblOrga = new System.Windows.Forms.Label();
             this.grbox.SuspendLayout();
             this.SuspendLayout();
@@ -292,12 +292,12 @@ namespace Business.Licenece.PingGu
             this.gtxtOrga.Multiline = false;
             this.gtxtOrga.Name = "gtxtOrga";
             this.gtxtOrga.Numeric = false;
-            this.gtxtOrga.NumericType = Agile.WinForm.GarveVik.Windows.Forms.NumericType.Integer;
+            this.gtxtOrga.NumericType = GarveVik.WinFormCtl.Windows.Forms.NumericType.Integer;
             this.gtxtOrga.ReadOnly = true;
             this.gtxtOrga.SelectionLength = 0;
             this.gtxtOrga.SelectionStart = 0;
             this.gtxtOrga.Size = new System.Drawing.Size(276, 21);
-            this.gtxtOrga.Style = Agile.WinForm.GarveVik.Windows.Forms.GridTextBoxStyle.DropDownButton;
+            this.gtxtOrga.Style = GarveVik.WinFormCtl.Windows.Forms.GridTextBoxStyle.DropDownButton;
             this.gtxtOrga.TabIndex = 0;
             this.gtxtOrga.TextAlign = System.Windows.Forms.HorizontalAlignment.Left;
             this.gtxtOrga.ButtonClick += new System.EventHandler(this.gtxtOrga_ButtonClick);
