@@ -8,11 +8,9 @@ using Brinolor.DbLink;
 using Brinolor.Common.PanConvert;
 using Brinolor.Common.FilePath;
 using Brinolor.Common.MsgBox;
-using Brinolor.Common.PanEncode;
 using Common;
 using Common.DataStructure;
 using Business.ListForms;
-using Business.DataEntry;
 using Business.Licenece.JieShou;
 
 namespace Business.CheckAccept

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using Brinolor.DbLink;
-using Brinolor.Common.Command;
 using Brinolor.Common;
 using Brinolor.Common.RightManage;
 using Brinolor.Common.MsgBox;

@@ -1,4 +1,3 @@
-using Business.Properties;
 
 namespace Business.CheckAccept
 {

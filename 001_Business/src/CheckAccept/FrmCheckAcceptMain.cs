@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Common;
 using Common.DataStructure;
 using Brinolor.DbLink;
-using Agile.Common;
 using Agile.WinForm.DotNetMagic.Controls;
 using GarveVik.WinFormCtl.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;

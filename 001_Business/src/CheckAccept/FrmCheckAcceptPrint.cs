@@ -2,21 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using GarveVik.Common;
 using Brinolor.Common.MsgBox;
-using GarveVik.DbLink;
-using GarveVik.Common.Variable;
-using WindowsControls;
-using GarveVik.Common.Convert;
-using DataStructure.UpdateDataStructure;
 using AxSHDocVw;
-using Business.WorkDoingEventHandle.Biz_AcceptItemFIRUD;
 using Business.ListForms;
 using Business.TempletOperate;
 using System.Data.SqlClient;
-using UpdataDataStructure.UpdateDataStructure;
-using UpdataDataStructure;
-using Excel = Microsoft.Office.Interop.Excel; 
 using Common.DataStructure;
 
 namespace Business.CheckAccept

@@ -5,16 +5,11 @@ using System.Windows.Forms;
 using Brinolor.Common.RightManage;
 using Brinolor.DbLink;
 using Common.DataStructure;
-using Common.BizFunction;
 
-using SConfig = Brinolor.Common.Config;
 
-using Agile.Common;
-using Agile.Config.BizConfig;
-using Agile.DbLink;
 using GarveVik.WinFormCtl.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
 
-using Common.Components;
 
 using Brinolor.Common.MsgBox;
 namespace Business.CheckAccept

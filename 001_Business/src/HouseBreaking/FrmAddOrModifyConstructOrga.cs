@@ -10,7 +10,7 @@ using Brinolor.DbLink;
 using Brinolor.Common.PanConvert;
 using Brinolor.Common.MsgBox;
 
-using Common.DataStructure.Biz_ConstructOrga;
+using static Common.DataStructure.Biz_ConstructOrga;
 
 namespace Business.HouseBreaking
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Collections;
 using GarveVik.WinFormCtl.Shared;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Common;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Agile.WinForm.DotNetMagic.Controls;
-using Agile.WinForm.DotNetMagic.Docking;
 using TabControl = Agile.WinForm.DotNetMagic.Controls.TabControl;
 using TabPage = Agile.WinForm.DotNetMagic.Controls.TabPage;
 

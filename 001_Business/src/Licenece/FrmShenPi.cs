@@ -12,7 +12,6 @@ using Business.TempletOperate;
 using Brinolor.Common.RightManage;
 using Business.Licenece.ShenPi;
 using Business.Licenece.JieShou;
-using Business.Config;
 namespace Business.Licenece
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Common.DataStructure;
 using Brinolor.DbLink;
-using Business.Permission.Framework;
 using Common;
 using GarveVik.WinFormCtl.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;

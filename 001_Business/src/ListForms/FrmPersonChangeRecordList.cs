@@ -5,16 +5,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Resources ;
 using System.Xml.XPath ;
-using Brinolor.Common.CommonClass;
 using Brinolor.Common.MsgBox;
 using Brinolor.DbLink;
-using Brinolor.Common.MailWeb;
 using Brinolor.Common.RightManage ;
 using GarveVik.WinFormCtl.Shared;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Business.SystemManagement;
 using Business;
-using Business.Properties;
 using Common.DataStructure;
 namespace Business.ListForms
 {

@@ -6,7 +6,6 @@ using Brinolor.Common.MsgBox;
 using Brinolor.DbLink;
 using Common.DataStructure;
 using Common.Enumerate;
-using Brinolor.DataBase.SQL;
 using Brinolor.Common.PanConvert;
 using Business.ListForms;
 

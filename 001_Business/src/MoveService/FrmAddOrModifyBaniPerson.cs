@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Agile.Common.CommonFunction;
 using Brinolor.Common.MsgBox;
 using Brinolor.DbLink;
 using Common.DataStructure;

@@ -2,12 +2,10 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Agile.WinForm.GarveVik.Common;
 using Brinolor.Common.MsgBox;
-using Brinolor.Common.ComFile;
 using Brinolor.DbLink;
 using Common.DataStructure;
-using Common.DataStructure.Biz_EvaluateOrga;
+using static Common.DataStructure.Biz_EvaluateOrga;
 using Common.Enumerate;
 using Business;
 

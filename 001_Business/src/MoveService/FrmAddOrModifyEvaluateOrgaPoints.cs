@@ -6,17 +6,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Brinolor.Common.Controls;
 using GarveVik.WinFormCtl.Windows.Forms;
-using Brinolor.Common.Function;
 using Brinolor.Common.MsgBox;
 using Brinolor.DbLink;
 using Common.DataStructure;
 using Common.Enumerate;
-using Common.Business.BizDBAdapter;
 using Brinolor.Common.PanConvert;
-using Brinolor.Common.IDCard;
-using Brinolor.Common.Print;
 
 #endregion
 

@@ -3,13 +3,12 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Common;
 using Common.DataStructure;
-using Common.DataStructure.Biz_EvaluateOrgaPerson;
+using static Common.DataStructure.Biz_EvaluateOrgaPerson;
 using Common.Enumerate;
-using Common.FunctionMethod;
 using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 using Business.ListForms;
-using Common.DataStructure.Biz_EvaluatePersonChanges;
+using static Common.DataStructure.Biz_EvaluatePersonChanges;
 
 namespace Business.MoveService
 {
@@ -280,7 +279,7 @@ namespace Business.MoveService
                 bool ret = dbOper.ExcuteCommand(sql);
                 if (ret)
                 {
-                    this.AddChangesRecord(sParaPersonId, PersonChangeType.其他, "添加此人信息");
+                    AddChangesRecord(sParaPersonId, PersonChangeType.其他, "添加此人信息");
                     SavePoints(sParaPersonId);
                 }
                 return ret;

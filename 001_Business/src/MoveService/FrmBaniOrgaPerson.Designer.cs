@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using Brinolor.Common.RightManage;
-using Agile.Common;
 using GarveVik.WinFormCtl.Shared;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Common.Enumerate;

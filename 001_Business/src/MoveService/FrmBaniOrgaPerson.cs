@@ -7,7 +7,6 @@ using Brinolor.Common.RightManage;
 using Brinolor.DbLink;
 using Brinolor.Common;
 using Brinolor.Common.MsgBox;
-using Agile.Common;
 using GarveVik.WinFormCtl.Shared;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Common.DataStructure;
@@ -100,7 +99,7 @@ namespace Business.MoveService
 
 		private void toolBar_ItemClicked(object sender, System.Windows.Forms.ToolStripItemClickedEventArgs e)
 		{
-            GarveVik.WinFormCtl.Windows.Forms.View.ViewNode node;
+            GarveVik.WinFormCtl.Windows.Forms.Node node;
             Biz_BaniOrgaPerson.Biz_BaniOrgaPersonRow row;
             // Actions are chosen by the button caption, so a caption must match both a case label
             // here and the right name passed to IsHaveRight. The change-history and export buttons
@@ -195,7 +194,7 @@ namespace Business.MoveService
 
         private void gridBaniOrgaPerson_View_DoubleClick(object sender, System.EventArgs e)
         {
-            GarveVik.WinFormCtl.Windows.Forms.View.ViewNode node;
+            GarveVik.WinFormCtl.Windows.Forms.Node node;
             Biz_BaniOrgaPerson.Biz_BaniOrgaPersonRow row;
             if (!FrmRightManager.IsHaveRight(CurrentUserInfo, "FrmBaniOrgaPerson", "查看详情"))
             {
@@ -217,7 +216,7 @@ namespace Business.MoveService
 
         private void tSBtnChanges_Click(object sender, System.EventArgs e)
         {
-            GarveVik.WinFormCtl.Windows.Forms.View.ViewNode node;
+            GarveVik.WinFormCtl.Windows.Forms.Node node;
             Biz_BaniOrgaPerson.Biz_BaniOrgaPersonRow row;
             FrmPersonChangeRecordList frmAfterShowDescriptor;
             if (!FrmRightManager.IsHaveRight(CurrentUserInfo, "FrmBaniOrgaPerson", "变更记录"))

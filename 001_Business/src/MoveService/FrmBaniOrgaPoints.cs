@@ -8,7 +8,6 @@ using Brinolor.Common.MsgBox;
 using GarveVik.WinFormCtl.Windows.Forms;
 using System;
 using GarveVik.WinFormCtl.Shared;
-using Agile.WinForm.GarveVik.Common;
 
 using Common.DataStructure;
 using Business.Query;

@@ -6,13 +6,8 @@ using System.Windows.Forms;
 
 
 using Common;
-using Common.DBug;
 
-using WinFormsContentDirection = Agile.WinForm.DotNetMagic.Controls.ContentDirection;
-using WinFormsRenderProvider = Agile.WinForm.DotNetMagic.Controls.RenderProvider;
 
-using dotnetMagic = Agile.WinForm.DotNetMagic.Docking;
-using Common.AuthorityManager;
 
 using Business.SystemManagement;
 using Agile.WinForm.DotNetMagic.Controls;

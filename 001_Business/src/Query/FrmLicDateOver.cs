@@ -5,7 +5,6 @@ using Brinolor.DbLink;
 using System.Data;
 using GarveVik.WinFormCtl.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;
-using GarveVik.WinFormCtl.Windows.Forms.GridCommon;
 using Common;
 using Brinolor.Common;
 

@@ -10,7 +10,6 @@ using GarveVik.WinFormCtl.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;
 using Brinolor.Common.MsgBox;
 using Common.DataStructure;
-using Brinolor.Common.PubFunction;
 
 namespace Business.Query
 {

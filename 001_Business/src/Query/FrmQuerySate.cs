@@ -9,10 +9,8 @@ using System.Drawing;
 using System.Data;
 using Common;
 using Brinolor.DbLink;
-using Agile.GarveVik.Components;
 using Business.Licenece.JieShou;
 using Common.DataStructure;
-using Business.Licenece.YanShou;
 
 namespace Business.Query
 {

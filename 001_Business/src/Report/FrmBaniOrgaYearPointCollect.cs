@@ -7,13 +7,10 @@ using System.Diagnostics;
 using Common;
 using Common.DataStructure;
 using Common.Enumerate;
-using Common.Transmission;
 
-using Brinolor.FormController;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.FilePath;
 using Brinolor.DbLink;
-using Brinolor.Lang;
 
 
 namespace Business.Report

@@ -3,8 +3,6 @@ using System.Diagnostics;
 using System.Data;
 using System.Reflection;
 using System.Windows.Forms;
-using Agile.Common.Data;
-using Excel = Microsoft.Office.Interop.Excel;
 using Brinolor;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.FilePath;

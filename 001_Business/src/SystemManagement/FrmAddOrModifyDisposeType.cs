@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
-using Common.SysVar;
 using Common.DataStructure;
-using Common.DataDictionary;
 using Brinolor.Common.MsgBox;
-using Agile.WinForm.GarveVik.SystemFramework;
 using Brinolor.DbLink;
 
 namespace Business.SystemManagement

@@ -2,8 +2,7 @@ using System;
 using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 using Common.DataStructure;
-using Common.BizVar;
-using Brinolor.Common.Excel;
+using Common;
 
 namespace Business.TempletOperate
 {

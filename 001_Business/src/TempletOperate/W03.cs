@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Common.Enumerate;
 using Common.DataStructure;
-using Common.BizException;
 
 namespace Business.TempletOperate
 {

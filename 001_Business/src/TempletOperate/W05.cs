@@ -5,7 +5,6 @@ using Business.FileGenerator;
 using Common.DataStructure;
 using Common.Enumerate;
 using Common;
-using Common.XmlStructs;
 using Brinolor.Common.MsgBox;
 using Brinolor.DbLink;
 namespace Business.TempletOperate

@@ -1,13 +1,9 @@
 using System;
 using System.Windows.Forms;
-using Common.StaticString;
 using Brinolor.Common.MsgBox;
 using Brinolor.DbLink;
-using Brinolor.Common.SafeConvert;
-using Interop.Word;
 
 using System.Runtime.InteropServices;
-using Business.EntityOperate;
 namespace Business.TempletOperate
 {
     /// <summary>

@@ -1,7 +1,5 @@
 using System;
 using Business.FileGenerator;
-using Business.BaseInfo;
-using Business.FileListInfo;
 using Common.DataStructure;
 using Common.Enumerate;
 using Brinolor.DbLink;

@@ -5,7 +5,6 @@ using Brinolor.Common.MsgBox;
 using Business.FileGenerator;
 using Common.DataStructure;
 using Common.Enumerate;
-using Common.Comp;
 
 namespace Business.TempletOperate
 {

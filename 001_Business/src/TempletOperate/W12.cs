@@ -3,7 +3,7 @@ using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.PanConvert;
 using Common.DataStructure;
-using Common.BizVar;
+using Common;
 
 
 namespace Business.TempletOperate

@@ -1,9 +1,8 @@
 using System;
 using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
-using Brinolor.Common.Excel;
 using Common.DataStructure;
-using Common.BizVar;
+using Common;
 using Brinolor.Common.PanConvert;
 
 namespace Business.TempletOperate

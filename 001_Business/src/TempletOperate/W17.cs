@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using Brinolor.DbLink;
-using Common.SysVar;
 using Common.DataStructure;
 
 namespace Business.TempletOperate

@@ -4,7 +4,7 @@ using Brinolor.Common.MsgBox;
 using Brinolor.Common.PanConvert;
 using System.Data;
 using Common.DataStructure;
-using Common.BizVar;
+using Common;
 
 
 namespace Business.TempletOperate

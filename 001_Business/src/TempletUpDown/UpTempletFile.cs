@@ -1,7 +1,6 @@
 using System;
 using Common.Enumerate;
 using System.Windows.Forms;
-using Brinolor.DataBase.SQL;
 using Brinolor.Common.FilePath;
 using Brinolor.DbLink;
 using Common.DataStructure;

@@ -7,8 +7,6 @@ using Common.DataStructure;
 using Brinolor.DbLink;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.PanConvert;
-using Brinolor.Common.PanData;
-using Business.Component.Control;
 using Business.ListForms;
 
 namespace Business.Licenece.HeFa

@@ -9,7 +9,6 @@ using Brinolor.DbLink;
 using Brinolor.Common.PanConvert;
 using Brinolor.Common.MsgBox;
 using Business.ListForms;
-using Common.CommonClass;
 using GarveVik.WinFormCtl.Windows.Forms;
 
 namespace Business.Licenece.JieShou

@@ -5,11 +5,8 @@ using System.Diagnostics;
 using Common;
 using Common.DataStructure;
 using Common.Enumerate;
-using Common.Transmission;
-using Brinolor.FormController;
 using Brinolor.Common.FilePath;
 using Brinolor.DbLink;
-using Brinolor.Lang;
 
 namespace Business.Licenece.JieShou
 {

@@ -6,20 +6,12 @@ using System.Windows.Forms;
 
 using Common;
 using Common.Enumerate;
-using Common.ComClass;
-using Common.MsgBox;
 using Common.DataStructure;
 
-using Brinolor.DataAccess;
-using Agile.Common.Logging;
 using Brinolor.DbLink;
-using Brinolor.DataAccess.DataBase;
-using Brinolor.Common.DataConvert;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.PanConvert;
 
-using Agile.WinForm.Common.ShortCut;
-using Agile.WinForm.Common.TreeManager;
 using GarveVik.WinFormCtl.Windows.Forms;
 
 namespace Business.Licenece.PingGu

@@ -7,9 +7,6 @@ using Common;
 using Common.DataStructure;
 using Brinolor.Common.MsgBox;
 using Common.Enumerate;
-using GarveVik.Control;
-using Brinolor.Common.Export;
-using Common.BizCom; 
 
 #endregion
 

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Data;
 using GarveVik.WinFormCtl.Shared;
-using GarveVik.WinFormCtl.Shared.MessageBoxLanguages;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization;
 

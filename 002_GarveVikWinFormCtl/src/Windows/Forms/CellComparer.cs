@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;
-using GarveVik.WinFormCtl.Win32;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
 {

@@ -4,7 +4,6 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using GarveVik.WinFormCtl.Shared;
-    using GarveVik.WinFormCtl.Shared.Exceptions;
     using System.Security.Permissions;
 
     /// <summary>
@@ -604,8 +603,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                             return;
                         }
 
-                        if (tq != null) {
-                            tq(this, e);
+                        if (CellGridTextBoxKeyDown != null) {
+                            CellGridTextBoxKeyDown(this, e);
                         }
 
                         EndEditSelectedCell();
@@ -619,8 +618,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                     else {
                         DoTabKeyPressed(new KeyEventArgs(Keys.None));
 
-                        if (tq != null) {
-                            tq(this, e);
+                        if (CellGridTextBoxKeyDown != null) {
+                            CellGridTextBoxKeyDown(this, e);
                         }
 
                         SendKeys.Send("{TAB}");
@@ -629,8 +628,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                 }
             }
 
-            if (tq != null) {
-                tq(this, e);
+            if (CellGridTextBoxKeyDown != null) {
+                CellGridTextBoxKeyDown(this, e);
             }
 
             EndEditSelectedCell();
@@ -640,13 +639,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
         /// cell. Only the selected rectangle is repainted.
         /// </summary>
         private void DoCellCheckedChange() {
-            if (selectedCell != null && selectedCell.DataBindControlType == DataBindControlType.CheckBox && selectedCell.Type == CellType.Advanced && style == CellMatrixStyle.BindedControlEnabled && selectedCell.Enabled) {
+            if (selectedCell != null && selectedCell.DataBindControlType == CellBindedControlType.CheckBox && selectedCell.Type == CellType.Advanced && style == CellMatrixStyle.BindedControlEnabled && selectedCell.Enabled) {
                 if (this.Site == null || (this.Site != null && !this.Site.DesignMode)) {
                     selectedCell.Checked = !selectedCell.Checked;
                     Invalidate(new Region(selectedRectangleF));
 
-                    if (tl != null) {
-                        tl(this, EventArgs.Empty);
+                    if (CellCheckedChanged != null) {
+                        CellCheckedChanged(this, EventArgs.Empty);
                     }
                 }
             }
@@ -666,13 +665,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             int yMove = (dragMoveRegion_EndDragRowIndex - dragMoveRegion_BeginDragRowIndex);
 
             // Dragging event
-            if (ss != null) {
+            if (BeforeDragMoveCell != null) {
                 CellMatrixCancelDragMoveEventArgs e = new CellMatrixCancelDragMoveEventArgs(this);
 
                 e.cells = dragMoveSourceCells;
                 e.destRegion = new CellMatrixRegion(dragMoveRegion_BeginDragColumnIndex, dragMoveRegion_BeginDragRowIndex, dragMoveRegion_EndDragColumnIndex, dragMoveRegion_EndDragRowIndex);
 
-                ss(this, e);
+                BeforeDragMoveCell(this, e);
 
                 // A cancelled drag returns false before any cell is touched, so a handler can veto
                 // the move safely.

@@ -4,7 +4,6 @@ using System.Drawing;
 using Microsoft.VisualBasic;
 using System.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;
-using GarveVik.WinFormCtl.Data;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
 {
@@ -223,20 +222,20 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
             this.GenerateMiscRegion();
 
-            if (this.SelectedColumnRangeChanged != null)
+            if (this.CellColumnFieldSelected != null)
             {
                 // The last argument is true here, which marks a fresh mouse-down.
                 // DoUpdateSelectedRegion raises the same events with false while the drag extends
                 // the selection.
-                this.SelectedColumnRangeChanged(this, new ColumnHeaderEventArgs
+                this.CellColumnFieldSelected(this, new ColumnHeaderEventArgs
                 (this.selectedBeginningColumnIndex,
                 this.selectedEndingColumnIndex,
                 true));
             }
 
-            if (this.SelectedRowRangeChanged != null)
+            if (this.CellRowFieldSelected != null)
             {
-                this.SelectedRowRangeChanged(this, new RowHeaderEventArgs
+                this.CellRowFieldSelected(this, new RowHeaderEventArgs
                 (this.selectedBeginningRowIndex,
                 this.selectedEndingRowIndex,
                 true));
@@ -472,9 +471,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         // for example, fires SelectedRowRangeChanged alone.
                         if (oldMouseMoveColumnIsChanged)
                         {
-                            if (this.SelectedColumnRangeChanged != null)
+                            if (this.CellColumnFieldSelected != null)
                             {
-                                this.SelectedColumnRangeChanged(this, new ColumnHeaderEventArgs
+                                this.CellColumnFieldSelected(this, new ColumnHeaderEventArgs
                                 (this.selectedBeginningColumnIndex,
                                 this.selectedEndingColumnIndex,
                                 false));
@@ -483,9 +482,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
                         if (oldMouseMoveRowIsChanged)
                         {
-                            if (this.SelectedRowRangeChanged != null)
+                            if (this.CellRowFieldSelected != null)
                             {
-                                this.SelectedRowRangeChanged(this, new RowHeaderEventArgs
+                                this.CellRowFieldSelected(this, new RowHeaderEventArgs
                                 (this.selectedBeginningRowIndex,
                                 this.selectedEndingRowIndex,
                                 false));

@@ -1,7 +1,6 @@
 namespace GarveVik.WinFormCtl.Windows.Forms
 {
     using Microsoft.VisualBasic;
-    using GarveVik.WinFormCtl.Data;
     using System;
     using System.Drawing;
     using System.Drawing.Drawing2D;

@@ -10,10 +10,6 @@ namespace GarveVik.WinFormCtl.Windows.Forms
     using System.Windows.Forms;
 
     using GarveVik.WinFormCtl.Shared;
-    using GarveVik.WinFormCtl.Windows.Forms.Calculator;
-    using GarveVik.WinFormCtl.Windows.Forms.Diagnostics;
-    using GarveVik.WinFormCtl.Windows.Forms.Collections;
-    using GarveVik.WinFormCtl.Windows.Forms.Design;
 
     #endregion
 
@@ -526,16 +522,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             selectedBeginningRowIndex = selectedRegionTopLeftRowIndex;
             selectedEndingRowIndex = selectedRegionBottomRightRowIndex;
 
-            if (tn != null)
+            if (CellColumnFieldSelected != null)
             {
                 // The headers are told the new span. The trailing true separates this path from
                 // SetSelectedRegion, which passes false.
-                tn.Invoke(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex, true));
+                CellColumnFieldSelected.Invoke(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex, true));
             }
 
-            if (tu != null)
+            if (CellRowFieldSelected != null)
             {
-                tu.Invoke(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, true));
+                CellRowFieldSelected.Invoke(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, true));
             }
 
             // The mouse-down region is synced so that a following shift or drag extends from the
@@ -551,7 +547,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
             #endregion
 
-            if (tv != null)
+            if (SelectedCellChanged != null)
             {
                 CellEventArgs args = new CellEventArgs();
                 args.selectedCell = selectedCell;
@@ -571,11 +567,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     args.r1C1 = SharedCommon.IndexToAlphabet(index).ToString() + (mouseDownRegionTopLeftRowIndex + 1).ToString();
                 }
 
-                tv.Invoke(this, args);
+                SelectedCellChanged.Invoke(this, args);
             }
-            if (tw != null)
+            if (SelectedRegionChanged != null)
             {
-                tw.Invoke(this, EventArgs.Empty);
+                SelectedRegionChanged.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -585,7 +581,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         private void OnSelectedCellChanged()
         {
-            if (selectedCell != null && tv != null)
+            if (selectedCell != null && SelectedCellChanged != null)
             {
                 CellEventArgs args = new CellEventArgs();
                 args.selectedCell = selectedCell;
@@ -601,11 +597,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     args.r1C1 = SharedCommon.IndexToAlphabet(index).ToString() + (selectedRegionTopLeftRowIndex + 1).ToString();
                 }
 
-                tv.Invoke(this, args);
+                SelectedCellChanged.Invoke(this, args);
             }
-            if (tw != null)
+            if (SelectedRegionChanged != null)
             {
-                tw.Invoke(this, EventArgs.Empty);
+                SelectedRegionChanged.Invoke(this, EventArgs.Empty);
             }
         }
         #endregion
@@ -934,14 +930,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             this.DoSetSelectedRegion(topLeftColumnIndex, topLeftRowIndex, bottomRightColumnIndex, bottomRightRowIndex);
 
-            if (tn != null)
+            if (CellColumnFieldSelected != null)
             {
-                tn.Invoke(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex, false, ensureVisible));
+                CellColumnFieldSelected.Invoke(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex, false, ensureVisible));
             }
 
-            if (tu != null)
+            if (CellRowFieldSelected != null)
             {
-                tu.Invoke(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, false, ensureVisible));
+                CellRowFieldSelected.Invoke(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, false, ensureVisible));
             }
         }
 

@@ -78,24 +78,24 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			}
 			
 			//处理高亮Selected Region的头样式变更记录
-			if(tn != null)
-				tn(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex,false));
+			if(CellColumnFieldSelected != null)
+				CellColumnFieldSelected(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex,false));
 			// Each header listener gets its own range and is called only when subscribed; a
 			// missing one is skipped without error.
-			if(tu != null)
-				tu(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, false));
+			if(CellRowFieldSelected != null)
+				CellRowFieldSelected(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, false));
 		}
 		
 		private bool ValidateBeforeSelectedCellChange()
 		{
 			//验证SelectedCell是否允许变更
-			if(sv != null)
+			if(BeforeSelectedCellChange != null)
 			{
 				CancelEventArgs cancelEventArgs = new CancelEventArgs();
 				// Cancel starts false, so a listener that does nothing lets the change through;
 				// any listener that sets it true blocks the change.
 				cancelEventArgs.Cancel = false;
-				sv(this, cancelEventArgs);
+				BeforeSelectedCellChange(this, cancelEventArgs);
 				return !cancelEventArgs.Cancel;
 			}
 			// With no listeners the change is always allowed.

@@ -7,7 +7,6 @@ using System.Globalization;
 using System.Data.OleDb;
 
 using GarveVik.WinFormCtl.Shared;
-using GarveVik.WinFormCtl.ExceptionHandling;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
 {
@@ -190,10 +189,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 if (style != value)
                 {
                     style = value;
-                    if (CellMatrixStyleChanged != null)
+                    if (StyleChanged != null)
                     {
                         CellMatrixEventArgs cmea = new CellMatrixEventArgs(this);
-                        CellMatrixStyleChanged(this, cmea);
+                        StyleChanged(this, cmea);
                     }
                 }
             }
@@ -913,15 +912,15 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
             // 刷新所绑定的表头并使选定区域所占的列表头和行表头的委托被调用
             // 此时显示在已绑定的列表头和行表头上的选定范围自动更新
-            if (SelectedColumnHeaderRangeChanged != null)
+            if (CellColumnFieldSelected != null)
             {
                 // The false argument is passed to the header event args; the headers redraw the
                 // selected range from these start and end indexes.
-                SelectedColumnHeaderRangeChanged(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex, false));
+                CellColumnFieldSelected(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex, false));
             }
-            if (SelectedRowHeaderRangeChanged != null)
+            if (CellRowFieldSelected != null)
             {
-                SelectedRowHeaderRangeChanged(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, false));
+                CellRowFieldSelected(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, false));
             }
         }
 

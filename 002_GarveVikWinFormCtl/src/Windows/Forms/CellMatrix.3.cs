@@ -24,9 +24,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         if (selectedCell.DataBindControlType == CellBindedControlType.Button)
                         {
                             SetCellButtonState(selectedCell, ButtonState.Pushed);
-                            if (BindControlClick != null)
+                            if (CellButtonClick != null)
                             {
-                                BindControlClick(this, System.EventArgs.Empty);
+                                CellButtonClick(this, System.EventArgs.Empty);
                             }
 
                             SetCellButtonState(selectedCell, ButtonState.Normal);
@@ -104,7 +104,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // after a null selection, raises nothing.
             if ((object)previousSelectedCell != (object)selectedCell)
             {
-                if (SelectedCellChange != null)
+                if (SelectedCellChanged != null)
                 {
                     CellEventArgs cellEventArgs = new CellEventArgs();
 
@@ -118,7 +118,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     // The previous cell is not passed to handlers, even though
                     // previousSelectedCell is known here, so handlers always receive null for it.
                     cellEventArgs.previousSelectedCell = null;
-                    SelectedCellChange(this, cellEventArgs);
+                    SelectedCellChanged(this, cellEventArgs);
                 }
             }
         }
@@ -412,9 +412,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 && mouseDownRegionTopLeftRowIndex == mouseUpRegionTopLeftRowIndex
                                 && mouseDownRegionBottomRightRowIndex == mouseUpRegionBottomRightRowIndex)
                             {
-                                if (BindControlClick != null)
+                                if (CellButtonClick != null)
                                 {
-                                    BindControlClick(this, System.EventArgs.Empty);
+                                    CellButtonClick(this, System.EventArgs.Empty);
                                 }
                             }
                         }
@@ -623,9 +623,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
             }
 
-            if (CellFormatChange != null)
+            if (CellFormatChanged != null)
             {
-                CellFormatChange(this, new System.EventArgs());
+                CellFormatChanged(this, new System.EventArgs());
             }
 
             cellForm.Close();
@@ -885,10 +885,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             {
                 if (cellsTemp.Count == 0)
                 {
-                    if (CellNameChange != null)
+                    if (ValidateCellName != null)
                     {
                         CellEventArgs cellEventArgs = new CellEventArgs(cellForm.txtCellName.Text.Trim(), null);
-                        CellNameChange(this, cellEventArgs);
+                        ValidateCellName(this, cellEventArgs);
 
                         if (cellEventArgs.Cancel == false)
                         {
@@ -910,10 +910,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 else
                 {
-                    if (CellNameChange != null)
+                    if (ValidateCellName != null)
                     {
                         CellEventArgs cellEventArgs = new CellEventArgs(cellForm.txtCellName.Text.Trim(), cellsTemp[0]);
-                        CellNameChange(this, cellEventArgs);
+                        ValidateCellName(this, cellEventArgs);
 
                         if (cellEventArgs.Cancel == false)
                         {

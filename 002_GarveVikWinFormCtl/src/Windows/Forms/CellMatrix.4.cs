@@ -883,9 +883,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             else
             {
                 //触发 ComboBox 的 KeyDown 事件
-                if (this.tq != null)
+                if (this.CellGridTextBoxKeyDown != null)
                 {
-                    this.tq(this, e);
+                    this.CellGridTextBoxKeyDown(this, e);
                 }
             }
         }
@@ -901,11 +901,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 EndEditComboBoxAndSkipSetFocus();
 
                 //触发退出编辑文本框状态的事件
-                if (this.tt != null && this.selectedCell != null)
+                if (this.SelectedCellEndEdit != null && this.selectedCell != null)
                 {
                     CellMatrixEventArgs cellMatrixEventArgs
                         = new CellMatrixEventArgs(this, this.selectedCell);
-                    this.tt(this, cellMatrixEventArgs);
+                    this.SelectedCellEndEdit(this, cellMatrixEventArgs);
                 }
                 this.modifyingCell = null;
             }
@@ -934,9 +934,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
 
             //触发 ComboBox 的 SelectedIndexChanged 事件
-            if (this.tm != null)
+            if (this.CellComboBoxSelectedIndexChanged != null)
             {
-                this.tm(this, e);
+                this.CellComboBoxSelectedIndexChanged(this, e);
             }
         }
 

@@ -188,9 +188,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // the control's own child editors doesn't end the edit.
             if (ContainsFocus() == false) {
                 EndEditDateTimePickerAndSkipSetFocus();
-                if (tt != null && selectedCell != null) {
+                if (SelectedCellEndEdit != null && selectedCell != null) {
                     CellMatrixEventArgs args = new CellMatrixEventArgs(this, selectedCell);
-                    tt(this, args);
+                    SelectedCellEndEdit(this, args);
                 }
                 // This is cleared only after the end-edit event has been raised, so handlers still
                 // see the edit state.
@@ -207,29 +207,29 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 DoCellControlReturnKeyDownAndRaiseKeyDownEvent(e);
                 return;
             }
-            if (tq != null) {
-                tq(this, e);
+            if (CellGridTextBoxKeyDown != null) {
+                CellGridTextBoxKeyDown(this, e);
             }
         }
         void DateTimePicker_MouseEnter(object sender, EventArgs e) {
             this.Cursor = Cursors.Default;
         }
         void DateTimePicker_ValueChanged(object sender, EventArgs e) {
-            if (to != null) {
-                to(this, e);
+            if (CellDateTimePickerValueChanged != null) {
+                CellDateTimePickerValueChanged(this, e);
             }
         }
         void GridTextBox_ButtonClick(object sender, EventArgs e) {
-            if (tp != null) {
-                tp(this, e);
+            if (CellGridTextBoxButtonClick != null) {
+                CellGridTextBoxButtonClick(this, e);
             }
         }
         void GridTextBox_Leave(object sender, EventArgs e) {
             if (!ContainsFocus()) {
                 EndEditGridTextBoxAndSkipSetFocus();
-                if (tt != null && selectedCell != null) {
+                if (SelectedCellEndEdit != null && selectedCell != null) {
                     CellMatrixEventArgs args = new CellMatrixEventArgs(this, selectedCell);
-                    tt(this, args);
+                    SelectedCellEndEdit(this, args);
                 }
                 this.modifyingCell = null;
             }
@@ -251,8 +251,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             if (selectedCell != null) {
                 selectedCell.SetSelectedDataBindControlGridTextBoxItem(e.node);
             }
-            if (tr != null) {
-                tr(this, e);
+            if (CellGridTextBoxSelectedItemChanged != null) {
+                CellGridTextBoxSelectedItemChanged(this, e);
             }
         }
         void GridTextBox_TextChanged(object sender, EventArgs e) {
@@ -267,8 +267,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
             }
 
-            if (ts != null) {
-                ts(this, e);
+            if (CellGridTextBoxTextChanged != null) {
+                CellGridTextBoxTextChanged(this, e);
             }
         }
         internal void BeginEditSelectedCell(bool setFocus) {
@@ -286,9 +286,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
 
             // Host handlers can cancel the edit before any editor is shown.
-            if (tg != null) {
+            if (ValidateCellProtection != null) {
                 CancelEventArgs eventArgs = new CancelEventArgs(false);
-                tg(this, eventArgs);
+                ValidateCellProtection(this, eventArgs);
                 if (eventArgs.Cancel) {
                     return;
                 }
@@ -345,7 +345,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             if (selectedCell != null && selectedCell.Tag != null && SharedCommon.IsCustomFormulaExpression(selectedCell.Tag.ToString())) {
                 InitializeGridTextBox(CellBindedControlType.TextBox, true);
             } else {
-                InitializeGridTextBox(CellBindedControlType.TextBox);
+                InitializeGridTextBox(CellBindedControlType.TextBox, false);
             }
             if (selectedCell != null) {
                 this.modifyingCell = selectedCell;
@@ -371,7 +371,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             if (selectedCell != null && selectedCell.Tag != null && SharedCommon.IsCustomFormulaExpression(selectedCell.Tag.ToString())) {
                 InitializeGridTextBox(CellBindedControlType.TextBox, true);
             } else {
-                InitializeGridTextBox(CellBindedControlType.TextBox);
+                InitializeGridTextBox(CellBindedControlType.TextBox, false);
             }
             // selectedCell is not null-checked here. The caller only comes here when selectedCell
             // is non-null.
@@ -392,7 +392,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             if (selectedCell.Tag != null && SharedCommon.IsCustomFormulaExpression(selectedCell.Tag.ToString())) {
                 InitializeGridTextBox(CellBindedControlType.DropButtonTextBox, true);
             } else {
-                InitializeGridTextBox(CellBindedControlType.DropButtonTextBox);
+                InitializeGridTextBox(CellBindedControlType.DropButtonTextBox, false);
             }
             if (selectedCell.Tag != null && SharedCommon.IsCustomFormulaExpression(selectedCell.Tag.ToString())) {
                 gridTextBox.Tag = selectedCell.Tag;
@@ -422,7 +422,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
         }
         void BeginEditSelectedCellBindedControlEnabledAdvancedNumericTextBox(bool setFocus) {
-            InitializeGridTextBox(CellBindedControlType.NumericTextBox);
+            InitializeGridTextBox(CellBindedControlType.NumericTextBox, false);
             gridTextBox.Text = selectedCell.Text;
             gridTextBox.Tag = selectedCell.Tag;
 
@@ -463,7 +463,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             if (this.selectedCell.Tag != null && SharedCommon.IsCustomFormulaExpression(selectedCell.Tag.ToString())) {
                 InitializeGridTextBox(CellBindedControlType.TextBox, true);
             } else {
-                InitializeGridTextBox(CellBindedControlType.TextBox);
+                InitializeGridTextBox(CellBindedControlType.TextBox, false);
             }
             if (selectedCell.Tag != null && SharedCommon.IsCustomFormulaExpression(selectedCell.Tag.ToString())) {
                 gridTextBox.Text = selectedCell.Tag.ToString();
@@ -517,11 +517,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 RefreshRegionWithRedraw(cell.Range.LeftColumnIndex, cell.Range.RightColumnIndex, cell.Range.TopRowIndex, cell.Range.BottomRowIndex);
             }
 
-            if (th != null) {
+            if (CellPropertyChanged != null) {
                 CellMatrixEventArgs args = new CellMatrixEventArgs(this, cell, changedProperty);
                 // th is checked twice; the event is dropped while messages are blocked.
-                if (th != null && !MessageBlocked) {
-                    th(this, args);
+                if (CellPropertyChanged != null && !MessageBlocked) {
+                    CellPropertyChanged(this, args);
                 }
             }
 
@@ -541,10 +541,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 RefreshRegionWithRedraw(cellStyle.Range.LeftColumnIndex, cellStyle.Range.RightColumnIndex, cellStyle.Range.TopRowIndex, cellStyle.Range.BottomRowIndex);
             }
 
-            if (tj != null) {
+            if (CellStylePropertyChanged != null) {
                 CellMatrixEventArgs args = new CellMatrixEventArgs(this, cellStyle, changedProperty);
-                if (tj != null && !MessageBlocked) {
-                    tj(this, args);
+                if (CellStylePropertyChanged != null && !MessageBlocked) {
+                    CellStylePropertyChanged(this, args);
                 }
             }
         }
@@ -570,7 +570,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
             // Host handlers see a snapshot of the selected content and can cancel before any cut
             // or copy state is set.
-            if (sw != null) {
+            if (BeforeCopyToClipboard != null) {
                 data = new CellMatrixClipboardData();
                 data.cellMatrix = this;
                 data.operation = CellMatrixClipboardOperation.Copy;
@@ -581,7 +581,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 data.cutCopyBottomRightRowIndex = this.cutCopyRegionBottomRightRowIndex;
                 CopySelectedRegionContent(ref data.cellArray, ref data.cellStyleArray);
                 CellMatrixClipboardCancelEventArgs args = new CellMatrixClipboardCancelEventArgs(data, CellMatrixClipboardOperation.Copy);
-                this.sw(this, args);
+                this.BeforeCopyToClipboard(this, args);
                 if (args.Cancel) {
                     return;
                 }
@@ -595,7 +595,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
             // A fresh snapshot is sent after the cut-copy region has been set, so handlers get the
             // final region indexes.
-            if (sz != null) {
+            if (CopyToClipboard != null) {
                 data = new CellMatrixClipboardData();
                 data.cellMatrix = this;
                 data.operation = CellMatrixClipboardOperation.Copy;
@@ -605,13 +605,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 data.cutCopyBottomRightColumnIndex = this.cutCopyRegionBottomRightColumnIndex;
                 data.cutCopyBottomRightRowIndex = this.cutCopyRegionBottomRightRowIndex;
                 CopySelectedRegionContent(ref data.cellArray, ref data.cellStyleArray);
-                sz(this, new CellMatrixClipboardEventArgs(data, CellMatrixClipboardOperation.Copy));
+                CopyToClipboard(this, new CellMatrixClipboardEventArgs(data, CellMatrixClipboardOperation.Copy));
             }
         }
         internal void DoCut(CellMatrixSelectedRegionType regionType) {
             CellMatrixClipboardData data = null;
 
-            if (sx != null) {
+            if (BeforeCutToClipboard != null) {
                 data = new CellMatrixClipboardData();
                 data.cellMatrix = this;
                 data.operation = CellMatrixClipboardOperation.Cut;
@@ -622,7 +622,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 data.cutCopyBottomRightRowIndex = this.cutCopyRegionBottomRightRowIndex;
                 CopySelectedRegionContent(ref data.cellArray, ref data.cellStyleArray);
                 CellMatrixClipboardCancelEventArgs args = new CellMatrixClipboardCancelEventArgs(data, CellMatrixClipboardOperation.Cut);
-                this.sx(this, args);
+                this.BeforeCutToClipboard(this, args);
                 if (args.Cancel) {
                     return;
                 }
@@ -634,7 +634,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             SetCutCopyRegion();
             this.cutCopyRegionBorderRefreshTimer.Enabled = true;
 
-            if (sy != null) {
+            if (CutToClipboard != null) {
                 data = new CellMatrixClipboardData();
                 data.cellMatrix = this;
                 data.operation = CellMatrixClipboardOperation.Cut;
@@ -644,7 +644,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 data.cutCopyBottomRightColumnIndex = this.cutCopyRegionBottomRightColumnIndex;
                 data.cutCopyBottomRightRowIndex = this.cutCopyRegionBottomRightRowIndex;
                 CopySelectedRegionContent(ref data.cellArray, ref data.cellStyleArray);
-                sy(this, new CellMatrixClipboardEventArgs(data, CellMatrixClipboardOperation.Cut));
+                CutToClipboard(this, new CellMatrixClipboardEventArgs(data, CellMatrixClipboardOperation.Cut));
             }
         }
         internal void DoDeleteCells() {

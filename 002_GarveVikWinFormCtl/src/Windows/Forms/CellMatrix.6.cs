@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using GarveVik.WinFormCtl.Data;
-using GarveVik.WinFormCtl.Exceptions;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
 {
@@ -130,7 +128,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         internal void DoPaste(CellMatrixSelectedRegionType regionType)
         {
-            if (ta != null)
+            if (PasteFromClipboard != null)
             {
                 CellMatrixClipboardData data = new CellMatrixClipboardData();
                 data.cellMatrix = this;
@@ -138,7 +136,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 data.selectedRegionType = regionType;
                 data.pasteTopLeftColumnIndex = selectedRegionTopLeftColumnIndex;
                 data.pasteTopLeftRowIndex = selectedRegionTopLeftRowIndex;
-                ta(this, new CellMatrixClipboardEventArgs(data));
+                PasteFromClipboard(this, new CellMatrixClipboardEventArgs(data));
                 this.DoEndCutCopy();
             }
         }
@@ -168,7 +166,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         internal void DoSplitMergedCell(ReadOnlyCellCollection cellsSelected, ReadOnlyCellStyleCollection cellStylesSelected)
         {
-            if (!cellBorderPanel.HorizontalMiddleLineIndeterminate)
+            // SplitMergedCell can run before the format dialog has built the border panel; the
+            // split then leaves the middle and diagonal lines as they are.
+            if (cellBorderPanel != null && !cellBorderPanel.HorizontalMiddleLineIndeterminate)
             {
                 foreach (CellStyle cs in cellStylesSelected)
                 {
@@ -186,7 +186,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     }
                 }
             }
-            if (!cellBorderPanel.VerticalMiddleLineIndeterminate)
+            if (cellBorderPanel != null && !cellBorderPanel.VerticalMiddleLineIndeterminate)
             {
                 foreach (CellStyle cs in cellStylesSelected)
                 {
@@ -213,7 +213,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 cs.Border.HasTopGridLine = true;
                 cs.Border.HasBottomGridLine = true;
             }
-            if (!cellBorderPanel.TopLeftDiagonalLineIndeterminate)
+            if (cellBorderPanel != null && !cellBorderPanel.TopLeftDiagonalLineIndeterminate)
             {
                 foreach (CellStyle cs in cellStylesSelected)
                 {
@@ -222,7 +222,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     cs.Border.TopLeftDiagonalLineWidth = cellBorderPanel.TopLeftDiagonalLineWidth;
                 }
             }
-            if (!cellBorderPanel.BottomLeftDiagonalLineIndeterminate)
+            if (cellBorderPanel != null && !cellBorderPanel.BottomLeftDiagonalLineIndeterminate)
             {
                 foreach (CellStyle cs in cellStylesSelected)
                 {
@@ -342,11 +342,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.EndEditDateTimePickerAndSkipSetFocus();
             this.EndEditComboBoxAndSkipSetFocus();
             this.EndEditGridTextBoxAndSkipSetFocus();
-            if (tt != null)
+            if (SelectedCellEndEdit != null)
                 if (selectedCell != null)
                 {
                     CellMatrixEventArgs args = new CellMatrixEventArgs(this, selectedCell);
-                    tt(this, args);
+                    SelectedCellEndEdit(this, args);
                 }
             modifyingCell = null;
             this.RefreshCellMatrix();

@@ -238,9 +238,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
             DoSetSelectedRegion(leftColumnFieldIndex, 0, rightColumnFieldIndex, this.bindedRow.Fields.Count - 1);
 
             //選擇事件
-            if (this.SelectedRowHeaderChanged != null)
+            if (this.CellRowFieldSelected != null)
             {
-                this.SelectedRowHeaderChanged(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, false));
+                this.CellRowFieldSelected(this, new RowHeaderEventArgs(selectedBeginningRowIndex, selectedEndingRowIndex, false));
             }
         }
         /// <summary>
@@ -263,9 +263,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
             DoSetSelectedRegion(0, topRowFieldIndex, this.bindedColumn.Fields.Count - 1, bottomRowFieldIndex);
 
             //選擇事件
-            if (this.SelectedColumnHeaderChanged != null)
+            if (this.CellColumnFieldSelected != null)
             {
-                this.SelectedColumnHeaderChanged(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex, false, false));
+                this.CellColumnFieldSelected(this, new ColumnHeaderEventArgs(selectedBeginningColumnIndex, selectedEndingColumnIndex, false, false));
             }
         }
         internal void UpdateScrollState()
@@ -319,10 +319,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
                     return isProcessed;
                 }
                 // The KeyDown handler receives the full keyData, modifiers included.
-                if (this.OnKeyDown != null)
+                if (this.ArrowKeyPressed != null)
                 {
                     KeyEventArgs keyArgs = new KeyEventArgs(keyData);
-                    this.OnKeyDown(this, keyArgs);
+                    this.ArrowKeyPressed(this, keyArgs);
                 }
                 // Arrows are always reported as handled here, even with no KeyDown handler
                 // attached, so the container never moves focus to another control.
@@ -330,7 +330,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
             }
             else if (msg.WParam.ToInt32() == (int)Keys.Tab)
             {
-                if (this.OnTabKeyPress != null) //if need to process tab key
+                if (this.TabKeyPressed != null) //if need to process tab key
                 {
                     // With a ShowButtonWhenFocused text box, the first Tab moves focus from the
                     // text part to its button; only the next Tab reaches OnTabKeyPress.
@@ -342,7 +342,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
                     else
                     {
                         KeyEventArgs keyArgs = new KeyEventArgs(keyData);
-                        this.OnTabKeyPress(this, keyArgs);
+                        this.TabKeyPressed(this, keyArgs);
                         // The handler sets tabKeyProcessFinished to hand Tab back to normal
                         // processing; returning false then lets the form move focus to the next
                         // control. Leaving it unset keeps Tab inside the grid.
@@ -722,9 +722,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
                 {
                     if (dragModifySelectedRegion_ModifiedRectangleFIntersected.Width > 0 && dragModifySelectedRegion_ModifiedRectangleFIntersected.Height > 0)
                     {
-                        e.Graphics.FillRectangle(this.dragCopyRegionBrush, this.dragModifySelectedRegion_ModifiedRectangleFIntersected);
+                        e.Graphics.FillRectangle(dragCopyRegionBrush, this.dragModifySelectedRegion_ModifiedRectangleFIntersected);
                     }
-                    e.Graphics.FillRegion(this.dragCopyRegionBrushDark, region);
+                    e.Graphics.FillRegion(dragCopyRegionBrushDark, region);
                 }
             }
         }
@@ -744,7 +744,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
                 region.Xor(rectangleF2);
                 if (drawSelectedRegion && mouseDownInDragMoveRegion && mouseDragging)
                 {
-                    e.Graphics.FillRegion(this.dragMoveRegionBrushDark, region);
+                    e.Graphics.FillRegion(dragMoveRegionBrushDark, region);
                 }
             }
         }
@@ -865,8 +865,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
             {
                 // The check box takes the right-hand fraction of the cell given by
                 // DataBindCaptionWidthPercentage. At width 100 and 0.3 it covers x+70 to x+100.
-                rec.X = rec.X + rec.Width * (1 - cellArray[r][f].DataBindCaptionWidthPercentage);
-                rec.Width = rec.Width * cellArray[r][f].DataBindCaptionWidthPercentage;
+                rec.X = rec.X + rec.Width * (1 - (float)cellArray[r][f].DataBindCaptionWidthPercentage);
+                rec.Width = rec.Width * (float)cellArray[r][f].DataBindCaptionWidthPercentage;
 
                 // 13 is the glyph size; the glyph is centred in that part and rounded to whole
                 // pixels.

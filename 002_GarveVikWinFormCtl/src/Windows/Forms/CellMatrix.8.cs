@@ -105,12 +105,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // The cell's full width, across every column in its Range, is split by
             // DataBindCaptionWidthPercentage. With a width of 100 and 0.3, the caption gets the
             // left 30 and the picture the right 70.
-            rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * cellArray[r][f].DataBindCaptionWidthPercentage;
+            rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (float)cellArray[r][f].DataBindCaptionWidthPercentage;
             DrawString(rec, e, cellArray[r][f].DataBindCaption, cellArray[r][f].Format.BindTextHAlign, cellArray[r][f].Format.BindTextVAlign, new Font(cellArray[r][f].Format.FontFace, cellArray[r][f].Format.FontSize, cellArray[r][f].Format.FontStyle), cellArray[r][f].Format.FontColor);
 
             // The picture area starts where the caption ends, so it fills the rest of the cell.
             rec.X += rec.Width;
-            rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (1 - cellArray[r][f].DataBindCaptionWidthPercentage);
+            rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (1 - (float)cellArray[r][f].DataBindCaptionWidthPercentage);
             Image image = cellArray[r][f].Tag as Image;
             // Nothing is drawn in the picture area unless Tag holds an Image.
             if (image != null) { Fundamental.DrawCellImage(e, rec, image, penCellBorder); }
@@ -129,8 +129,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // right of the caption. It uses the same split as the drawing of the content.
             if (cellArray[r][f].Type == CellType.Advanced)
             {
-                rec.X += bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * cellArray[r][f].DataBindCaptionWidthPercentage;
-                rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (1 - cellArray[r][f].DataBindCaptionWidthPercentage);
+                rec.X += bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (float)cellArray[r][f].DataBindCaptionWidthPercentage;
+                rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (1 - (float)cellArray[r][f].DataBindCaptionWidthPercentage);
                 // The selected pen wins over the highlighted pen when a cell is both.
                 if (cellArray[r][f] == highLightedCell && cellArray[r][f] != selectedCell) { e.Graphics.DrawRectangle(penHighLightedCellBorder, rec.X, rec.Y, rec.Width, rec.Height); }
                 else if (cellArray[r][f] == selectedCell) { e.Graphics.DrawRectangle(penSelectedCellBorder, rec.X, rec.Y, rec.Width, rec.Height); }
@@ -254,11 +254,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // The caption takes DataBindCaptionWidthPercentage of the full merged width, and the
             // value takes the remainder. With a width of 120 and 0.25, the caption is 30 wide and
             // the value starts 30 to the right, 90 wide.
-            rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * cellArray[r][f].DataBindCaptionWidthPercentage;
+            rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (float)cellArray[r][f].DataBindCaptionWidthPercentage;
             DrawString(rec, e, cellArray[r][f].DataBindCaption, cellArray[r][f].Format.BindTextHAlign, cellArray[r][f].Format.BindTextVAlign, new Font(cellArray[r][f].Format.FontFace, cellArray[r][f].Format.FontSize, cellArray[r][f].Format.FontStyle), cellArray[r][f].Format.FontColor);
 
             rec.X += rec.Width;
-            rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (1 - cellArray[r][f].DataBindCaptionWidthPercentage);
+            rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (1 - (float)cellArray[r][f].DataBindCaptionWidthPercentage);
             // The value text is not drawn for the cell currently being modified.
             if (cellArray[r][f] != modifyingCell)
             {

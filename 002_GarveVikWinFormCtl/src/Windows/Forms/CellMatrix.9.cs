@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using GarveVik.WinFormCtl.Globalization;
-using GarveVik.WinFormCtl.Util;
 
 namespace GarveVik.WinFormCtl.Windows.Forms {
 	public partial class CellMatrix : InnerControlBase {
@@ -17,12 +15,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 			CellMatrixEditableCellProperty parentEditableCellProperty = new CellMatrixEditableCellProperty();
 			// Handlers of st can cancel the dialog or narrow which properties may be edited. When
 			// st has no handlers, parentEditableCellProperty keeps its default permissions.
-			if(st != null) {
+			if(BeforeFormatCell != null) {
 				CellMatrixCancelFormatEventArgs e = new CellMatrixCancelFormatEventArgs();
 				e.cellMatrix = this;
 				// Only the five AllowEdit flags are copied back from the handler's arguments. Any
 				// other flag the handler sets is ignored here.
-				st(this, e);
+				BeforeFormatCell(this, e);
 				if(e.Cancel) {
 					return;
 				}

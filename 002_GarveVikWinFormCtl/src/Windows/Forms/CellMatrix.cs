@@ -193,6 +193,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// </summary>
 		internal event EventHandler SelectedRegionChanged;
 
+		/// <summary>
+		/// event SelectedCellMatrixKeyDown event; a handler can cancel the key handling
+		/// </summary>
+		internal event CancelEventHandler SelectedCellMatrixKeyDown;
+
 		#region Private Variable Section
 
 		#region - private Constant Section -

@@ -63,7 +63,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				return;
 			}
 
-			if (e.clipboardData.SelectedRegionType == CellMatrixClipboardSelectedRegionType.Normal)
+			if (e.clipboardData.SelectedRegionType == CellMatrixSelectedRegionType.EntireCellMatrix)
 			{
 				// A normal region always pastes at the grid origin, and the mouse-down region
 				// shrinks to that one anchor cell.
@@ -84,7 +84,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			e.clipboardData.CellMatrix.MouseDownRegionBottomRightColumnIndex = e.clipboardData.CellMatrix.MouseDownRegionTopLeftColumnIndex;
 			e.clipboardData.CellMatrix.MouseDownRegionBottomRightRowIndex = e.clipboardData.CellMatrix.MouseDownRegionTopLeftRowIndex;
 
-            if (e.clipboardData.SelectedRegionType == CellMatrixClipboardSelectedRegionType.Normal)
+            if (e.clipboardData.SelectedRegionType == CellMatrixSelectedRegionType.EntireCellMatrix)
             {
                 // A normal paste grows the target to the source's column and row field counts;
                 // when the target is already larger the counts are zero or negative and nothing is

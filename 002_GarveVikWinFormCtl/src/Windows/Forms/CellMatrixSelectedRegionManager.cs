@@ -1,4 +1,3 @@
-using CellMatrixAddin;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
 {

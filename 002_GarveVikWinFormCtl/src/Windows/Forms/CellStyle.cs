@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;
-using GarveVik.WinFormCtl.Windows.Forms.Design;
 
 namespace GarveVik.WinFormCtl.Windows.Forms {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;
-using GarveVik.WinFormCtl.Win32;
 
 
 namespace GarveVik.WinFormCtl.Windows.Forms

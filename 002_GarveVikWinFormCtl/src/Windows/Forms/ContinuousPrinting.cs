@@ -1994,7 +1994,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
                     CharacterRange[] characterRangeCaption = { new CharacterRange(0, cell.FormattedText.Length) };
                     stringFormatCaption.SetMeasurableCharacterRanges(characterRangeCaption);
-                    CharacterRange[] characterRangeContent = { new CharacterRange(0, cell.DataBindCaption.Text.Length) };
+                    CharacterRange[] characterRangeContent = { new CharacterRange(0, cell.DataBindCaption.Length) };
                     stringFormatContent.SetMeasurableCharacterRanges(characterRangeContent);
 
                     string text = cell.DataBindCaption.ToString();

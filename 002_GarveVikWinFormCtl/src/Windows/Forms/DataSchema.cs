@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using GarveVik.WinFormCtl.Runtime;
 using GarveVik.WinFormCtl.Shared;
 
 namespace GarveVik.WinFormCtl.Windows.Forms

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing.Printing;
-using GarveVik.WinFormCtl.Common;
 using GarveVik.WinFormCtl.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;
 

@@ -5,7 +5,6 @@ using System.Drawing.Printing;
 using System.Windows.Forms;
 
 
-using GarveVik.WinFormCtl.Classes;
 
 using GarveVik.WinFormCtl.Shared;
 
@@ -709,7 +708,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							            // culture. A value that Convert.ToDateTime cannot parse
 							            // throws here and is not caught by the
 							            // NullReferenceException handler.
-							            nodeValue = Convert.ToDateTime(pageGrid.Nodes[i].Spans[j][k].Value).ToString("d" ,GarveVik.WinFormCtl.Shared.Fundamental.CultureInfo);
+							            nodeValue = Convert.ToDateTime(pageGrid.Nodes[i].Spans[j][k].Value).ToString("d" ,Fundamental.CultureInfo);
 						            }
 
 						            //格式化千分位货币型
@@ -718,7 +717,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							            // "n" gives group separators and the culture's default
 							            // decimal digits, for example 1234567.5 becomes
 							            // 1,234,567.50 under a culture with two digits.
-							            nodeValue = Convert.ToDecimal(pageGrid.Nodes[i].Spans[j][k].Value).ToString("n", GarveVik.WinFormCtl.Shared.Fundamental.CultureInfo);
+							            nodeValue = Convert.ToDecimal(pageGrid.Nodes[i].Spans[j][k].Value).ToString("n", Fundamental.CultureInfo);
 						            }
 
 						            //需要隐藏的0值

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Globalization;
 using Microsoft.VisualBasic;
 using GarveVik.WinFormCtl.Shared;
-using GarveVik.WinFormCtl.Shared.Peripheral;
 
 //命名空间
 namespace GarveVik.WinFormCtl.Windows.Forms

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
 using Microsoft.VisualBasic;
-using GarveVik.WinFormCtl.Data;
 using GarveVik.WinFormCtl.Windows.Forms.DataAccess;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
@@ -455,7 +454,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <param name="e">PrintPage事件中的参数</param>
         /// <param name="RectF">区域设置</param>
         /// <param name="pen">线条类型</param>
-        private static void DrawGridBorder(System.Drawing.Printing.PrintPageEventArgs e, RectangleF RectF, Pen pen)
+        private void DrawGridBorder(System.Drawing.Printing.PrintPageEventArgs e, RectangleF RectF, Pen pen)
         {
             e.Graphics.DrawRectangle(pen, RectF.X, RectF.Y, RectF.Width, RectF.Height);
         }
@@ -466,7 +465,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <param name="e">PrintPage事件中的参数</param>
         /// <param name="Rect">区域设置</param>
         /// <param name="cellStyle">边框类型</param>
-        private static void DrawCellStyle(System.Drawing.Printing.PrintPageEventArgs e, RectangleF Rect, CellStyle cellStyle)
+        private void DrawCellStyle(System.Drawing.Printing.PrintPageEventArgs e, RectangleF Rect, CellStyle cellStyle)
         {
             float x = Rect.X, y = Rect.Y;
             float width = Rect.Width, height = Rect.Height;
@@ -562,7 +561,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         /// <param name="scale">比率</param>
         /// <param name="font">原始字体</param>
-        private static Font GetScaleFont(float scale, Font font)
+        private Font GetScaleFont(float scale, Font font)
         {
             // The original font is returned unchanged when scale is 1 or more. Every lower band
             // makes a new Font, which the caller must dispose.

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections;
-using GarveVik.WinFormCtl.Windows.Controls;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
 {

@@ -12,7 +12,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
     /// </summary>
     public class PrintingSettingsForm : Form
     {
-        private ColumnHeader chPrintingFieldIndex;
+        private System.Windows.Forms.ColumnHeader chPrintingFieldIndex;
         internal ComboBox cmbInstalledPrinter;
         private Label label15;
         internal RadioButton rbtnNoVerticalScale;
@@ -43,14 +43,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         internal RadioButton rbtnPrinterPaperSize;
         private GroupBox gpbPaperSize;
         internal TabPage tpFormat;
-        private ColumnHeader chCustomPaperHeight;
+        private System.Windows.Forms.ColumnHeader chCustomPaperHeight;
         internal GroupBox gpbScale;
         internal Button btnDeleteCustomPaperSize;
         internal Button btnModifyCustomPaperSize;
         internal Button btnAddNewCustomPaperSize;
         internal ListView lvwCustomPaperSize;
-        private ColumnHeader chCustomPaperName;
-        private ColumnHeader chCustomPaperWidth;
+        private System.Windows.Forms.ColumnHeader chCustomPaperName;
+        private System.Windows.Forms.ColumnHeader chCustomPaperWidth;
         internal TabPage tpCustomPaper;
         internal Button btnCancel;
         internal Button btnAccept;
@@ -168,7 +168,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         private void InitializeComponent()
         {
-            this.chPrintingFieldIndex = new ColumnHeader();
+            this.chPrintingFieldIndex = new System.Windows.Forms.ColumnHeader();
             this.cmbInstalledPrinter = new ComboBox();
             this.label15 = new Label();
             this.rbtnNoVerticalScale = new RadioButton();
@@ -220,14 +220,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.chkPrintPageNumber = new CheckBox();
             this.chkInsertPageBreakBeforeReportFooter = new CheckBox();
             this.chkInsertPageBreakAfterReportHeader = new CheckBox();
-            this.chCustomPaperHeight = new ColumnHeader();
+            this.chCustomPaperHeight = new System.Windows.Forms.ColumnHeader();
             this.gpbScale = new GroupBox();
             this.btnDeleteCustomPaperSize = new Button();
             this.btnModifyCustomPaperSize = new Button();
             this.btnAddNewCustomPaperSize = new Button();
             this.lvwCustomPaperSize = new ListView();
-            this.chCustomPaperName = new ColumnHeader();
-            this.chCustomPaperWidth = new ColumnHeader();
+            this.chCustomPaperName = new System.Windows.Forms.ColumnHeader();
+            this.chCustomPaperWidth = new System.Windows.Forms.ColumnHeader();
             this.tpCustomPaper = new TabPage();
             this.btnCancel = new Button();
             this.btnAccept = new Button();
@@ -731,14 +731,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.btnAddNewCustomPaperSize.TabIndex = 2;
             this.btnAddNewCustomPaperSize.Text = "新建(&N)";
             this.lvwCustomPaperSize.Anchor = (AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top | AnchorStyles.Bottom);
-            this.lvwCustomPaperSize.Columns.AddRange(new ColumnHeader[] { this.chCustomPaperName, this.chCustomPaperWidth, this.chCustomPaperHeight });
+            this.lvwCustomPaperSize.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] { this.chCustomPaperName, this.chCustomPaperWidth, this.chCustomPaperHeight });
             this.lvwCustomPaperSize.FullRowSelect = true;
             this.lvwCustomPaperSize.HideSelection = false;
             this.lvwCustomPaperSize.Location = new Point(8, 8);
             this.lvwCustomPaperSize.Name = "lvwCustomPaperSize";
             this.lvwCustomPaperSize.Size = new Size(0x1da, 0xf4);
             this.lvwCustomPaperSize.TabIndex = 1;
-            this.lvwCustomPaperSize.View = View.Details;
+            this.lvwCustomPaperSize.View = System.Windows.Forms.View.Details;
             this.chCustomPaperName.Text = "自定义纸张名称";
             this.chCustomPaperName.Width = 150;
             this.chCustomPaperWidth.Text = "宽度(毫米)";

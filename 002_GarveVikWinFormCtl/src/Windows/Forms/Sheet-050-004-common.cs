@@ -7,18 +7,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
     public partial class Sheet : ControlBase {
         #region Event Handler
 
-        EventHandler<SheetColumnHeaderCancelEventArgs> beforeRemoveColumnHeaderField = null;
-
         private void ColumnHeader_BeforeAddColumnHeaderFieldRange(
             object sender, ColumnHeaderFieldCancelEventArgs e) {
             // A cancel from the sheet-level handler is copied back to the column header and stops
             // the area rebuild and every data set update below.
-            if (this.co != null && !this.MessageBlocked) {
+            if (this.BeforeAddColumnHeaderFieldRange != null && !this.MessageBlocked) {
                 SheetColumnHeaderCancelEventArgs args = new SheetColumnHeaderCancelEventArgs(
                                                                     e.Fields,
                                                                     e.FieldIndex
                                                                     );
-                this.co(this, args);
+                this.BeforeAddColumnHeaderFieldRange(this, args);
                 e.Cancel = args.Cancel;
                 if (args.Cancel) return;
             }
@@ -63,12 +61,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                                 object sender, ColumnHeaderFieldCancelEventArgs e) {
             // Same cancel rule as for adding: a cancel by the subscriber leaves the areas and the
             // data set untouched.
-            if (this.beforeRemoveColumnHeaderField != null && !this.MessageBlocked) {
+            if (this.BeforeRemoveColumnHeaderField != null && !this.MessageBlocked) {
                 SheetColumnHeaderCancelEventArgs args = new SheetColumnHeaderCancelEventArgs(
                                                                     e.Field,
                                                                     e.FieldIndex
                                                                     );
-                this.beforeRemoveColumnHeaderField(this, args);
+                this.BeforeRemoveColumnHeaderField(this, args);
                 e.Cancel = args.Cancel;
                 if (args.Cancel) return;
             }
@@ -136,8 +134,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             pageHeader.UpdateStructure();
             pageFooter.UpdateStructure();
             reportFooter.UpdateStructure();
-            if (this.cb != null) {
-                this.cb(this, new SheetColumnHeaderEventArgs(e.Field, e.FieldIndex));
+            if (this.ColumnHeaderFieldAdded != null) {
+                this.ColumnHeaderFieldAdded(this, new SheetColumnHeaderEventArgs(e.Field, e.FieldIndex));
             }
         }
         /// <summary>
@@ -154,8 +152,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             pageHeader.UpdateStructure();
             pageFooter.UpdateStructure();
             reportFooter.UpdateStructure();
-            if (this.cc != null) {
-                this.cc(this, new SheetColumnHeaderEventArgs(
+            if (this.ColumnHeaderFieldRangeAdded != null) {
+                this.ColumnHeaderFieldRangeAdded(this, new SheetColumnHeaderEventArgs(
                                                           e.Fields, e.FieldIndex));
             }
         }
@@ -168,8 +166,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             pageHeader.UpdateStructure();
             pageFooter.UpdateStructure();
             reportFooter.UpdateStructure();
-            if (this.cd != null) {
-                this.cd(
+            if (this.ColumnHeaderFieldRemoved != null) {
+                this.ColumnHeaderFieldRemoved(
                     this, new SheetColumnHeaderEventArgs(e.Field, e.FieldIndex));
             }
         }
@@ -235,8 +233,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             pageFooter.UpdateResizedRegion();
             reportFooter.UpdateResizedRegion();
 
-            if (this.ce != null) {
-                this.ce(
+            if (this.ColumnHeaderFieldWidthChanged != null) {
+                this.ColumnHeaderFieldWidthChanged(
                     this, new SheetColumnHeaderEventArgs(e.Field, e.FieldIndex));
             }
         }

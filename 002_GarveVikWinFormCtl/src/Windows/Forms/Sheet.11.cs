@@ -421,19 +421,19 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			switch (columnHeaderFieldZone)
 			{
 				case ColumnHeaderFieldZone.Sheet:
-					filter += " and (Zone='" + (int)RowHeaderFieldZone.ReportHeader + "' or Zone='" + (int)RowHeaderFieldZone.ReportFooter + "' or Zone='" + (int)RowHeaderFieldZone.PageHeader + "' or Zone='" + (int)RowHeaderFieldZone.PageFooter + "')";
+					filter += " and (Zone='" + (int)CellZone.ReportHeader + "' or Zone='" + (int)CellZone.ReportFooter + "' or Zone='" + (int)CellZone.PageHeader + "' or Zone='" + (int)CellZone.PageFooter + "')";
 					break;
 				case ColumnHeaderFieldZone.GridIndex:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.GridIndex + "'";
+					filter += " and Zone='" + (int)CellZone.GridIndex + "'";
 					break;
 				case ColumnHeaderFieldZone.GridTree:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.GridTree + "'";
+					filter += " and Zone='" + (int)CellZone.GridTree + "'";
 					break;
 				case ColumnHeaderFieldZone.GridFixedList:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.GridDataFixed + "'";
+					filter += " and Zone='" + (int)CellZone.GridFixed + "'";
 					break;
 				case ColumnHeaderFieldZone.GridDynamicList:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.GridDataDynamic + "'";
+					filter += " and Zone='" + (int)CellZone.GridDynamic + "'";
 					break;
 			}
 			DataRow[] rows = dataSetSheet.Tables[DataTableCell.TableCell].Select(filter);
@@ -472,19 +472,19 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			switch (columnHeaderFieldZone)
 			{
 				case ColumnHeaderFieldZone.Sheet:
-					filter += " and (Zone='" + (int)RowHeaderFieldZone.ReportHeader + "' or Zone='" + (int)RowHeaderFieldZone.ReportFooter + "' or Zone='" + (int)RowHeaderFieldZone.PageHeader + "' or Zone='" + (int)RowHeaderFieldZone.PageFooter + "')";
+					filter += " and (Zone='" + (int)CellZone.ReportHeader + "' or Zone='" + (int)CellZone.ReportFooter + "' or Zone='" + (int)CellZone.PageHeader + "' or Zone='" + (int)CellZone.PageFooter + "')";
 					break;
 				case ColumnHeaderFieldZone.GridIndex:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.GridIndex + "'";
+					filter += " and Zone='" + (int)CellZone.GridIndex + "'";
 					break;
 				case ColumnHeaderFieldZone.GridTree:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.GridTree + "'";
+					filter += " and Zone='" + (int)CellZone.GridTree + "'";
 					break;
 				case ColumnHeaderFieldZone.GridFixedList:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.GridDataFixed + "'";
+					filter += " and Zone='" + (int)CellZone.GridFixed + "'";
 					break;
 				case ColumnHeaderFieldZone.GridDynamicList:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.GridDataDynamic + "'";
+					filter += " and Zone='" + (int)CellZone.GridDynamic + "'";
 					break;
 			}
 			DataRow[] rows = dataSetSheet.Tables[DataTableCellStyle.TableCellStyle].Select(filter);
@@ -521,19 +521,19 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			switch (rowHeaderFieldZone)
 			{
 				case RowHeaderFieldZone.ReportHeader:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.ReportHeader + "'";
+					filter += " and Zone='" + (int)CellZone.ReportHeader + "'";
 					break;
 				case RowHeaderFieldZone.ReportFooter:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.ReportFooter + "'";
+					filter += " and Zone='" + (int)CellZone.ReportFooter + "'";
 					break;
 				case RowHeaderFieldZone.PageHeader:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.PageHeader + "'";
+					filter += " and Zone='" + (int)CellZone.PageHeader + "'";
 					break;
 				case RowHeaderFieldZone.PageFooter:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.PageFooter + "'";
+					filter += " and Zone='" + (int)CellZone.PageFooter + "'";
 					break;
 				case RowHeaderFieldZone.GridHeader:
-					filter += " and (Zone='" + (int)RowHeaderFieldZone.GridIndex + "' or Zone='" + (int)RowHeaderFieldZone.GridTree + "' or Zone='" + (int)RowHeaderFieldZone.GridDataFixed + "' or Zone='" + (int)RowHeaderFieldZone.GridDataDynamic + "')";
+					filter += " and (Zone='" + (int)CellZone.GridIndex + "' or Zone='" + (int)CellZone.GridTree + "' or Zone='" + (int)CellZone.GridFixed + "' or Zone='" + (int)CellZone.GridDynamic + "')";
 					break;
 				case RowHeaderFieldZone.GridLayoutPanel:
 					return;
@@ -573,19 +573,19 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			switch (rowHeaderFieldZone)
 			{
 				case RowHeaderFieldZone.ReportHeader:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.ReportHeader + "'";
+					filter += " and Zone='" + (int)CellZone.ReportHeader + "'";
 					break;
 				case RowHeaderFieldZone.ReportFooter:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.ReportFooter + "'";
+					filter += " and Zone='" + (int)CellZone.ReportFooter + "'";
 					break;
 				case RowHeaderFieldZone.PageHeader:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.PageHeader + "'";
+					filter += " and Zone='" + (int)CellZone.PageHeader + "'";
 					break;
 				case RowHeaderFieldZone.PageFooter:
-					filter += " and Zone='" + (int)RowHeaderFieldZone.PageFooter + "'";
+					filter += " and Zone='" + (int)CellZone.PageFooter + "'";
 					break;
 				case RowHeaderFieldZone.GridHeader:
-					filter += " and (Zone='" + (int)RowHeaderFieldZone.GridIndex + "' or Zone='" + (int)RowHeaderFieldZone.GridTree + "' or Zone='" + (int)RowHeaderFieldZone.GridDataFixed + "' or Zone='" + (int)RowHeaderFieldZone.GridDataDynamic + "')";
+					filter += " and (Zone='" + (int)CellZone.GridIndex + "' or Zone='" + (int)CellZone.GridTree + "' or Zone='" + (int)CellZone.GridFixed + "' or Zone='" + (int)CellZone.GridDynamic + "')";
 					break;
 				case RowHeaderFieldZone.GridLayoutPanel:
 					return;

@@ -9,9 +9,13 @@ using Microsoft.Win32;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
 {
-    public class Sheet:ControlBase
+    public partial class Sheet:ControlBase
     {
         internal static string prefix = "Sheet";
+        /// <summary>
+        /// Number of areas in SheetHeaderAndFooter, the length of the per-area arrays.
+        /// </summary>
+        const int TOTAL_HEADERANDFOOTER = 5;
     }
 
 	internal class SheetRowHeaderVerticalScrollContext
@@ -708,7 +712,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			/// <summary>
 			/// 获得该字段和事件相关的信息
 			/// </summary>
-			public LayoutPanelColumnField Field { get { return field; } }
+			public LayoutPanelColumnField Field { get { return this.field; } }
 
 			/// <summary>
 			/// 获得字段的索引

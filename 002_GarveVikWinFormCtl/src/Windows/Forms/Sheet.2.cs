@@ -25,6 +25,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         private bool showRowHeader = true;
         private bool showGridLine = true;
 
+        private EventHandler<SheetRowHeaderEventArgs> rowHeaderFieldRangeAdded;
+        private EventHandler<SheetRowHeaderEventArgs> rowHeaderFieldRemoved;
+        private EventHandler<SheetRowHeaderEventArgs> rowHeaderFieldHeightChanged;
+        private EventHandler<SheetCellCancelEventArgs> validateSelectedRegionProtection;
+        private EventHandler sheetSaved;
+
         #endregion
 
         /// <summary>
@@ -33,28 +39,28 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         public event EventHandler<SheetRowHeaderEventArgs> RowHeaderFieldRangeAdded
         {
-            add { du += value; }
-            remove { du -= value; }
+            add { rowHeaderFieldRangeAdded += value; }
+            remove { rowHeaderFieldRangeAdded -= value; }
         }
         public event EventHandler<SheetRowHeaderEventArgs> RowHeaderFieldRemoved
         {
-            add { dv += value; }
-            remove { dv -= value; }
+            add { rowHeaderFieldRemoved += value; }
+            remove { rowHeaderFieldRemoved -= value; }
         }
         public event EventHandler<SheetRowHeaderEventArgs> RowHeaderFieldHeightChanged
         {
-            add { dw += value; }
-            remove { dw -= value; }
+            add { rowHeaderFieldHeightChanged += value; }
+            remove { rowHeaderFieldHeightChanged -= value; }
         }
         public event EventHandler<SheetCellCancelEventArgs> ValidateSelectedRegionProtection
         {
-            add { dx += value; }
-            remove { dx -= value; }
+            add { validateSelectedRegionProtection += value; }
+            remove { validateSelectedRegionProtection -= value; }
         }
         public event EventHandler SheetSaved
         {
-            add { dy += value; }
-            remove { dy -= value; }
+            add { sheetSaved += value; }
+            remove { sheetSaved -= value; }
         }
         #region constructor
         /// <summary>
@@ -1508,7 +1514,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
             // CheckIndex runs only once the database schema matches the sheet DataSet, so tmp
             // stays -2 when validation fails.
-            if (GarveVik.WinFormCtl.Shared.Fundamental.ValidateSchema(DataAccessSheet.GetDataSet(), dbManager))
+            if (GarveVik.WinFormCtl.Windows.Forms.Fundamental.ValidateSchema(DataAccessSheet.GetDataSet(), dbManager))
             {
                 tmp = DataAccessSheet.CheckIndex(index, cnnInfo);
             }

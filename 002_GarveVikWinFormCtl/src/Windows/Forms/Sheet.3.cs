@@ -314,9 +314,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
 
             // The saved notification is raised only after both data sets have been saved.
-            if (dy != null)
+            if (sheetSaved != null)
             {
-                dy(this, new EventArgs());
+                sheetSaved(this, new EventArgs());
             }
 
             return true;
@@ -344,9 +344,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 return false;
             }
 
-            if (dy != null)
+            if (sheetSaved != null)
             {
-                dy(this, new EventArgs());
+                sheetSaved(this, new EventArgs());
             }
 
             return true;
@@ -615,7 +615,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         private void CellMatrix_BeforeAddCell(object sender, CellMatrixCancelEventArgs e)
         {
-            if (cm != null)
+            if (BeforeAddCell != null)
             {
                 // Every Before* relay builds sheet-level event args with the zone taken from the
                 // sending matrix, calls the host, and then copies Cancel back so the host can stop
@@ -641,7 +641,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs.zone = SheetZone.PageFooter;
                 }
 
-                cm(this, sheetCellEventArgs);
+                BeforeAddCell(this, sheetCellEventArgs);
 
                 e.Cancel = sheetCellEventArgs.Cancel;
             }
@@ -649,7 +649,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         private void CellMatrix_BeforeCopyToClipboard(object sender, CellMatrixClipboardCancelEventArgs e)
         {
-            if (ch != null)
+            if (BeforeCopyToClipboard != null)
             {
                 // The args stay null when the sender is none of the four zones, and reading Cancel
                 // from them afterwards would then fail.
@@ -672,7 +672,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs = new SheetCellMatrixClipboardCancelEventArgs(SheetZone.PageFooter, e.ClipboardData, e.ClipboardOperation);
                 }
 
-                ch(this, sheetCellEventArgs);
+                BeforeCopyToClipboard(this, sheetCellEventArgs);
 
                 e.Cancel = sheetCellEventArgs.Cancel;
             }
@@ -680,7 +680,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         private void CellMatrix_BeforeCutToClipboard(object sender, CellMatrixClipboardCancelEventArgs e)
         {
-            if (cg != null)
+            if (BeforeCutToClipboard != null)
             {
                 SheetCellMatrixClipboardCancelEventArgs sheetCellEventArgs = null;
 
@@ -701,7 +701,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs = new SheetCellMatrixClipboardCancelEventArgs(SheetZone.PageFooter, e.ClipboardData, e.ClipboardOperation);
                 }
 
-                cg(this, sheetCellEventArgs);
+                BeforeCutToClipboard(this, sheetCellEventArgs);
 
                 e.Cancel = sheetCellEventArgs.Cancel;
             }
@@ -709,7 +709,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         private void CellMatrix_BeforeDragMoveCell(object sender, CellMatrixCancelDragMoveEventArgs e)
         {
-            if (cs != null)
+            if (BeforeDragMoveCell != null)
             {
                 SheetCellMatrixCancelDragMoveEventArgs sheetCellEventArgs = new SheetCellMatrixCancelDragMoveEventArgs();
                 sheetCellEventArgs.cellMatrix = e.CellMatrix;
@@ -731,7 +731,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs.zone = SheetZone.PageFooter;
                 }
 
-                cs(this, sheetCellEventArgs);
+                BeforeDragMoveCell(this, sheetCellEventArgs);
 
                 e.Cancel = sheetCellEventArgs.Cancel;
             }
@@ -739,7 +739,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         private void CellMatrix_BeforeFormatCell(object sender, CellMatrixCancelFormatEventArgs e)
         {
-            if (ct != null)
+            if (BeforeFormatCell != null)
             {
                 SheetCellMatrixCancelFormatEventArgs sheetCellEventArgs = new SheetCellMatrixCancelFormatEventArgs();
                 sheetCellEventArgs.cellMatrix = e.CellMatrix;
@@ -761,7 +761,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs.zone = SheetZone.PageFooter;
                 }
 
-                ct(this, sheetCellEventArgs);
+                BeforeFormatCell(this, sheetCellEventArgs);
 
                 e.Cancel = sheetCellEventArgs.Cancel;
                 // The host's choice of which cell properties may be changed is passed back along
@@ -772,7 +772,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         private void CellMatrix_BeforeRemoveCell(object sender, CellMatrixCancelEventArgs e)
         {
-            if (cu != null)
+            if (BeforeRemoveCell != null)
             {
                 SheetCellMatrixCancelEventArgs sheetCellEventArgs = new SheetCellMatrixCancelEventArgs();
                 sheetCellEventArgs.cell = e.Cell;
@@ -795,7 +795,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs.zone = SheetZone.PageFooter;
                 }
 
-                cu(this, sheetCellEventArgs);
+                BeforeRemoveCell(this, sheetCellEventArgs);
 
                 e.Cancel = sheetCellEventArgs.Cancel;
             }
@@ -803,7 +803,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         private void CellMatrix_BeforeSelectedCellChange(object sender, CancelEventArgs e)
         {
-            if (cf != null)
+            if (BeforeSelectedCellChange != null)
             {
                 SheetCellCancelEventArgs cellEventArgs = null;
 
@@ -824,7 +824,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     cellEventArgs = new SheetCellCancelEventArgs(CellZone.PageFooter);
                 }
 
-                cf(this, cellEventArgs);
+                BeforeSelectedCellChange(this, cellEventArgs);
 
                 e.Cancel = cellEventArgs.Cancel;
             }
@@ -875,7 +875,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
 
             // The host is notified even when no cell row was recorded.
-            if (bm != null)
+            if (CellAdded != null)
             {
                 SheetCellEventArgs sheetCellEventArgs = new SheetCellEventArgs();
 
@@ -899,13 +899,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 sheetCellEventArgs.cell = e.cell;
                 sheetCellEventArgs.cellChangedProperty = e.cellChangedProperty;
 
-                bm(this, sheetCellEventArgs);
+                CellAdded(this, sheetCellEventArgs);
             }
         }
 
         private void CellMatrix_CellButtonClick(object sender, EventArgs e)
         {
-            if (bn != null)
+            if (CellButtonClick != null)
             {
                 SheetCellEventArgs sheetCellEventArgs = null;
 
@@ -926,13 +926,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs = new SheetCellEventArgs(CellZone.PageFooter);
                 }
 
-                bn(this, sheetCellEventArgs);
+                CellButtonClick(this, sheetCellEventArgs);
             }
         }
 
         private void CellMatrix_CellCheckedChanged(object sender, EventArgs e)
         {
-            if (bo != null)
+            if (CellCheckedChanged != null)
             {
                 SheetCellEventArgs sheetCellEventArgs = null;
 
@@ -953,7 +953,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs = new SheetCellEventArgs(CellZone.PageFooter);
                 }
 
-                bo(this, sheetCellEventArgs);
+                CellCheckedChanged(this, sheetCellEventArgs);
             }
         }
 
@@ -1056,7 +1056,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         private void CellMatrix_CellComboBoxSelectedIndexChanged(object sender, EventArgs e)
         {
-            if (bq != null)
+            if (CellComboBoxSelectedIndexChanged != null)
             {
                 SheetCellEventArgs sheetCellEventArgs = null;
 
@@ -1077,13 +1077,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs = new SheetCellEventArgs(CellZone.PageFooter);
                 }
 
-                bq(this, sheetCellEventArgs);
+                CellComboBoxSelectedIndexChanged(this, sheetCellEventArgs);
             }
         }
 
         private void CellMatrix_CellDateTimePickerValueChanged(object sender, EventArgs e)
         {
-            if (br != null)
+            if (CellDateTimePickerValueChanged != null)
             {
                 SheetCellEventArgs sheetCellEventArgs = null;
 
@@ -1104,13 +1104,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs = new SheetCellEventArgs(CellZone.PageFooter);
                 }
 
-                br(this, sheetCellEventArgs);
+                CellDateTimePickerValueChanged(this, sheetCellEventArgs);
             }
         }
 
         private void CellMatrix_CellGridTextBoxButtonClick(object sender, EventArgs e)
         {
-            if (bs != null)
+            if (CellGridTextBoxButtonClick != null)
             {
                 SheetCellEventArgs sheetCellEventArgs = null;
 
@@ -1131,13 +1131,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs = new SheetCellEventArgs(CellZone.PageFooter);
                 }
 
-                bs(this, sheetCellEventArgs);
+                CellGridTextBoxButtonClick(this, sheetCellEventArgs);
             }
         }
 
         private void CellMatrix_CellGridTextBoxTextChanged(object sender, EventArgs e)
         {
-            if (bt != null)
+            if (CellGridTextBoxTextChanged != null)
             {
                 SheetCellEventArgs sheetCellEventArgs = null;
 
@@ -1160,13 +1160,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs = new SheetCellEventArgs(CellZone.PageFooter, pageFooter.SelectedCell);
                 }
 
-                bt(this, sheetCellEventArgs);
+                CellGridTextBoxTextChanged(this, sheetCellEventArgs);
             }
         }
 
         private void CellMatrix_CellGridTextBoxKeyDown(object sender, KeyEventArgs e)
         {
-            if (bu != null)
+            if (CellGridTextBoxKeyDown != null)
             {
                 SheetCellKeyEventArgs sheetCellEventArgs = null;
 
@@ -1198,7 +1198,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 sheetCellEventArgs.modifiers = e.Modifiers;
                 sheetCellEventArgs.shift = e.Shift;
 
-                bu(this, sheetCellEventArgs);
+                CellGridTextBoxKeyDown(this, sheetCellEventArgs);
 
                 e.Handled = sheetCellEventArgs.handled;
             }
@@ -1206,7 +1206,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         private void CellMatrix_CellGridTextBoxSelectedItemChanged(object sender, ViewEventArgs e)
         {
-            if (bv != null)
+            if (CellGridTextBoxSelectedItemChanged != null)
             {
                 SheetCellEventArgs sheetCellEventArgs = null;
 
@@ -1227,7 +1227,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetCellEventArgs = new SheetCellEventArgs(CellZone.PageFooter, e.node);
                 }
 
-                bv(this, sheetCellEventArgs);
+                CellGridTextBoxSelectedItemChanged(this, sheetCellEventArgs);
             }
         }
 

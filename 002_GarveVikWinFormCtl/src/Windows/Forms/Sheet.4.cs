@@ -56,23 +56,23 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
             }
 
-            if (this.bw != null)
+            if (this.CellPropertyChanged != null)
             {
                 if (e.CellMatrix == this.reportHeader)
                 {
-                    this.bw(this, new SheetCellEventArgs(CellZone.ReportHeader, e.cell, e.cellChangedProperty));
+                    this.CellPropertyChanged(this, new SheetCellEventArgs(CellZone.ReportHeader, e.cell, e.cellChangedProperty));
                 }
                 if (e.CellMatrix == this.reportFooter)
                 {
-                    this.bw(this, new SheetCellEventArgs(CellZone.ReportFooter, e.cell, e.cellChangedProperty));
+                    this.CellPropertyChanged(this, new SheetCellEventArgs(CellZone.ReportFooter, e.cell, e.cellChangedProperty));
                 }
                 if (e.CellMatrix == this.pageHeader)
                 {
-                    this.bw(this, new SheetCellEventArgs(CellZone.PageHeader, e.cell, e.cellChangedProperty));
+                    this.CellPropertyChanged(this, new SheetCellEventArgs(CellZone.PageHeader, e.cell, e.cellChangedProperty));
                 }
                 if (e.CellMatrix == this.pageFooter)
                 {
-                    this.bw(this, new SheetCellEventArgs(CellZone.PageFooter, e.cell, e.cellChangedProperty));
+                    this.CellPropertyChanged(this, new SheetCellEventArgs(CellZone.PageFooter, e.cell, e.cellChangedProperty));
                 }
             }
         }
@@ -115,7 +115,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
             }
 
-            if (this.bz != null)
+            if (this.CellRemoved != null)
             {
                 SheetCellEventArgs e1 = new SheetCellEventArgs();
                 if (e.CellMatrix == this.reportHeader)
@@ -136,7 +136,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 e1.cell = e.cell;
                 e1.cellChangedProperty = e.cellChangedProperty;
-                this.bz(this, e1);
+                this.CellRemoved(this, e1);
             }
         }
 
@@ -332,7 +332,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 queryContinuation = false;
             }
 
-            if (this.bp != null)
+            if (this.CellStyleAdded != null)
             {
                 SheetCellEventArgs e1 = new SheetCellEventArgs();
                 if (e.CellMatrix == this.reportHeader)
@@ -353,7 +353,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 e1.cellStyle = e.cellStyle;
                 e1.cellStyleChangedProperty = e.cellStyleChangedProeprty;
-                this.bp(this, e1);
+                this.CellStyleAdded(this, e1);
             }
         }
 
@@ -403,7 +403,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
             }
 
-            if (this.bx != null)
+            if (this.CellStylePropertyChanged != null)
             {
                 SheetCellEventArgs e1 = new SheetCellEventArgs();
                 if (e.CellMatrix == this.reportHeader)
@@ -424,7 +424,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 e1.cellStyle = e.cellStyle;
                 e1.cellStyleChangedProperty = e.cellStyleChangedProeprty;
-                this.bx(this, e1);
+                this.CellStylePropertyChanged(this, e1);
             }
         }
 
@@ -468,7 +468,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 queryContinuation = false;
             }
 
-            if (this.ca != null)
+            if (this.CellStyleRemoved != null)
             {
                 SheetCellEventArgs e1 = new SheetCellEventArgs();
                 if (e.CellMatrix == this.reportHeader)
@@ -489,7 +489,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 e1.cellStyle = e.cellStyle;
                 e1.cellStyleChangedProperty = e.cellStyleChangedProeprty;
-                this.ca(this, e1);
+                this.CellStyleRemoved(this, e1);
             }
         }
 
@@ -729,7 +729,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         private void CellMatrix_SelectedCellChanged(object sender, CellEventArgs e)
         {
-            if (this.cj != null)
+            if (this.SelectedCellChanged != null)
             {
                 SheetCellEventArgs e1 = null;
                 if (((CellMatrix)e.cellMatrix) == this.reportHeader)
@@ -748,13 +748,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     e1 = new SheetCellEventArgs(CellZone.PageFooter, e.selectedCell, e.r1C1);
                 }
-                this.cj(this, e1);
+                this.SelectedCellChanged(this, e1);
             }
         }
 
         private void CellMatrix_SelectedCellEndEdit(object sender, CellMatrixEventArgs e)
         {
-            if (this.ci != null)
+            if (this.SelectedCellEndEdit != null)
             {
                 SheetCellEventArgs e1 = new SheetCellEventArgs();
                 if (e.CellMatrix == this.reportHeader)
@@ -775,7 +775,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 e1.cell = e.cell;
                 e1.cellChangedProperty = e.cellChangedProperty;
-                this.ci(this, e1);
+                this.SelectedCellEndEdit(this, e1);
             }
         }
 
@@ -786,7 +786,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         private void CellMatrix_SelectedRegionChanged(object sender, EventArgs e)
         {
             CellMatrix cellMatrix = sender as CellMatrix;
-            if (this.ck != null)
+            if (this.SelectedRegionChanged != null)
             {
                 SheetCellEventArgs e1 = null;
                 CellMatrixRegion selectedRegion = new CellMatrixRegion(cellMatrix.selectedRegionTopLeftColumnIndex, cellMatrix.selectedRegionTopLeftRowIndex
@@ -807,7 +807,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     e1 = new SheetCellEventArgs(CellZone.PageFooter, selectedRegion);
                 }
-                this.ck(this, e1);
+                this.SelectedRegionChanged(this, e1);
             }
         }
 
@@ -894,7 +894,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         private void ClipboardManager_ValidateSelectedRegionProtection(object sender, CellStyleEventArgs e)
         {
-            if (this.dx != null)
+            if (this.validateSelectedRegionProtection != null)
             {
                 SheetCellCancelEventArgs e1 = null;
                 if (sender == reportHeader)
@@ -915,19 +915,19 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 // The args are null when the sender is none of the four zones, so the Cancel read
                 // after the call would fail.
-                this.dx(this, e1);
+                this.validateSelectedRegionProtection(this, e1);
                 e.Cancel = e1.Cancel;
             }
         }
 
         private void ColumnHeader_BeforeAddColumnHeaderField(object sender, ColumnHeaderFieldCancelEventArgs e)
         {
-            if (this.cn != null)
+            if (this.BeforeAddColumnHeaderField != null)
             {
                 if (!this.MessageBlocked)
                 {
                     SheetColumnHeaderCancelEventArgs e1 = new SheetColumnHeaderCancelEventArgs(e.Field, e.FieldIndex);
-                    this.cn(this, e1);
+                    this.BeforeAddColumnHeaderField(this, e1);
                     e.Cancel = e1.Cancel;
                     // Once a handler cancels, the insert stops before any cell array or data row
                     // changes, so the grid and the data set stay as they were.

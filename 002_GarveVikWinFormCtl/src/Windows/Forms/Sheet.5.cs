@@ -1,6 +1,5 @@
 #region using
 using GarveVik.WinFormCtl.Windows.Forms.DataAccess;
-using GarveVik.WinFormCtl.Windows.Forms.Design;
 using GarveVik.WinFormCtl.Shared;
 using System;
 using System.Data;
@@ -510,7 +509,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		{
 			// The host is notified only if a handler is attached. The grid is found by reference
 			// in gridLayoutPanel.Controls, so a sender not in the panel raises nothing.
-			if (cl != null)
+			if (GridHScroll != null)
 			{
 				SheetGridScrollEventArgs mouseEventArgs = null;
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
@@ -524,7 +523,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							// The scroll is passed on with the grid's column and row position and
 							// the new scroll value.
 							mouseEventArgs = new SheetGridScrollEventArgs(i, j, e.NewValue);
-							cl(this, mouseEventArgs);
+							GridHScroll(this, mouseEventArgs);
 							return;
 						}
 					}
@@ -799,7 +798,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldButtonClick(object sender, EventArgs e)
 		{
-			if (df != null)
+			if (NodeFieldButtonClick != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -809,7 +808,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
-							df(this, new SheetGridEventArgs(i, j));
+							NodeFieldButtonClick(this, new SheetGridEventArgs(i, j));
 							return;
 						}
 					}
@@ -823,7 +822,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldCheckedChanged(object sender, GridEventArgs e)
 		{
-			if (dg != null)
+			if (NodeFieldCheckedChanged != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -833,7 +832,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
-							dg(this, new SheetGridEventArgs(i, j, e.node));
+							NodeFieldCheckedChanged(this, new SheetGridEventArgs(i, j, e.node));
 							return;
 						}
 					}
@@ -847,7 +846,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldComboBoxSelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (dl != null)
+			if (NodeFieldComboBoxSelectedIndexChanged != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -857,7 +856,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
-							dl(this, new SheetGridEventArgs(i, j));
+							NodeFieldComboBoxSelectedIndexChanged(this, new SheetGridEventArgs(i, j));
 							return;
 						}
 					}
@@ -871,7 +870,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldDateTimePickerValueChanged(object sender, EventArgs e)
 		{
-			if (dh != null)
+			if (NodeFieldDateTimePickerValueChanged != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -881,7 +880,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
-							dh(this, new SheetGridEventArgs(i, j));
+							NodeFieldDateTimePickerValueChanged(this, new SheetGridEventArgs(i, j));
 							return;
 						}
 					}
@@ -895,7 +894,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldGridTextBoxButtonClick(object sender, EventArgs e)
 		{
-			if (di != null)
+			if (NodeFieldGridTextBoxButtonClick != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -905,7 +904,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
-							di(this, new SheetGridEventArgs(i, j));
+							NodeFieldGridTextBoxButtonClick(this, new SheetGridEventArgs(i, j));
 							return;
 						}
 					}
@@ -919,7 +918,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldGridTextBoxGotFocus(object sender, EventArgs e)
 		{
-			if (dn != null)
+			if (NodeFieldGridTextBoxGotFocus != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -929,7 +928,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
-							dn(this, new SheetGridEventArgs(i, j));
+							NodeFieldGridTextBoxGotFocus(this, new SheetGridEventArgs(i, j));
 							return;
 						}
 					}
@@ -943,7 +942,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldGridTextBoxLostFocus(object sender, EventArgs e)
 		{
-			if (dp != null)
+			if (NodeFieldGridTextBoxLostFocus != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -953,7 +952,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
-							dp(this, new SheetGridEventArgs(i, j));
+							NodeFieldGridTextBoxLostFocus(this, new SheetGridEventArgs(i, j));
 							return;
 						}
 					}
@@ -967,7 +966,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldGridTextBoxSelectedItemChanged(object sender, GridEventArgs e)
 		{
-			if (dm != null)
+			if (NodeFieldGridTextBoxSelectedItemChanged != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -977,7 +976,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
-							dm(this, new SheetGridEventArgs(i, j, e.node));
+							NodeFieldGridTextBoxSelectedItemChanged(this, new SheetGridEventArgs(i, j, e.node));
 							return;
 						}
 					}
@@ -991,7 +990,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldGridTextBoxTextChanged(object sender, EventArgs e)
 		{
-			if (dq != null)
+			if (NodeFieldGridTextBoxTextChanged != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -1001,7 +1000,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
-							dq(this, new SheetGridEventArgs(i, j));
+							NodeFieldGridTextBoxTextChanged(this, new SheetGridEventArgs(i, j));
 							return;
 						}
 					}
@@ -1015,7 +1014,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldKeyDown(object sender, KeyEventArgs e)
 		{
-			if (dj != null)
+			if (NodeFieldKeyDown != null)
 			{
 				SheetGridKeyEventArgs mouseEventArgs = null;
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
@@ -1035,7 +1034,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							mouseEventArgs.keyValue = e.KeyValue;
 							mouseEventArgs.modifiers = e.Modifiers;
 							mouseEventArgs.shift = e.Shift;
-							dj(this, mouseEventArgs);
+							NodeFieldKeyDown(this, mouseEventArgs);
 							// The host's Handled value is copied back, so the host can stop the
 							// grid from processing the key itself.
 							e.Handled = mouseEventArgs.handled;
@@ -1052,7 +1051,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_NodeFieldValueChanged(object sender, GridEventArgs e)
 		{
-			if (dk != null)
+			if (NodeFieldValueChanged != null)
 			{
 				SheetGridEventArgs mouseEventArgs = null;
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
@@ -1067,7 +1066,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							mouseEventArgs.node = e.node;
 							mouseEventArgs.nodeField = e.nodeField;
 							mouseEventArgs.nodeFieldIndex = e.nodeFieldIndex;
-							dk(this, mouseEventArgs);
+							NodeFieldValueChanged(this, mouseEventArgs);
 							return;
 						}
 					}
@@ -1192,7 +1191,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_SelectedNodeChanged(object sender, GridEventArgs e)
 		{
-			if (dr != null)
+			if (SelectedNodeChanged != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -1203,7 +1202,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						if (gridLayoutPanel.Controls[i, j] == sender)
 						{
 							SheetGridEventArgs mouseEventArgs = new SheetGridEventArgs(i, j, e.Node);
-							dr(this, mouseEventArgs);
+							SelectedNodeChanged(this, mouseEventArgs);
 							return;
 						}
 					}
@@ -1217,7 +1216,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="e"></param>
 		private void Grid_SelectedNodeFieldChanged(object sender, GridEventArgs e)
 		{
-			if (ds != null)
+			if (SelectedNodeFieldChanged != null)
 			{
 				int columnFieldCount = gridLayoutPanel.ColumnFields.Count;
 				int rowFieldCount = gridLayoutPanel.RowFields.Count;
@@ -1231,7 +1230,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							// passed on to the host.
 							SheetGridEventArgs mouseEventArgs = new SheetGridEventArgs(i, j, e.Node, e.nodeField,
 							                                                           e.previouslySelectedNodeField);
-							ds(this, mouseEventArgs);
+							SelectedNodeFieldChanged(this, mouseEventArgs);
 							return;
 						}
 					}

@@ -106,7 +106,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             //20071208 增加
             //防止在外部事件中调用msgBox导致异常
-            if (this.cq != null && !this.MessageBlocked)
+            if (this.BeforeAddRowHeaderField != null && !this.MessageBlocked)
             {
                 // 在增加行头 Field 之前发生的事件
                 SheetRowHeaderCancelEventArgs sheetArgs = null;
@@ -135,7 +135,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
                 // Setting e.Cancel passes the subscriber's choice back to the row header, which
                 // then does not add the field.
-                this.cq(this, sheetArgs);
+                this.BeforeAddRowHeaderField(this, sheetArgs);
 
                 // 根据用户选择决定是否添加指定的 RowField
                 e.Cancel = sheetArgs.Cancel;
@@ -264,14 +264,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
         }
         /// <summary>
-        /// This is the range form of the insert handler. It uses the cr subscriber and e.Fields.
+        /// This is the range form of the insert handler. It uses the BeforeAddRowHeaderFieldRange subscriber and e.Fields.
         /// The cell arrays grow by e.Fields.Count, but the shift calls below pass only fieldIndex.
         /// </summary>
         private void RowHeader_BeforeAddRowHeaderFieldRange(object sender, RowHeaderFieldCancelEventArgs e)
         {
             //20071208 增加
             //防止在外部事件中调用msgBox导致异常
-            if (this.cr != null && !this.MessageBlocked)
+            if (this.BeforeAddRowHeaderFieldRange != null && !this.MessageBlocked)
             {
                 // 在增加行头 Field 之前发生的事件
                 SheetRowHeaderCancelEventArgs sheetArgs = null;
@@ -300,7 +300,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
                 // A cancel from the subscriber stops both the cell array rebuild and the table
                 // updates.
-                this.cr(this, sheetArgs);
+                this.BeforeAddRowHeaderFieldRange(this, sheetArgs);
 
                 // 根据用户选择决定是否添加指定的 RowField
                 e.Cancel = sheetArgs.Cancel;
@@ -425,17 +425,17 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         }
 
         /// <summary>
-        /// Runs before a row header line is removed. Unlike the add handlers, the cx subscriber is
+        /// Runs before a row header line is removed. Unlike the add handlers, the BeforeRemoveRowHeaderField subscriber is
         /// asked even when MessageBlocked is set.
         /// </summary>
         private void RowHeader_BeforeRemoveRowHeaderField(object sender, RowHeaderFieldCancelEventArgs e)
         {
-            if (this.cx != null)
+            if (this.BeforeRemoveRowHeaderField != null)
             {
                 // 在删除行头 Field 之前发生的事件
                 SheetRowHeaderCancelEventArgs sheetArgs = null;
                 // These are independent ifs. If the header is unmatched, sheetArgs stays null when
-                // it is passed to cx.
+                // it is passed to BeforeRemoveRowHeaderField.
                 if (e.RowHeader == this.reportHeaderRowHeader)
                 {
                     sheetArgs = new SheetRowHeaderCancelEventArgs(SheetZone.ReportHeader, e.Field, e.FieldIndex);
@@ -457,7 +457,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetArgs = new SheetRowHeaderCancelEventArgs(SheetZone.GridMatrix, e.Field, e.FieldIndex);
                 }
 
-                this.cx(this, sheetArgs);
+                this.BeforeRemoveRowHeaderField(this, sheetArgs);
 
                 // 根据用户选择决定是否删除指定的 RowField
                 e.Cancel = sheetArgs.Cancel;
@@ -722,9 +722,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.pageFooter.UpdateStructure();
             this.reportFooter.UpdateStructure();
 
-            // The dt subscriber is told about the add only after the whole structure has been
+            // The RowHeaderFieldAdded subscriber is told about the add only after the whole structure has been
             // updated. An unmatched header passes null.
-            if (this.dt != null)
+            if (this.RowHeaderFieldAdded != null)
             {
                 // 触发 SheetRowHeaderFieldAdded 事件
                 SheetRowHeaderEventArgs sheetArgs = null;
@@ -749,7 +749,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetArgs = new SheetRowHeaderEventArgs(SheetZone.GridMatrix, e.Field, e.FieldIndex);
                 }
 
-                this.dt(this, sheetArgs);
+                this.RowHeaderFieldAdded(this, sheetArgs);
             }
         }
 
@@ -771,8 +771,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.pageFooter.UpdateStructure();
             this.reportFooter.UpdateStructure();
 
-            // du receives e.Fields instead of a single field. An unmatched header passes null.
-            if (this.du != null)
+            // RowHeaderFieldRangeAdded receives e.Fields instead of a single field. An unmatched header passes null.
+            if (this.rowHeaderFieldRangeAdded != null)
             {
                 // 触发 SheetRowHeaderFieldRangeAdded 事件
                 SheetRowHeaderEventArgs sheetArgs = null;
@@ -797,7 +797,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetArgs = new SheetRowHeaderEventArgs(SheetZone.GridMatrix, e.Fields, e.FieldIndex);
                 }
 
-                this.du(this, sheetArgs);
+                this.rowHeaderFieldRangeAdded(this, sheetArgs);
             }
         }
 
@@ -813,8 +813,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.pageFooter.UpdateStructure();
             this.reportFooter.UpdateStructure();
 
-            // dv is called after the structure refresh. An unmatched header passes null.
-            if (this.dv != null)
+            // RowHeaderFieldRemoved is called after the structure refresh. An unmatched header passes null.
+            if (this.rowHeaderFieldRemoved != null)
             {
                 // 触发 SheetRowHeaderFieldRemoved 事件
                 SheetRowHeaderEventArgs sheetArgs = null;
@@ -839,7 +839,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     sheetArgs = new SheetRowHeaderEventArgs(SheetZone.GridMatrix, e.Field, e.FieldIndex);
                 }
 
-                this.dv(this, sheetArgs);
+                this.rowHeaderFieldRemoved(this, sheetArgs);
             }
         }
 

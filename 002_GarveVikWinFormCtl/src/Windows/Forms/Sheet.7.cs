@@ -5,7 +5,6 @@ using System.Drawing;
 using System.ComponentModel;
 using GarveVik.WinFormCtl.Windows.Forms.DataAccess;
 using GarveVik.WinFormCtl.Shared.DataAccess;
-using GarveVik.WinFormCtl.Shared.ArrayList;
 using GarveVik.WinFormCtl.Shared;
 using System.Data.OleDb;
 using System.Data.OracleClient;
@@ -79,7 +78,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // The callback runs after the table and the layout have been updated, so a handler
             // sees the new height already stored. If the sender matched none of the five row
             // headers, args stays null and is passed that way.
-            if (this.dw != null)
+            if (this.rowHeaderFieldHeightChanged != null)
             {
                 SheetRowHeaderEventArgs args = null;
                 if (e.RowHeader == this.reportHeaderRowHeader)
@@ -104,7 +103,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     args = new SheetRowHeaderEventArgs(SheetZone.GridMatrix, e.Field, e.FieldIndex);
                 }
-                this.dw(this, args);
+                this.rowHeaderFieldHeightChanged(this, args);
             }
         }
 

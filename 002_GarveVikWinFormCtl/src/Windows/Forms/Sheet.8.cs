@@ -331,7 +331,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         /// <param name="cellMatrix">阵列</param>
         /// <param name="e">按键事件参数</param>
-        private static void DoSheetTabKeyPressed(CellMatrix cellMatrix, KeyEventArgs e)
+        private void DoSheetTabKeyPressed(CellMatrix cellMatrix, KeyEventArgs e)
         {
             if (e.Shift == true)
             {
@@ -399,7 +399,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// 从网格名获取网格的列偏移量
         /// </summary>
         /// <param name="gridName">网格名</param>
-        private static int GetGridColumnIndexFromGridName(string gridName)
+        private int GetGridColumnIndexFromGridName(string gridName)
         {
             int columnIndex = 0;
             // The grid name is expected to be prefix, digits, then letters; the letters after the
@@ -419,7 +419,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// 从网格名获取网格的行偏移量
         /// </summary>
         /// <param name="gridName">网格名</param>
-        private static int GetGridRowIndexFromGridName(string gridName)
+        private int GetGridRowIndexFromGridName(string gridName)
         {
             int rowIndex = 0;
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(prefix + "[0-9]+", System.Text.RegularExpressions.RegexOptions.Compiled);

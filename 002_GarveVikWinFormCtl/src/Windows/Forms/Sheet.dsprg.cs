@@ -8,7 +8,6 @@ using System.IO.Compression;
 
 using GarveVik.WinFormCtl.Shared;
 using GarveVik.WinFormCtl.Windows.Forms.DataAccess;
-using GarveVik.WinFormCtl.Windows.Forms.GridCellValues;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
 {
@@ -147,7 +146,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // The sheet's listener sees the request first and may cancel it. On cancel, the grid
             // is told through e.Cancel and the stored definition is left unchanged. MessageBlocked
             // skips the listener but still lets the definition update run.
-            if (cp != null && !MessageBlocked)
+            if (BeforeAddGridColumnHeaderField != null && !MessageBlocked)
             {
                 for (int iCol = 0; iCol < this.gridLayoutPanel.ColumnFields.Count; iCol++)
                 {
@@ -159,7 +158,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         {
                             SheetGridCancelEventArgs se = new SheetGridCancelEventArgs(iCol, iRow,
                                 e.columnHeader, e.columnHeaderField, e.columnHeaderFieldIndex);
-                            this.cp(this, se);
+                            this.BeforeAddGridColumnHeaderField(this, se);
                             e.Cancel = se.Cancel;
                             if (se.Cancel)
                             {
@@ -346,7 +345,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             // The listener may veto the removal. When it cancels, the stored column fields are
             // left untouched.
-            if (this.cw != null && !MessageBlocked)
+            if (this.BeforeRemoveGridColumnHeaderField != null && !MessageBlocked)
             {
                 for (int iCol = 0; iCol < this.gridLayoutPanel.ColumnFields.Count; iCol++)
                 {
@@ -356,7 +355,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         {
                             SheetGridCancelEventArgs se = new SheetGridCancelEventArgs(iCol, iRow,
                                 e.columnHeader, e.columnHeaderField, e.columnHeaderFieldIndex);
-                            this.cw(this, se);
+                            this.BeforeRemoveGridColumnHeaderField(this, se);
                             e.Cancel = se.Cancel;
                             if (se.Cancel)
                             {
@@ -546,7 +545,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // This only forwards the event; nothing is stored. With no listener, the change goes
             // ahead. The node, field, index and both the old and new tag values are copied, so the
             // listener can compare them.
-            if (dc != null)
+            if (BeforeNodeFieldValueChange != null)
             {
                 SheetGridCancelEventArgs se = null;
                 for (int iCol = 0; iCol < this.gridLayoutPanel.ColumnFields.Count; iCol++)
@@ -565,7 +564,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             se.tag = e.tag;
                             // Cancel starts as false so the result depends only on the listener.
                             se.Cancel = false;
-                            this.dc(this, se);
+                            this.BeforeNodeFieldValueChange(this, se);
                             e.Cancel = se.Cancel;
                             return;
                         }
@@ -585,7 +584,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             // Only the node is passed on for a checked change. The listener's Cancel result
             // decides whether the check state changes.
-            if (db != null)
+            if (BeforeNodeFieldCheckedChange != null)
             {
                 SheetGridCancelEventArgs se = null;
                 for (int iCol = 0; iCol < this.gridLayoutPanel.ColumnFields.Count; iCol++)
@@ -595,7 +594,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         if ((object)this.gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
                         {
                             se = new SheetGridCancelEventArgs(iCol, iRow, e.node);
-                            this.db(this, se);
+                            this.BeforeNodeFieldCheckedChange(this, se);
                             e.Cancel = se.Cancel;
                             return;
                         }
@@ -615,7 +614,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             // Only the node is passed on for a selected index change. The listener can block the
             // change through Cancel.
-            if (dd != null)
+            if (BeforeSelectedNodeFieldChange != null)
             {
                 SheetGridCancelEventArgs se = null;
                 for (int iCol = 0; iCol < this.gridLayoutPanel.ColumnFields.Count; iCol++)
@@ -625,7 +624,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         if ((object)this.gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
                         {
                             se = new SheetGridCancelEventArgs(iCol, iRow, e.node);
-                            this.dd(this, se);
+                            this.BeforeSelectedNodeFieldChange(this, se);
                             e.Cancel = se.Cancel;
                             return;
                         }
@@ -645,7 +644,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             // If the listener cancels, the node field control is not shown. The node is passed in
             // a node-field-control argument instead of the general cancel argument.
-            if (de != null)
+            if (BeforeShowNodeFieldControl != null)
             {
                 for (int iCol = 0; iCol < this.gridLayoutPanel.ColumnFields.Count; iCol++)
                 {
@@ -654,7 +653,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         if ((object)this.gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
                         {
                             SheetGridNodeFieldControlEventArgs se = new SheetGridNodeFieldControlEventArgs(iCol, iRow, e.Node);
-                            this.de(this, se);
+                            this.BeforeShowNodeFieldControl(this, se);
                             e.Cancel = se.Cancel;
                             return;
                         }
@@ -676,7 +675,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             // This is a notice after the change, with nothing to cancel. It is skipped while
             // MessageBlocked is set.
-            if (this.cy != null && !MessageBlocked)
+            if (this.GridColumnHeaderFieldAdded != null && !MessageBlocked)
             {
                 for (int iCol = 0; iCol < this.gridLayoutPanel.ColumnFields.Count; iCol++)
                 {
@@ -684,7 +683,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     {
                         if (gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
                         {
-                            this.cy(this, new SheetGridEventArgs(iCol, iRow,
+                            this.GridColumnHeaderFieldAdded(this, new SheetGridEventArgs(iCol, iRow,
                                 e.columnHeader, e.columnHeaderField, e.columnHeaderFieldIndex));
                             return;
                         }
@@ -704,7 +703,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             // Like the added notice, this only forwards to the listener, and only when messages
             // are not blocked.
-            if (this.cz != null && !MessageBlocked)
+            if (this.GridColumnHeaderFieldPropertyChanged != null && !MessageBlocked)
             {
                 for (int iCol = 0; iCol < this.gridLayoutPanel.ColumnFields.Count; iCol++)
                 {
@@ -712,7 +711,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     {
                         if (gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
                         {
-                            this.cz(this, new SheetGridEventArgs(iCol, iRow,
+                            this.GridColumnHeaderFieldPropertyChanged(this, new SheetGridEventArgs(iCol, iRow,
                                 e.columnHeader, e.columnHeaderField, e.columnHeaderFieldIndex));
                             return;
                         }
@@ -732,7 +731,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             // This forwards after the removal. Stored rows were already changed in the
             // before-remove handler.
-            if (this.da != null && !MessageBlocked)
+            if (this.GridColumnHeaderFieldRemoved != null && !MessageBlocked)
             {
                 for (int iCol = 0; iCol < this.gridLayoutPanel.ColumnFields.Count; iCol++)
                 {
@@ -740,7 +739,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     {
                         if (gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
                         {
-                            this.da(this, new SheetGridEventArgs(iCol, iRow,
+                            this.GridColumnHeaderFieldRemoved(this, new SheetGridEventArgs(iCol, iRow,
                                 e.columnHeader, e.columnHeaderField, e.columnHeaderFieldIndex));
                             return;
                         }

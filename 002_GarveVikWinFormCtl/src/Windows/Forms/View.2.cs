@@ -380,16 +380,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
                     if (this.showFooter)
                     {
-                        if (this.footerNodes.Count > 0 && nn != null && !MessageBlocked)
+                        if (this.footerNodes.Count > 0 && NodeAdded != null && !MessageBlocked)
                         {
-                            nn(this, new ViewEventArgs(this.footerNodes[0]));
+                            NodeAdded(this, new ViewEventArgs(this.footerNodes[0]));
                         }
                     }
                     else
                     {
-                        if (this.footerNodes.Count > 0 && np != null && !MessageBlocked)
+                        if (this.footerNodes.Count > 0 && NodeRemoved != null && !MessageBlocked)
                         {
-                            np(this, new ViewEventArgs(this.footerNodes[0]));
+                            NodeRemoved(this, new ViewEventArgs(this.footerNodes[0]));
                         }
                     }
                 }
@@ -452,9 +452,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     this.visibleNodeCountAll = GetVisibleNodeCountAll();
                     this.filterValidatedNodeCount = GetFilterValidatedNodeCount();
                     this.RefreshDisplay();
-                    if (nr != null)
+                    if (NodeFiltered != null)
                     {
-                        nr(this, System.EventArgs.Empty);
+                        NodeFiltered(this, System.EventArgs.Empty);
                     }
                 }
             }
@@ -522,9 +522,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     int tempTopMostVisibleNodeIndex = this.topMostVisibleNodeIndex;
                     this.topMostVisibleNodeIndex = value;
                     this.RefreshDisplay(tempTopMostVisibleNodeIndex);
-                    if (ny != null)
+                    if (TopMostVisibleNodeIndexChanged != null)
                     {
-                        ny(this, System.EventArgs.Empty);
+                        TopMostVisibleNodeIndexChanged(this, System.EventArgs.Empty);
                     }
                 }
             }
@@ -537,7 +537,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         /// <summary>
         /// Expands every collapsed ancestor, then scrolls one row at a time until the node is among
-        /// the visible rows. The scrolling goes through the nv and ns handlers, so with no handler
+        /// the visible rows. The scrolling goes through the ScrollUp and ScrollDown handlers, so with no handler
         /// attached nothing scrolls. A null node is ignored.
         /// </summary>
         internal void EnsureVisible(Node node)
@@ -571,33 +571,33 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             {
                 do
                 {
-                    if (nv != null)
+                    if (ScrollUp != null)
                     {
-                        nv(this, System.EventArgs.Empty);
+                        ScrollUp(this, System.EventArgs.Empty);
                     }
                 } while (!this.visibleNodes.Contains(node) && this.visibleNodes[0] != this.nodesAll[0]);
                 // The extra step after the loop moves the target one more row, so it does not sit
                 // exactly on the top edge.
-                if (nv != null)
+                if (ScrollUp != null)
                 {
-                    nv(this, System.EventArgs.Empty);
+                    ScrollUp(this, System.EventArgs.Empty);
                 }
             }
             if (this.nodesAll.IndexOf(node) > this.nodesAll.IndexOf(this.visibleNodes[this.visibleNodes.Count - 1]))
             {
                 do
                 {
-                    if (ns != null)
+                    if (ScrollDown != null)
                     {
-                        ns(this, System.EventArgs.Empty);
+                        ScrollDown(this, System.EventArgs.Empty);
                     }
                 } while (!this.visibleNodes.Contains(node) && this.visibleNodes[this.visibleNodes.Count - 1] != this.nodesAll[this.nodesAll.Count - 1]);
                 // The two extra steps down leave room below the target, so the last row, which may
                 // be partly cut off, is not the one that was asked for.
-                if (ns != null)
+                if (ScrollDown != null)
                 {
-                    ns(this, System.EventArgs.Empty);
-                    ns(this, System.EventArgs.Empty);
+                    ScrollDown(this, System.EventArgs.Empty);
+                    ScrollDown(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -670,9 +670,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.visibleNodeCountAll = 0;
             this.RefreshDisplay();
             this.cleaningNode = false;
-            if (nq != null)
+            if (NodeCleared != null)
             {
-                nq(this, System.EventArgs.Empty);
+                NodeCleared(this, System.EventArgs.Empty);
             }
         }
 
@@ -727,10 +727,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             Node firstVisibleNode = this.GetFirstVisibleNode();
             if (firstVisibleNode != null)
             {
-                if (mx != null)
+                if (BeforeSelectedNodeChange != null)
                 {
                     ViewCancelEventArgs e = new ViewCancelEventArgs(firstVisibleNode);
-                    mx(this, e);
+                    BeforeSelectedNodeChange(this, e);
                     if (e.Cancel)
                     {
                         return;
@@ -846,15 +846,15 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         internal void SelectNextNode()
         {
-            // With nothing selected, the first visible row is selected. The mx handler can veto
+            // With nothing selected, the first visible row is selected. The BeforeSelectedNodeChange handler can veto
             // this, and it is given the same candidate that is then selected.
             if (this.selectedNode == null)
             {
-                if (mx != null)
+                if (BeforeSelectedNodeChange != null)
                 {
                     Node firstVisibleNode = this.GetFirstVisibleNode();
                     ViewCancelEventArgs e = new ViewCancelEventArgs(firstVisibleNode);
-                    mx(this, e);
+                    BeforeSelectedNodeChange(this, e);
                     if (e.Cancel)
                     {
                         return;
@@ -872,10 +872,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             Node nextVisibleNode = this.GetNextVisibleNode(this.selectedNode, 1);
             if (nextVisibleNode != null)
             {
-                if (mx != null)
+                if (BeforeSelectedNodeChange != null)
                 {
                     ViewCancelEventArgs e = new ViewCancelEventArgs(nextVisibleNode);
-                    mx(this, e);
+                    BeforeSelectedNodeChange(this, e);
                     if (e.Cancel)
                     {
                         return;
@@ -901,17 +901,17 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // off screen above, shown by an offset below zero.
                 if (((this.nodeHeight * ((float)(this.selectedNodeOffset + 1)) >= this.Height - ((this.showFooter) ? this.footerNodes.Count * this.nodeHeight : 0))) || this.selectedNodeOffset < 0)
                 {
-                    if (ns != null)
+                    if (ScrollDown != null)
                     {
-                        ns(this, System.EventArgs.Empty);
+                        ScrollDown(this, System.EventArgs.Empty);
                     }
                 }
             }
             else
             {
-                if (ns != null)
+                if (ScrollDown != null)
                 {
-                    ns(this, System.EventArgs.Empty);
+                    ScrollDown(this, System.EventArgs.Empty);
                 }
             }
         }
@@ -924,11 +924,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             if (this.selectedNode == null)
             {
-                if (mx != null)
+                if (BeforeSelectedNodeChange != null)
                 {
                     Node firstVisibleNode = this.GetFirstVisibleNode();
                     ViewCancelEventArgs e = new ViewCancelEventArgs(firstVisibleNode);
-                    mx(this, e);
+                    BeforeSelectedNodeChange(this, e);
                     if (e.Cancel)
                     {
                         return;
@@ -946,10 +946,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             Node previousVisibleNode = this.GetPreviousVisibleNode(this.selectedNode, 1);
             if (previousVisibleNode != null)
             {
-                if (mx != null)
+                if (BeforeSelectedNodeChange != null)
                 {
                     ViewCancelEventArgs e = new ViewCancelEventArgs(previousVisibleNode);
-                    mx(this, e);
+                    BeforeSelectedNodeChange(this, e);
                     if (e.Cancel)
                     {
                         return;
@@ -967,9 +967,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 if (!this.visibleNodes.Contains(previousVisibleNode))
                 {
-                    if (nv != null)
+                    if (ScrollUp != null)
                     {
-                        nv(this, System.EventArgs.Empty);
+                        ScrollUp(this, System.EventArgs.Empty);
                     }
                 }
             }
@@ -1084,9 +1084,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 } while (nextNode != null && nextNode.Level > node.Level);
                 this.RefreshDisplay();
             }
-            if (nm != null)
+            if (NodeExpansionChanged != null)
             {
-                nm(this, System.EventArgs.Empty);
+                NodeExpansionChanged(this, System.EventArgs.Empty);
             }
 
             // Collapsing can remove rows above the current top row, so the top row is recomputed.

@@ -59,8 +59,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             // caller is expected to refresh once the batch ends.
             if (!batchLoad) {
                 RefreshDisplay();
-                if (nn != null && !MessageBlocked) {
-                    nn(this, new ViewEventArgs(e.node));
+                if (NodeAdded != null && !MessageBlocked) {
+                    NodeAdded(this, new ViewEventArgs(e.node));
                 }
             }
         }
@@ -82,8 +82,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             }
             // Repaints only the horizontal strip of the changed row rather than the whole control.
             this.Invalidate(new Region(new RectangleF(0, e.node.Bound.Y, this.Width, e.node.Bound.Height)));
-            if (ng != null) {
-                ng(this, e);
+            if (NodeFieldValueChanged != null) {
+                NodeFieldValueChanged(this, e);
             }
         }
         private void View_NodeRemoveNode(object sender, ViewEventArgs e) {
@@ -202,8 +202,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                     }
                 }
             }
-            if (np != null && !MessageBlocked) {
-                np(this, new ViewEventArgs(e.node));
+            if (NodeRemoved != null && !MessageBlocked) {
+                NodeRemoved(this, new ViewEventArgs(e.node));
             }
         }
         private void View_NodeSelectedChanged(Object sender, ViewEventArgs e) {
@@ -294,8 +294,424 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             SetTopMostVisibleNode();
             RefreshDisplay();
         }
+        /// <summary>
+        /// Arrow keys never reach KeyDown, because the form uses them to move between controls, so
+        /// they are caught here and raised as ArrowKeyPressed. An open text, combo or date editor
+        /// keeps its own arrow keys.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData) {
+            Keys keyCode = keyData & Keys.KeyCode;
+            if (keyCode == Keys.Up || keyCode == Keys.Down || keyCode == Keys.Left || keyCode == Keys.Right) {
+                if ((nodeFieldGridTextBox != null && nodeFieldGridTextBox.Focused) || (nodeFieldComboBox != null && nodeFieldComboBox.Focused) || (nodeFieldDTPicker != null && nodeFieldDTPicker.Focused)) {
+                    return base.ProcessCmdKey(ref msg, keyData);
+                }
+                if (ArrowKeyPressed != null) {
+                    ArrowKeyPressed(this, new KeyEventArgs(keyData));
+                }
+                return true;
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+        /// <summary>
+        /// Up and Down move the selected node, Left and Right the selected field. An open editor is
+        /// committed first. With Shift held and no anchor yet, the selected node becomes the anchor
+        /// that SelectNextNode and SelectPreviousNode extend from.
+        /// </summary>
+        private void View_ArrowKeyPressed(object sender, KeyEventArgs e) {
+            shiftKeyPressed = e.Shift;
+            controlKeyPressed = e.Control;
+            if (multiSelect && shiftKeyPressed && multiSelectedFirstNode == null) {
+                multiSelectedFirstNode = selectedNode;
+            }
+            EndEditNodeField();
+            switch (e.KeyCode) {
+                case Keys.Up:
+                    SelectPreviousNode();
+                    break;
+                case Keys.Down:
+                    SelectNextNode();
+                    break;
+                case Keys.Left:
+                    SelectPreviousField();
+                    break;
+                case Keys.Right:
+                    SelectNextField();
+                    break;
+            }
+        }
+        private void View_BeginLoad(object sender, ViewEventArgs e) {
+            batchLoad = true;
+        }
+        /// <summary>
+        /// A double click on the tree column of a node with children expands or collapses it.
+        /// </summary>
+        private void View_DoubleClick(object sender, System.EventArgs e) {
+            if (selectedNode != null && selectedNodeSpanType == NodeSpanType.Tree && selectedNode.Nodes.Count > 0) {
+                selectedNode.Expanded = !selectedNode.Expanded;
+            }
+        }
+        /// <summary>
+        /// Ends a batch load: the rows added during the batch are counted and shown once, and the
+        /// owner is told so it can size its scroll bars.
+        /// </summary>
+        private void View_EndLoad(object sender, System.EventArgs e) {
+            batchLoad = false;
+            visibleNodeCountAll = GetVisibleNodeCountAll();
+            RefreshDisplay();
+            if (EndLoad != null) {
+                EndLoad(this, System.EventArgs.Empty);
+            }
+        }
+        private void View_FocusChanged(object sender, System.EventArgs e) {
+            focused = ContainsFocus();
+            Invalidate();
+        }
+        /// <summary>
+        /// Footer rows get their fields like any row and take space from the bottom, so the number
+        /// of rows that fit is worked out again.
+        /// </summary>
+        private void View_FooterNodeAdded(object sender, ViewEventArgs e) {
+            BuildNodeFields(e.node);
+            visibleNodeCount = GetVisibleNodeCount(this.Height);
+            RefreshDisplay();
+            if (showFooter && NodeAdded != null && !MessageBlocked) {
+                NodeAdded(this, new ViewEventArgs(e.node));
+            }
+        }
+        private void View_FooterNodeRemoved(object sender, ViewEventArgs e) {
+            visibleNodeCount = GetVisibleNodeCount(this.Height);
+            RefreshDisplay();
+            if (showFooter && NodeRemoved != null && !MessageBlocked) {
+                NodeRemoved(this, new ViewEventArgs(e.node));
+            }
+        }
+        private void View_KeyDown(object sender, KeyEventArgs e) {
+            shiftKeyPressed = e.Shift;
+            controlKeyPressed = e.Control;
+            if (e.KeyCode == Keys.F2) {
+                BeginEditNodeField();
+            }
+        }
+        private void View_KeyUp(object sender, KeyEventArgs e) {
+            shiftKeyPressed = e.Shift;
+            controlKeyPressed = e.Control;
+        }
+        /// <summary>
+        /// Selects the node and field under the mouse. A click in the indent of a node with
+        /// children only expands or collapses it and leaves the selection as it was. Clicks on the
+        /// footer or below the last row select nothing.
+        /// </summary>
+        private void View_MouseDown(object sender, MouseEventArgs e) {
+            Focus();
+            shiftKeyPressed = (Control.ModifierKeys & Keys.Shift) == Keys.Shift;
+            controlKeyPressed = (Control.ModifierKeys & Keys.Control) == Keys.Control;
+            mouseDown = true;
+            mouseDownX = mouseMoveX = e.X;
+            mouseDownY = mouseMoveY = e.Y;
+            mouseDownInNodeRegion = false;
+            if (gridHeader == null || e.Y >= this.Height - (showFooter ? footerNodes.Count * nodeHeight : 0)) {
+                return;
+            }
+            int offset = (int)(e.Y / nodeHeight);
+            Node node = visibleNodes[offset];
+            if (node == null) {
+                return;
+            }
+            if (node != selectedNode && !ValidateBeforeSelectedNodeChange(node)) {
+                return;
+            }
+            mouseDownInNodeRegion = true;
+            mouseDownNode = node;
+            // SetSelectedNewNode finds the clicked row from this offset.
+            selectedNodeOffset = offset;
+            NodeSpanType nodeSpanType = selectedNodeSpanType;
+            if (!DoMouseDownSetSelectedHorizontalContent(e)) {
+                selectedNodeOffset = GetVisibleNodeIndex(selectedNode);
+                return;
+            }
+            if (selectedNodeSpanType == NodeSpanType.ExpandCollapse) {
+                selectedNodeSpanType = nodeSpanType;
+                selectedNodeOffset = GetVisibleNodeIndex(selectedNode);
+                node.Expanded = !node.Expanded;
+                return;
+            }
+            DoMouseDownScrollSelectedContentIntoView(e);
+            DoMouseDownBeginEditContent();
+        }
+        /// <summary>
+        /// With multi-select, dragging from a row selects the rows the drag box touches, and near
+        /// the top or bottom edge the scroll timer moves the rows under the box. Otherwise the row
+        /// and field under the mouse become the hot ones.
+        /// </summary>
+        private void View_MouseMove(object sender, MouseEventArgs e) {
+            mouseMoveX = e.X;
+            mouseMoveY = e.Y;
+            if (mouseDown && mouseDownInNodeRegion && multiSelect && e.Button == MouseButtons.Left) {
+                if (Math.Abs(e.X - mouseDownX) < SystemInformation.DragSize.Width && Math.Abs(e.Y - mouseDownY) < SystemInformation.DragSize.Height) {
+                    return;
+                }
+                verticalScrollDown = e.Y > this.Height - (showFooter ? footerNodes.Count * nodeHeight : 0) - DEFAULT_VERTICALSCROLL_MARGIN_MINIMUM;
+                verticalScrollTimer.Enabled = verticalScrollDown || e.Y < DEFAULT_VERTICALSCROLL_MARGIN_MINIMUM;
+                SetMouseDragSelectedNodes(controlKeyPressed);
+                Invalidate();
+                return;
+            }
+            if (gridHeader == null) {
+                return;
+            }
+            int offset = (int)(e.Y / nodeHeight);
+            Node node = (e.Y >= 0 && e.Y < this.Height - (showFooter ? footerNodes.Count * nodeHeight : 0)) ? visibleNodes[offset] : null;
+            NodeSpanType nodeSpanType = NodeSpanType.Unknown;
+            int columnHeaderIndex = 0, columnHeaderFieldIndex = 0;
+            if (node != null) {
+                GetNodeFieldAt(e.X, ref nodeSpanType, ref columnHeaderIndex, ref columnHeaderFieldIndex);
+            }
+            if (node != hotNode || nodeSpanType != hotNodeSpanType || columnHeaderIndex != hotColumnHeaderIndex || columnHeaderFieldIndex != hotColumnHeaderFieldIndex) {
+                hotNodeOffsetPrevious = hotNodeOffset;
+                hotNode = node;
+                hotNodeOffset = offset;
+                hotNodeSpanType = nodeSpanType;
+                hotColumnHeaderIndex = columnHeaderIndex;
+                hotColumnHeaderFieldIndex = columnHeaderFieldIndex;
+                RefreshHotNodeRegion();
+            }
+        }
+        /// <summary>
+        /// Ends a drag: the scroll timer stops and the drag box shrinks back to the mouse-down
+        /// point, so it is no longer painted.
+        /// </summary>
+        private void View_MouseUp(object sender, MouseEventArgs e) {
+            mouseDown = false;
+            verticalScrollTimer.Enabled = false;
+            mouseMoveX = mouseDownX;
+            mouseMoveY = mouseDownY;
+            Invalidate();
+        }
+        /// <summary>
+        /// Each notch scrolls DEFAULT_MOUSEWHEEL_LINES rows through the owner's scroll handlers.
+        /// An open editor is committed first, because its cell moves.
+        /// </summary>
+        private void View_MouseWheel(object sender, MouseEventArgs e) {
+            EndEditNodeField();
+            for (int i = 0; i < DEFAULT_MOUSEWHEEL_LINES; i++) {
+                if (e.Delta > 0) {
+                    if (ScrollUp != null) {
+                        ScrollUp(this, System.EventArgs.Empty);
+                    }
+                } else {
+                    if (ScrollDown != null) {
+                        ScrollDown(this, System.EventArgs.Empty);
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Works like View_NodeInserted, but the new node goes at the end: a root node after the
+        /// last row, a child after the last descendant of its parent. During AddNode the parent's
+        /// row index is already known.
+        /// </summary>
+        private void View_NodeAdded(object sender, ViewEventArgs e) {
+            Node parent = e.node.Parent;
+            Node previous;
+            int index = nodesAll.Count;
+            if (parent == null) {
+                previous = nodesAll.Count > 0 ? nodesAll[nodesAll.Count - 1] : null;
+            } else {
+                int parentIndex = agencyLoad ? parentNodeIndexforAddingChildNode : GetNodeIndex(parent);
+                if (parentIndex < 0) {
+                    return;
+                }
+                index = parentIndex;
+                previous = GetLastOffspringNode(parentIndex, parent, ref index);
+                // A row under a hidden parent stays hidden, even when that parent is expanded.
+                if (parent.Hide) {
+                    e.node.Hide = true;
+                }
+            }
+            e.node.TextWidth = (int)Fundamental.MeasureTextWidth(e.node.Text, graphics, Font);
+            HookNodeEventHandler(e.node);
+            BuildNodeFields(e.node);
+            if (!e.node.Hide) {
+                visibleNodeCountAll += 1;
+            }
+            Node next = previous != null ? previous.NextNode : null;
+            if (previous != null) {
+                previous.SetNextNode(e.node);
+            }
+            e.node.SetPreviousNode(previous);
+            e.node.SetNextNode(next);
+            if (next != null) {
+                next.SetPreviousNode(e.node);
+            }
+            if (index < nodesAll.Count) {
+                nodesAll.Insert(index, e.node);
+            } else {
+                nodesAll.Add(e.node);
+            }
+            if (!batchLoad) {
+                RefreshDisplay();
+                if (NodeAdded != null && !MessageBlocked) {
+                    NodeAdded(this, new ViewEventArgs(e.node));
+                }
+            }
+        }
+        /// <summary>
+        /// Repaints the changed row and passes the change on.
+        /// </summary>
+        private void View_NodeChanged(object sender, ViewEventArgs e) {
+            this.Invalidate(new Region(new RectangleF(0, e.node.Bound.Y, this.Width, e.node.Bound.Height)));
+            if (NodeChanged != null) {
+                NodeChanged(this, e);
+            }
+        }
+        /// <summary>
+        /// Scrolls one row toward the edge the drag is at. The mouse-down point moves with the
+        /// rows, so the drag box keeps the rows it started on.
+        /// </summary>
+        private void VerticalScrollTimer_Tick(object sender, System.EventArgs e) {
+            int previousTopMostVisibleNodeIndex = topMostVisibleNodeIndex;
+            if (verticalScrollDown) {
+                if (ScrollDown != null) {
+                    ScrollDown(this, System.EventArgs.Empty);
+                }
+            } else {
+                if (ScrollUp != null) {
+                    ScrollUp(this, System.EventArgs.Empty);
+                }
+            }
+            mouseDownY -= (int)((topMostVisibleNodeIndex - previousTopMostVisibleNodeIndex) * nodeHeight);
+            SetMouseDragSelectedNodes(true);
+            Invalidate();
+        }
+        /// <summary>
+        /// A fixed or dynamic column header added to the grid header gets a span in every row; its
+        /// span index follows BuildNodeFields.
+        /// </summary>
+        private void GridHeader_ColumnAdded(object sender, GridHeaderEventArgs e) {
+            int spanIndex = GetColumnHeaderSpanIndex(e);
+            if (spanIndex < 0) {
+                return;
+            }
+            foreach (Node node in GetNodesWithSpans()) {
+                NodeFieldCollection span = new NodeFieldCollection();
+                span.Node = node;
+                span.ColumnHeader = e.columnHeader;
+                for (int i = 0; i < e.columnHeader.Fields.Count; i++) {
+                    NodeField nodeField = new NodeField();
+                    nodeField.Node = node;
+                    nodeField.ColumnField = e.columnHeader.Fields[i];
+                    span.Add(nodeField);
+                }
+                node.Spans.Insert(spanIndex, span);
+            }
+            RefreshDisplay();
+        }
+        /// <summary>
+        /// The header is still in its collection here; its span leaves every row, and a selection
+        /// in it or in a span after it is dropped, since those indexes no longer hold.
+        /// </summary>
+        private void GridHeader_ColumnRemoved(object sender, GridHeaderEventArgs e) {
+            int spanIndex = GetColumnHeaderSpanIndex(e);
+            if (spanIndex < 0) {
+                return;
+            }
+            HideNodeFieldControlSkipFocus();
+            foreach (Node node in GetNodesWithSpans()) {
+                node.Spans.RemoveAt(spanIndex);
+            }
+            if ((selectedNodeSpanType == NodeSpanType.FixedList || selectedNodeSpanType == NodeSpanType.DynamicList) && selectedNodeSpanIndex >= spanIndex) {
+                SetSelectedNewNodeField(0, 0, -1, NodeSpanType.Unknown);
+            }
+            RefreshDisplay();
+        }
+        private void GridHeader_ColumnFieldAdded(object sender, GridHeaderEventArgs e) {
+            int spanIndex = GetColumnHeaderSpanIndex(e);
+            if (spanIndex < 0) {
+                return;
+            }
+            foreach (Node node in GetNodesWithSpans()) {
+                NodeField nodeField = new NodeField();
+                nodeField.Node = node;
+                nodeField.ColumnField = e.columnHeaderField;
+                node.Spans[spanIndex].Add(nodeField);
+            }
+            RefreshDisplay();
+        }
+        private void GridHeader_ColumnFieldRemoved(object sender, GridHeaderEventArgs e) {
+            int spanIndex = GetColumnHeaderSpanIndex(e);
+            if (spanIndex < 0) {
+                return;
+            }
+            HideNodeFieldControlSkipFocus();
+            foreach (Node node in GetNodesWithSpans()) {
+                node.Spans[spanIndex].RemoveAt(e.columnHeaderFieldIndex);
+            }
+            if (selectedNodeSpanIndex == spanIndex && (selectedNodeSpanType == NodeSpanType.FixedList || selectedNodeSpanType == NodeSpanType.DynamicList) && selectedColumnHeaderFieldIndex >= e.columnHeaderFieldIndex) {
+                SetSelectedNewNodeField(0, 0, -1, NodeSpanType.Unknown);
+            }
+            RefreshDisplay();
+        }
+        /// <summary>
+        /// Columns to the right of a resized one move, so the rows are laid out and painted again.
+        /// </summary>
+        private void GridHeader_ColumnWidthChanged(object sender, GridHeaderEventArgs e) {
+            RefreshDisplay();
+        }
         #endregion
         #region Private Methods
+        /// <summary>
+        /// Span index of a fixed or dynamic column header named in a header event, or -1 for the
+        /// index and tree headers, which have no span.
+        /// </summary>
+        private int GetColumnHeaderSpanIndex(GridHeaderEventArgs e) {
+            if (e.columnHeaderZone == ColumnHeaderZone.Fixed) {
+                return e.columnHeaderIndex;
+            }
+            if (e.columnHeaderZone == ColumnHeaderZone.Dynamic) {
+                return gridHeader.FixedColumnHeaders.Count + e.columnHeaderIndex;
+            }
+            return -1;
+        }
+        /// <summary>
+        /// Finds the field under x, trying the index, tree, fixed and dynamic columns in the order
+        /// the mouse-down regions use. nodeSpanType is left as it is when x is in no column.
+        /// </summary>
+        private void GetNodeFieldAt(int x, ref NodeSpanType nodeSpanType, ref int columnHeaderIndex, ref int columnHeaderFieldIndex) {
+            if (x >= gridHeader.IndexColumnHeader.Left && x < gridHeader.IndexColumnHeader.Left + gridHeader.IndexColumnHeader.Fields.TotalFieldWidth()) {
+                nodeSpanType = NodeSpanType.Index;
+                return;
+            }
+            if (x >= gridHeader.TreeColumnHeader.Left && x < gridHeader.TreeColumnHeader.Left + gridHeader.TreeColumnHeader.Fields.TotalFieldWidth()) {
+                nodeSpanType = NodeSpanType.Tree;
+                return;
+            }
+            ColumnHeaderCollection[] headers = { gridHeader.FixedColumnHeaders, gridHeader.DynamicColumnHeaders };
+            for (int k = 0; k < headers.Length; k++) {
+                for (int i = 0; i < headers[k].Count; i++) {
+                    for (int j = 0; j < headers[k][i].Fields.Count; j++) {
+                        if (x >= headers[k][i].Left + headers[k][i].Fields.FieldWidth(0, j - 1) && x < headers[k][i].Left + headers[k][i].Fields.FieldWidth(0, j)) {
+                            nodeSpanType = k == 0 ? NodeSpanType.FixedList : NodeSpanType.DynamicList;
+                            columnHeaderIndex = i;
+                            columnHeaderFieldIndex = j;
+                            return;
+                        }
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// Every row that holds spans: all nodes, then the footer rows.
+        /// </summary>
+        private List<Node> GetNodesWithSpans() {
+            List<Node> result = new List<Node>();
+            foreach (Node node in nodesAll) {
+                result.Add(node);
+            }
+            foreach (Node node in footerNodes) {
+                result.Add(node);
+            }
+            return result;
+        }
         /// <summary>
         /// Creates one span for each fixed header, then one for each dynamic header. The field for
         /// header k and field l sits at Spans[fixedCount + k][l].
@@ -445,12 +861,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                     selectedNodes.Remove(node);
                 }
             }
-            if (nw != null) {
+            if (SelectedNodeChanged != null) {
                 if (selectedNode != previouslySelectedNode) {
                     ViewEventArgs e = new ViewEventArgs();
                     e.node = selectedNode;
                     e.previouslySelectedNode = previouslySelectedNode;
-                    nw(this, e);
+                    SelectedNodeChanged(this, e);
                 }
             }
         }
@@ -737,9 +1153,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                     }
                 } else {
                     if (node.Expanded) {
-                        e.Graphics.DrawImage(GarveVik.WinFormCtl.Shared.Fundamental.imageNodeExpanded, expandCollapseIndicatorRF);
+                        e.Graphics.DrawImage(Fundamental.imageNodeExpanded, expandCollapseIndicatorRF);
                     } else {
-                        e.Graphics.DrawImage(GarveVik.WinFormCtl.Shared.Fundamental.imageNodeCollapsed, expandCollapseIndicatorRF);
+                        e.Graphics.DrawImage(Fundamental.imageNodeCollapsed, expandCollapseIndicatorRF);
                     }
                 }
             }

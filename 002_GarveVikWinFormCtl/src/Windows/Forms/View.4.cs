@@ -311,8 +311,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						// The handler receives the old value in tag and the new text in tagNew,
 						// and can set Cancel. When no handler is attached or messages are blocked,
 						// the text is always committed.
-						if (mw != null && !MessageBlocked) {
-							mw(this, e);
+						if (BeforeNodeFieldValueChange != null && !MessageBlocked) {
+							BeforeNodeFieldValueChange(this, e);
 						}
 						if (!e.Cancel) {
 							// The committed value is the raw string, whatever the column's data

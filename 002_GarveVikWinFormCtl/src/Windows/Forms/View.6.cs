@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing;
-using GarveVik.WinFormCtl.Desings;
 using GarveVik.WinFormCtl.Shared;
-using GarveVik.WinFormCtl.Xml.Serialization;
 using System.Runtime.CompilerServices;
 #endregion
 namespace GarveVik.WinFormCtl.Windows.Forms
@@ -69,6 +67,31 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // gets index 1, which puts node 2 directly above the bottom edge.
                 SetFooterNodesBound(footerNodes[NodeIndex], footerNodes.Count - NodeIndex, TotalFieldWidth);
             }
+        }
+
+        /// <summary>
+        /// Gives the open editor a new width after its field was resized; the editors that are not
+        /// shown keep theirs until they are placed again.
+        /// </summary>
+        internal void SetNodeFieldControlWidth(int width)
+        {
+            Control[] nodeFieldControls = { nodeFieldButton, nodeFieldComboBox, nodeFieldDTPicker, nodeFieldGridTextBox };
+            foreach (Control nodeFieldControl in nodeFieldControls)
+            {
+                if (nodeFieldControl != null && nodeFieldControl.Visible)
+                {
+                    nodeFieldControl.Width = width;
+                }
+            }
+        }
+
+        /// <summary>
+        /// After nodesAll was sorted, the previous and next links are rebuilt from its new order,
+        /// as the NodeSorted handler does.
+        /// </summary>
+        internal void SetPreviousNextNode()
+        {
+            View_NodesAll_NodeSorted(this, EventArgs.Empty);
         }
 
         private void SetNodesBound(Node node, int Index, float TotalFieldWidth)
@@ -235,7 +258,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 || lastColumnHeaderFieldIndex != selectedColumnHeaderFieldIndex
                 || lastNodeSpanType != selectedNodeSpanType)
             {
-                if (nx != null && selectedNode != null)
+                if (SelectedNodeFieldChanged != null && selectedNode != null)
                 {
                     // The first case applies when both the old and new span indexes are valid for
                     // the selected node.
@@ -260,7 +283,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             // index or tree cell it still holds the last list field.
                             selectedNodeField = selectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex];
                         }
-                        nx(this, args);
+                        SelectedNodeFieldChanged(this, args);
                     }
                     if (selectedNodeSpanIndex < selectedNode.Spans.Count && selectedNodeSpanIndex >= 0)
                     {
@@ -276,7 +299,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 args.nodeFieldIndex = selectedColumnHeaderFieldIndex;
                                 selectedNodeField = selectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex];
                             }
-                            nx(this, args);
+                            SelectedNodeFieldChanged(this, args);
                         }
                     }
                     // A negative span index means no cell in the row is selected. Only the node
@@ -285,7 +308,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     {
                         ViewEventArgs args = new ViewEventArgs(selectedNode);
                         args.nodeSpanType = selectedNodeSpanType;
-                        nx(this, args);
+                        SelectedNodeFieldChanged(this, args);
                     }
                 }
             }
@@ -318,10 +341,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // writable.
                 if (gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].DataType == ControlDataType.Boolean && !gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].ReadOnly && mouseDownX >= gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Left + gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields.FieldLeft(selectedColumnHeaderFieldIndex) + (gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].Width - 13) / 2 && mouseDownX <= gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Left + gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields.FieldLeft(selectedColumnHeaderFieldIndex) + (gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].Width - 13) / 2 + 13 && !selectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].ReadOnly)
                 {
-                    if (mv != null)
+                    if (BeforeNodeFieldCheckedChange != null)
                     {
                         ViewCancelEventArgs ca = new ViewCancelEventArgs(selectedNode);
-                        mv(this, ca);
+                        BeforeNodeFieldCheckedChange(this, ca);
                         if (ca.Cancel)
                         {
                             // A cancelled request leaves the value unchanged and skips the
@@ -341,9 +364,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     }
                     // The row is redrawn before listeners are told about the new value.
                     RefreshSelectedNodeRegion();
-                    if (nc != null)
+                    if (NodeFieldCheckedChanged != null)
                     {
-                        nc(this, new ViewEventArgs(selectedNode));
+                        NodeFieldCheckedChanged(this, new ViewEventArgs(selectedNode));
                     }
                 }
                 if (clickEdit)
@@ -369,9 +392,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     gridHeader.RightMostVisibleDynamicColumnHeaderFieldIndex = selectedColumnHeaderFieldIndex;
                     gridHeader.RightMostVisibleDynamicColumnHeaderIndex = selectedColumnHeaderIndex;
                     gridHeader.SetLeftMostVisibleDynamicListColumnIndex();
-                    if (nu != null)
+                    if (ScrollRight != null)
                     {
-                        nu(this, EventArgs.Empty);
+                        ScrollRight(this, EventArgs.Empty);
                     }
                 }
                 else
@@ -384,9 +407,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         gridHeader.LeftMostVisibleDynamicColumnHeaderFieldIndex = selectedColumnHeaderFieldIndex;
                         gridHeader.LeftMostVisibleDynamicColumnHeaderIndex = selectedColumnHeaderIndex;
                         gridHeader.SetRightMostVisibleDynamicListColumnIndex();
-                        if (nt != null)
+                        if (ScrollLeft != null)
                         {
-                            nt(this, EventArgs.Empty);
+                            ScrollLeft(this, EventArgs.Empty);
                         }
                     }
                 }
@@ -399,9 +422,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // Clicks inside the footer area itself do not trigger it.
                 if (e.Y < this.Height - (showFooter ? footerNodes.Count * nodeHeight : 0))
                 {
-                    if (ns != null)
+                    if (ScrollDown != null)
                     {
-                        ns(this, EventArgs.Empty);
+                        ScrollDown(this, EventArgs.Empty);
                     }
                 }
             }
@@ -669,9 +692,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         do
                         {
                             SelectPreviousLeftMostVisibleField();
-                            if (nt != null)
+                            if (ScrollLeft != null)
                             {
-                                nt(this, EventArgs.Empty);
+                                ScrollLeft(this, EventArgs.Empty);
                             }
                         } while (gridHeader.FixedColumnHeaders[gridHeader.FixedColumnHeaders.Count - 1].Left + gridHeader.FixedColumnHeaders[gridHeader.FixedColumnHeaders.Count - 1].Width > gridHeader.DynamicColumnHeaders[newColumnHeaderIndex].Left + gridHeader.DynamicColumnHeaders[newColumnHeaderIndex].Fields.FieldLeft(newColumnHeaderFieldIndex));
                     }
@@ -682,9 +705,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         do
                         {
                             SelectPreviousLeftMostVisibleField();
-                            if (nt != null)
+                            if (ScrollLeft != null)
                             {
-                                nt(this, EventArgs.Empty);
+                                ScrollLeft(this, EventArgs.Empty);
                             }
                         } while (gridHeader.DynamicColumnHeaders[0].Left < gridHeader.GetIndexTreeFixedAreaWidth());
                     }
@@ -698,9 +721,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         gridHeader.RightMostVisibleDynamicColumnHeaderIndex = newColumnHeaderIndex;
                         gridHeader.RightMostVisibleDynamicColumnHeaderFieldIndex = newColumnHeaderFieldIndex;
                         gridHeader.SetLeftMostVisibleDynamicListColumnIndex();
-                        if (nu != null)
+                        if (ScrollRight != null)
                         {
-                            nu(this, EventArgs.Empty);
+                            ScrollRight(this, EventArgs.Empty);
                         }
                     }
                 }
@@ -757,9 +780,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             gridHeader.LeftMostVisibleDynamicColumnHeaderIndex = newColumnHeaderIndex;
                             gridHeader.LeftMostVisibleDynamicColumnHeaderFieldIndex = newColumnHeaderFieldIndex;
                             gridHeader.SetRightMostVisibleDynamicListColumnIndex();
-                            if (nt != null)
+                            if (ScrollLeft != null)
                             {
-                                nt(this, EventArgs.Empty);
+                                ScrollLeft(this, EventArgs.Empty);
                             }
                         }
                     }
@@ -770,9 +793,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             gridHeader.LeftMostVisibleDynamicColumnHeaderIndex = newColumnHeaderIndex;
                             gridHeader.LeftMostVisibleDynamicColumnHeaderFieldIndex = newColumnHeaderFieldIndex;
                             gridHeader.SetRightMostVisibleDynamicListColumnIndex();
-                            if (nt != null)
+                            if (ScrollLeft != null)
                             {
-                                nt(this, EventArgs.Empty);
+                                ScrollLeft(this, EventArgs.Empty);
                             }
                         }
                     }
@@ -783,9 +806,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             gridHeader.LeftMostVisibleDynamicColumnHeaderIndex = newColumnHeaderIndex;
                             gridHeader.LeftMostVisibleDynamicColumnHeaderFieldIndex = newColumnHeaderFieldIndex;
                             gridHeader.SetRightMostVisibleDynamicListColumnIndex();
-                            if (nt != null)
+                            if (ScrollLeft != null)
                             {
-                                nt(this, EventArgs.Empty);
+                                ScrollLeft(this, EventArgs.Empty);
                             }
                         }
                     }
@@ -796,9 +819,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             gridHeader.LeftMostVisibleDynamicColumnHeaderIndex = newColumnHeaderIndex;
                             gridHeader.LeftMostVisibleDynamicColumnHeaderFieldIndex = newColumnHeaderFieldIndex;
                             gridHeader.SetRightMostVisibleDynamicListColumnIndex();
-                            if (nt != null)
+                            if (ScrollLeft != null)
                             {
-                                nt(this, EventArgs.Empty);
+                                ScrollLeft(this, EventArgs.Empty);
                             }
                         }
                     }

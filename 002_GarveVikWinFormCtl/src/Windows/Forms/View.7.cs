@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using GarveVik.WinFormCtl.Runtime;
 using GarveVik.WinFormCtl.Shared;
 
 namespace GarveVik.WinFormCtl.Windows.Forms
@@ -40,8 +39,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // A read-only field still shows its button, but disabled.
             this.nodeFieldButton.Enabled = !this.gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].ReadOnly;
             //节点域编辑控件显示事件
-            if (mz != null)
-                mz(this.selectedNode, new NodeFieldControlEventArgs(this.selectedNode));
+            if (BeforeShowNodeFieldControl != null)
+                BeforeShowNodeFieldControl(this.selectedNode, new NodeFieldControlEventArgs(this.selectedNode));
 
             // The visibility flag is set before Invalidate so the repaint already knows an editor
             // covers the cell; the control is shown and focused after the show event has run.
@@ -108,8 +107,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.nodeFieldComboBox.Enabled = !this.gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].ReadOnly;
             this.nodeFieldComboBox.SelectedIndexChanged += new EventHandler(NodeFieldControl_ComboBoxSelectedIndexChanged);
             //节点域编辑控件显示事件
-            if (mz != null)
-                mz(this.selectedNode, new NodeFieldControlEventArgs(this.selectedNode));
+            if (BeforeShowNodeFieldControl != null)
+                BeforeShowNodeFieldControl(this.selectedNode, new NodeFieldControlEventArgs(this.selectedNode));
 
             this.nodeFieldControlIsVisible = true;
             this.Invalidate();
@@ -146,8 +145,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
             this.nodeFieldDTPicker.Enabled = !this.gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].ReadOnly;
             //节点域编辑控件显示事件
-            if (mz != null)
-                mz(this.selectedNode, new NodeFieldControlEventArgs(this.selectedNode));
+            if (BeforeShowNodeFieldControl != null)
+                BeforeShowNodeFieldControl(this.selectedNode, new NodeFieldControlEventArgs(this.selectedNode));
 
             this.nodeFieldControlIsVisible = true;
             this.Invalidate();
@@ -259,17 +258,145 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // selected and copied.
             this.nodeFieldGridTextBox.ReadOnly = gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].ReadOnly;
             //节点域编辑控件显示事件
-            if (mz != null)
+            if (BeforeShowNodeFieldControl != null)
             {
                 // Unlike the other editors, the text-box event args also carry the text box's
                 // Grid.
                 NodeFieldControlEventArgs e = new NodeFieldControlEventArgs(nodeFieldGridTextBox.Grid, selectedNode);
-                mz(this.selectedNode, e);
+                BeforeShowNodeFieldControl(this.selectedNode, e);
             }
             this.nodeFieldControlIsVisible = true;
             this.Invalidate();
             this.nodeFieldGridTextBox.Visible = true;
             this.nodeFieldGridTextBox.Focus();
+        }
+
+        /// <summary>
+        /// 节点域按钮单击
+        /// </summary>
+        private void NodeFieldControl_ButtonClick(object sender, EventArgs e)
+        {
+            if (NodeFieldButtonClick != null)
+                NodeFieldButtonClick(this, e);
+        }
+
+        /// <summary>
+        /// 节点域下拉框选择改变: 选中项写入节点域, 取消时恢复上一次的选择
+        /// </summary>
+        private void NodeFieldControl_ComboBoxSelectedIndexChanged(object sender, EventArgs e)
+        {
+            NodeField nodeField = this.nodeFieldComboBox.Tag as NodeField;
+            if (nodeField == null)
+                return;
+            if (BeforeNodeFieldValueChange != null && !MessageBlocked)
+            {
+                ViewCancelEventArgs args = new ViewCancelEventArgs(this.selectedNode, nodeField, this.selectedColumnHeaderFieldIndex);
+                args.tag = nodeField.Value;
+                args.tagNew = this.nodeFieldComboBox.SelectedItem;
+                BeforeNodeFieldValueChange(this, args);
+                if (args.Cancel)
+                {
+                    // The handler is detached so that restoring the old index is not taken for a
+                    // new choice.
+                    this.nodeFieldComboBox.SelectedIndexChanged -= new EventHandler(NodeFieldControl_ComboBoxSelectedIndexChanged);
+                    this.nodeFieldComboBox.SelectedIndex = this.previousNodeFieldComboBoxSelectedIndex;
+                    this.nodeFieldComboBox.SelectedIndexChanged += new EventHandler(NodeFieldControl_ComboBoxSelectedIndexChanged);
+                    return;
+                }
+            }
+            nodeField.Value = this.nodeFieldComboBox.SelectedItem;
+            this.previousNodeFieldComboBoxSelectedIndex = this.nodeFieldComboBox.SelectedIndex;
+            if (NodeFieldComboBoxSelectedIndexChanged != null)
+                NodeFieldComboBoxSelectedIndexChanged(this, e);
+        }
+
+        /// <summary>
+        /// 节点域文本框下拉按钮单击
+        /// </summary>
+        private void NodeFieldControl_DropButtonClick(object sender, EventArgs e)
+        {
+            if (NodeFieldDropButtonClick != null)
+                NodeFieldDropButtonClick(this, e);
+        }
+
+        /// <summary>
+        /// 节点域时间控件值改变: 只有用户在控件中的修改才写入节点域, 显示控件时设置的值不写入
+        /// </summary>
+        private void NodeFieldControl_DTPickerValueChanged(object sender, EventArgs e)
+        {
+            if (!this.nodeFieldDTPicker.Focused)
+                return;
+            NodeField nodeField = this.nodeFieldDTPicker.Tag as NodeField;
+            if (nodeField != null)
+                nodeField.Value = this.nodeFieldDTPicker.Value;
+            if (NodeFieldDateTimePickerValueChanged != null)
+                NodeFieldDateTimePickerValueChanged(this, e);
+        }
+
+        /// <summary>
+        /// 节点域编辑控件焦点改变: 编辑控件得到或失去焦点时控件本身也视为得到或失去焦点
+        /// (见Focused), 文本框另外引发自己的焦点事件
+        /// </summary>
+        private void NodeFieldControl_FocusChanged(object sender, EventArgs e)
+        {
+            bool gotFocus = ((Control)sender).ContainsFocus;
+            if (sender == this.nodeFieldGridTextBox)
+            {
+                if (gotFocus && NodeFieldGridTextBoxGotFocus != null)
+                    NodeFieldGridTextBoxGotFocus(this, e);
+                if (!gotFocus && NodeFieldGridTextBoxLostFocus != null)
+                    NodeFieldGridTextBoxLostFocus(this, e);
+            }
+            if (gotFocus)
+                this.OnGotFocus(e);
+            else
+                this.OnLostFocus(e);
+        }
+
+        /// <summary>
+        /// 节点域文本框从下拉表格中选择了项目
+        /// </summary>
+        private void NodeFieldControl_GridTextBoxSelectedItemChanged(object sender, ViewEventArgs e)
+        {
+            if (NodeFieldGridTextBoxSelectedItemChanged != null)
+                NodeFieldGridTextBoxSelectedItemChanged(this, e);
+        }
+
+        /// <summary>
+        /// 节点域文本框按键: 回车提交编辑, Esc放弃编辑; 外部处理过的按键不再处理
+        /// </summary>
+        private void NodeFieldControl_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (NodeFieldKeyDown != null)
+                NodeFieldKeyDown(this, e);
+            if (e.Handled)
+                return;
+            if (e.KeyCode == Keys.Return)
+            {
+                this.EndEditNodeField();
+                e.Handled = true;
+            }
+            else if (e.KeyCode == Keys.Escape)
+            {
+                this.HideNodeFieldControl();
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// 焦点离开节点域文本框时提交编辑. 隐藏控件时nodeFieldControlIsVisible已先置为false,
+        /// 此时不再提交
+        /// </summary>
+        private void NodeFieldControl_Leave(object sender, EventArgs e)
+        {
+            if (this.nodeFieldControlIsVisible)
+                this.EndEditNodeField(true);
+        }
+
+        private void NodeFieldControl_TextChanged(object sender, EventArgs e)
+        {
+            if (NodeFieldGridTextBoxTextChanged != null)
+                NodeFieldGridTextBoxTextChanged(this, e);
         }
 
         /// <summary>
@@ -299,10 +426,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             // With no current selection there is nothing to leave, so the change is always allowed
             // without raising the event.
-            if (this.selectedNodes.Count > 0 && mx != null)
+            if (this.selectedNodes.Count > 0 && BeforeSelectedNodeChange != null)
             {
                 ViewCancelEventArgs e = new ViewCancelEventArgs(node);
-                mx(this, e);
+                BeforeSelectedNodeChange(this, e);
                 if (e.Cancel)
                     return false;
             }
@@ -320,7 +447,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 columnHeaderFieldIndex != selectedColumnHeaderFieldIndex ||
                 nodeSpanType != this.selectedNodeSpanType)
             {
-                if (my != null)
+                if (BeforeSelectedNodeFieldChange != null)
                 {
                     ViewCancelEventArgs e;
                     // When the selected span index is out of range the args carry no node or
@@ -329,7 +456,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         e = new ViewCancelEventArgs(this.selectedNode, this.selectedNode.Spans[this.selectedNodeSpanIndex][selectedColumnHeaderFieldIndex], selectedColumnHeaderFieldIndex);
                     else
                         e = new ViewCancelEventArgs();
-                    my(this, e);
+                    BeforeSelectedNodeFieldChange(this, e);
                     if (e.Cancel)
                         return false;
                 }

@@ -466,7 +466,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 			this.SetOracleType(44, System.Data.OracleClient.OracleType.VarChar);
 			// The filter header expression shares a length constant from the base table rather
 			// than one declared here.
-			this.SetFieldLength(44, DataTableBase.FieldLengthOneHundredTwentyEight);
+			this.SetFieldLength(44, this.FieldLengthOneHundredTwentyEight);
 
 			this.Columns.Add(FieldShowZero, typeof(System.Boolean));
 			this.SetOleDbType(45, System.Data.OleDb.OleDbType.Boolean);

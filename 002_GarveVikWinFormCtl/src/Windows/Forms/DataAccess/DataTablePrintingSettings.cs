@@ -115,7 +115,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 			// 表名称
 			this.TableName								= TablePrintingSettings;
 			// 主键名称
-			this.PrimaryKeyName							= this.PrimaryKeyPrefix + TablePrintingSettings;
+			this.PrimaryKeyName							= PrimaryKeyPrefix + TablePrintingSettings;
 			// 字段
 			this.Columns.Add(FieldPrintingSettingsID,						System.Type.GetType("System.Int32"));					// ID，内部主键
 			this.SetOleDbType(0, System.Data.OleDb.OleDbType.Integer);

@@ -1,0 +1,27 @@
+using System.Data;
+
+namespace Common.DataStructure
+{
+    public class Biz_AcceptAudit : BizDataSet<Biz_AcceptAudit.Biz_AcceptAuditDataTable>
+    {
+        public Biz_AcceptAuditDataTable _Biz_AcceptAudit { get { return Table; } }
+
+        public class Biz_AcceptAuditDataTable : BizDataTable<Biz_AcceptAuditRow>
+        {
+            public Biz_AcceptAuditDataTable() : base("Biz_AcceptAudit", b => new Biz_AcceptAuditRow(b), null,
+                "nId", "dFirtCheck", "dThirdCheck", "nAcceptItemId", "sFirstCheck", "sThirdCheck", "sFirstMan", "sSecondMan", "sSecondCheck", "dSecondCheck", "sThirdMan") { }
+
+            public DataColumn nAcceptItemIdColumn { get { return Columns["nAcceptItemId"]; } }
+        }
+
+        public class Biz_AcceptAuditRow : BizDataRow
+        {
+            internal Biz_AcceptAuditRow(DataRowBuilder b) : base(b) { }
+
+            public decimal dFirtCheck { get { return Get<decimal>("dFirtCheck"); } set { this["dFirtCheck"] = value; } }
+            public decimal dThirdCheck { get { return Get<decimal>("dThirdCheck"); } set { this["dThirdCheck"] = value; } }
+            public string sFirstCheck { get { return Get<string>("sFirstCheck"); } set { this["sFirstCheck"] = value; } }
+            public string sThirdCheck { get { return Get<string>("sThirdCheck"); } set { this["sThirdCheck"] = value; } }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System.Data;
+
+namespace Common.DataStructure
+{
+    public class Biz_BaniOrga : BizDataSet<Biz_BaniOrga.Biz_BaniOrgaDataTable>
+    {
+        public Biz_BaniOrgaDataTable _Biz_BaniOrga { get { return Table; } }
+
+        public class Biz_BaniOrgaDataTable : BizDataTable<Biz_BaniOrgaRow>
+        {
+            public Biz_BaniOrgaDataTable() : base("Biz_BaniOrga", b => new Biz_BaniOrgaRow(b), null,
+                "nOrgaId", "bVoid", "nLevel", "sOrgaName", "sAddress", "sRepresentative", "sTel", "sLicNo") { }
+
+            public DataColumn bVoidColumn { get { return Columns["bVoid"]; } }
+            public DataColumn nLevelColumn { get { return Columns["nLevel"]; } }
+            public DataColumn nOrgaIdColumn { get { return Columns["nOrgaId"]; } }
+            public DataColumn sOrgaNameColumn { get { return Columns["sOrgaName"]; } }
+        }
+
+        public class Biz_BaniOrgaRow : BizDataRow
+        {
+            internal Biz_BaniOrgaRow(DataRowBuilder b) : base(b) { }
+
+            public decimal nOrgaId { get { return Get<decimal>("nOrgaId"); } set { this["nOrgaId"] = value; } }
+            public string sOrgaName { get { return Get<string>("sOrgaName"); } set { this["sOrgaName"] = value; } }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+// Stand-in for the maker's Brinolor.DbLink.DataActionMode: the ways of working a caller may ask of DbProvider.
+namespace Brinolor.DbLink
+{
+    /// <summary>
+    /// How the caller wants its operator to work. The MariaDB operator treats every mode alike:
+    /// one connection per call, kept open from BeginTransaction to EndTransaction.
+    /// </summary>
+    public enum DataActionMode
+    {
+        ADODirect,
+        ActionAtApplicationServer,
+        Application,
+        Automatic,
+        Business,
+        CALL_STORED_PROCEDURE,
+        CONN_OPEN,
+        Command,
+        CommandPrepare,
+        CommunicationSQLServer,
+        ConnectMySelf,
+        Connected,
+        Connection,
+        CreateAccess,
+        DATA_CONNECT_ON_REQUEST,
+        DataAccess,
+        DataBaseAction,
+        DatabaseOperator,
+        Detach,
+        Direct,
+        DirectAction,
+        Disposal,
+        Intact,
+        Island,
+        JustQuery,
+        NONE,
+        NewDataBaseConnect,
+        NoDisConnectionUseOutConn,
+        NoSession,
+        NoTrans,
+        None,
+        Normal,
+        OLE,
+        PanDataAccessObject,
+        ProduceAction,
+        Query,
+        READ,
+        Read,
+        ReadOnly,
+        ReadWithoutTran,
+        ReadWrite,
+        SELECT,
+        Select,
+        SimpleMode,
+        SingleAction,
+        SingleUser,
+        Sql,
+        SqlConnectObject,
+        Standard,
+        TSD,
+        Traditional,
+        Update,
+        WindowSingle,
+        default_action
+    }
+}

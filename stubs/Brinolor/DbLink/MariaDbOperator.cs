@@ -1,0 +1,258 @@
+// Stand-in for the maker's SQL Server operator of Brinolor.DbLink: the same work done on MariaDB through MySqlConnector.
+using System;
+using System.Data;
+using System.Data.Common;
+using MySqlConnector;
+
+namespace Brinolor.DbLink
+{
+    /// <summary>
+    /// Runs the program's SQL (written for SQL Server) on MariaDB: every statement first goes through
+    /// <see cref="TSqlDialect.ToMariaDb"/>. A connection is opened for each call, or held from
+    /// BeginTransaction to EndTransaction.
+    /// </summary>
+    internal sealed class MariaDbOperator : IDbOperator
+    {
+        private readonly string connectionString;
+        private MySqlConnection heldConnection;
+        private MySqlTransaction transaction;
+
+        public MariaDbOperator(string connectionString)
+        {
+            this.connectionString = connectionString;
+        }
+
+        public DataSet Read(string sql)
+        {
+            DataSet ds = new DataSet();
+            Fill(ds, "Table", sql);
+            return ds;
+        }
+
+        public DataSet Read(Type dataSetType, string tableName, string sql)
+        {
+            DataSet ds = (DataSet)Activator.CreateInstance(dataSetType);
+            Fill(ds, tableName, sql);
+            return ds;
+        }
+
+        public DataSet Read(Type dataSetType, string[] tableNames, string[] conditions)
+        {
+            DataSet ds = (DataSet)Activator.CreateInstance(dataSetType);
+            for (int i = 0; i < tableNames.Length; i++)
+            {
+                string sql = "SELECT * FROM " + tableNames[i];
+                if (conditions != null && i < conditions.Length && !string.IsNullOrEmpty(conditions[i]) && conditions[i].Trim() != string.Empty)
+                {
+                    sql += " WHERE " + conditions[i];
+                }
+                Fill(ds, tableNames[i], sql);
+            }
+            return ds;
+        }
+
+        public DataRow DataRowRead(string sql)
+        {
+            DataSet ds = Read(sql);
+            return FirstRow(ds.Tables.Count > 0 ? ds.Tables[0] : null);
+        }
+
+        public DataRow DataRowRead(Type dataSetType, string tableName, string sql)
+        {
+            DataSet ds = Read(dataSetType, tableName, sql);
+            return FirstRow(ds.Tables[tableName]);
+        }
+
+        public string QueryScalar(string sql)
+        {
+            return Run(conn =>
+            {
+                using (MySqlCommand cmd = Command(conn, sql))
+                {
+                    object value = cmd.ExecuteScalar();
+                    return value == null || value is DBNull ? string.Empty : value.ToString();
+                }
+            });
+        }
+
+        public bool ExcuteCommand(string sql)
+        {
+            return Try(() => Run(conn =>
+            {
+                using (MySqlCommand cmd = Command(conn, sql))
+                {
+                    cmd.ExecuteNonQuery();
+                }
+                return true;
+            }), sql);
+        }
+
+        public bool ExcuteCommands(params string[] sqls)
+        {
+            bool own = heldConnection == null;
+            if (own)
+            {
+                BeginTransaction(false);
+            }
+            bool ok = true;
+            foreach (string sql in sqls)
+            {
+                if (string.IsNullOrEmpty(sql))
+                {
+                    continue;
+                }
+                ok = ExcuteCommand(sql);
+                if (!ok)
+                {
+                    break;
+                }
+            }
+            if (own)
+            {
+                EndTransaction(ok);
+            }
+            return ok;
+        }
+
+        public bool Update(DataSet dataSet, string tableName)
+        {
+            return Try(() => Run(conn =>
+            {
+                using (MySqlDataAdapter adapter = new MySqlDataAdapter(Command(conn, "SELECT * FROM " + tableName)))
+                using (MySqlCommandBuilder builder = new MySqlCommandBuilder(adapter))
+                {
+                    builder.ConflictOption = ConflictOption.OverwriteChanges;
+                    adapter.InsertCommand = builder.GetInsertCommand();
+                    adapter.UpdateCommand = builder.GetUpdateCommand();
+                    adapter.DeleteCommand = builder.GetDeleteCommand();
+                    adapter.InsertCommand.Transaction = transaction;
+                    adapter.UpdateCommand.Transaction = transaction;
+                    adapter.DeleteCommand.Transaction = transaction;
+                    adapter.Update(dataSet, tableName);
+                }
+                return true;
+            }), "UPDATE " + tableName);
+        }
+
+        public bool Update(DataSet dataSet, string[] tableNames)
+        {
+            foreach (string tableName in tableNames)
+            {
+                if (!Update(dataSet, tableName))
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        public void BeginTransaction(bool autoCommit)
+        {
+            if (heldConnection != null)
+            {
+                return;
+            }
+            heldConnection = new MySqlConnection(connectionString);
+            heldConnection.Open();
+            if (!autoCommit)
+            {
+                transaction = heldConnection.BeginTransaction();
+            }
+        }
+
+        public void EndTransaction(bool commit)
+        {
+            if (heldConnection == null)
+            {
+                return;
+            }
+            try
+            {
+                if (transaction != null)
+                {
+                    if (commit)
+                    {
+                        transaction.Commit();
+                    }
+                    else
+                    {
+                        transaction.Rollback();
+                    }
+                }
+            }
+            finally
+            {
+                CloseHeld();
+            }
+        }
+
+        public void Dispose()
+        {
+            // A transaction still open at Dispose was never ended: nothing of it is kept.
+            CloseHeld();
+        }
+
+        private void CloseHeld()
+        {
+            if (transaction != null)
+            {
+                transaction.Dispose();
+                transaction = null;
+            }
+            if (heldConnection != null)
+            {
+                heldConnection.Dispose();
+                heldConnection = null;
+            }
+        }
+
+        private void Fill(DataSet ds, string tableName, string sql)
+        {
+            Run(conn =>
+            {
+                using (MySqlDataAdapter adapter = new MySqlDataAdapter(Command(conn, sql)))
+                {
+                    adapter.Fill(ds, tableName);
+                }
+                return true;
+            });
+        }
+
+        private static DataRow FirstRow(DataTable table)
+        {
+            return table != null && table.Rows.Count > 0 ? table.Rows[0] : null;
+        }
+
+        private MySqlCommand Command(MySqlConnection conn, string sql)
+        {
+            return new MySqlCommand(TSqlDialect.ToMariaDb(sql), conn, transaction);
+        }
+
+        /// <summary>Runs the work on the held connection, or on one opened for it.</summary>
+        private T Run<T>(Func<MySqlConnection, T> work)
+        {
+            if (heldConnection != null)
+            {
+                return work(heldConnection);
+            }
+            using (MySqlConnection conn = new MySqlConnection(connectionString))
+            {
+                conn.Open();
+                return work(conn);
+            }
+        }
+
+        private static bool Try(Func<bool> work, string what)
+        {
+            try
+            {
+                return work();
+            }
+            catch (Exception ex) when (ex is DbException || ex is DataException || ex is DBConcurrencyException || ex is InvalidOperationException)
+            {
+                Console.Error.WriteLine("数据库操作失败: " + ex.Message + Environment.NewLine + what);
+                return false;
+            }
+        }
+    }
+}

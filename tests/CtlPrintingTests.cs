@@ -1,0 +1,254 @@
+using System;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using Xunit;
+using ColumnHeader = GarveVik.WinFormCtl.Windows.Forms.ColumnHeader;
+
+namespace Tests
+{
+    /// <summary>
+    /// Printing through the library's own classes: a preview runs the printing class's layout,
+    /// and the previewed document is printed once more through a PreviewPrintController to count
+    /// its pages. The settings dialog and the preview window are modal, so a timer answers them
+    /// the way a user would.
+    /// </summary>
+    public class CtlPrintingTests
+    {
+        private static readonly string SettingsFolder = Environment.CurrentDirectory + "\\CustomSettings\\";
+
+        /// <summary>
+        /// A grid set up the way the business forms do it (GridOperate.SetColumsShow): a 序号 index
+        /// column and one dynamic header with the data columns.
+        /// </summary>
+        private static Grid NewGrid(int rows, int columns)
+        {
+            Grid grid = new Grid();
+            ColumnHeaderField indexField = new ColumnHeaderField();
+            indexField.Width = 40;
+            indexField.Text = "序号";
+            grid.Header.IndexColumnHeader.Fields.Add(indexField);
+            ColumnHeader header = new ColumnHeader();
+            grid.Header.DynamicColumnHeaders.Add(header);
+            for (int i = 0; i < columns; i++)
+            {
+                ColumnHeaderField field = new ColumnHeaderField();
+                header.Fields.Add(field);
+                field.Text = "列" + (i + 1);
+                field.Width = 80;
+                field.DataType = ControlDataType.Text;
+            }
+            for (int r = 0; r < rows; r++)
+            {
+                Node node = grid.NewNode();
+                grid.Nodes.Add(node);
+                for (int i = 0; i < columns; i++)
+                {
+                    node.Spans[0][i].Value = "第" + (r + 1) + "行" + (i + 1);
+                }
+            }
+            return grid;
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// Runs show (Preview or ShowPrintingSettings). When the settings dialog opens, the first
+        /// printer and paper are chosen, change may alter other settings, and 确定 is clicked. When
+        /// the preview opens, its document is printed through a PreviewPrintController and the
+        /// preview is closed. Returns the page count, or -1 when no preview was shown.
+        /// </summary>
+        private static int RunDialogs(Action show, Action<PrintingSettingsForm> change)
+        {
+            Assert.True(PrinterSettings.InstalledPrinters.Count > 0, "printing needs a printer that Mono offers (a CUPS queue)");
+            int pages = -1;
+            int ticks = 0;
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                ticks++;
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (!form.Visible)
+                    {
+                        continue;
+                    }
+                    PrintingSettingsForm settingsForm = form as PrintingSettingsForm;
+                    if (settingsForm != null)
+                    {
+                        Find<ComboBox>(settingsForm, "cmbInstalledPrinter").SelectedIndex = 0;
+                        Find<ComboBox>(settingsForm, "cmbPrinterPaperSize").SelectedIndex = 0;
+                        if (change != null)
+                        {
+                            change(settingsForm);
+                        }
+                        Find<Button>(settingsForm, "btnAccept").PerformClick();
+                        return;
+                    }
+                    if (form is PrintingForm)
+                    {
+                        PrintDocument document = Find<PrintPreviewControl>(form, "PrintPreviewControl1").Document;
+                        PrintController previewController = document.PrintController;
+                        PreviewPrintController controller = new PreviewPrintController();
+                        document.PrintController = controller;
+                        document.Print();
+                        document.PrintController = previewController;
+                        pages = controller.GetPreviewPageInfo().Length;
+                        form.Close();
+                        return;
+                    }
+                    // Anything else (a message box) would block the test: close it and fail.
+                    if (ticks > 50)
+                    {
+                        form.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                show();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return pages;
+        }
+
+        private static void DeleteSettings(string fileName)
+        {
+            if (File.Exists(SettingsFolder + fileName))
+            {
+                File.Delete(SettingsFolder + fileName);
+            }
+        }
+
+        [Fact]
+        public void GridPrintingLaysRowsIntoPages()
+        {
+            string name = "CtlPrintingGrid" + Guid.NewGuid().ToString("N");
+            try
+            {
+                GridPrinting printing = new GridPrinting(name, GridPrintingStyle.Standard);
+                printing.Grid = NewGrid(3, 4);
+                Assert.Equal(1, RunDialogs(printing.Preview, null));
+
+                // Same settings, far more rows than fit on a page.
+                printing.Grid = NewGrid(150, 4);
+                int pages = RunDialogs(printing.Preview, null);
+                Assert.True(pages > 1, "150 rows on " + pages + " page(s)");
+                float rowsPerPage = 150f / pages;
+                Assert.True(rowsPerPage > 10 && rowsPerPage < 75, rowsPerPage + " rows per page");
+            }
+            finally
+            {
+                DeleteSettings("Grid" + name + ".xml");
+            }
+        }
+
+        [Fact]
+        public void PrintingSettingsFormFixedPageRowsChangesGridLayout()
+        {
+            string name = "CtlPrintingRows" + Guid.NewGuid().ToString("N");
+            try
+            {
+                GridPrinting printing = new GridPrinting(name, GridPrintingStyle.Standard);
+                printing.Grid = NewGrid(20, 4);
+                Assert.Equal(1, RunDialogs(printing.Preview, null));
+
+                // 每页固定 6 行 in the settings dialog: 20 rows now take 4 pages.
+                RunDialogs(printing.ShowPrintingSettings, delegate (PrintingSettingsForm form)
+                {
+                    Find<CheckBox>(form, "chkFixPageRows").Checked = true;
+                    Find<TextBox>(form, "txtPageRows").Text = "6";
+                });
+                Assert.True(printing.PrintingSettings.FixPageRows);
+                Assert.Equal(4, RunDialogs(printing.Preview, null));
+            }
+            finally
+            {
+                DeleteSettings("Grid" + name + ".xml");
+            }
+        }
+
+        [Fact]
+        public void StandardPrintingLaysSheetGridIntoPages()
+        {
+            string name = "CtlPrintingStandard" + Guid.NewGuid().ToString("N");
+            try
+            {
+                Sheet sheet = new Sheet();
+                for (int i = 0; i < 8; i++)
+                {
+                    sheet.ColumnHeaderFields.Add(new ColumnHeaderField());
+                }
+                sheet.GridLayoutPanelColumnFields.Clear();
+                sheet.GridLayoutPanelRowFields.Clear();
+                sheet.GridLayoutPanelColumnFields.Add(new LayoutPanelColumnField());
+                sheet.GridLayoutPanelRowFields.Add(new LayoutPanelRowField());
+                sheet.GridLayoutPanelRowHeaderFields.Add(new RowHeaderField());
+                sheet.Grids.Add(NewGrid(3, 4), 0, 0);
+
+                StandardPrinting printing = new StandardPrinting(name);
+                printing.Sheet = sheet;
+                Assert.Equal(1, RunDialogs(printing.Preview, null));
+
+                Grid grid = sheet.Grids[0, 0];
+                for (int r = 0; r < 150; r++)
+                {
+                    Node node = grid.NewNode();
+                    grid.Nodes.Add(node);
+                    node.Spans[0][0].Value = "第" + (r + 4) + "行";
+                }
+                Assert.True(RunDialogs(printing.Preview, null) > 1);
+            }
+            finally
+            {
+                DeleteSettings(name + ".xml");
+            }
+        }
+
+        [Fact]
+        public void ContinuousPrintingPrintsOneDataPerPage()
+        {
+            string name = "CtlPrintingContinuous" + Guid.NewGuid().ToString("N");
+            try
+            {
+                ContinuousPrinting printing = new ContinuousPrinting(name);
+                Grid details = NewGrid(0, 7);
+                for (int d = 0; d < 3; d++)
+                {
+                    ContinuousPrintingData data = new ContinuousPrintingData();
+                    ContinuousPrintingCell cell = new ContinuousPrintingCell();
+                    cell.Name = "A1";
+                    cell.Value = "数据" + (d + 1);
+                    data.Cells.Add(cell);
+                    for (int r = 0; r < 2; r++)
+                    {
+                        Node node = details.NewNode();
+                        node.Spans[0][0].Value = "明细" + (r + 1);
+                        data.Nodes.Add(node);
+                    }
+                    printing.PrintingDatas.Add(data);
+                }
+                // Each data on its own page (每页数据个数 1, the dialog's default).
+                Assert.Equal(3, RunDialogs(printing.Preview, null));
+            }
+            finally
+            {
+                DeleteSettings(name + ".xml");
+                DeleteSettings(name + "Sheet.xml");
+                DeleteSettings(name + "SheetGrid.xml");
+            }
+        }
+    }
+}

@@ -1,0 +1,145 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using GarveVik.WinFormCtl.Shared;
+using GarveVik.WinFormCtl.Windows.Forms;
+using Xunit;
+using Ctl = GarveVik.WinFormCtl.Windows.Forms;
+
+namespace Tests
+{
+	/// <summary>
+	/// What the grid's view does for a user: it shows the rows filled through Spans, takes a value
+	/// the user clicks in, sorts by a column, and moves the selection with the arrow keys.
+	/// </summary>
+	public class CtlViewTests
+	{
+		private const int WM_KEYDOWN = 0x100;
+
+		/// <summary>
+		/// A grid with one dynamic column header holding a text field "名称" and a check box field
+		/// "允许", filled with one row per name, as FrmRightManager fills its rights grid.
+		/// </summary>
+		private static Grid NewGrid(Form form, params string[] names)
+		{
+			Grid grid = new Grid();
+			grid.Dock = DockStyle.Fill;
+			grid.ShowColumnHeader = true;
+			form.Controls.Add(grid);
+			Ctl.ColumnHeader header = new Ctl.ColumnHeader();
+			grid.Header.DynamicColumnHeaders.Add(header);
+			header.Fields.Add(new ColumnHeaderField("名称", 120));
+			ColumnHeaderField check = new ColumnHeaderField("允许", 60);
+			check.DataType = ControlDataType.Boolean;
+			check.BindedControlType = BindedControlType.CheckBox;
+			check.ReadOnly = false;
+			header.Fields.Add(check);
+			foreach (string name in names)
+			{
+				Node node = grid.NewNode();
+				node.Spans[0][0].Value = name;
+				node.Spans[0][1].Value = false;
+				node.Tag = name;
+				grid.Nodes.Add(node);
+			}
+			form.Show();
+			Application.DoEvents();
+			return grid;
+		}
+
+		private static void PressKey(Control control, Keys key)
+		{
+			Message msg = Message.Create(control.Handle, WM_KEYDOWN, (IntPtr)(int)key, IntPtr.Zero);
+			control.PreProcessMessage(ref msg);
+		}
+
+		private static void Click(Control control, int x, int y)
+		{
+			MethodInfo onMouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+			MethodInfo onMouseUp = typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
+			MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+			onMouseDown.Invoke(control, new object[] { args });
+			onMouseUp.Invoke(control, new object[] { args });
+		}
+
+		[Fact]
+		public void RowsShowSpanValuesAndTakeAClickedCheckBox()
+		{
+			using (Form form = new Form())
+			{
+				form.Size = new System.Drawing.Size(400, 300);
+				Grid grid = NewGrid(form, "拆迁许可证", "验收", "统计");
+				Node checkedNode = null;
+				grid.NodeFieldCheckedChanged += delegate (object sender, GridEventArgs e) { checkedNode = e.Node; };
+
+				Assert.Equal(3, grid.View.VisibleNodeCount);
+				Assert.Equal(new object[] { "拆迁许可证", "验收", "统计" }, ShownNames(grid));
+
+				// A click on the check box in the second row ticks it and selects that row.
+				ColumnHeaderField check = grid.Header.DynamicColumnHeaders[0].Fields[1];
+				int x = grid.Header.DynamicColumnHeaders[0].Left + (int)grid.Header.DynamicColumnHeaders[0].Fields.FieldLeft(1) + (int)check.Width / 2;
+				int y = (int)(grid.View.NodeHeight * 1.5f);
+				Click(grid.View, x, y);
+
+				Assert.Equal(true, grid.Nodes[1].Spans[0][1].Value);
+				Assert.Equal(false, grid.Nodes[0].Spans[0][1].Value);
+				Assert.Same(grid.Nodes[1], checkedNode);
+				Assert.Same(grid.Nodes[1], grid.SelectedNodes[0]);
+			}
+		}
+
+		[Fact]
+		public void RowsSortByAColumn()
+		{
+			using (Form form = new Form())
+			{
+				Grid grid = NewGrid(form, "2 受理", "3 核发", "1 收件");
+				grid.Header.DynamicColumnHeaders[0].Fields[0].AllowSort = true;
+
+				grid.Sort(0, 0);
+				Assert.Equal(new object[] { "1 收件", "2 受理", "3 核发" }, ShownNames(grid));
+
+				grid.SetSortState(SortState.Descending);
+				grid.Sort(0, 0);
+				Assert.Equal(new object[] { "3 核发", "2 受理", "1 收件" }, ShownNames(grid));
+			}
+		}
+
+		/// <summary>
+		/// The names in the order the view shows its rows: from the first row along NextNode.
+		/// </summary>
+		private static object[] ShownNames(Grid grid)
+		{
+			object[] names = new object[grid.View.VisibleNodeCount];
+			Node node = grid.NodesAll[0];
+			for (int i = 0; i < names.Length; i++, node = node.NextNode)
+			{
+				names[i] = node.Spans[0][0].Value;
+			}
+			return names;
+		}
+
+		[Fact]
+		public void SelectionMovesWithArrowKeys()
+		{
+			using (Form form = new Form())
+			{
+				Grid grid = NewGrid(form, "一", "二", "三");
+				Node selected = null;
+				grid.SelectedNodeChanged += delegate (object sender, GridEventArgs e) { selected = e.Node; };
+				grid.SelectFirstNode();
+				Assert.Same(grid.Nodes[0], grid.SelectedNodes[0]);
+
+				PressKey(grid.View, Keys.Down);
+				PressKey(grid.View, Keys.Down);
+				Assert.Same(grid.Nodes[2], grid.SelectedNodes[0]);
+				Assert.Same(grid.Nodes[2], selected);
+				Assert.Single(grid.SelectedNodes);
+
+				PressKey(grid.View, Keys.Up);
+				Assert.Same(grid.Nodes[1], grid.SelectedNodes[0]);
+				Assert.Same(grid.Nodes[1], selected);
+			}
+		}
+	}
+}
