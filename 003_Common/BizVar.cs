@@ -72,6 +72,9 @@ namespace Common
         /// <summary>0 拆迁人, 1 项目名称, 2 许可证号, 3 延期后截止时间, 4 送件日期大写.</summary>
         public static string[] W16许可证延期答复_同意_延期 = Slots("W16", 5);
 
+        /// <summary>0 拆迁人, 1 项目名称, 2 许可证号, 3 原拆迁截止时间, 4 答复日期大写.</summary>
+        public static string[] W16许可证延期答复_未同意_延期 = Slots("W16", 5);
+
         /// <summary>0 地区, 1 项目名称, 2 许可证号, 3 截止日期, 4 发文单位, 5 日期大写.</summary>
         public static string[] W17许可证延期公告_延期 = Slots("W17", 6);
 

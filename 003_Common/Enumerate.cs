@@ -157,6 +157,7 @@ namespace Common.Enumerate
         W12拆房许可证,
         W15拆迁许可证延期审批,
         Agree,
+        DisAgree,
         W17许可证延期公告,
         面积核实_收件清单,
         验收_拆除证明替换文件,

@@ -65,6 +65,10 @@ CREATE TABLE IF NOT EXISTS Biz_AcceptLic (
   nProgramID DECIMAL(18,0),
   nType DECIMAL(18,0),
   dSubDate DECIMAL(18,0),
+  sSubscriptionOrga VARCHAR(255),
+  sClerk VARCHAR(255),
+  sSubMan VARCHAR(255),
+  sSubOrga VARCHAR(255),
   PRIMARY KEY (nId)
 ) DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci;
 

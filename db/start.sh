@@ -51,6 +51,14 @@ tables=$(client -N -e "SELECT COUNT(*) FROM information_schema.tables WHERE tabl
 if [ "$tables" = "0" ]; then
 	client --default-character-set=utf8mb4 "$DB" <"$here/schema.sql"
 	client --default-character-set=utf8mb4 "$DB" <"$here/seed.sql"
+	# The Word (.doc, in RTF) and Excel (.xls, Excel 2003 XML) templates, stored under their file name without the extension.
+	id=0
+	for f in "$here"/templates/*; do
+		id=$((id + 1))
+		name=$(basename "${f%.*}")
+		printf "INSERT INTO Sys_Template (nTemplateId, bVoid, binaryFile, sTemplateName, sType) VALUES (%d, 1, 0x%s, '%s', '%s');\n" \
+			"$id" "$(od -An -v -tx1 "$f" | tr -d ' \n')" "$name" "${f##*.}"
+	done | client --default-character-set=utf8mb4 "$DB"
 	echo "database $DB created and loaded"
 else
 	echo "database $DB is ready"

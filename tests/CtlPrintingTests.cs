@@ -60,7 +60,7 @@ namespace Tests
 
         /// <summary>
         /// Runs show (Preview or ShowPrintingSettings). When the settings dialog opens, the first
-        /// printer and paper are chosen, change may alter other settings, and 确定 is clicked. When
+        /// printer and the default paper are chosen, change may alter other settings, and 确定 is clicked. When
         /// the preview opens, its document is printed through a PreviewPrintController and the
         /// preview is closed. Returns the page count, or -1 when no preview was shown.
         /// </summary>
@@ -200,7 +200,12 @@ namespace Tests
 
                 StandardPrinting printing = new StandardPrinting(name);
                 printing.Sheet = sheet;
-                Assert.Equal(1, RunDialogs(printing.Preview, null));
+                // The sheet has no report header or footer, so no page breaks for them.
+                Assert.Equal(1, RunDialogs(printing.Preview, delegate (PrintingSettingsForm form)
+                {
+                    Find<CheckBox>(form, "chkInsertPageBreakAfterReportHeader").Checked = false;
+                    Find<CheckBox>(form, "chkInsertPageBreakBeforeReportFooter").Checked = false;
+                }));
 
                 Grid grid = sheet.Grids[0, 0];
                 for (int r = 0; r < 150; r++)
@@ -240,8 +245,16 @@ namespace Tests
                     }
                     printing.PrintingDatas.Add(data);
                 }
-                // Each data on its own page (每页数据个数 1, the dialog's default).
-                Assert.Equal(3, RunDialogs(printing.Preview, null));
+                // Each data on its own page (每页数据个数 1, the dialog's default). The printer's first paper may be
+                // its custom size, which has no dimensions: the next one is taken.
+                Assert.Equal(3, RunDialogs(printing.Preview, delegate (PrintingSettingsForm form)
+                {
+                    ComboBox paper = Find<ComboBox>(form, "cmbPrinterPaperSize");
+                    if (paper.SelectedItem.ToString() == "Custom")
+                    {
+                        paper.SelectedIndex = 1;
+                    }
+                }));
             }
             finally
             {

@@ -15,6 +15,9 @@ namespace Common.DataStructure
             public DataColumn nLevelColumn { get { return Columns["nLevel"]; } }
             public DataColumn nOrgaIdColumn { get { return Columns["nOrgaId"]; } }
             public DataColumn sOrgaNameColumn { get { return Columns["sOrgaName"]; } }
+
+            public Biz_BaniOrgaRow NewBiz_BaniOrgaRow() { return (Biz_BaniOrgaRow)NewRow(); }
+            public void AddBiz_BaniOrgaRow(Biz_BaniOrgaRow row) { Rows.Add(row); }
         }
 
         public class Biz_BaniOrgaRow : BizDataRow
@@ -23,6 +26,11 @@ namespace Common.DataStructure
 
             public decimal nOrgaId { get { return Get<decimal>("nOrgaId"); } set { this["nOrgaId"] = value; } }
             public string sOrgaName { get { return Get<string>("sOrgaName"); } set { this["sOrgaName"] = value; } }
+            public decimal bVoid { get { return Get<decimal>("bVoid"); } set { this["bVoid"] = value; } }
+            public decimal nLevel { get { return Get<decimal>("nLevel"); } set { this["nLevel"] = value; } }
+            public string sAddress { get { return Get<string>("sAddress"); } set { this["sAddress"] = value; } }
+            public string sRepresentative { get { return Get<string>("sRepresentative"); } set { this["sRepresentative"] = value; } }
+            public string sTel { get { return Get<string>("sTel"); } set { this["sTel"] = value; } }
         }
     }
 }

@@ -10,6 +10,9 @@ namespace Common.DataStructure
         {
             public Biz_ConstructDynamicCheckDataTable() : base("Biz_ConstructDynamicCheck", b => new Biz_ConstructDynamicCheckRow(b), null,
                 "nid", "dCheckDate", "nProgId", "sCheckInfo", "sHowDis", "sPersons", "nConstructOrgaId", "bVoid") { }
+
+            public Biz_ConstructDynamicCheckRow NewBiz_ConstructDynamicCheckRow() { return (Biz_ConstructDynamicCheckRow)NewRow(); }
+            public void AddBiz_ConstructDynamicCheckRow(Biz_ConstructDynamicCheckRow row) { Rows.Add(row); }
         }
 
         public class Biz_ConstructDynamicCheckRow : BizDataRow
@@ -22,6 +25,8 @@ namespace Common.DataStructure
             public string sCheckInfo { get { return Get<string>("sCheckInfo"); } set { this["sCheckInfo"] = value; } }
             public string sHowDis { get { return Get<string>("sHowDis"); } set { this["sHowDis"] = value; } }
             public string sPersons { get { return Get<string>("sPersons"); } set { this["sPersons"] = value; } }
+            public decimal nConstructOrgaId { get { return Get<decimal>("nConstructOrgaId"); } set { this["nConstructOrgaId"] = value; } }
+            public decimal bVoid { get { return Get<decimal>("bVoid"); } set { this["bVoid"] = value; } }
         }
     }
 }

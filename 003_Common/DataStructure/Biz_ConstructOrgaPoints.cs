@@ -12,6 +12,9 @@ namespace Common.DataStructure
                 "nId", "nOrgaId", "nProgId", "nDate", "sCheck", "sDispose", "nPoits", "nDisposeTypeId") { }
 
             public DataColumn nIdColumn { get { return Columns["nId"]; } }
+
+            public Biz_ConstructOrgaPointsRow NewBiz_ConstructOrgaPointsRow() { return (Biz_ConstructOrgaPointsRow)NewRow(); }
+            public void AddBiz_ConstructOrgaPointsRow(Biz_ConstructOrgaPointsRow row) { Rows.Add(row); }
         }
 
         public class Biz_ConstructOrgaPointsRow : BizDataRow
@@ -19,6 +22,10 @@ namespace Common.DataStructure
             internal Biz_ConstructOrgaPointsRow(DataRowBuilder b) : base(b) { }
 
             public decimal nOrgaId { get { return Get<decimal>("nOrgaId"); } set { this["nOrgaId"] = value; } }
+            public decimal nId { get { return Get<decimal>("nId"); } set { this["nId"] = value; } }
+            public decimal nProgId { get { return Get<decimal>("nProgId"); } set { this["nProgId"] = value; } }
+            public decimal nDate { get { return Get<decimal>("nDate"); } set { this["nDate"] = value; } }
+            public string sCheck { get { return Get<string>("sCheck"); } set { this["sCheck"] = value; } }
         }
     }
 }

@@ -12,6 +12,7 @@ namespace Common.DataStructure
                 "nLicenseId", "bVoid", "dBackoutBegin", "dBackoutEnd", "dMoveBegin", "dMoveEnd", "dSubDate", "nLicType", "nLicenseYear", "nThisYearLicId", "sClerk", "sSubMan", "sSubOrga", "sSubscriptionOrga", "nMainId", "nProgramID") { }
 
             public DataColumn bVoidColumn { get { return Columns["bVoid"]; } }
+            public DataColumn nLicenseIdColumn { get { return Columns["nLicenseId"]; } }
             public DataColumn dBackoutBeginColumn { get { return Columns["dBackoutBegin"]; } }
             public DataColumn dBackoutEndColumn { get { return Columns["dBackoutEnd"]; } }
             public DataColumn dMoveBeginColumn { get { return Columns["dMoveBegin"]; } }
@@ -23,6 +24,9 @@ namespace Common.DataStructure
             public DataColumn sSubManColumn { get { return Columns["sSubMan"]; } }
             public DataColumn sSubOrgaColumn { get { return Columns["sSubOrga"]; } }
             public DataColumn sSubscriptionOrgaColumn { get { return Columns["sSubscriptionOrga"]; } }
+
+            public Biz_LicenseMainRow NewBiz_LicenseMainRow() { return (Biz_LicenseMainRow)NewRow(); }
+            public void AddBiz_LicenseMainRow(Biz_LicenseMainRow row) { Rows.Add(row); }
         }
 
         public class Biz_LicenseMainRow : BizDataRow
@@ -40,6 +44,9 @@ namespace Common.DataStructure
             public decimal nThisYearLicId { get { return Get<decimal>("nThisYearLicId"); } set { this["nThisYearLicId"] = value; } }
             public string sClerk { get { return Get<string>("sClerk"); } set { this["sClerk"] = value; } }
             public string sSubMan { get { return Get<string>("sSubMan"); } set { this["sSubMan"] = value; } }
+            public decimal bVoid { get { return Get<decimal>("bVoid"); } set { this["bVoid"] = value; } }
+            public decimal nMainId { get { return Get<decimal>("nMainId"); } set { this["nMainId"] = value; } }
+            public decimal nProgramID { get { return Get<decimal>("nProgramID"); } set { this["nProgramID"] = value; } }
         }
     }
 }

@@ -17,6 +17,9 @@ namespace Common.DataStructure
             public DataColumn sOrgaNameColumn { get { return Columns["sOrgaName"]; } }
             public DataColumn sRepresentativeColumn { get { return Columns["sRepresentative"]; } }
             public DataColumn sTelColumn { get { return Columns["sTel"]; } }
+
+            public Biz_RemoveOrgaRow NewBiz_RemoveOrgaRow() { return (Biz_RemoveOrgaRow)NewRow(); }
+            public void AddBiz_RemoveOrgaRow(Biz_RemoveOrgaRow row) { Rows.Add(row); }
         }
 
         public class Biz_RemoveOrgaRow : BizDataRow
@@ -27,6 +30,8 @@ namespace Common.DataStructure
             public string sOrgaName { get { return Get<string>("sOrgaName"); } set { this["sOrgaName"] = value; } }
             public string sRepresentative { get { return Get<string>("sRepresentative"); } set { this["sRepresentative"] = value; } }
             public string sTel { get { return Get<string>("sTel"); } set { this["sTel"] = value; } }
+            public decimal bVoid { get { return Get<decimal>("bVoid"); } set { this["bVoid"] = value; } }
+            public string sAddress { get { return Get<string>("sAddress"); } set { this["sAddress"] = value; } }
         }
     }
 }

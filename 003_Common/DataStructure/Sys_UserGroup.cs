@@ -14,6 +14,9 @@ namespace Common.DataStructure
             public DataColumn bActivedColumn { get { return Columns["bActived"]; } }
             public DataColumn sGroupIdColumn { get { return Columns["sGroupId"]; } }
             public DataColumn sGroupNameColumn { get { return Columns["sGroupName"]; } }
+
+            public Sys_UserGroupRow NewSys_UserGroupRow() { return (Sys_UserGroupRow)NewRow(); }
+            public void AddSys_UserGroupRow(Sys_UserGroupRow row) { Rows.Add(row); }
         }
 
         public class Sys_UserGroupRow : BizDataRow
@@ -22,6 +25,7 @@ namespace Common.DataStructure
 
             public string sGroupId { get { return Get<string>("sGroupId"); } set { this["sGroupId"] = value; } }
             public string sGroupName { get { return Get<string>("sGroupName"); } set { this["sGroupName"] = value; } }
+            public decimal bActived { get { return Get<decimal>("bActived"); } set { this["bActived"] = value; } }
         }
     }
 }

@@ -1151,7 +1151,7 @@ namespace Business.CheckAccept
 			//设置列宽
 			int[] columnWidth = new int[] { 50, 500 };
 			//设置列的数据类型
-			ControlDataType[] dataTypes = new ControlDataType[] { ControlDataType.Integer, ControlDataType.String };
+			ControlDataType[] dataTypes = new ControlDataType[] { ControlDataType.Boolean, ControlDataType.String };
 			//设置列的绑定类型
 			BindedControlType[] ctrlTypes = new BindedControlType[] { BindedControlType.CheckBox, BindedControlType.EditBox };
 			//设置是否必须输入

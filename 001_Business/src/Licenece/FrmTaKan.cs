@@ -197,9 +197,9 @@ namespace Business.Licenece
             sDisplayFields = new string[] { "已收件待踏勘项", "收件日期", "收件人" };
             iColsSize = new int[] { 400, 100, 100 };
             dataTypes = new GarveVik.WinFormCtl.Shared.ControlDataType[] { 
-                GarveVik.WinFormCtl.Shared.ControlDataType.Numeric, 
+                GarveVik.WinFormCtl.Shared.ControlDataType.String, 
                 GarveVik.WinFormCtl.Shared.ControlDataType.DateTime,                
-                GarveVik.WinFormCtl.Shared.ControlDataType.Numeric
+                GarveVik.WinFormCtl.Shared.ControlDataType.String
             };
             ctlTypes = new BindedControlType[] {
                 BindedControlType.TextBox,

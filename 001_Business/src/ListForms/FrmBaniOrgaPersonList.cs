@@ -261,7 +261,7 @@ namespace Business.ListForms
             int[] colwidth = new int[] { 50, 0, 60, 250 };
             GarveVik.WinFormCtl.Shared.ControlDataType[] coltype = new GarveVik.WinFormCtl.Shared.ControlDataType[]
 			    {
-				GarveVik.WinFormCtl.Shared.ControlDataType.None,
+				GarveVik.WinFormCtl.Shared.ControlDataType.Boolean,
 				GarveVik.WinFormCtl.Shared.ControlDataType.Char,
 				GarveVik.WinFormCtl.Shared.ControlDataType.Char,
 				GarveVik.WinFormCtl.Shared.ControlDataType.Char

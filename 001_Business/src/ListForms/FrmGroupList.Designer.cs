@@ -130,7 +130,7 @@ namespace Business.ListForms
             int[] colWidth = new int[] { 50, 0, 250 };
             GarveVik.WinFormCtl.Shared.ControlDataType[] colType = new GarveVik.WinFormCtl.Shared.ControlDataType[] 
             {
-                                    GarveVik.WinFormCtl.Shared.ControlDataType.Int , 
+                                    GarveVik.WinFormCtl.Shared.ControlDataType.Boolean , 
                                     GarveVik.WinFormCtl.Shared.ControlDataType.String, 
                                     GarveVik.WinFormCtl.Shared.ControlDataType.String
             };

@@ -191,7 +191,7 @@ namespace Business.ListForms
             // and delete handlers read through Spans[0][0].
             colsNameCaption = new string[] { "选择", "记录时间", "变更类型", "变更描述" };
             colssWidth = new int[] { 50, 100, 100, 350 };
-            colDataType = new ControlDataType[] { ControlDataType.Numeric, ControlDataType.Date, ControlDataType.String, ControlDataType.String };
+            colDataType = new ControlDataType[] { ControlDataType.Boolean, ControlDataType.Date, ControlDataType.String, ControlDataType.String };
             colControl = new BindedControlType[] { BindedControlType.CheckBox, BindedControlType.Label, BindedControlType.Label, BindedControlType.TextBox };
             colIsView = new bool[] { false, true, true, true };
             colIsColSel = new bool[] { true, true, true, true };

@@ -575,7 +575,7 @@ namespace Business.SystemManagement
             this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].Text = "选择";
             this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].Width = 60;
             this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].BindedControlType = BindedControlType.CheckBox;
-            this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].DataType = GarveVik.WinFormCtl.Shared.ControlDataType.String;
+            this.gridRights.Header.DynamicColumnHeaders[0].Fields[0].DataType = GarveVik.WinFormCtl.Shared.ControlDataType.Boolean;
         }
         /// <summary>
         /// Loads the modules as a two-level tree. Modules with an empty parent name are roots,

@@ -77,6 +77,19 @@ namespace Agile.WinForm.DotNetMagic.Controls
             e.Control.Padding = new Padding(controlLeftOffset, controlTopOffset, controlRightOffset, controlBottomOffset);
         }
 
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            base.OnControlRemoved(e);
+            // When the selected first page is removed, Mono keeps the index but leaves the page that
+            // moves into its place hidden; selecting it again shows it.
+            int index = SelectedIndex;
+            if (Visible && !Disposing && index >= 0 && index < base.TabPages.Count && !base.TabPages[index].Visible)
+            {
+                SelectedIndex = -1;
+                SelectedIndex = index;
+            }
+        }
+
         protected override void OnMouseDoubleClick(MouseEventArgs e)
         {
             base.OnMouseDoubleClick(e);

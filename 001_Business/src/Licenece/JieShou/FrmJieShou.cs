@@ -172,7 +172,7 @@ namespace Business.Licenece.JieShou
 
             string[] headerTexts = new string[] { "选择", "收件项" };
             int[] colWidths = new int[] { 50, 250 };
-            ControlDataType[] dTypes = new ControlDataType[] { ControlDataType.Integer, ControlDataType.String };
+            ControlDataType[] dTypes = new ControlDataType[] { ControlDataType.Boolean, ControlDataType.String };
             BindedControlType[] bTypes = new BindedControlType[2] { BindedControlType.CheckBox, BindedControlType.TextBox };
             bool[] columnReadOnly = new bool[2] { false, true };
             bool[] columnFrKeyOrIdentity = new bool[2] { true, true };

@@ -128,9 +128,9 @@ namespace Business.Licenece.PingGu
             int[] columsWidth = new int[] { 50, 0, 250 };
 
             GarveVik.WinFormCtl.Shared.ControlDataType[] columsControlDataType = new GarveVik.WinFormCtl.Shared.ControlDataType[] { 
-                GarveVik.WinFormCtl.Shared.ControlDataType.NvarcharType,
+                GarveVik.WinFormCtl.Shared.ControlDataType.Boolean,
                 GarveVik.WinFormCtl.Shared.ControlDataType.DecimalType, 
-                GarveVik.WinFormCtl.Shared.ControlDataType.DecimalType};
+                GarveVik.WinFormCtl.Shared.ControlDataType.String};
             GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] columsBindedControlType = new GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] { 
                 GarveVik.WinFormCtl.Windows.Forms.BindedControlType.CheckBoxEdit,
                 GarveVik.WinFormCtl.Windows.Forms.BindedControlType.TextBoxEdit, 

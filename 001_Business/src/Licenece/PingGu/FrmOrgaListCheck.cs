@@ -92,7 +92,7 @@ namespace Business.Licenece.PingGu
             string[] columnName = { "允许", "单位id", "单位名称" };
             // Width 0 and isVisible false hide the id column; it is still read when saving.
             int[] columnWidth = { 50, 0, 250 };
-            ControlDataType[] dataType = { ControlDataType.None, ControlDataType.Varchar, ControlDataType.Varchar };
+            ControlDataType[] dataType = { ControlDataType.Boolean, ControlDataType.Varchar, ControlDataType.Varchar };
             BindedControlType[] bindType = { BindedControlType.CheckBox, BindedControlType.TextBox, BindedControlType.TextBox };
             bool[] isVisible = { true, false, true };
             bool[] isEnable = { false, true, true };

@@ -666,9 +666,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             gridTextBoxPropertyControl.txtMaxLength.Text = 32767.ToString();
             gridTextBoxPropertyControl.txtMaxDropDownItems.Text = 8.ToString();
             gridTextBoxPropertyControl.txtDropDownGridWidth.Text = 250.ToString();
-            gridTextBoxPropertyControl.cmbStyle.Items.Add(GridTextBoxStyle.Normal.ToString());
-            gridTextBoxPropertyControl.cmbStyle.Items.Add(GridTextBoxStyle.ShowButtonWhenFocused.ToString());
-            gridTextBoxPropertyControl.cmbStyle.Items.Add(GridTextBoxStyle.ShowDropDownGridWhenButtonClicked.ToString());
+            gridTextBoxPropertyControl.cmbStyle.Items.Add(nameof(GridTextBoxStyle.Normal));
+            gridTextBoxPropertyControl.cmbStyle.Items.Add(nameof(GridTextBoxStyle.ShowButtonWhenFocused));
+            gridTextBoxPropertyControl.cmbStyle.Items.Add(nameof(GridTextBoxStyle.ShowDropDownGridWhenButtonClicked));
             gridTextBoxPropertyControl.cmbStyle.Items.Add(GridTextBoxStyle.ShowDropDownGridWhenFocused.ToString());
             gridTextBoxPropertyControl.cmbStyle.SelectedIndex = 0;
 

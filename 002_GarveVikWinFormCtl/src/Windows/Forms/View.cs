@@ -264,6 +264,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
     /// Clean up any resources being used.
     /// </summary>
     protected override void Dispose(bool disposing) {
+      // From a finalizer only the base releases its handle: the child controls below belong to the UI thread.
+      if (!disposing) { base.Dispose(disposing); return; }
       // Dispose is not guarded against a second call; each disposable field below is nulled after
       // release so a repeated Dispose skips it.
       if (imageList != null) { imageList.Dispose(); imageList = null; }
@@ -304,8 +306,6 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
       this.MouseWheel -= new MouseEventHandler(View_MouseWheel);
       this.Paint -= new PaintEventHandler(View_Paint);
       this.Resize -= new EventHandler(View_Resize);
-      // Only the component container depends on the disposing flag; every other resource above is
-      // released even when called from a finalizer path.
       if (disposing && components != null) { components.Dispose(); }
       // Base disposal runs last so the child editing controls and drawing objects are released
       // while the control handle still exists.

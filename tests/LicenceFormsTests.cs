@@ -1,0 +1,349 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Brinolor.Common.MsgBox;
+using Brinolor.Common.UsefulCfg;
+using Brinolor.DbLink;
+using Business.CheckAccept;
+using Business.Licenece;
+using Business.Licenece.JieShou;
+using Business.Licenece.ShenPi;
+using Business.Licenece.TaKan;
+using Business.ListForms;
+using Common;
+using Common.DataStructure;
+using Common.Enumerate;
+using GarveVik.WinFormCtl.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// The forms of the licence and acceptance steps: each does its step through its own handlers and
+/// leaves the rows the next step reads. Every row they work on belongs to the program 913101.
+/// </summary>
+public class LicenceFormsTests : IDisposable
+{
+    private const int ProgId = 913101;
+    private const int LicMainId = 913111;
+    private const int SurveyMainId = 913112;
+    private const int ExtensionMainId = 913113;
+    private const int AcceptId = 913121;
+    private const int DemandId = 913131;
+    private const string ProgName = "测试项目913101";
+
+    private readonly List<string> messages = new List<string>();
+
+    public LicenceFormsTests()
+    {
+        Assert.True(DbConfig.DbLogin(), "db/start.sh must have started the database");
+        MsgHelper.TestReply = msg => { messages.Add(msg); return DialogResult.OK; };
+        BizVar.CurrentDateTime = DateTime.Today;
+        Sys_User users;
+        using (IDbOperator db = Db())
+        {
+            users = (Sys_User)db.Read(typeof(Sys_User), "Sys_User", "SELECT * FROM Sys_User WHERE sUserId = 'admin'");
+        }
+        BizVar.CurrentUserInfo = users._Sys_User.FindBysUserId("admin");
+        CleanUp();
+        Exec("INSERT INTO Biz_Program (nProgramId, bVoid, bSavedOfLic, bSavedOfAccept, sPragramName) VALUES (" + ProgId + ", 1, 0, 0, '" + ProgName + "')");
+    }
+
+    public void Dispose()
+    {
+        CleanUp();
+        MsgHelper.TestReply = null;
+    }
+
+    private static IDbOperator Db()
+    {
+        return DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
+    }
+
+    private static void Exec(string sql)
+    {
+        using (IDbOperator db = Db())
+        {
+            Assert.True(db.ExcuteCommand(sql), sql);
+        }
+    }
+
+    private static string Scalar(string sql)
+    {
+        using (IDbOperator db = Db())
+        {
+            return db.QueryScalar(sql);
+        }
+    }
+
+    private static DataRow Row(string sql)
+    {
+        using (IDbOperator db = Db())
+        {
+            return db.DataRowRead(sql);
+        }
+    }
+
+    private static void CleanUp()
+    {
+        using (IDbOperator db = Db())
+        {
+            db.ExcuteCommands(
+                "DELETE FROM Biz_LicAudit WHERE nMainId IN (" + LicMainId + "," + SurveyMainId + "," + ExtensionMainId + ")",
+                "DELETE FROM Biz_LicenseMain WHERE nProgramID = " + ProgId,
+                "DELETE FROM Biz_ProgramPic WHERE nProgramId = " + ProgId,
+                "DELETE FROM Biz_LicFileListMain WHERE nProgId = " + ProgId,
+                "DELETE FROM Biz_ProgramDemand WHERE nProgId = " + ProgId,
+                "DELETE FROM Biz_AcceptAudit WHERE nAcceptItemId = " + AcceptId,
+                "DELETE FROM Biz_AcceptLic WHERE nMainId = " + AcceptId,
+                "DELETE FROM Biz_AcceptItem WHERE nProgId = " + ProgId,
+                "DELETE FROM Biz_Program WHERE nProgramId = " + ProgId,
+                "DELETE FROM Sys_GrantTo WHERE nID BETWEEN 913140 AND 913149",
+                "DELETE FROM Sys_Module WHERE nModuleID BETWEEN 913140 AND 913149");
+        }
+    }
+
+    private static void AddIntake(int mainId, int licType, int state)
+    {
+        Exec("INSERT INTO Biz_LicFileListMain (nId, nProgId, nLicType, nLicStateId, bChecked, dDate, sFileName, sFilelistMan) VALUES ("
+            + mainId + ", " + ProgId + ", " + licType + ", " + state + ", 0, 20260101, '收件" + mainId + "', '收件员')");
+    }
+
+    private static void AddAcceptItem(int state)
+    {
+        Exec("INSERT INTO Biz_AcceptItem (nId, nProgId, nAccpetType, nAcptStateId, bChecked, dDate, sFileName, sFilelistMan) VALUES ("
+            + AcceptId + ", " + ProgId + ", 1, " + state + ", 0, 20260101, '验收" + AcceptId + "', '收件员')");
+    }
+
+    private static T Get<T>(object form, string field)
+    {
+        return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+    }
+
+    /// <summary>Runs a handler of the form as its control would.</summary>
+    private static void Click(object form, string handler)
+    {
+        form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
+    }
+
+    /// <summary>Selects the grid row whose data row has this value in the column.</summary>
+    private static void Select(Grid grid, string column, int value)
+    {
+        foreach (Node node in grid.View.Nodes)
+        {
+            node.Selected = Convert.ToInt32(((DataRow)node.Tag)[column]) == value;
+        }
+    }
+
+    [Fact]
+    public void LicApproveEntersTheLicenceWithTheDepartmentOpinionAndCompletesWithTheLeaders()
+    {
+        AddIntake(LicMainId, 1, 3);
+        using (FrmLicApprove form = new FrmLicApprove(ProgId.ToString(), Business.Licenece.CheckState.niban, LicMainId.ToString()))
+        {
+            Click(form, "FrmLicApprove_Load");
+            Get<TextBox>(form, "txtFirstCheck").Text = "同意拆迁";
+            Get<DateTimePicker>(form, "dtpcqjzrq").Value = new DateTime(2027, 6, 30);
+            Click(form, "btnOk_Click");
+        }
+
+        Assert.Contains("审批意见已保存!", messages);
+        // What FrmShenPi shows as the licence number once the department has signed.
+        DataRow lic = Row("SELECT a.* FROM Biz_LicenseMain a LEFT JOIN Biz_LicAudit b ON a.nMainId = b.nMainId WHERE a.nLicType = 1 AND a.nProgramId = "
+            + ProgId + " AND b.sFirstMan IS NOT NULL AND b.sFirstMan <> '' AND b.dFirtCheck IS NOT NULL");
+        Assert.NotNull(lic);
+        Assert.Equal(DateTime.Today.Year, Convert.ToInt32(lic["nLicenseYear"]));
+        Assert.Equal(20270630m, lic["dBackoutEnd"]);
+        Assert.Equal("4", Scalar("SELECT nLicStateId FROM Biz_LicFileListMain WHERE nId = " + LicMainId));
+        // FrmShenPi's 确认 waits for the leader.
+        Assert.Equal(string.Empty, Scalar("select nId from Biz_LicAudit where sThirdMan<>'' and nMainId = " + LicMainId));
+
+        using (FrmLicApprove form = new FrmLicApprove(ProgId.ToString(), Business.Licenece.CheckState.lingdao, LicMainId.ToString()))
+        {
+            Click(form, "FrmLicApprove_Load");
+            Assert.Equal("同意拆迁", Get<TextBox>(form, "txtFirstCheck").Text);
+            Get<TextBox>(form, "txtThirdCheck").Text = "同意";
+            Click(form, "btnOk_Click");
+        }
+        // FrmPassItemList takes the signer from here.
+        Assert.Equal(BizVar.CurrentUserInfo.sUserName, Scalar("select sThirdMan from Biz_LicAudit where nMainId = " + LicMainId));
+    }
+
+    [Fact]
+    public void CheckFileUploadsTheSurveyPicturesTaKanConfirmsOn()
+    {
+        AddIntake(SurveyMainId, 1, 0);
+        string picture = Path.Combine(Path.GetTempPath(), "i13survey.jpg");
+        using (Bitmap bitmap = new Bitmap(40, 30))
+        {
+            bitmap.Save(picture, ImageFormat.Jpeg);
+        }
+        using (FrmCheckFile form = new FrmCheckFile(ProgId.ToString(), LicenceState.待踏勘, SurveyMainId.ToString()))
+        {
+            Click(form, "FrmCheckFile_Load");
+            Assert.Equal(ProgName, Get<TextBox>(form, "txtProgName").Text);
+            form.GetType().GetMethod("AddPics", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { new[] { picture } });
+            Click(form, "btnUpload_Click");
+        }
+        File.Delete(picture);
+
+        Assert.Contains("上传成功!", messages);
+        // FrmTaKan.CanNext, and its picture list.
+        Assert.NotEqual(string.Empty, Scalar("select nPicId from Biz_ProgramPic where nMainId = " + SurveyMainId + " and nType = " + (int)PicType.ExplorationPic));
+        Assert.Equal("i13survey.jpg", Scalar("SELECT sPicCnName FROM Biz_ProgramPic WHERE ntype = 0 AND nProgramId = " + ProgId + " and nMainId = " + SurveyMainId));
+    }
+
+    [Fact]
+    public void PingGuListsTheLicenceIntakeAndFindsItsTenderNotice()
+    {
+        AddIntake(SurveyMainId, 1, 0);
+        AddIntake(ExtensionMainId, 2, 8);
+        Assert.Equal(string.Empty, FrmPingGu.GetDemand(ProgId.ToString()));
+        // As FrmDemand saves a tender notice.
+        Exec("INSERT INTO Biz_ProgramDemand (nId, nProgId, dDate) VALUES (" + DemandId + ", " + ProgId + ", 20260101)");
+        Assert.Equal(DemandId.ToString(), FrmPingGu.GetDemand(ProgId.ToString()));
+
+        using (FrmPingGu form = new FrmPingGu())
+        {
+            Click(form, "FrmPingGu_Load");
+            List<int> listed = new List<int>();
+            foreach (Node node in Get<Grid>(form, "gridShow").View.Nodes)
+            {
+                listed.Add(Convert.ToInt32(((DataRow)node.Tag)["nId"]));
+            }
+            Assert.Contains(SurveyMainId, listed);
+            Assert.DoesNotContain(ExtensionMainId, listed);
+        }
+    }
+
+    [Fact]
+    public void ApproveSavesTheOpinionsTheApprovalStepReadsBack()
+    {
+        AddAcceptItem(1);
+        Assert.Null(FrmApproveStart.GetAcceptAudit(AcceptId.ToString()));
+        using (FrmApprove form = new FrmApprove(FrmApproveStart.GetAcceptItem(AcceptId.ToString()), null, Business.CheckAccept.CheckState.keshi))
+        {
+            Click(form, "FrmApprove_Load");
+            Get<TextBox>(form, "txtFirstCheck").Text = "拆除完毕";
+            Click(form, "btnOk_Click");
+        }
+        Biz_AcceptAudit.Biz_AcceptAuditRow audit = FrmApproveStart.GetAcceptAudit(AcceptId.ToString());
+        Assert.Equal("拆除完毕", audit.sFirstCheck);
+        Assert.Equal(BizVar.CurrentUserInfo.sUserName, audit.sFirstMan);
+        Assert.Equal("2", Scalar("SELECT nAcptStateId FROM Biz_AcceptItem WHERE nId = " + AcceptId));
+
+        using (FrmApprove form = new FrmApprove(FrmApproveStart.GetAcceptItem(AcceptId.ToString()), audit, Business.CheckAccept.CheckState.banlingdao))
+        {
+            Click(form, "FrmApprove_Load");
+            Get<TextBox>(form, "txtThirdCheck").Text = "同意";
+            Click(form, "btnOk_Click");
+        }
+        Assert.Equal(BizVar.CurrentUserInfo.sUserName, FrmApproveStart.GetAcceptAudit(AcceptId.ToString()).sThirdMan);
+        Assert.Equal("拆除完毕", FrmApproveStart.GetAcceptAudit(AcceptId.ToString()).sFirstCheck);
+    }
+
+    [Fact]
+    public void ApproveStartConfirmsTheApprovedCaseForTheCertificate()
+    {
+        AddAcceptItem(2);
+        Exec("INSERT INTO Biz_AcceptAudit (nId, nAcceptItemId, sFirstCheck, sFirstMan, sThirdCheck, sThirdMan) VALUES (" + AcceptId + ", " + AcceptId + ", '拆除完毕', '科员', '同意', '领导')");
+        // admin's right to confirm, as 权限管理 grants it.
+        Exec("INSERT INTO Sys_Module (nModuleID, sModuleCnName, sModuleEnName, sFatherModuleEnName) VALUES (913140, '验收审批', 'FrmApproveStart', ''), (913141, '确认', '', 'FrmApproveStart')");
+        Exec("INSERT INTO Sys_GrantTo (nID, sName, nType, sModuleID, bVoid) VALUES (913140, 'admin', 1, '913140', 1), (913141, 'admin', 1, '913141', 1)");
+
+        using (FrmApproveStart form = new FrmApproveStart())
+        {
+            Click(form, "FrmApproveStart_Load");
+            Grid grid = Get<Grid>(form, "gridShow");
+            Select(grid, "nId", AcceptId);
+            Assert.True(Convert.ToBoolean(grid.SelectedNodes[0].Spans[0][4].Value));
+            Click(form, "toolOk_Click");
+        }
+
+        Assert.Contains("审批已完成!", messages);
+        // FrmSubCertificateStart confirms only from state 4.
+        Assert.Equal("4", Scalar("SELECT nAcptStateId FROM Biz_AcceptItem WHERE nId = " + AcceptId));
+        Assert.Equal("4", Scalar("SELECT nAcptStateId FROM Biz_Program WHERE nProgramId = " + ProgId));
+    }
+
+    [Fact]
+    public void SubCertificateSavesTheSigningTheCertificateStepChecks()
+    {
+        AddAcceptItem(4);
+        Exec("INSERT INTO Biz_AcceptAudit (nId, nAcceptItemId, sFirstCheck, sFirstMan, sThirdCheck, sThirdMan) VALUES (" + AcceptId + ", " + AcceptId + ", '拆除完毕', '科员', '同意', '领导')");
+        using (FrmSubCertificate form = new FrmSubCertificate(FrmApproveStart.GetAcceptItem(AcceptId.ToString()), FrmApproveStart.GetAcceptAudit(AcceptId.ToString())))
+        {
+            Click(form, "FrmSubCertificate_Load");
+            Click(form, "btnOk_Click");
+        }
+
+        Assert.Contains("签发成功!", messages);
+        // What FrmSubCertificateStart.IsSub and CanNext ask for, and the certificate W21 reads.
+        DataRow lic = Row("SELECT a.* FROM Biz_AcceptLic a, Biz_AcceptItem b WHERE a.nMainId = b.nId AND nMainId = " + AcceptId + " AND b.nAcptStateId = 4");
+        Assert.NotNull(lic);
+        Assert.Equal("收件员", lic["sClerk"]);
+        Assert.Equal("领导", lic["sSubMan"]);
+        Assert.NotEqual(string.Empty, lic["sSubOrga"].ToString());
+        Assert.NotEqual(string.Empty, lic["sSubscriptionOrga"].ToString());
+        Assert.Equal(Convert.ToDecimal(DateTime.Today.ToString("yyyyMMdd")), lic["dSubDate"]);
+        Assert.Equal(1m, lic["nType"]);
+    }
+
+    [Fact]
+    public void AllProgListHandsTheChosenProjectToItsFormAsACopy()
+    {
+        using (FrmAllProgList form = new FrmAllProgList())
+        {
+            Click(form, "FrmAllProgList_Load");
+            Select(Get<Grid>(form, "gridmain"), "nProgramId", ProgId);
+            // The form 复制 shows: the project form of the chosen project, which saves it as a new one.
+            // (It is not disposed here: under Mono, FrmAddItem's RowsRemoved handler throws while its grids are disposed.)
+            FrmAddItem copy = (FrmAddItem)form.GetType().GetMethod("CopyForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+            Assert.Equal(FrmAddItem.ItemHandle.复制, copy.currentItemHandle);
+            Assert.Equal(ProgId.ToString(), Get<string>(copy, "nProgramId"));
+        }
+    }
+
+    [Fact]
+    public void DisAgreeFillsTheRefusalOfTheExtension()
+    {
+        AddIntake(LicMainId, 1, 7);
+        AddIntake(ExtensionMainId, 2, 12);
+        Exec("INSERT INTO Biz_LicenseMain (nLicenseId, nLicType, nLicenseYear, nThisYearLicId, nMainId, nProgramID, dBackoutEnd, bVoid) VALUES (913111, 1, 2026, 7, "
+            + LicMainId + ", " + ProgId + ", 20261231, 1)");
+        // As FrmLicenecePrintList creates its documents, then exported to a file.
+        object doc = typeof(Business.TempletOperate.WordTmplet).Assembly.CreateInstance("Business.TempletOperate.W16_DisAgree", true,
+            BindingFlags.CreateInstance, null, new object[] { ProgId.ToString(), ExtensionMainId.ToString() }, null, null);
+        string file = Path.Combine(Path.GetTempPath(), "i13disagree.doc");
+        doc.GetType().GetMethod("outfilepath").Invoke(doc, new object[] { file });
+        string text = File.ReadAllText(file, Encoding.Default);
+        File.Delete(file);
+
+        Assert.DoesNotContain("#W16_", text);
+        Assert.Contains(Rtf(ProgName), text);
+        Assert.Contains(Rtf("(2026)第007号"), text);
+        Assert.Contains(Rtf("2026年12月31日"), text);
+    }
+
+    /// <summary>A text as the RTF templates hold it.</summary>
+    private static string Rtf(string text)
+    {
+        StringBuilder rtf = new StringBuilder();
+        foreach (char c in text)
+        {
+            if (c > 127)
+            {
+                rtf.Append(@"\u").Append((short)c).Append('?');
+            }
+            else
+            {
+                rtf.Append(c);
+            }
+        }
+        return rtf.ToString();
+    }
+}
