@@ -108,9 +108,9 @@ namespace Business
             saveDlg.FileName = TitleName;
             saveDlg.ShowDialog();
             string filepath = saveDlg.FileName; //获得文件路径   
-            // A cancelled dialog leaves an empty name, and a name without a drive colon is not
-            // taken as a full path. Either way nothing is built and Excel is never started.
-            if (filepath == string.Empty | filepath.IndexOf(":") < 0)
+            // A cancelled dialog leaves an empty name, and a name that is not a full path is not
+            // taken either. Either way nothing is built and Excel is never started.
+            if (filepath == string.Empty | !System.IO.Path.IsPathRooted(filepath))
             {
                 MsgHelper.InfoMSG("文件保存路径不合法！");
                 return;

@@ -131,7 +131,7 @@ namespace Business.FileGenerator
             {
                 string savefilepath = sfd.FileName;
 
-                if (savefilepath == string.Empty | savefilepath.IndexOf(":") < 0)
+                if (savefilepath == string.Empty | !System.IO.Path.IsPathRooted(savefilepath))
                 {
                     Brinolor.Common.MsgBox.MsgHelper.InfoMSG("文件保存路径不合法！");
                 }
@@ -182,7 +182,7 @@ namespace Business.FileGenerator
             {
                 string savefilepath = sfd.FileName;
 
-                if (savefilepath == string.Empty | savefilepath.IndexOf(":") < 0)
+                if (savefilepath == string.Empty | !System.IO.Path.IsPathRooted(savefilepath))
                 {
                     Brinolor.Common.MsgBox.MsgHelper.InfoMSG("文件保存路径不合法！");
                 }

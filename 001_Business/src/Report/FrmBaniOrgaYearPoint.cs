@@ -122,9 +122,9 @@ namespace Business.Report
                 saveFileDialog.ShowDialog();
                 strFileName = saveFileDialog.FileName;
 
-                // A cancelled dialog leaves FileName empty. A path without a colon, meaning no
-                // drive letter, is rejected too.
-                if (strFileName == String.Empty | strFileName.IndexOf(":") < 0)
+                // A cancelled dialog leaves FileName empty. A path that is not a full path is
+                // rejected too.
+                if (strFileName == String.Empty | !System.IO.Path.IsPathRooted(strFileName))
                 {
                     MsgHelper.InfoMSG("文件保存路径不合法！");
                     return;

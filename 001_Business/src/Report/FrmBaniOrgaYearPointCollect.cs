@@ -106,9 +106,9 @@ namespace Business.Report
                 ofd.ShowDialog();
                 strSaveFileName = ofd.FileName;
 
-                // A cancelled dialog leaves FileName as the default name with no drive colon, so
+                // A cancelled dialog leaves FileName as the default name, not a full path, so
                 // it is caught here along with an empty name.
-                if (strSaveFileName == string.Empty || strSaveFileName.IndexOf(":") < 0)
+                if (strSaveFileName == string.Empty || !System.IO.Path.IsPathRooted(strSaveFileName))
                 {
                     MsgHelper.InfoMSG("文件保存路径不合法！");
                     return;

@@ -95,9 +95,9 @@ namespace Business.Report
                 sfDialog.FileName = txtEvaluateOrga.Text + "_" + year + "年_评估公司考评表";
                 sfDialog.ShowDialog();
                 savepath = sfDialog.FileName;
-                // A path without a drive colon, including the empty name left when the dialog is
+                // A path that is not a full path, including the empty name left when the dialog is
                 // cancelled, ends the export before any query runs.
-                if (savepath == string.Empty | savepath.IndexOf(":") < 0)
+                if (savepath == string.Empty | !System.IO.Path.IsPathRooted(savepath))
                 {
                     MsgHelper.InfoMSG("文件保存路径不合法！");
                     return;

@@ -86,9 +86,9 @@ namespace Business.Report
                 TempDialog.ShowDialog();
 
                 filePath = TempDialog.FileName;
-                // A cancelled dialog keeps an empty name, and a path without a drive colon is
+                // A cancelled dialog keeps an empty name, and a path that is not a full path is
                 // rejected as well.
-                if (filePath == string.Empty | filePath.IndexOf(":") < 0)
+                if (filePath == string.Empty | !System.IO.Path.IsPathRooted(filePath))
                 {
                     MsgHelper.InfoMSG("文件保存路径不合法！");
                     return;

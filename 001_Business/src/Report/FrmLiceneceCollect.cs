@@ -112,8 +112,8 @@ namespace Business.Report
                 savFileDialog.FileName = year + "年核发《房屋拆迁许可证》汇总表";
                 savFileDialog.ShowDialog();
                 fileName = savFileDialog.FileName;
-                // Only paths containing a colon pass, such as those starting with a drive letter.
-                if (fileName == String.Empty || fileName.IndexOf(":") < 0)
+                // Only full paths pass.
+                if (fileName == String.Empty || !System.IO.Path.IsPathRooted(fileName))
                 {
                     MsgHelper.InfoMSG("文件保存路径不合法！");
                     return;
