@@ -14,6 +14,11 @@ namespace GarveVik
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            // As WinForms does by default on .NET: an error in an event handler is shown and the program goes on.
+            Application.ThreadException += delegate (object sender, System.Threading.ThreadExceptionEventArgs e)
+            {
+                MsgHelper.ErrMSG(e.Exception.Message);
+            };
 
             //连接数据库，失败时进行数据库设置后重试
             while (!DbConfig.DbLogin())
