@@ -117,5 +117,40 @@ namespace Tests
 				Assert.Equal("新名称", node.Spans[0][0].Value);
 			}
 		}
+
+		[Fact]
+		public void GridTextBoxButtonShownOnFocusAndClicked()
+		{
+			// Laid out as the designer does in the business forms: the form scales its controls
+			// from the 6x12 font they were designed with to the font of this machine.
+			using (Form form = new Form())
+			{
+				form.SuspendLayout();
+				GridTextBox box = new GridTextBox();
+				box.BorderStyle = BorderStyle.Fixed3D;
+				box.ReadOnly = true;
+				box.Location = new System.Drawing.Point(80, 6);
+				box.Size = new System.Drawing.Size(300, 21);
+				box.Style = GridTextBoxStyle.Button;
+				int clicks = 0;
+				box.ButtonClick += delegate { clicks++; };
+				form.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+				form.AutoScaleMode = AutoScaleMode.Font;
+				form.Controls.Add(new TextBox());
+				form.Controls.Add(box);
+				form.ResumeLayout(false);
+				form.Show();
+				Control panel = box.Controls[0];
+
+				panel.Controls.OfType<TextBox>().Single().Focus();
+				Button button = panel.GetChildAtPoint(new System.Drawing.Point(box.Width - 6, 8)) as Button;
+				Assert.NotNull(button);
+				Assert.True(button.Visible);
+				typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(button, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+
+				Assert.Equal(1, clicks);
+			}
+		}
 	}
 }

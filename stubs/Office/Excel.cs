@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Xml;
 
 namespace Excel
@@ -50,7 +51,10 @@ namespace Excel
         {
             Workbook book = new Workbook();
             XmlDocument document = new XmlDocument();
-            document.Load(fileName);
+            using (Stream file = File.OpenRead(fileName)) // a file name, not a URI: '\\' stays part of the name
+            {
+                document.Load(file);
+            }
             XmlNamespaceManager ns = Workbook.Namespaces(document);
             foreach (XmlElement sheetElement in document.SelectNodes("/ss:Workbook/ss:Worksheet", ns))
             {
@@ -261,6 +265,10 @@ namespace Excel
                 writer.WriteAttributeString("Index", _Workbook.SS, row.Key.ToString(CultureInfo.InvariantCulture));
                 foreach (var cell in row)
                 {
+                    if (Merges.Any(m => row.Key >= m[0] && row.Key <= m[2] && cell.Key.Item2 >= m[1] && cell.Key.Item2 <= m[3] && (row.Key != m[0] || cell.Key.Item2 != m[1])))
+                    {
+                        continue; // covered by a merged area: only its first cell is kept, as in Excel
+                    }
                     writer.WriteStartElement("Cell", _Workbook.SS);
                     writer.WriteAttributeString("Index", _Workbook.SS, cell.Key.Item2.ToString(CultureInfo.InvariantCulture));
                     int[] merge = Merges.FirstOrDefault(m => m[0] == row.Key && m[1] == cell.Key.Item2);
@@ -348,7 +356,21 @@ namespace Excel
 
         public object Formula
         {
-            set { ForEachCell((r, c) => sheet.SetCell(r, c, null, Convert.ToString(value, CultureInfo.InvariantCulture))); }
+            set { ForEachCell((r, c) => sheet.SetCell(r, c, null, ToR1C1(Convert.ToString(value, CultureInfo.InvariantCulture), r, c))); }
+        }
+
+        /// <summary>
+        /// The file keeps formulas in R1C1 form: A1 references ("=L5*0.4" in R5) become references relative to the cell
+        /// ("=RC[-6]*0.4"), so that they move with it when rows are inserted or deleted, as in Excel.
+        /// </summary>
+        private static string ToR1C1(string formula, int row, int column)
+        {
+            return Regex.Replace(formula, @"\b([A-Z]{1,3})([0-9]+)\b", m =>
+            {
+                int r = int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) - row;
+                int c = m.Groups[1].Value.Aggregate(0, (n, letter) => n * 26 + letter - 'A' + 1) - column;
+                return "R" + (r == 0 ? string.Empty : "[" + r + "]") + "C" + (c == 0 ? string.Empty : "[" + c + "]");
+            });
         }
 
         public Range EntireRow

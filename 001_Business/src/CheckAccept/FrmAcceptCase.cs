@@ -1110,7 +1110,7 @@ namespace Business.CheckAccept
 		/// <returns></returns>
 		private bool IsProgSubbed()
 		{
-			string query = "select nAcptStateId from Biz_Program where nProgId = " + txtProgName.Tag.ToString();
+			string query = "select nAcptStateId from Biz_Program where nProgramId = " + txtProgName.Tag.ToString();
 			IDbOperator dbOperator = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Read, CommonVariable.ConnectionString);
 			string rstValue = dbOperator.QueryScalar(query);
 			dbOperator.Dispose();

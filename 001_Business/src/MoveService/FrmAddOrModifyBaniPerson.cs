@@ -487,7 +487,7 @@ namespace Business.MoveService
                 // Otherwise the existing row is updated by its id.
                 if (string.IsNullOrEmpty(pointId))   //如果不存在则添加备注
                 {
-                    pointId = BizComFunction.GetKey("nPoint", "Biz_PersonPoint");
+                    pointId = BizComFunction.GetKey("nPointId", "Biz_PersonPoint");
                     sql = " INSERT INTO Biz_PersonPoint (nPointId, nPersonId, nType, sPoint) VALUES (" + pointId + "," + personId + "," + (int)PersonPointType.BaniOrgaPerson +",'" + SqlText(this.txtPoint.Text) + "')";
                 }
                 else //修改备注

@@ -403,7 +403,7 @@ namespace Business.MoveService
                 if (string.IsNullOrEmpty(nPointId))
                 {
                     //没有此记录
-                    nPointId = BizComFunction.GetKey("nPoint", "Biz_PersonPoint");
+                    nPointId = BizComFunction.GetKey("nPointId", "Biz_PersonPoint");
                     sql = " INSERT INTO Biz_PersonPoint (nPointId, nPersonId, nType, sPoint) VALUES ("
                         + nPointId + "," + nPersonId + "," + 1 + ",'" + SqlText(txtPoint.Text) + "')";
                 }

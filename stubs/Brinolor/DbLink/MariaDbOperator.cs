@@ -65,14 +65,18 @@ namespace Brinolor.DbLink
 
         public string QueryScalar(string sql)
         {
-            return Run(conn =>
+            // A statement the database refuses gives an empty result, as no row does.
+            string result = string.Empty;
+            Try(() => Run(conn =>
             {
                 using (MySqlCommand cmd = Command(conn, sql))
                 {
                     object value = cmd.ExecuteScalar();
-                    return value == null || value is DBNull ? string.Empty : value.ToString();
+                    result = value == null || value is DBNull ? string.Empty : value.ToString();
+                    return true;
                 }
-            });
+            }), sql);
+            return result;
         }
 
         public bool ExcuteCommand(string sql)

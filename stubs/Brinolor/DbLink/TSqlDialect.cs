@@ -15,6 +15,7 @@ namespace Brinolor.DbLink
     /// <item><c>alias = CASE … END</c> in a select list → <c>CASE … END AS alias</c></item>
     /// <item><c>dbo.</c> before a name → dropped; <c>[name]</c> → <c>`name`</c></item>
     /// <item><c>DELETE table WHERE …</c> → <c>DELETE FROM table WHERE …</c></item>
+    /// <item><c>sum (x)</c> (space before the bracket of an aggregate) → <c>sum(x)</c></item>
     /// <item>statements following each other without separator → separated by <c>;</c></item>
     /// <item>a backslash in a text literal stays a backslash (MariaDB would read it as an escape)</item>
     /// </list>
@@ -48,6 +49,11 @@ namespace Brinolor.DbLink
         private static readonly HashSet<string> TextFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
             "SUBSTRING", "LEFT", "RIGHT", "LTRIM", "RTRIM", "UPPER", "LOWER", "REPLACE", "CONCAT"
+        };
+
+        private static readonly HashSet<string> Aggregates = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "SUM", "COUNT", "MAX", "MIN", "AVG"
         };
 
         private static readonly HashSet<string> TextTypes = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
@@ -266,6 +272,13 @@ namespace Brinolor.DbLink
                 if (!list[i].IsGroup && list[i].Upper == "DBO" && Next(list, i) is int d && IsSymbol(list[d], "."))
                 {
                     list.RemoveRange(i, d - i + 1);
+                }
+            }
+            for (int i = list.Count - 2; i >= 0; i--)
+            {
+                if (Aggregates.Contains(list[i].Upper ?? string.Empty) && !list[i + 1].IsSignificant && Next(list, i) is int g && list[g].IsParen)
+                {
+                    list.RemoveRange(i + 1, g - i - 1);
                 }
             }
             foreach (Node n in list)

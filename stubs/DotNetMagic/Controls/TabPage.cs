@@ -34,6 +34,12 @@ namespace Agile.WinForm.DotNetMagic.Controls
             get { return control; }
         }
 
+        /// <summary>Shows the page by selecting it; its place among the tabs stays (a control's z-order here would be the tab order).</summary>
+        public new void BringToFront()
+        {
+            Selected = true;
+        }
+
         /// <summary>Whether the page is the one shown by its tab control; setting true shows it.</summary>
         public bool Selected
         {

@@ -713,6 +713,7 @@ namespace Business.Licenece.JieShou
 
         private void dgvPersonItem_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            if (e.RowIndex >= dgvPersonItem.Rows.Count) return;
             dgvPersonItem.Rows[dgvPersonItem.Rows.Count - 1].Cells[3].Value = StatArea(dgvPersonItem, 3);
             dgvPersonItem.Rows[dgvPersonItem.Rows.Count - 1].Cells[4].Value = StatArea(dgvPersonItem, 4);
         }
@@ -723,9 +724,31 @@ namespace Business.Licenece.JieShou
         /// </summary>
         private void dgvPersonItem_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 3 || e.ColumnIndex == 4)
+            ComboTextToValue(dgvPersonItem.Rows[e.RowIndex].Cells[e.ColumnIndex]);
+            if ((e.ColumnIndex == 3 || e.ColumnIndex == 4) && e.RowIndex != dgvPersonItem.Rows.Count - 1)
             {
                 dgvPersonItem.Rows[dgvPersonItem.Rows.Count - 1].Cells[e.ColumnIndex].Value = StatArea(dgvPersonItem, e.ColumnIndex);
+            }
+        }
+
+        /// <summary>
+        /// A combo cell of these grids holds the list's value (nTypeID); under Mono an edit leaves the
+        /// picked text in it instead, so the value for that text is put in its place.
+        /// </summary>
+        private static void ComboTextToValue(DataGridViewCell cell)
+        {
+            DataGridViewComboBoxColumn column = cell.OwningColumn as DataGridViewComboBoxColumn;
+            if (column == null || !(cell.Value is string) || !(column.DataSource is BindingSource))
+            {
+                return;
+            }
+            foreach (DataRowView item in (BindingSource)column.DataSource)
+            {
+                if (item[column.DisplayMember].ToString() == (string)cell.Value)
+                {
+                    cell.Value = item[column.ValueMember];
+                    return;
+                }
             }
         }
 
@@ -738,13 +761,15 @@ namespace Business.Licenece.JieShou
 
         private void dgvOrgItem_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            if (e.RowIndex >= dgvOrgItem.Rows.Count) return;
             dgvOrgItem.Rows[dgvOrgItem.Rows.Count - 1].Cells[5].Value = StatArea(dgvOrgItem, 5);
             dgvOrgItem.Rows[dgvOrgItem.Rows.Count - 1].Cells[6].Value = StatArea(dgvOrgItem, 6);
         }
 
         private void dgvOrgItem_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex == 5 || e.ColumnIndex == 6)
+            ComboTextToValue(dgvOrgItem.Rows[e.RowIndex].Cells[e.ColumnIndex]);
+            if ((e.ColumnIndex == 5 || e.ColumnIndex == 6) && e.RowIndex != dgvOrgItem.Rows.Count - 1)
             {
                 dgvOrgItem.Rows[dgvOrgItem.Rows.Count - 1].Cells[e.ColumnIndex].Value = StatArea(dgvOrgItem, e.ColumnIndex);
             }
@@ -1542,7 +1567,7 @@ namespace Business.Licenece.JieShou
             {
                 if (dgv.Rows[i].Cells[ColumnIndex].Value == null || dgv.Rows[i].Cells[ColumnIndex].Value.ToString() == "")
                 {
-                    dgv.Rows[i].Cells[ColumnIndex].Value = 0;
+                    dgv.Rows[i].Cells[ColumnIndex].Value = 0m;
                 }
                 sum_Area += Convert.ToDecimal(dgv.Rows[i].Cells[ColumnIndex].Value);
             }
@@ -2609,7 +2634,7 @@ namespace Business.Licenece.JieShou
             dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvPersonItem.DefaultCellStyle = dataGridViewCellStyle1;
             this.dgvPersonItem.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dgvPersonItem.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dgvPersonItem.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnKeystrokeOrF2;
             this.dgvPersonItem.Location = new System.Drawing.Point(3, 28);
             this.dgvPersonItem.MultiSelect = false;
             this.dgvPersonItem.Name = "dgvPersonItem";
@@ -2741,7 +2766,7 @@ namespace Business.Licenece.JieShou
             dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvOrgItem.DefaultCellStyle = dataGridViewCellStyle2;
             this.dgvOrgItem.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dgvOrgItem.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dgvOrgItem.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnKeystrokeOrF2;
             this.dgvOrgItem.Location = new System.Drawing.Point(3, 28);
             this.dgvOrgItem.MultiSelect = false;
             this.dgvOrgItem.Name = "dgvOrgItem";

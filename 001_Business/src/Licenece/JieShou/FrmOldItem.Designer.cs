@@ -1029,7 +1029,7 @@ namespace Business.Licenece.JieShou
             dataGridViewCellStyle1.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvPersonItem.DefaultCellStyle = dataGridViewCellStyle1;
             this.dgvPersonItem.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dgvPersonItem.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dgvPersonItem.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnKeystrokeOrF2;
             this.dgvPersonItem.Location = new System.Drawing.Point(3, 28);
             this.dgvPersonItem.MultiSelect = false;
             this.dgvPersonItem.Name = "dgvPersonItem";
@@ -1157,7 +1157,7 @@ namespace Business.Licenece.JieShou
             dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.False;
             this.dgvOrgItem.DefaultCellStyle = dataGridViewCellStyle2;
             this.dgvOrgItem.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.dgvOrgItem.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnEnter;
+            this.dgvOrgItem.EditMode = System.Windows.Forms.DataGridViewEditMode.EditOnKeystrokeOrF2;
             this.dgvOrgItem.Location = new System.Drawing.Point(3, 28);
             this.dgvOrgItem.MultiSelect = false;
             this.dgvOrgItem.Name = "dgvOrgItem";

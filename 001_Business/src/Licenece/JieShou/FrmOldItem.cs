@@ -638,6 +638,7 @@ namespace Business.Licenece.JieShou
         }
         private void dgvPersonItem_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            if (e.RowIndex >= dgvPersonItem.Rows.Count) return;
             dgvPersonItem.Rows[dgvPersonItem.Rows.Count - 1].Cells[3].Value = StatArea(dgvPersonItem, 3);
             dgvPersonItem.Rows[dgvPersonItem.Rows.Count - 1].Cells[4].Value = StatArea(dgvPersonItem, 4);
         }
@@ -646,13 +647,35 @@ namespace Business.Licenece.JieShou
         /// </summary>
         private void dgvPersonItem_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
+            ComboTextToValue(dgvPersonItem.Rows[e.RowIndex].Cells[e.ColumnIndex]);
             //判断是否是合计列
-            if (e.ColumnIndex == 3 || e.ColumnIndex == 4)
+            if ((e.ColumnIndex == 3 || e.ColumnIndex == 4) && e.RowIndex != dgvPersonItem.Rows.Count - 1)
             {
                 dgvPersonItem.Rows[dgvPersonItem.Rows.Count - 1].Cells[e.ColumnIndex].Value =
                     StatArea(dgvPersonItem, e.ColumnIndex);
             }
         }
+        /// <summary>
+        /// A combo cell of these grids holds the list's value (nTypeID); under Mono an edit leaves the
+        /// picked text in it instead, so the value for that text is put in its place.
+        /// </summary>
+        private static void ComboTextToValue(DataGridViewCell cell)
+        {
+            DataGridViewComboBoxColumn column = cell.OwningColumn as DataGridViewComboBoxColumn;
+            if (column == null || !(cell.Value is string) || !(column.DataSource is BindingSource))
+            {
+                return;
+            }
+            foreach (DataRowView item in (BindingSource)column.DataSource)
+            {
+                if (item[column.DisplayMember].ToString() == (string)cell.Value)
+                {
+                    cell.Value = item[column.ValueMember];
+                    return;
+                }
+            }
+        }
+
         //合计
         private void dgvOrgItem_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {
@@ -661,13 +684,15 @@ namespace Business.Licenece.JieShou
         }
         private void dgvOrgItem_RowsRemoved(object sender, DataGridViewRowsRemovedEventArgs e)
         {
+            if (e.RowIndex >= dgvOrgItem.Rows.Count) return;
             dgvOrgItem.Rows[dgvOrgItem.Rows.Count - 1].Cells[5].Value = StatArea(dgvOrgItem, 5);
             dgvOrgItem.Rows[dgvOrgItem.Rows.Count - 1].Cells[6].Value = StatArea(dgvOrgItem, 6);
         }
         private void dgvOrgItem_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
+            ComboTextToValue(dgvOrgItem.Rows[e.RowIndex].Cells[e.ColumnIndex]);
             //判断是否是合计列
-            if (e.ColumnIndex == 5 || e.ColumnIndex == 6)
+            if ((e.ColumnIndex == 5 || e.ColumnIndex == 6) && e.RowIndex != dgvOrgItem.Rows.Count - 1)
             {
                 dgvOrgItem.Rows[dgvOrgItem.Rows.Count - 1].Cells[e.ColumnIndex].Value = 
                     StatArea(dgvOrgItem, e.ColumnIndex);
@@ -1057,7 +1082,7 @@ namespace Business.Licenece.JieShou
                 if (dgv.Rows[i].Cells[ColumnIndex].Value == null || 
                     dgv.Rows[i].Cells[ColumnIndex].Value.ToString() == "")
                 {
-                    dgv.Rows[i].Cells[ColumnIndex].Value = 0;
+                    dgv.Rows[i].Cells[ColumnIndex].Value = 0m;
                 }
                 areaByCol += Convert.ToDecimal(dgv.Rows[i].Cells[ColumnIndex].Value);
             }

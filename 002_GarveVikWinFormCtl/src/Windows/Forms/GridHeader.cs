@@ -1491,6 +1491,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		}
 
 		protected override void Dispose(bool disposing) {
+			// The finalizer (disposing false) leaves the child controls to their own finalizers:
+			// disposing a painted control off the UI thread fails under Mono and ends the program.
+			if (!disposing) {
+				base.Dispose(disposing);
+				return;
+			}
 			// The shared children are unhooked before they are disposed, so events raised while
 			// they are torn down no longer reach this instance.
 			this.UnhookEventHandler(this.indexCellMatrix);

@@ -700,6 +700,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 			if (this.style == GridTextBoxStyle.ShowButtonNever) {
 				return;
 			}
+			// The form's scaling moves the button with the panel's children after it was laid
+			// out; laid out again here it stays at the right end of the box.
+			this.GridTextBox_Layout();
 			this.button.Visible = true;
 		}
 		#endregion

@@ -37,7 +37,8 @@ namespace Brinolor.Common.Office
             {
                 if (!string.IsNullOrEmpty(beReplaced[i]))
                 {
-                    document = document.Replace(Encode(beReplaced[i]), Encode(toReplace[i] ?? string.Empty));
+                    // "^p" in a replacement text is Word's paragraph mark.
+                    document = document.Replace(Encode(beReplaced[i]), Encode((toReplace[i] ?? string.Empty).Replace("^p", "\n")));
                 }
             }
         }

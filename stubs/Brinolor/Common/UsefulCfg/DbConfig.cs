@@ -89,9 +89,8 @@ namespace Brinolor.Common.UsefulCfg
             {
                 using (IDbOperator op = DbProvider.GetInstance(type, DataActionMode.Connection, connection))
                 {
-                    op.QueryScalar("SELECT 1");
+                    return op.QueryScalar("SELECT 1") == "1";
                 }
-                return true;
             }
             catch (Exception ex) when (ex is DbException || ex is ArgumentException || ex is InvalidOperationException || ex is NotSupportedException)
             {
