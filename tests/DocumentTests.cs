@@ -49,7 +49,8 @@ namespace Tests
                 new W07("990701", "990701").outfilepath(path);
 
                 string document = File.ReadAllText(path);
-                Assert.StartsWith(@"{\rtf", document);
+                // A document the word processor recognises: RTF from the first byte.
+                Assert.StartsWith(@"{\rtf", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(path), 0, 5));
                 Assert.Contains("Project W07", document);
                 Assert.Contains("Sender Li", document);
                 Assert.DoesNotContain("#W07_01#", document);

@@ -51,7 +51,7 @@ namespace Brinolor.Common.Office
             }
             else
             {
-                File.WriteAllText(fileName, document, Encoding.Default);
+                File.WriteAllText(fileName, document, new UTF8Encoding(false));
             }
         }
 
