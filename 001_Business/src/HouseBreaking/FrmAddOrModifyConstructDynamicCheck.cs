@@ -206,7 +206,7 @@ namespace Business.HouseBreaking
             txtProgram.Text = dbOperator.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = " + drCheck.nProgId.ToString().Trim());
             txtProgram.Tag = drCheck.nProgId.ToString().Trim();
 
-            try { dTPdCheckDate.Text = DateCon.FormatDate2(drCheck.dCheckDate); }
+            try { dTPdCheckDate.Value = DateCon.FormatDate(drCheck.dCheckDate); }
             catch { }
             try
             {

@@ -195,7 +195,7 @@ namespace Business.HouseBreaking
             txtProgram.Text = dbOperator.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = " + drConstructOrgaPoint.nProgId.ToString().Trim());
             txtProgram.Tag = drConstructOrgaPoint.nProgId.ToString().Trim();
 
-            try { dTPnDate.Text = DateCon.FormatDate2(drConstructOrgaPoint.nDate); }
+            try { dTPnDate.Value = DateCon.FormatDate(drConstructOrgaPoint.nDate); }
             catch { }
             try
             {

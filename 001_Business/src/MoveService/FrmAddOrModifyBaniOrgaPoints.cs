@@ -219,7 +219,7 @@ namespace Business.MoveService
             txtProgram.Text = dbOperator.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = " + drBaniOrgaPoint.nProgId.ToString().Trim());
             txtProgram.Tag = drBaniOrgaPoint.nProgId.ToString().Trim();
 
-            try { dTPnDate.Text = DateCon.FormatDate2(drBaniOrgaPoint.nDate); }
+            try { dTPnDate.Value = DateCon.FormatDate(drBaniOrgaPoint.nDate); }
             catch { }
             try { txtsCheck.Text = drBaniOrgaPoint.sCheck.Trim(); }
             catch { }

@@ -458,7 +458,7 @@ namespace Business.MoveService
             this.txtProgram.Text = testDbOperator.QueryScalar(@"SELECT sPragramName FROM Biz_Program WHERE nProgramId = " + drEvaluateOrgaPoint.nProgId.ToString().Trim());
             this.txtProgram.Tag = drEvaluateOrgaPoint.nProgId.ToString().Trim();
 
-            try { this.dTPnDate.Text = DateCon.FormatDate2(drEvaluateOrgaPoint.nDate); }
+            try { this.dTPnDate.Value = DateCon.FormatDate(drEvaluateOrgaPoint.nDate); }
             catch { }
 
             try { this.txtsCheck.Text = drEvaluateOrgaPoint.sCheck.Trim(); }

@@ -1185,7 +1185,7 @@ namespace Business.Licenece.JieShou
             // would always match its own name. A "no" answer cancels the save.
             if (IsHomonymy(txtProgramName.Text.Trim()) && (currentItemHandle == ItemHandle.添加 || currentItemHandle == ItemHandle.复制))
             {
-                if (MsgHelper.YNMSG("已有同名项目存在，是否继续保存？", 1) == 0)
+                if (MsgHelper.YNMSG("已有同名项目存在，是否继续保存？", 1) == 2)
                 {
                     return false;
                 }

@@ -1105,7 +1105,7 @@ namespace Business.Licenece.JieShou
                 (currentItemHandle == ItemHandle.添加
                 || currentItemHandle == ItemHandle.复制))
             {
-                if (MsgHelper.YNMSG("已有同名项目存在，是否继续保存？", 1) == 0)
+                if (MsgHelper.YNMSG("已有同名项目存在，是否继续保存？", 1) == 2)
                 {
                     return false;
                 }

@@ -98,7 +98,7 @@ namespace Business.Licenece.PingGu
             _Sql += " where " + _Biz_OrgaLevelDao._Biz_OrgaLevel.sLevelTypeColumn.ColumnName;
             // The level type is matched by its enum name in lower case. The stored sLevelType
             // values must use that exact spelling.
-            _Sql += "='" + LevelType.评估机构.ToString().ToLower() + "'";
+            _Sql += "='" + LevelType.EvaluateOrga.ToString().ToLower() + "'";
 
             IDbOperator _Dbo = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.DataAccess, CommonVariable.ConnectionString);
 

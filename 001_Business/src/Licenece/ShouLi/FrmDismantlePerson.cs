@@ -563,6 +563,7 @@ namespace Business.Licenece.ShouLi
                                                      WHERE nProgramId = " + nProgramId;
 
             bool b = oDbOperator.ExcuteCommands(new string[] { sSql, sSql1 });
+            oDbOperator.EndTransaction(b);
             oDbOperator.Dispose();
             tempBiz_LicAcceptDataTable.Dispose();
             return b;
