@@ -57,8 +57,7 @@ namespace Common.Enumerate
     public enum LevelType
     {
         EvaluateOrga,
-        shejiziz,
-        评估机构
+        shejiziz
     }
 
     /// <summary>State of a licence case (nLicStateId of Biz_LicFileListMain and Biz_Program); several namings of the same numbers.</summary>

@@ -11,23 +11,22 @@ namespace GarveVik
 {
     /// <summary>
     /// 主窗体：菜单打开的窗体以标签页显示在 midtabs 中。
-    /// The forms are looked up by name in GarveVik.Business, so a form joins the menu as soon as it is built.
     /// </summary>
     public class FrmMain : Form
     {
-        /// <summary>Menu, item text, form class; a form class ending in "!" opens as a dialog.</summary>
-        private static readonly string[,] MenuForms =
+        /// <summary>Menu, item text, form class, whether the form opens as a dialog.</summary>
+        private static readonly object[,] MenuForms =
         {
-            { "业务(&B)", "许可证业务流程", "Business.Licenece.FrmLicence" },
-            { "业务(&B)", "验收业务流程", "Business.CheckAccept.FrmCheckAcceptMain" },
-            { "业务(&B)", "拆迁服务机构", "Business.MoveService.FrmServiceOrgaStart" },
-            { "业务(&B)", "拆房施工单位", "Business.HouseBreaking.FrmConstructStart" },
-            { "业务(&B)", "综合查询", "Business.Query.FrmQueryMain" },
-            { "业务(&B)", "统计分析与报表", "Business.Report.FrmReportMain" },
-            { "系统(&S)", "用户管理", "Business.SystemManagement.FrmSysUser" },
-            { "系统(&S)", "权限管理", "Business.SystemManagement.FrmRightManager" },
-            { "系统(&S)", "拆迁人管理", "Business.RemoveOrga.FrmRemoveOrga" },
-            { "系统(&S)", "修改密码", "Business.SystemManagement.FrmChangeUserPsw!" },
+            { "业务(&B)", "许可证业务流程", typeof(Business.Licenece.FrmLicence), false },
+            { "业务(&B)", "验收业务流程", typeof(Business.CheckAccept.FrmCheckAcceptMain), false },
+            { "业务(&B)", "拆迁服务机构", typeof(Business.MoveService.FrmServiceOrgaStart), false },
+            { "业务(&B)", "拆房施工单位", typeof(Business.HouseBreaking.FrmConstructStart), false },
+            { "业务(&B)", "综合查询", typeof(Business.Query.FrmQueryMain), false },
+            { "业务(&B)", "统计分析与报表", typeof(Business.Report.FrmReportMain), false },
+            { "系统(&S)", "用户管理", typeof(Business.SystemManagement.FrmSysUser), false },
+            { "系统(&S)", "权限管理", typeof(Business.SystemManagement.FrmRightManager), false },
+            { "系统(&S)", "拆迁人管理", typeof(Business.RemoveOrga.FrmRemoveOrga), false },
+            { "系统(&S)", "修改密码", typeof(Business.SystemManagement.FrmChangeUserPsw), true },
         };
 
         private readonly MenuStrip mainMenu = new MenuStrip();
@@ -45,22 +44,14 @@ namespace GarveVik
         {
             for (int i = 0; i < MenuForms.GetLength(0); i++)
             {
-                string className = MenuForms[i, 2].TrimEnd('!');
-                Type type = typeof(BizComFunction).Assembly.GetType(className);
-                if (type == null)
-                {
-                    continue;
-                }
-                bool dialog = MenuForms[i, 2].EndsWith("!");
-                ToolStripMenuItem item = new ToolStripMenuItem(MenuForms[i, 1]);
+                Type type = (Type)MenuForms[i, 2];
+                bool dialog = (bool)MenuForms[i, 3];
+                ToolStripMenuItem item = new ToolStripMenuItem((string)MenuForms[i, 1]);
                 item.Click += delegate { if (dialog) OpenDialog(type); else OpenTab(type); };
-                TopMenu(MenuForms[i, 0]).DropDownItems.Add(item);
+                TopMenu((string)MenuForms[i, 0]).DropDownItems.Add(item);
             }
             ToolStripMenuItem system = TopMenu("系统(&S)");
-            if (system.DropDownItems.Count > 0)
-            {
-                system.DropDownItems.Add(new ToolStripSeparator());
-            }
+            system.DropDownItems.Add(new ToolStripSeparator());
             system.DropDownItems.Add(new ToolStripMenuItem("数据库设置", null, new EventHandler(this.menuChangeDB_Click)));
             system.DropDownItems.Add(new ToolStripMenuItem("退出(&X)", null, new EventHandler(this.menuExit_Click)));
 

@@ -4,8 +4,6 @@ namespace Common.DataStructure
 {
     public class Biz_ProgramAttach : BizDataSet<Biz_ProgramAttach.Biz_ProgramAttachDataTable>
     {
-        public Biz_ProgramAttachDataTable _Biz_ProgramAttach { get { return Table; } }
-
         public class Biz_ProgramAttachDataTable : BizDataTable<Biz_ProgramAttachRow>
         {
             public Biz_ProgramAttachDataTable() : base("Biz_ProgramAttach", b => new Biz_ProgramAttachRow(b), null,

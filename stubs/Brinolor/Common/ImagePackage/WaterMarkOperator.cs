@@ -1,28 +1,24 @@
 // Stand-in for the maker's image library (Brinolor.Common.ImagePackage), written from its callers.
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 
 namespace Brinolor.Common.ImagePackage
 {
-    /// <summary>Draws a text (or a picture) mark onto a copy of a picture.</summary>
+    /// <summary>Draws a text mark onto a copy of a picture.</summary>
     public class WaterMarkOperator
     {
         public enum WaterMarkType
         {
-            Text,
-            Image
+            Text
         }
 
         private readonly Image image;
         private readonly string markText;
-        private readonly Image markImage;
 
         public WaterMarkOperator(Image image, string markText, Image markImage)
         {
             this.image = image;
             this.markText = markText;
-            this.markImage = markImage;
         }
 
         /// <summary>Opacity of the mark, 0 (invisible) to 1.</summary>
@@ -43,16 +39,6 @@ namespace Brinolor.Common.ImagePackage
                     {
                         SizeF size = g.MeasureString(markText, font);
                         g.DrawString(markText, font, brush, result.Width - size.Width - fontSize, result.Height - size.Height - fontSize);
-                    }
-                }
-                else if (markImage != null)
-                {
-                    ColorMatrix matrix = new ColorMatrix { Matrix33 = GetSetTransparence };
-                    using (ImageAttributes attributes = new ImageAttributes())
-                    {
-                        attributes.SetColorMatrix(matrix);
-                        g.DrawImage(markImage, new Rectangle(result.Width - markImage.Width, result.Height - markImage.Height, markImage.Width, markImage.Height),
-                            0, 0, markImage.Width, markImage.Height, GraphicsUnit.Pixel, attributes);
                     }
                 }
             }

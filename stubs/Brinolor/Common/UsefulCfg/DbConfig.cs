@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using Brinolor.Common.FilePath;
-using Brinolor.Common.MsgBox;
 using Brinolor.DbLink;
 
 namespace Brinolor.Common.UsefulCfg
@@ -25,7 +24,6 @@ namespace Brinolor.Common.UsefulCfg
         private readonly TextBox txtDatabase = new TextBox();
         private readonly TextBox txtUser = new TextBox();
         private readonly TextBox txtPsw = new TextBox();
-        private readonly Button btnTest = new Button();
         private readonly Button btnOK = new Button();
         private readonly Button btnCancel = new Button();
 
@@ -119,18 +117,6 @@ namespace Brinolor.Common.UsefulCfg
             return builder.ConnectionString;
         }
 
-        private void btnTest_Click(object sender, EventArgs e)
-        {
-            if (CanConnect((DataBaseType)cboType.SelectedItem, Connection()))
-            {
-                MsgHelper.InfoMSG("数据库连接成功！");
-            }
-            else
-            {
-                MsgHelper.InfoMSG("数据库连接失败！");
-            }
-        }
-
         private void btnOK_Click(object sender, EventArgs e)
         {
             if (!File.Exists(PathHelper.LocalPath(FileName)))
@@ -167,10 +153,7 @@ namespace Brinolor.Common.UsefulCfg
             btnCancel.DialogResult = DialogResult.Cancel;
             btnOK.Text = "确定(&O)";
             btnOK.Click += new EventHandler(btnOK_Click);
-            btnTest.Text = "测试连接(&T)";
-            btnTest.Width = 100;
-            btnTest.Click += new EventHandler(btnTest_Click);
-            buttons.Controls.AddRange(new Control[] { btnCancel, btnOK, btnTest });
+            buttons.Controls.AddRange(new Control[] { btnCancel, btnOK });
 
             Text = "数据库设置";
             ClientSize = new Size(360, 250);
