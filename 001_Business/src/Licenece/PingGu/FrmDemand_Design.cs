@@ -85,7 +85,7 @@ namespace Business.Licenece.PingGu
         #region 初始化
 
         /// <summary>
-        /// Fills the grade list with every level of the 评估机构 type and selects the one whose id
+        /// Fills the grade list with every level of the EvaluateOrga type (评估机构) and selects the one whose id
         /// equals levelId. Items are appended on each call, so it is meant to run once per form
         /// load.
         /// </summary>
