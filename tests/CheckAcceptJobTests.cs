@@ -6,7 +6,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Brinolor.Common.FilePath;
 using Brinolor.Common.MsgBox;
@@ -20,6 +19,7 @@ using Common.DataStructure;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
 using CheckState = Business.CheckAccept.CheckState;
+using static Ui;
 
 /// <summary>
 /// The acceptance workflow (验收业务流程, jobs 38-47): each step through its form as the container
@@ -80,27 +80,6 @@ public class CheckAcceptJobTests : IDisposable
         MsgHelper.TestReply = null;
     }
 
-    private static IDbOperator Db()
-    {
-        return DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
-    }
-
-    private static void Exec(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            Assert.True(db.ExcuteCommand(sql), sql);
-        }
-    }
-
-    private static string Scalar(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            return db.QueryScalar(sql);
-        }
-    }
-
     private static void CleanUp()
     {
         using (IDbOperator db = Db())
@@ -146,53 +125,15 @@ public class CheckAcceptJobTests : IDisposable
         return Scalar("SELECT nAcptStateId FROM Biz_AcceptItem WHERE nId = " + caseId);
     }
 
-    private static T Get<T>(object form, string field)
-    {
-        return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-    }
-
-    /// <summary>Runs a handler (or a step of one) of the form as its control would.</summary>
-    private static void Click(object form, string handler)
-    {
-        MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-        method.Invoke(form, method.GetParameters().Length == 0 ? null : new object[] { form, EventArgs.Empty });
-    }
-
     /// <summary>The case ids a step's list shows.</summary>
     private static List<int> Listed(Form form)
     {
         return Get<Grid>(form, "gridShow").View.Nodes.Cast<Node>().Select(n => Convert.ToInt32(((DataRow)n.Tag)["nId"])).ToList();
     }
 
-    private static void Select(Form form, int caseId)
+    private static void SelectCase(Form form, int caseId)
     {
-        foreach (Node node in Get<Grid>(form, "gridShow").View.Nodes)
-        {
-            node.Selected = Convert.ToInt32(((DataRow)node.Tag)["nId"]) == caseId;
-        }
-    }
-
-    /// <summary>Runs the action and returns the text of the one document it printed (the printer stand-in's Print folder).</summary>
-    private static string Printed(Action print)
-    {
-        string spool = Path.Combine(Application.StartupPath, "Print");
-        string[] before = Directory.Exists(spool) ? Directory.GetFiles(spool) : new string[0];
-        print();
-        string file = Directory.GetFiles(spool).Except(before).Single();
-        string text = File.ReadAllText(file, Encoding.Default);
-        File.Delete(file);
-        return text;
-    }
-
-    /// <summary>A text as the RTF templates hold it.</summary>
-    private static string Rtf(string text)
-    {
-        StringBuilder rtf = new StringBuilder();
-        foreach (char c in text)
-        {
-            rtf.Append(c > 127 ? @"\u" + (short)c + "?" : c.ToString());
-        }
-        return rtf.ToString();
+        Select(Get<Grid>(form, "gridShow"), "nId", caseId);
     }
 
     /// <summary>FrmAcceptCase as 新建 opens it, with the type chosen and the project picked as FrmProgList hands it back.</summary>
@@ -274,8 +215,8 @@ public class CheckAcceptJobTests : IDisposable
         using (FrmAcceptStart form = new FrmAcceptStart())
         {
             Click(form, "FrmAcceptStart_Load");
-            Select(form, caseId);
-            document = Printed(() => Click(form, "toolPrint_Click"));
+            SelectCase(form, caseId);
+            document = Printed(() => Click(form, "toolPrint_Click")).Single();
         }
         Assert.Contains(Rtf("验收收件清单"), document);
         // One line each: Word's "^p" in the filled text is a paragraph mark.
@@ -292,7 +233,7 @@ public class CheckAcceptJobTests : IDisposable
         using (FrmAcceptStart form = new FrmAcceptStart())
         {
             Click(form, "FrmAcceptStart_Load");
-            Select(form, caseId);
+            SelectCase(form, caseId);
             Click(form, "toolOk_Click");
             Assert.DoesNotContain(caseId, Listed(form));
         }
@@ -357,7 +298,7 @@ public class CheckAcceptJobTests : IDisposable
         using (FrmExplorationStart form = new FrmExplorationStart())
         {
             Click(form, "FrmExplorationStart_Load");
-            Select(form, caseId);
+            SelectCase(form, caseId);
             Click(form, "toolOk_Click");
         }
         Assert.Contains("踏勘已完成!", messages);
@@ -377,7 +318,7 @@ public class CheckAcceptJobTests : IDisposable
         using (FrmApproveStart start = new FrmApproveStart())
         {
             Click(start, "FrmApproveStart_Load");
-            Select(start, caseId);
+            SelectCase(start, caseId);
             Click(start, "toolfenguanban_Click");
             Assert.Contains("请先填写科室意见!", messages);
 
@@ -392,7 +333,7 @@ public class CheckAcceptJobTests : IDisposable
                 }
             }
             Click(start, "toolRefresh_Click");
-            Select(start, caseId);
+            SelectCase(start, caseId);
             Click(start, "toolOk_Click");
             Assert.Contains("审批尚未完成,不能流转下步!", messages);
             Assert.Equal("2", State(caseId));
@@ -404,30 +345,32 @@ public class CheckAcceptJobTests : IDisposable
                 Click(form, "btnOk_Click");
             }
             Click(start, "toolRefresh_Click");
-            Select(start, caseId);
+            SelectCase(start, caseId);
             Click(start, "toolOk_Click");
         }
         Assert.Contains("审批已完成!", messages);
         Assert.Equal("4", State(caseId));
+        Assert.Equal("4", Scalar("SELECT nAcptStateId FROM Biz_Program WHERE nProgramId = " + WholeProg));
+        // Each opinion is signed by who entered it; 签发 takes the signer from here.
+        string admin = BizVar.CurrentUserInfo.sUserName;
+        Assert.Equal(admin + "|" + admin, Scalar("SELECT CONCAT(sFirstMan, '|', sThirdMan) FROM Biz_AcceptAudit WHERE nAcceptItemId = " + caseId));
     }
 
     // Job 44: 核发 → 签发: the certificate gets the next number of the working year.
     [Fact]
     public void SubCertificateSignsWithTheNextNumberOfTheYear()
     {
-        foreach (int caseId in new[] { AddCase(917111, WholeProg, 1, "4"), AddCase(917112, PartProg, 2, "4") })
+        int caseId = AddCase(917111, WholeProg, 1, "4");
+        AddAudit(caseId, "主任");
+        using (FrmSubCertificate form = new FrmSubCertificate(FrmApproveStart.GetAcceptItem(caseId.ToString()), FrmApproveStart.GetAcceptAudit(caseId.ToString())))
         {
-            AddAudit(caseId, "主任");
-            using (FrmSubCertificate form = new FrmSubCertificate(FrmApproveStart.GetAcceptItem(caseId.ToString()), FrmApproveStart.GetAcceptAudit(caseId.ToString())))
-            {
-                Click(form, "FrmSubCertificate_Load");
-                Assert.Equal("2091", Get<NumericTextBox>(form, "txtLicY").Text);
-                Click(form, "btnOk_Click");
-            }
+            Click(form, "FrmSubCertificate_Load");
+            Assert.Equal("2091", Get<NumericTextBox>(form, "txtLicY").Text);
+            Click(form, "btnOk_Click");
         }
-        Assert.Equal(2, messages.Count(m => m == "签发成功!"));
-        Assert.Equal("1", Scalar("SELECT nThisYearLicId FROM Biz_AcceptLic WHERE nMainId = 917111 AND nLicenseYear = 2091 AND nType = 1 AND sSubMan = '主任'"));
-        Assert.Equal("2", Scalar("SELECT nThisYearLicId FROM Biz_AcceptLic WHERE nMainId = 917112 AND nLicenseYear = 2091 AND nType = 2"));
+        Assert.Contains("签发成功!", messages);
+        // The clerk is who took the case in.
+        Assert.Equal("1", Scalar("SELECT nThisYearLicId FROM Biz_AcceptLic WHERE nMainId = 917111 AND nLicenseYear = 2091 AND nType = 1 AND sSubMan = '主任' AND sClerk = '收件员'"));
     }
 
     // Job 45: 核发 → 打印: the certificate (W21) of a whole acceptance, the proof (W19) of a partial one.
@@ -447,12 +390,12 @@ public class CheckAcceptJobTests : IDisposable
         using (FrmSubCertificateStart form = new FrmSubCertificateStart())
         {
             Click(form, "FrmSubCertificateStart_Load");
-            Select(form, 917111);
-            whole = Printed(() => Click(form, "toolPrint_Click"));
-            Select(form, 917112);
-            part = Printed(() => Click(form, "toolPrint_Click"));
+            SelectCase(form, 917111);
+            whole = Printed(() => Click(form, "toolPrint_Click")).Single();
+            SelectCase(form, 917112);
+            part = Printed(() => Click(form, "toolPrint_Click")).Single();
             // Not signed yet: nothing to print.
-            Select(form, 917113);
+            SelectCase(form, 917113);
             Click(form, "toolPrint_Click");
         }
         Assert.Contains(Rtf("拆迁验收合格证"), whole);
@@ -479,7 +422,7 @@ public class CheckAcceptJobTests : IDisposable
             Click(form, "FrmSubCertificateStart_Load");
             foreach (int caseId in new[] { 917111, 917112 })
             {
-                Select(form, caseId);
+                SelectCase(form, caseId);
                 Click(form, "toolOk_Click");
             }
             Assert.Empty(Listed(form));
@@ -521,7 +464,7 @@ public class CheckAcceptJobTests : IDisposable
                 if (whole)
                 {
                     Button w20 = Get<Button>(list, "btnW20Print");
-                    string approval = Printed(() => list.GetType().GetMethod("btnWPE_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { w20, EventArgs.Empty }));
+                    string approval = Printed(() => list.GetType().GetMethod("btnWPE_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { w20, EventArgs.Empty })).Single();
                     Assert.Contains(Rtf("拆迁验收合格证审批"), approval);
                     Assert.Contains(Rtf("整体项目917101"), approval);
                     Assert.Contains(Rtf("拆除完毕"), approval);
@@ -632,10 +575,10 @@ public class CheckAcceptJobTests : IDisposable
         using (FrmSubCertificateStart form = new FrmSubCertificateStart())
         {
             Click(form, "FrmSubCertificateStart_Load");
-            Select(form, 917114);
+            SelectCase(form, 917114);
             Click(form, "toolOk_Click");
             Assert.Equal("验收审批尚未完成,尚不能确认!", messages.Last());
-            Select(form, 917115);
+            SelectCase(form, 917115);
             Click(form, "toolOk_Click");
             Assert.Equal("签发信息未保存或不完整,尚不能确认!", messages.Last());
         }

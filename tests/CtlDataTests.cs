@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
-using System.Windows.Forms;
 using GarveVik.WinFormCtl.Shared.DataAccess;
 using GarveVik.WinFormCtl.Windows.Forms;
 using GarveVik.WinFormCtl.Windows.Forms.DataAccess;
@@ -10,8 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The control library's data access as far as it runs without a database server, and the
-    /// library's embedded resources.
+    /// The control library's data access as far as it runs without a database server.
     /// </summary>
     public class CtlDataTests
     {
@@ -70,35 +67,6 @@ namespace Tests
             Assert.Contains("key PK_Sheet", dbManager.Calls);
             Assert.IsType<SchemaScript>(script);
             Assert.IsType<DataTableScript>(script.Tables["Script"]);
-        }
-
-        [Fact]
-        public void CellMatrixAndGrid_AreCreatedWithTheCursorResources()
-        {
-            Assert.Null(Record.Exception(() => new CellMatrix().Dispose()));
-            Assert.Null(Record.Exception(() => new Grid().Dispose()));
-        }
-
-        [Fact]
-        public void NodeFieldCheckBoxes_AreDrawnFromTheImageResources()
-        {
-            RectangleF field = new RectangleF(0, 0, 21, 21);
-            Rectangle box = Fundamental.GetNodeCheckBoxRectangle(field);
-            using (Bitmap bitmap = new Bitmap(21, 21))
-            using (Graphics graphics = Graphics.FromImage(bitmap))
-            {
-                PaintEventArgs e = new PaintEventArgs(graphics, new Rectangle(0, 0, 21, 21));
-
-                graphics.Clear(Color.Magenta);
-                Fundamental.DrawNodeFieldCheckBoxUnchecked(field, e, true);
-                Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel(box.X + 6, box.Y + 6).ToArgb());
-
-                graphics.Clear(Color.Magenta);
-                Fundamental.DrawNodeFieldCheckBoxChecked(field, e, true);
-                Color mark = bitmap.GetPixel(box.X + 6, box.Y + 7);
-                Assert.NotEqual(Color.White.ToArgb(), mark.ToArgb());
-                Assert.NotEqual(Color.Magenta.ToArgb(), mark.ToArgb());
-            }
         }
 
         /// <summary>

@@ -10,20 +10,19 @@ using System.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.UsefulCfg;
 using Brinolor.DbLink;
-using Business.CheckAccept;
 using Business.Licenece;
 using Business.Licenece.JieShou;
 using Business.Licenece.ShenPi;
 using Business.Licenece.TaKan;
-using Business.ListForms;
 using Common;
 using Common.DataStructure;
 using Common.Enumerate;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
-/// The forms of the licence and acceptance steps: each does its step through its own handlers and
+/// The forms of the licence steps: each does its step through its own handlers and
 /// leaves the rows the next step reads. Every row they work on belongs to the program 913101.
 /// </summary>
 public class LicenceFormsTests : IDisposable
@@ -32,7 +31,6 @@ public class LicenceFormsTests : IDisposable
     private const int LicMainId = 913111;
     private const int SurveyMainId = 913112;
     private const int ExtensionMainId = 913113;
-    private const int AcceptId = 913121;
     private const int DemandId = 913131;
     private const string ProgName = "测试项目913101";
 
@@ -59,35 +57,6 @@ public class LicenceFormsTests : IDisposable
         MsgHelper.TestReply = null;
     }
 
-    private static IDbOperator Db()
-    {
-        return DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
-    }
-
-    private static void Exec(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            Assert.True(db.ExcuteCommand(sql), sql);
-        }
-    }
-
-    private static string Scalar(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            return db.QueryScalar(sql);
-        }
-    }
-
-    private static DataRow Row(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            return db.DataRowRead(sql);
-        }
-    }
-
     private static void CleanUp()
     {
         using (IDbOperator db = Db())
@@ -98,12 +67,7 @@ public class LicenceFormsTests : IDisposable
                 "DELETE FROM Biz_ProgramPic WHERE nProgramId = " + ProgId,
                 "DELETE FROM Biz_LicFileListMain WHERE nProgId = " + ProgId,
                 "DELETE FROM Biz_ProgramDemand WHERE nProgId = " + ProgId,
-                "DELETE FROM Biz_AcceptAudit WHERE nAcceptItemId = " + AcceptId,
-                "DELETE FROM Biz_AcceptLic WHERE nMainId = " + AcceptId,
-                "DELETE FROM Biz_AcceptItem WHERE nProgId = " + ProgId,
-                "DELETE FROM Biz_Program WHERE nProgramId = " + ProgId,
-                "DELETE FROM Sys_GrantTo WHERE nID BETWEEN 913140 AND 913149",
-                "DELETE FROM Sys_Module WHERE nModuleID BETWEEN 913140 AND 913149");
+                "DELETE FROM Biz_Program WHERE nProgramId = " + ProgId);
         }
     }
 
@@ -111,32 +75,6 @@ public class LicenceFormsTests : IDisposable
     {
         Exec("INSERT INTO Biz_LicFileListMain (nId, nProgId, nLicType, nLicStateId, bChecked, dDate, sFileName, sFilelistMan) VALUES ("
             + mainId + ", " + ProgId + ", " + licType + ", " + state + ", 0, 20260101, '收件" + mainId + "', '收件员')");
-    }
-
-    private static void AddAcceptItem(int state)
-    {
-        Exec("INSERT INTO Biz_AcceptItem (nId, nProgId, nAccpetType, nAcptStateId, bChecked, dDate, sFileName, sFilelistMan) VALUES ("
-            + AcceptId + ", " + ProgId + ", 1, " + state + ", 0, 20260101, '验收" + AcceptId + "', '收件员')");
-    }
-
-    private static T Get<T>(object form, string field)
-    {
-        return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-    }
-
-    /// <summary>Runs a handler of the form as its control would.</summary>
-    private static void Click(object form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
-    }
-
-    /// <summary>Selects the grid row whose data row has this value in the column.</summary>
-    private static void Select(Grid grid, string column, int value)
-    {
-        foreach (Node node in grid.View.Nodes)
-        {
-            node.Selected = Convert.ToInt32(((DataRow)node.Tag)[column]) == value;
-        }
     }
 
     [Fact]
@@ -221,94 +159,6 @@ public class LicenceFormsTests : IDisposable
     }
 
     [Fact]
-    public void ApproveSavesTheOpinionsTheApprovalStepReadsBack()
-    {
-        AddAcceptItem(1);
-        Assert.Null(FrmApproveStart.GetAcceptAudit(AcceptId.ToString()));
-        using (FrmApprove form = new FrmApprove(FrmApproveStart.GetAcceptItem(AcceptId.ToString()), null, Business.CheckAccept.CheckState.keshi))
-        {
-            Click(form, "FrmApprove_Load");
-            Get<TextBox>(form, "txtFirstCheck").Text = "拆除完毕";
-            Click(form, "btnOk_Click");
-        }
-        Biz_AcceptAudit.Biz_AcceptAuditRow audit = FrmApproveStart.GetAcceptAudit(AcceptId.ToString());
-        Assert.Equal("拆除完毕", audit.sFirstCheck);
-        Assert.Equal(BizVar.CurrentUserInfo.sUserName, audit.sFirstMan);
-        Assert.Equal("2", Scalar("SELECT nAcptStateId FROM Biz_AcceptItem WHERE nId = " + AcceptId));
-
-        using (FrmApprove form = new FrmApprove(FrmApproveStart.GetAcceptItem(AcceptId.ToString()), audit, Business.CheckAccept.CheckState.banlingdao))
-        {
-            Click(form, "FrmApprove_Load");
-            Get<TextBox>(form, "txtThirdCheck").Text = "同意";
-            Click(form, "btnOk_Click");
-        }
-        Assert.Equal(BizVar.CurrentUserInfo.sUserName, FrmApproveStart.GetAcceptAudit(AcceptId.ToString()).sThirdMan);
-        Assert.Equal("拆除完毕", FrmApproveStart.GetAcceptAudit(AcceptId.ToString()).sFirstCheck);
-    }
-
-    [Fact]
-    public void ApproveStartConfirmsTheApprovedCaseForTheCertificate()
-    {
-        AddAcceptItem(2);
-        Exec("INSERT INTO Biz_AcceptAudit (nId, nAcceptItemId, sFirstCheck, sFirstMan, sThirdCheck, sThirdMan) VALUES (" + AcceptId + ", " + AcceptId + ", '拆除完毕', '科员', '同意', '领导')");
-        // admin's right to confirm, as 权限管理 grants it.
-        Exec("INSERT INTO Sys_Module (nModuleID, sModuleCnName, sModuleEnName, sFatherModuleEnName) VALUES (913140, '验收审批', 'FrmApproveStart', ''), (913141, '确认', '', 'FrmApproveStart')");
-        Exec("INSERT INTO Sys_GrantTo (nID, sName, nType, sModuleID, bVoid) VALUES (913140, 'admin', 1, '913140', 1), (913141, 'admin', 1, '913141', 1)");
-
-        using (FrmApproveStart form = new FrmApproveStart())
-        {
-            Click(form, "FrmApproveStart_Load");
-            Grid grid = Get<Grid>(form, "gridShow");
-            Select(grid, "nId", AcceptId);
-            Assert.True(Convert.ToBoolean(grid.SelectedNodes[0].Spans[0][4].Value));
-            Click(form, "toolOk_Click");
-        }
-
-        Assert.Contains("审批已完成!", messages);
-        // FrmSubCertificateStart confirms only from state 4.
-        Assert.Equal("4", Scalar("SELECT nAcptStateId FROM Biz_AcceptItem WHERE nId = " + AcceptId));
-        Assert.Equal("4", Scalar("SELECT nAcptStateId FROM Biz_Program WHERE nProgramId = " + ProgId));
-    }
-
-    [Fact]
-    public void SubCertificateSavesTheSigningTheCertificateStepChecks()
-    {
-        AddAcceptItem(4);
-        Exec("INSERT INTO Biz_AcceptAudit (nId, nAcceptItemId, sFirstCheck, sFirstMan, sThirdCheck, sThirdMan) VALUES (" + AcceptId + ", " + AcceptId + ", '拆除完毕', '科员', '同意', '领导')");
-        using (FrmSubCertificate form = new FrmSubCertificate(FrmApproveStart.GetAcceptItem(AcceptId.ToString()), FrmApproveStart.GetAcceptAudit(AcceptId.ToString())))
-        {
-            Click(form, "FrmSubCertificate_Load");
-            Click(form, "btnOk_Click");
-        }
-
-        Assert.Contains("签发成功!", messages);
-        // What FrmSubCertificateStart.IsSub and CanNext ask for, and the certificate W21 reads.
-        DataRow lic = Row("SELECT a.* FROM Biz_AcceptLic a, Biz_AcceptItem b WHERE a.nMainId = b.nId AND nMainId = " + AcceptId + " AND b.nAcptStateId = 4");
-        Assert.NotNull(lic);
-        Assert.Equal("收件员", lic["sClerk"]);
-        Assert.Equal("领导", lic["sSubMan"]);
-        Assert.NotEqual(string.Empty, lic["sSubOrga"].ToString());
-        Assert.NotEqual(string.Empty, lic["sSubscriptionOrga"].ToString());
-        Assert.Equal(Convert.ToDecimal(DateTime.Today.ToString("yyyyMMdd")), lic["dSubDate"]);
-        Assert.Equal(1m, lic["nType"]);
-    }
-
-    [Fact]
-    public void AllProgListHandsTheChosenProjectToItsFormAsACopy()
-    {
-        using (FrmAllProgList form = new FrmAllProgList())
-        {
-            Click(form, "FrmAllProgList_Load");
-            Select(Get<Grid>(form, "gridmain"), "nProgramId", ProgId);
-            // The form 复制 shows: the project form of the chosen project, which saves it as a new one.
-            // (It is not disposed here: under Mono, FrmAddItem's RowsRemoved handler throws while its grids are disposed.)
-            FrmAddItem copy = (FrmAddItem)form.GetType().GetMethod("CopyForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
-            Assert.Equal(FrmAddItem.ItemHandle.复制, copy.currentItemHandle);
-            Assert.Equal(ProgId.ToString(), Get<string>(copy, "nProgramId"));
-        }
-    }
-
-    [Fact]
     public void DisAgreeFillsTheRefusalOfTheExtension()
     {
         AddIntake(LicMainId, 1, 7);
@@ -327,23 +177,5 @@ public class LicenceFormsTests : IDisposable
         Assert.Contains(Rtf(ProgName), text);
         Assert.Contains(Rtf("(2026)第007号"), text);
         Assert.Contains(Rtf("2026年12月31日"), text);
-    }
-
-    /// <summary>A text as the RTF templates hold it.</summary>
-    private static string Rtf(string text)
-    {
-        StringBuilder rtf = new StringBuilder();
-        foreach (char c in text)
-        {
-            if (c > 127)
-            {
-                rtf.Append(@"\u").Append((short)c).Append('?');
-            }
-            else
-            {
-                rtf.Append(c);
-            }
-        }
-        return rtf.ToString();
     }
 }

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.UsefulCfg;
@@ -16,11 +16,11 @@ using Business.Licenece.PingGu;
 using Business.Licenece.ShouLi;
 using Business.ListForms;
 using Business.SystemManagement;
-using Business.TempletOperate;
 using Common;
 using Common.DataStructure;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// The licence workflow (jobs 8–37): each step through its form as the program opens it, the rows it
@@ -56,11 +56,11 @@ public class LicenceJobTests : IDisposable
             "INSERT INTO Biz_BaniOrgaPerson (nPersonId, bVoid, nOrgaId, sPersonName) VALUES (" + Orga + ", 1, " + Orga + ", '测负责人'), (" + Orga2 + ", 1, " + Orga + ", '测动迁员')",
             "INSERT INTO Biz_EvaluateOrga (nOrgaId, bVoid, nLevel, nPersonNum, sOrgaName) VALUES (" + Orga + ", 1, 1, 9, 'j16测试评估甲'), (" + Orga2 + ", 1, 1, 9, 'j16测试评估乙')",
             "INSERT INTO Biz_EvaluateOrgaPerson (nPersonId, bVoid, nOrgaId, sPersonName) VALUES (" + Orga + ", 1, " + Orga + ", '测评估师一'), (" + Orga2 + ", 1, " + Orga + ", '测评估师二')");
-        // admin's rights to confirm the steps, as 权限管理 grants them.
+        // admin's rights to confirm and print the steps, as 权限管理 grants them.
         string[] steps = { "FrmShoujian", "FrmTaKan", "FrmShouLi", "FrmShenPi", "FrmHeFa" };
-        for (int i = 0; i < steps.Length; i++)
+        for (int i = 0; i < 2 * steps.Length; i++)
         {
-            Exec("INSERT INTO Sys_Module (nModuleID, sModuleCnName, sModuleEnName, sFatherModuleEnName) VALUES (" + (916140 + i) + ", '确认', '', '" + steps[i] + "')",
+            Exec("INSERT INTO Sys_Module (nModuleID, sModuleCnName, sModuleEnName, sFatherModuleEnName) VALUES (" + (916140 + i) + ", '" + (i < 5 ? "确认" : "打印") + "', '', '" + steps[i % 5] + "')",
                 "INSERT INTO Sys_GrantTo (nID, sName, nType, sModuleID, bVoid) VALUES (" + (916140 + i) + ", 'admin', 1, '" + (916140 + i) + "', 1)");
         }
     }
@@ -71,38 +71,6 @@ public class LicenceJobTests : IDisposable
         MsgHelper.TestReply = null;
         BizVar.CurrentUserInfo = admin;
         BizVar.CurrentDateTime = DateTime.Today;
-    }
-
-    private static IDbOperator Db()
-    {
-        return DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
-    }
-
-    private static void Exec(params string[] sqls)
-    {
-        using (IDbOperator db = Db())
-        {
-            foreach (string sql in sqls)
-            {
-                Assert.True(db.ExcuteCommand(sql), sql);
-            }
-        }
-    }
-
-    private static string Scalar(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            return db.QueryScalar(sql);
-        }
-    }
-
-    private static DataRow Row(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            return db.DataRowRead(sql);
-        }
     }
 
     private static void CleanUp()
@@ -157,31 +125,6 @@ public class LicenceJobTests : IDisposable
             + mainId + ", " + licType + ", 2026, " + no + ", " + mainId + ", " + progId + ", 20261213, 20270213, 20261213, 20270313, " + (subMan == null ? "0, NULL" : "1, '" + subMan + "'") + ")");
     }
 
-    private static T Get<T>(object form, string field)
-    {
-        return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-    }
-
-    private static void Set(object form, string field, object value)
-    {
-        form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, value);
-    }
-
-    /// <summary>Runs a handler of the form as its control would.</summary>
-    private static void Click(object form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
-    }
-
-    /// <summary>Selects the grid row whose data row has this value in the column.</summary>
-    private static void Select(Grid grid, string column, int value)
-    {
-        foreach (Node node in grid.View.Nodes)
-        {
-            node.Selected = Convert.ToInt32(((DataRow)node.Tag)[column]) == value;
-        }
-    }
-
     /// <summary>Ticks the rows of a list grid whose column 1 holds one of the ids.</summary>
     private static void Tick(Grid grid, params int[] ids)
     {
@@ -194,6 +137,13 @@ public class LicenceJobTests : IDisposable
     private static string State(int mainId)
     {
         return Scalar("SELECT nLicStateId FROM Biz_LicFileListMain WHERE nId = " + mainId);
+    }
+
+    /// <summary>打印 of a step's list, on the intake selected: the documents printed.</summary>
+    private static string[] Print(Form form, int mainId)
+    {
+        Select(Get<Grid>(form, "gridShow"), "nId", mainId);
+        return Printed(() => Click(form, "toolPrint_Click"));
     }
 
     /// <summary>The basic information of 项目信息, as the pickers and text boxes leave it.</summary>
@@ -421,18 +371,48 @@ public class LicenceJobTests : IDisposable
     }
 
     [Fact]
-    public void IntakeListDocumentIsFilledFromTheIntake()
+    public void FilesListOfTheIntakeFormShowsTheStoredFilesAndOpensOne()
+    {
+        AddProject(Prog, Named + "文件", "NULL");
+        AddIntake(Main, Prog, 1, "NULL");
+        Exec("INSERT INTO Biz_LicFileList (nId, nMainId, nProgId, sFileName, sFileExtension, nFileNum, nFileType, nLicType, bChecked, binaryC) VALUES ("
+            + Main2 + ", " + Main + ", " + Prog + ", 'j16规划图', '.txt', 1, 1, 1, 0, 'j16plan')");
+        string[] listed = null;
+        string opened = null;
+        using (FrmJieShou form = new FrmJieShou())
+        {
+            Set(form, "nProgId", Prog.ToString());
+            // 收件清单 shows the list as a dialog; a double-click opens the file.
+            Dialog<FrmFilesList>(() => Click(form, "bntfilelist_Click"), list =>
+            {
+                ListView files = Get<ListView>(list, "listFiles");
+                listed = files.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text).ToArray();
+                files.Items[1].Selected = true;
+                opened = Opened(() => Click(list, "listFiles_DoubleClick"), "j16plan");
+                list.Close();
+            });
+        }
+
+        Assert.Equal(new[] { "房屋拆迁许可证申请书|纸质", "j16规划图|电子档" }, listed);
+        Assert.Equal("j16plan", opened);
+    }
+
+    [Fact]
+    public void IntakePrintsTheIntakeList()
     {
         AddProject(Prog, Named + "清单", "NULL");
         AddIntake(Main, Prog, 1, "NULL");
-        string file = Path.Combine(Path.GetTempPath(), "j16W01.doc");
-        new W01(Prog.ToString(), Main.ToString()).outfilepath(file);
-        string text = File.ReadAllText(file, Encoding.UTF8);
-        File.Delete(file);
+        string document;
+        using (FrmShoujian form = new FrmShoujian())
+        {
+            Click(form, "FrmShoujian_Load");
+            document = Print(form, Main).Single();
+        }
 
-        Assert.Contains(Rtf("房屋拆迁许可证申请书"), text);
-        Assert.Contains(Rtf("纸质"), text);
-        Assert.DoesNotContain("#W01_", text);
+        Assert.Contains(Rtf("收件清单"), document);
+        Assert.Contains(Rtf("房屋拆迁许可证申请书"), document);
+        Assert.Contains(Rtf("纸质"), document);
+        Assert.DoesNotContain("#W01_", document);
     }
 
     [Fact]
@@ -622,11 +602,25 @@ public class LicenceJobTests : IDisposable
         Assert.NotNull(accept);
         Assert.Equal("受理备注", accept["sMemo"]);
         Assert.Equal("新联系人$$$$5559003$$$$13900009003", Scalar("SELECT sProgram FROM Biz_Program WHERE nProgramId = " + Prog));
-        // The acceptance slip of this intake.
-        string file = Path.Combine(Path.GetTempPath(), "j16W07.doc");
-        new W07(Prog.ToString(), Main.ToString()).outfilepath(file);
-        Assert.Contains(Rtf("受理备注"), File.ReadAllText(file, Encoding.UTF8));
-        File.Delete(file);
+    }
+
+    [Fact]
+    public void AcceptancePrintsTheAcceptanceSlip()
+    {
+        AddProject(Prog, Named + "受理单", "2");
+        AddIntake(Main, Prog, 1, "2");
+        Exec("INSERT INTO Biz_LicAccept (nId, nMainId, nProgId, nLicTypeId, bVoid, sGoName, sMemo) VALUES (" + Main + ", " + Main + ", " + Prog + ", 1, 1, '送件人', '受理备注')");
+        string document;
+        using (FrmShouLi form = new FrmShouLi())
+        {
+            Click(form, "FrmShouLi_Load");
+            document = Print(form, Main).Single();
+        }
+
+        Assert.Contains(Rtf("项目受理单"), document);
+        Assert.Contains(Rtf(Named + "受理单"), document);
+        Assert.Contains(Rtf("受理备注"), document);
+        Assert.DoesNotContain("#W07_", document);
     }
 
     [Fact]
@@ -667,11 +661,66 @@ public class LicenceJobTests : IDisposable
 
         Assert.Equal(new[] { "审批尚未完成,不能流转下步!", "审批已完成!" }, messages.ToArray());
         Assert.Equal("5", State(Main));
-        // The approval form with the opinions.
-        string file = Path.Combine(Path.GetTempPath(), "j16W08.doc");
-        new W08(Prog.ToString(), Main.ToString()).outfilepath(file);
-        Assert.Contains(Rtf("同意"), File.ReadAllText(file, Encoding.UTF8));
-        File.Delete(file);
+    }
+
+    [Fact]
+    public void ApprovalPrintsTheApprovalFormOfALicenceOrAnExtension()
+    {
+        AddProject(Prog, Named + "审批表", "4");
+        AddIntake(Main, Prog, 1, "4");
+        AddLicence(Main, Prog, 1, 916, null);
+        // An extension of the licence No. 915.
+        AddProject(Prog2, Named + "延期审批表", "11");
+        AddLicence(916923, Prog2, 1, 915, "领导");
+        AddIntake(Main2, Prog2, 2, "11");
+        AddLicence(Main2, Prog2, 2, 917, null);
+        Exec("INSERT INTO Biz_LicAudit (nId, nMainId, sFirstCheck, sFirstMan, dFirtCheck, bChecked) VALUES (" + Main + ", " + Main + ", '同意拆除', '科员', 20261213, 0), ("
+            + Main2 + ", " + Main2 + ", '同意延期', '科员', 20261213, 0)");
+        string licence, extension;
+        using (FrmShenPi form = new FrmShenPi())
+        {
+            Click(form, "FrmShenPi_Load");
+            licence = Print(form, Main).Single();
+            extension = Print(form, Main2).Single();
+        }
+
+        Assert.Contains(Rtf("核发许可证审批表"), licence);
+        Assert.Contains(Rtf("同意拆除"), licence);
+        Assert.DoesNotContain("#W08_", licence);
+        Assert.Contains(Rtf("拆迁许可证延期审批"), extension);
+        Assert.Contains(Rtf(Named + "延期审批表"), extension);
+        Assert.DoesNotContain("#W15_", extension);
+    }
+
+    [Fact]
+    public void IssuePrintsTheDocumentsOfALicenceOrAnExtension()
+    {
+        AddProject(Prog, Named + "发证", "5");
+        AddIntake(Main, Prog, 1, "5");
+        AddLicence(Main, Prog, 1, 916, "领导");
+        // An extension of the licence No. 915.
+        AddProject(Prog2, Named + "延期发证", "12");
+        AddLicence(916923, Prog2, 1, 915, "领导");
+        AddIntake(Main2, Prog2, 2, "12");
+        AddLicence(Main2, Prog2, 2, 917, "领导");
+        Exec("UPDATE Biz_LicenseMain SET sClerk = '经办员' WHERE nMainId IN (" + Main + ", " + Main2 + ")",
+            "INSERT INTO Biz_LicAudit (nId, nMainId, sFirstCheck, sFirstMan, bChecked) VALUES (" + Main + ", " + Main + ", '同意', '科员', 0), (" + Main2 + ", " + Main2 + ", '同意', '科员', 0)");
+        string[] licence, extension;
+        using (FrmHeFa form = new FrmHeFa())
+        {
+            Click(form, "FrmHeFa_Load");
+            licence = Print(form, Main);
+            extension = Print(form, Main2);
+        }
+
+        string[] titles = { "房屋拆迁登报公告", "房屋拆迁进场公告", "房屋拆除施工安全和扬尘污染防治责任书", "拆房许可证", "许可证延期答复（同意）", "许可证延期公告" };
+        Assert.Equal(new[] { 4, 2 }, new[] { licence.Length, extension.Length });
+        Assert.All(titles.Take(4), title => Assert.Single(licence, d => d.Contains(Rtf(title))));
+        Assert.All(titles.Skip(4), title => Assert.Single(extension, d => d.Contains(Rtf(title))));
+        Assert.All(licence, d => Assert.Contains(Rtf("(2026)第916号"), d));
+        Assert.Contains(extension, d => d.Contains(Rtf("(2026)第915号")));
+        Assert.Contains(extension, d => d.Contains("[2026]915"));
+        Assert.DoesNotContain(licence.Concat(extension), d => d.Contains("#W"));
     }
 
     [Fact]
@@ -706,11 +755,6 @@ public class LicenceJobTests : IDisposable
         Assert.Equal(1m, lic["bVoid"]);
         Assert.Equal("7", State(Main));
         Assert.Equal("1", Scalar("SELECT bChecked FROM Biz_LicFileListMain WHERE nId = " + Main));
-        // The licence itself.
-        string file = Path.Combine(Path.GetTempPath(), "j16W12.doc");
-        new W12(Prog.ToString(), Main.ToString()).outfilepath(file);
-        Assert.Contains(Rtf("(2026)第916号"), File.ReadAllText(file, Encoding.UTF8));
-        File.Delete(file);
     }
 
     [Fact]
@@ -849,23 +893,5 @@ public class LicenceJobTests : IDisposable
         clerk.sUserGroup = "j16group";
         users._Sys_User.Rows.Add(clerk);
         return clerk;
-    }
-
-    /// <summary>A text as the RTF templates hold it.</summary>
-    private static string Rtf(string text)
-    {
-        StringBuilder rtf = new StringBuilder();
-        foreach (char c in text)
-        {
-            if (c > 127)
-            {
-                rtf.Append(@"\u").Append((short)c).Append('?');
-            }
-            else
-            {
-                rtf.Append(c);
-            }
-        }
-        return rtf.ToString();
     }
 }

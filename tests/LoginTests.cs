@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.UsefulCfg;
 using Business.UsefulFrm;
 using Common;
 using Xunit;
+using static Ui;
 
 public class LoginTests : IDisposable
 {
@@ -30,21 +30,10 @@ public class LoginTests : IDisposable
     {
         using (FrmLogin form = new FrmLogin())
         {
-            form.Controls.Find("txtUser", true)[0].Text = user;
-            form.Controls.Find("TxtPsw", true)[0].Text = password;
-            typeof(FrmLogin).GetMethod("btnA_Click", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(form, new object[] { form, EventArgs.Empty });
+            Type(form, "txtUser", user);
+            Type(form, "TxtPsw", password);
+            Click(form, "btnA_Click");
         }
-    }
-
-    [Fact]
-    public void AdminWithRightPasswordLogsIn()
-    {
-        LogIn("Admin", "admin");
-
-        Assert.True(BizVar.IsLogin);
-        Assert.Equal("admin", BizVar.CurrentUserInfo.sUserId);
-        Assert.Empty(messages);
     }
 
     [Fact]

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.UsefulCfg;
@@ -9,18 +7,15 @@ using Brinolor.DbLink;
 using Business.HouseBreaking;
 using Business.ListForms;
 using Business.MoveService;
-using Business.RemoveOrga;
-using Business.Report;
-using Business.SystemManagement;
-using Business.TempletOperate;
 using Common;
 using Common.DataStructure;
 using Common.Enumerate;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
-/// The dialogs of the organisation, list, report and system screens: what each saves through its own
+/// The dialogs of the organisation and list screens: what each saves through its own
 /// handlers is what the screen that opens it lists. Every row here is named or numbered 914…
 /// </summary>
 public class OrgaFormsTests : IDisposable
@@ -49,19 +44,6 @@ public class OrgaFormsTests : IDisposable
         MsgHelper.TestReply = null;
     }
 
-    private static IDbOperator Db()
-    {
-        return DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
-    }
-
-    private static void Exec(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            Assert.True(db.ExcuteCommand(sql), sql);
-        }
-    }
-
     private static void CleanUp()
     {
         using (IDbOperator db = Db())
@@ -70,34 +52,12 @@ public class OrgaFormsTests : IDisposable
                 "DELETE FROM Biz_BaniOrga WHERE sOrgaName LIKE '测试%914%'",
                 "DELETE FROM Biz_ConstructOrgaPerson WHERE nOrgaId = " + OrgaId,
                 "DELETE FROM Biz_ConstructOrgaPoints WHERE nOrgaId = " + OrgaId,
-                "DELETE FROM Biz_ConstructDynamicCheck WHERE nConstructOrgaId = " + OrgaId,
                 "DELETE FROM Biz_ProgramConstructOrgas WHERE nId = 914121",
                 "DELETE FROM Biz_ConstructOrga WHERE nOrgaId = " + OrgaId,
                 "DELETE FROM Biz_EvaluateOrga WHERE nOrgaId IN (914131, 914132)",
                 "DELETE FROM Biz_ProgBidOrga WHERE nId = 914133",
-                "DELETE FROM Biz_RemoveOrga WHERE sOrgaName LIKE '测试%914%'",
-                "DELETE FROM Biz_AcceptLic WHERE nId IN (914141, 914142)",
-                "DELETE FROM Biz_LicenseMain WHERE nLicenseId IN (914141, 914142)",
-                "DELETE FROM Biz_Program WHERE nProgramId IN (" + ProgId + ", 914142)",
-                "DELETE FROM Sys_UserGroup WHERE sGroupId = 'test914'");
+                "DELETE FROM Biz_Program WHERE nProgramId = " + ProgId);
         }
-    }
-
-    private static T Get<T>(object form, string field)
-    {
-        return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-    }
-
-    /// <summary>Runs a handler (or any private method without arguments) of the form as its control would.</summary>
-    private static void Click(object form, string handler)
-    {
-        MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-        method.Invoke(form, method.GetParameters().Length == 0 ? null : new object[] { form, EventArgs.Empty });
-    }
-
-    private static void Type(Form form, string control, string text)
-    {
-        form.Controls.Find(control, true)[0].Text = text;
     }
 
     /// <summary>The texts of the grid row whose cell <paramref name="column"/> holds <paramref name="key"/>, or null.</summary>
@@ -241,85 +201,6 @@ public class OrgaFormsTests : IDisposable
         Assert.Equal(new[] { "新信息已添加!" }, messages);
     }
 
-    /// <summary>A text as the RTF document holds it: what isn't ASCII as \uN?.</summary>
-    private static string Rtf(string text)
-    {
-        System.Text.StringBuilder rtf = new System.Text.StringBuilder();
-        foreach (char c in text)
-        {
-            rtf.Append(c > 127 ? "\\u" + (short)c + "?" : c.ToString());
-        }
-        return rtf.ToString();
-    }
-
-    [Fact]
-    public void ConstructOrgaPoint_IntegrityFileHoldsTheSavedInspection()
-    {
-        AddInspection("拆除有序", "配合良好", "围挡完好");
-        string file = Path.Combine(Path.GetTempPath(), "W22-914.doc");
-        try
-        {
-            using (FrmConstructOrgaPoint form = new FrmConstructOrgaPoint())
-            {
-                // As 诚信档案 of the contractor list opens it.
-                form.ConstructOrgaId = OrgaId.ToString();
-                form.ConstructOrgaName = OrgaName;
-                Click(form, "FrmConstructOrgaPoint_Load");
-                Control orga = form.Controls.Find("txtConstructOrga", true)[0];
-                Assert.Equal(OrgaName, orga.Text);
-                // 导出档案 writes this document where the save dialog points.
-                new W22(orga.Tag.ToString(), Get<DateTimePicker>(form, "dTPBeginCheckDate").Value, Get<DateTimePicker>(form, "dTPEndCheckDate").Value).outfilepath(file);
-            }
-            string document = File.ReadAllText(file, System.Text.Encoding.Default);
-            Assert.Contains(Rtf(OrgaName), document);
-            Assert.Contains(Rtf(ProgName), document);
-            Assert.Contains(Rtf("施工情况: 拆除有序"), document);
-            Assert.Contains(Rtf("配合情况: 配合良好"), document);
-            Assert.Contains(Rtf("其他情况: 围挡完好"), document);
-        }
-        finally
-        {
-            File.Delete(file);
-        }
-    }
-
-    [Fact]
-    public void ConstructDynamicCheck_SavedCheckIsListedAndReadByTheReport()
-    {
-        using (FrmAddOrModifyConstructDynamicCheck add = new FrmAddOrModifyConstructDynamicCheck(null))
-        {
-            add.currentWinType = PopupWindowType.Add;
-            Click(add, "FrmAddOrModifyConstructDynamicCheck_Load");
-            // What the contractor and project pickers hand back.
-            Control orga = add.Controls.Find("txtConstructOrga", true)[0];
-            orga.Tag = OrgaId.ToString();
-            orga.Text = OrgaName;
-            Control program = add.Controls.Find("txtProgram", true)[0];
-            program.Tag = ProgId.ToString();
-            program.Text = ProgName;
-            CheckedListBox items = (CheckedListBox)add.Controls.Find("clbCheckItems", true)[0];
-            items.SetItemChecked(0, true);
-            items.SetItemChecked(2, true);
-            Type(add, "txtsHowDis", "围挡缺口");
-            Type(add, "txtsPersons", "王五");
-            Click(add, "btnOk_Click");
-            Assert.Equal(DialogResult.OK, add.DialogResult);
-        }
-
-        using (FrmConstructDynamicCheck list = new FrmConstructDynamicCheck())
-        {
-            Click(list, "FrmConstructDynamicCheck_Load");
-            Grid grid = Get<Grid>(list, "gridConstructDynamicCheck");
-            string[] row = GridRow(grid, 2, OrgaName);
-            Assert.Equal(new[] { ProgName, OrgaName, "王五" }, new[] { row[1], row[2], row[4] });
-        }
-        using (IDbOperator db = Db())
-        {
-            // W23 prints the checked items from this id list.
-            Assert.Equal("1,3", db.QueryScalar("SELECT sCheckInfo FROM Biz_ConstructDynamicCheck WHERE nConstructOrgaId = " + OrgaId));
-        }
-    }
-
     [Fact]
     public void EvaluateOrgaList_ReturnsTheTickedPermittedFirm()
     {
@@ -356,75 +237,5 @@ public class OrgaFormsTests : IDisposable
         }
     }
 
-    [Fact]
-    public void RemoveOrgaDetail_SavedApplicantIsListed()
-    {
-        using (FrmRemoveOrgaDetail add = new FrmRemoveOrgaDetail(null))
-        {
-            Click(add, "FrmRemoveOrgaDetail_Load");
-            Type(add, "txtsOrgaName", "测试拆迁人914");
-            Type(add, "txtsRepresentative", "赵六");
-            Type(add, "txtsTel", "7770");
-            Type(add, "txtsAddress", "南路3号");
-            Click(add, "btnOk_Click");
-        }
 
-        using (FrmRemoveOrga list = new FrmRemoveOrga())
-        {
-            Click(list, "FrmRemoveOrga_Load");
-            string[] row = GridRow(Get<Grid>(list, "gridOrga"), 0, "测试拆迁人914");
-            Assert.Equal(new[] { "测试拆迁人914", "赵六", "7770", "南路3号" }, row);
-        }
-        Assert.Equal(new[] { "新单位\"测试拆迁人914\"已添加!" }, messages);
-    }
-
-    [Fact]
-    public void UserGroup_AddedGroupIsListed()
-    {
-        using (FrmAddOrModifyUserGroup add = new FrmAddOrModifyUserGroup(null))
-        {
-            Click(add, "FrmAddOrModifyUserGroup_Load");
-            Type(add, "txtsGroupId", "test914");
-            Type(add, "txtsGroupName", "测试组914");
-            Click(add, "btnOk_Click");
-        }
-
-        using (FrmSysUser list = new FrmSysUser())
-        {
-            Click(list, "FrmSysUser_Load");
-            Assert.Equal(new[] { "test914", "测试组914" }, GridRow(Get<Grid>(list, "gridGroup"), 0, "test914"));
-        }
-        using (IDbOperator db = Db())
-        {
-            // The rights manager offers only active groups.
-            Assert.Equal("1", db.QueryScalar("SELECT bActived FROM Sys_UserGroup WHERE sGroupId = 'test914'"));
-        }
-    }
-
-    [Fact]
-    public void AskingForCheckResult_YearLimitsTheResultList()
-    {
-        Exec("INSERT INTO Biz_RemoveOrga (nOrgaId, bVoid, sOrgaName) VALUES (914141, 1, '测试拆迁人914141')");
-        Exec("INSERT INTO Biz_Program (nProgramId, bVoid, sPragramName, nAcptStateId, nRemoveOrgaId) VALUES (914142, 1, '测试验收项目914142', 6, 914141)");
-        Exec("INSERT INTO Biz_LicenseMain (nLicenseId, nProgramID, nLicType, nLicenseYear, nThisYearLicId) VALUES (914141, 914142, 1, 2001, 7)");
-        Exec("INSERT INTO Biz_AcceptLic (nId, nProgramID, nType, nLicenseYear, nThisYearLicId) VALUES (914141, 914142, 1, 1914, 3)");
-
-        string where;
-        using (FrmAskingForCheckResult ask = new FrmAskingForCheckResult())
-        {
-            ((RadioButton)ask.Controls.Find("radiobyYear", true)[0]).Checked = true;
-            Type(ask, "txtYear", "1914");
-            Click(ask, "btnQuery_Click");
-            where = ask.sWhere;
-        }
-
-        using (FrmCheckResult report = new FrmCheckResult())
-        {
-            Click(report, "FrmCheckResult_Load");
-            report.GetType().GetMethod("FillGridCheckResult", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(report, new object[] { where });
-            Grid grid = Get<Grid>(report, "gridCheckResult");
-            Assert.Single(grid.View.Nodes);
-            Assert.Equal(new[] { "1914第003号", "测试拆迁人914141", "2001第007号", "测试验收项目914142" }, GridRow(grid, 3, "测试验收项目914142"));
-        }
-    }
 }

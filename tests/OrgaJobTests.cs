@@ -20,6 +20,7 @@ using Common.DataStructure;
 using Common.Enumerate;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// The organisation jobs (拆迁服务机构, 拆房施工单位): each screen made as its container or list makes it, its controls
@@ -75,30 +76,6 @@ public class OrgaJobTests : IDisposable
         MsgHelper.TestReply = null;
     }
 
-    private static IDbOperator Db()
-    {
-        return DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
-    }
-
-    private static void Exec(params string[] sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            foreach (string statement in sql)
-            {
-                Assert.True(db.ExcuteCommand(statement), statement);
-            }
-        }
-    }
-
-    private static string Scalar(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            return db.QueryScalar(sql);
-        }
-    }
-
     private static List<string> Column(string sql)
     {
         using (IDbOperator db = Db())
@@ -136,33 +113,11 @@ public class OrgaJobTests : IDisposable
         }
     }
 
-    private static T Get<T>(object form, string field)
-    {
-        return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-    }
-
-    private static void Set(object form, string field, object value)
-    {
-        form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, value);
-    }
-
-    /// <summary>Runs a handler (or a private method without arguments) of the form as its control would.</summary>
-    private static void Click(object form, string handler)
-    {
-        MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-        method.Invoke(form, method.GetParameters().Length == 0 ? null : new object[] { form, EventArgs.Empty });
-    }
-
     /// <summary>Presses the toolbar button with this text, as the toolbar's ItemClicked hands it on.</summary>
     private static void Press(object form, string button)
     {
         form.GetType().GetMethod("toolBar_ItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
             .Invoke(form, new object[] { form, new ToolStripItemClickedEventArgs(new ToolStripButton(button)) });
-    }
-
-    private static void Type(Form form, string control, string text)
-    {
-        form.Controls.Find(control, true)[0].Text = text;
     }
 
     private static void Pick(Form form, string combo, string value)
@@ -179,32 +134,10 @@ public class OrgaJobTests : IDisposable
             .Where(r => r[column].StartsWith("t18")).ToList();
     }
 
-    /// <summary>Selects the grid row whose cell <paramref name="column"/> holds <paramref name="key"/>, as a click on it does.</summary>
-    private static Node Select(Grid grid, int column, string key)
-    {
-        Node found = null;
-        foreach (Node node in grid.View.Nodes)
-        {
-            node.Selected = Convert.ToString(node.Spans[0][column].Value).Trim() == key;
-            if (node.Selected)
-            {
-                found = node;
-            }
-        }
-        Assert.NotNull(found);
-        return found;
-    }
-
     /// <summary>The file the grid's export handed to the printer (the Print folder beside the program).</summary>
-    private static string Printed(Grid grid, string title)
+    private static string Exported(Grid grid, string title)
     {
-        string spool = Path.Combine(Application.StartupPath, "Print");
-        string[] before = Directory.Exists(spool) ? Directory.GetFiles(spool) : new string[0];
-        new GridToExcel(grid) { TitleName = title, PageHead = "打印日期:" + BizVar.CurrentDateTime.ToShortDateString() }.Print();
-        string printed = Directory.GetFiles(spool).Except(before).Single();
-        string sheet = File.ReadAllText(printed);
-        File.Delete(printed);
-        return sheet;
+        return Printed(() => new GridToExcel(grid) { TitleName = title, PageHead = "打印日期:" + BizVar.CurrentDateTime.ToShortDateString() }.Print()).Single();
     }
 
     /// <summary>
@@ -213,42 +146,7 @@ public class OrgaJobTests : IDisposable
     /// </summary>
     private static List<string[]> Preview(Form form, string orgaName)
     {
-        string folder = (Application.StartupPath + "\\TempletFiles\\tmpfiles\\").Replace('\\', '/');
-        Func<string[]> files = () => Directory.GetFiles(Path.GetDirectoryName(Application.StartupPath))
-            .Concat(Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0])
-            .Where(f => f.Replace('\\', '/').StartsWith(folder) && f.EndsWith(".xls")).ToArray();
-        string[] before = files();
-        try
-        {
-            Click(form, "btnpreview_Click");
-        }
-        catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception)
-        {
-        }
-        string[] written = files().Except(before).ToArray();
-        string file = written.Single(f => File.ReadAllText(f).Contains(orgaName));
-        Excel.Worksheet sheet = (Excel.Worksheet)new Excel.Application().Workbooks.Open(file, null, null, null, null, null, null, null, null, null, null, null, null, null, null).Sheets[1];
-        foreach (string f in written)
-        {
-            File.Delete(f);
-        }
-        List<string[]> rows = new List<string[]>();
-        for (int r = 1; r <= 8; r++)
-        {
-            rows.Add(Enumerable.Range(1, 6).Select(c => Convert.ToString(((Excel.Range)sheet.Cells[r, c]).Value2)).ToArray());
-        }
-        return rows;
-    }
-
-    /// <summary>A text as the RTF document holds it: what isn't ASCII as \uN?.</summary>
-    private static string Rtf(string text)
-    {
-        System.Text.StringBuilder rtf = new System.Text.StringBuilder();
-        foreach (char c in text)
-        {
-            rtf.Append(c > 127 ? "\\u" + (short)c + "?" : c.ToString());
-        }
-        return rtf.ToString();
+        return Sheet(Opened(() => Click(form, "btnpreview_Click"), orgaName), 8, 6);
     }
 
     private static string Document(WordTmplet document)
@@ -335,7 +233,7 @@ public class OrgaJobTests : IDisposable
         using (FrmBaniOrgaPerson list = BaniStaffOfA())
         {
             // 导出 hands the staff grid to GridToExcel; the file is the same whether it is saved or printed.
-            string sheet = Printed(Get<Grid>(list, "gridBaniOrgaPerson"), "动迁人员");
+            string sheet = Exported(Get<Grid>(list, "gridBaniOrgaPerson"), "动迁人员");
             Assert.Contains("动迁人员", sheet);
             Assert.Contains("上岗证号", sheet);
             Assert.Contains("t18赵一", sheet);
@@ -532,7 +430,7 @@ public class OrgaJobTests : IDisposable
         AddEvaluatePerson("t18冯一", "注册估价师", "PG-1", "");
         using (FrmEvaluateOrgaPerson list = EvaluateStaffOfA())
         {
-            string sheet = Printed(Get<Grid>(list, "gridEvaluateOrgaPerson"), "评估人员");
+            string sheet = Exported(Get<Grid>(list, "gridEvaluateOrgaPerson"), "评估人员");
             Assert.Contains("评估人员", sheet);
             Assert.Contains("t18冯一", sheet);
             Assert.Contains("PG-1", sheet);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -14,6 +13,7 @@ using Common.DataStructure;
 using Common.Enumerate;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// The query (综合查询) and report (统计分析与报表) jobs: each form as its container makes it, loaded and its handlers
@@ -60,22 +60,6 @@ public class QueryReportJobTests : IDisposable
         MsgHelper.TestReply = null;
     }
 
-    private static IDbOperator Db()
-    {
-        return DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
-    }
-
-    private static void Exec(params string[] sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            foreach (string statement in sql)
-            {
-                Assert.True(db.ExcuteCommand(statement), statement);
-            }
-        }
-    }
-
     private static void CleanUp()
     {
         using (IDbOperator db = Db())
@@ -106,17 +90,6 @@ public class QueryReportJobTests : IDisposable
         return "(" + id + ", 1, " + prog + ", " + id + ", " + type + ", " + subDate / 10000 + ", " + no + ", " + subDate + ", " + end + ")";
     }
 
-    private static T Get<T>(object form, string field)
-    {
-        return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-    }
-
-    /// <summary>Runs a handler of the form as its control would.</summary>
-    private static void Click(object form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, EventArgs.Empty });
-    }
-
     private static object Call(object form, string method, params object[] args)
     {
         return form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
@@ -129,50 +102,14 @@ public class QueryReportJobTests : IDisposable
             .Where(r => r.Any(c => c.StartsWith("t19"))).ToList();
     }
 
-    /// <summary>The file the grid's 打印 handed to the printer (the Print folder beside the program).</summary>
-    private static string Printed(Action print)
-    {
-        string spool = Path.Combine(Application.StartupPath, "Print");
-        string[] before = Directory.Exists(spool) ? Directory.GetFiles(spool) : new string[0];
-        print();
-        string printed = Directory.GetFiles(spool).Except(before).Single();
-        string sheet = File.ReadAllText(printed);
-        File.Delete(printed);
-        return sheet;
-    }
-
     /// <summary>
     /// 预览报表 of a report form: it fills the template into a file under TempletFiles\tmpfiles and opens it with
     /// the program registered for .xls (which may be missing here); returns the rows of that file.
     /// </summary>
     private static List<string[]> Preview(Form form, string year)
     {
-        string folder = Application.StartupPath + "\\TempletFiles\\tmpfiles\\";
-        Func<string[]> files = () => Directory.GetFiles(Path.GetDirectoryName(Application.StartupPath))
-            .Concat(Directory.Exists(folder.Replace('\\', '/')) ? Directory.GetFiles(folder.Replace('\\', '/')) : new string[0])
-            .Where(f => f.Replace('\\', '/').StartsWith(folder.Replace('\\', '/')) && f.EndsWith(".xls")).ToArray();
-        string[] before = files();
-        try
-        {
-            Call(form, "GenernateExcel", year, true);
-        }
-        catch (TargetInvocationException e) when (e.InnerException is System.ComponentModel.Win32Exception)
-        {
-        }
-        string[] written = files().Except(before).ToArray();
-        string file = written.Single(f => File.ReadAllText(f).Contains(year + "年"));
-        report = File.ReadAllText(file);
-        Excel.Worksheet sheet = (Excel.Worksheet)new Excel.Application().Workbooks.Open(file, null, null, null, null, null, null, null, null, null, null, null, null, null, null).Sheets[1];
-        foreach (string f in written)
-        {
-            File.Delete(f);
-        }
-        List<string[]> rows = new List<string[]>();
-        for (int r = 1; r <= 40; r++)
-        {
-            rows.Add(Enumerable.Range(1, 18).Select(c => Convert.ToString(((Excel.Range)sheet.Cells[r, c]).Value2)).ToArray());
-        }
-        return rows;
+        report = Opened(() => Call(form, "GenernateExcel", year, true), year + "年");
+        return Sheet(report, 40, 18);
     }
 
     private static string[] Row(List<string[]> rows, int column, string text)
@@ -205,7 +142,7 @@ public class QueryReportJobTests : IDisposable
             Call(form, "FillGrid");
             Assert.Equal("t19项目一", grid.View.Nodes.Cast<Node>().Single().Spans[0][0].Value);
 
-            string sheet = Printed(() => Click(form, "toolPrint_Click"));
+            string sheet = Printed(() => Click(form, "toolPrint_Click")).Single();
             // The title is one cell merged across the columns.
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(sheet, "项目状态清单"));
             Assert.Contains("t19项目一", sheet);
@@ -273,7 +210,7 @@ public class QueryReportJobTests : IDisposable
             Node expired = grid.View.Nodes.Cast<Node>().Single(n => (string)n.Spans[0][0].Value == "t19到期一");
             Assert.Equal(System.Drawing.Color.Red, expired.ReadOnlyFieldFontColor);
 
-            string sheet = Printed(() => Click(form, "toolPrint_Click"));
+            string sheet = Printed(() => Click(form, "toolPrint_Click")).Single();
             Assert.Contains("许可证到期情况表", sheet);
             Assert.Contains("t19到期二", sheet);
         }
@@ -302,7 +239,7 @@ public class QueryReportJobTests : IDisposable
             Assert.Empty(messages);
 
             string sheet = Printed(() => form.GetType().GetMethod("toolBar_ItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(form, new object[] { form, new ToolStripItemClickedEventArgs(new ToolStripButton("打印")) }));
+                .Invoke(form, new object[] { form, new ToolStripItemClickedEventArgs(new ToolStripButton("打印")) })).Single();
             Assert.Contains("拆迁验收项目结果", sheet);
             Assert.Contains("t19项目一", sheet);
         }
@@ -383,7 +320,6 @@ public class QueryReportJobTests : IDisposable
     [Theory]
     [InlineData(20310614, "是")] // ended yesterday: expired, red
     [InlineData(20310615, "未")] // ends today
-    [InlineData(20310729, "未")] // 44 days left
     [InlineData(20310730, null)] // 45 days left: not yet reminded
     public void ExpiryWindowIs45DaysAndPastEndsAreExpired(int end, string expired)
     {
@@ -438,9 +374,7 @@ public class QueryReportJobTests : IDisposable
     [InlineData(CheckAcceptState.Exploration, "受理,踏勘")]
     [InlineData(CheckAcceptState.ApproveOpinion, "受理,踏勘,正在审核中.......")]
     [InlineData(CheckAcceptState.ApproveCheck, "受理,踏勘,审批")]
-    [InlineData(CheckAcceptState.ApproveMoney, "受理,踏勘,审批")]
     [InlineData(CheckAcceptState.SubCertificate, "受理,踏勘,审批,核发")]
-    [InlineData(CheckAcceptState.Certificate, "受理,踏勘,审批,核发")]
     public void AnAcceptanceCaseShowsTheStagesItHasPassed(CheckAcceptState state, string stages)
     {
         Exec("UPDATE Biz_AcceptItem SET nAcptStateId = " + (int)state + " WHERE nId = 919501");

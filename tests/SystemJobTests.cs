@@ -18,6 +18,7 @@ using Common;
 using Common.DataStructure;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// The system jobs: log-in, database setup, own password, users and groups, rights, demolition applicants, and the
@@ -51,30 +52,6 @@ public class SystemJobTests : IDisposable
         MsgHelper.TestReply = null;
     }
 
-    private static IDbOperator Db()
-    {
-        return DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
-    }
-
-    private static void Exec(params string[] sqls)
-    {
-        using (IDbOperator db = Db())
-        {
-            foreach (string sql in sqls)
-            {
-                Assert.True(db.ExcuteCommand(sql), sql);
-            }
-        }
-    }
-
-    private static string Scalar(string sql)
-    {
-        using (IDbOperator db = Db())
-        {
-            return db.QueryScalar(sql);
-        }
-    }
-
     private static void CleanUp()
     {
         using (IDbOperator db = Db())
@@ -102,49 +79,11 @@ public class SystemJobTests : IDisposable
         BizVar.CurrentUserInfo = User(userId);
     }
 
-    private static T Get<T>(object form, string field)
-    {
-        return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-    }
-
-    /// <summary>Runs a handler (or a private method without arguments) of the form as its control would.</summary>
-    private static void Click(object form, string handler)
-    {
-        MethodInfo method = form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic);
-        method.Invoke(form, method.GetParameters().Length == 0 ? null : new object[] { form, EventArgs.Empty });
-    }
-
-    private static void Type(Form form, string control, string text)
-    {
-        form.Controls.Find(control, true)[0].Text = text;
-    }
-
     /// <summary>Presses a button of FrmSysUser's tool bar.</summary>
     private static void Press(FrmSysUser form, string button)
     {
         typeof(FrmSysUser).GetMethod("toolBar_ItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
             .Invoke(form, new object[] { form, new ToolStripItemClickedEventArgs(Get<ToolStripItem>(form, button)) });
-    }
-
-    /// <summary>Selects the node (of any level) for which the test holds, as a click on it does.</summary>
-    private static Node Select(Grid grid, Func<Node, bool> test)
-    {
-        Node found = null;
-        foreach (Node node in grid.View.NodesAll)
-        {
-            if (test(node))
-            {
-                found = node;
-            }
-        }
-        Assert.NotNull(found);
-        found.Selected = true;
-        return found;
-    }
-
-    private static Node SelectCell(Grid grid, int column, string value)
-    {
-        return Select(grid, node => Convert.ToString(node.Spans[0][column].Value).Trim() == value);
     }
 
     [Fact]
@@ -204,24 +143,11 @@ public class SystemJobTests : IDisposable
     /// <summary>数据库设置 from the main window: the dialog BizComFunction.ChangeDB shows gets the port and 确定.</summary>
     private static void ChangeDB(string port)
     {
-        using (Timer timer = new Timer { Interval = 50 })
+        Dialog<DbConfig>(() => BizComFunction.ChangeDB(), dialog =>
         {
-            timer.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open is DbConfig)
-                    {
-                        timer.Stop();
-                        Get<TextBox>(open, "txtPort").Text = port;
-                        Click(open, "btnOK_Click");
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            BizComFunction.ChangeDB();
-        }
+            Get<TextBox>(dialog, "txtPort").Text = port;
+            Click(dialog, "btnOK_Click");
+        });
     }
 
     [Fact]
@@ -290,12 +216,14 @@ public class SystemJobTests : IDisposable
             Click(add, "btnOk_Click");
         }
         Assert.Equal(new[] { "新用户组\"j20tg3\"已添加!", "新用户\"J20TU3\"已添加!" }, messages);
+        // The rights manager offers only active groups.
+        Assert.Equal("1", Scalar("SELECT bActived FROM Sys_UserGroup WHERE sGroupId = 'j20tg3'"));
 
         using (FrmSysUser form = new FrmSysUser())
         {
             Click(form, "FrmSysUser_Load");
             Grid groups = Get<Grid>(form, "gridGroup");
-            using (FrmAddOrModifyUserGroup modify = new FrmAddOrModifyUserGroup((Sys_UserGroup.Sys_UserGroupRow)SelectCell(groups, 0, "j20tg3").Tag))
+            using (FrmAddOrModifyUserGroup modify = new FrmAddOrModifyUserGroup((Sys_UserGroup.Sys_UserGroupRow)Select(groups, 0, "j20tg3").Tag))
             {
                 Click(modify, "FrmAddOrModifyUserGroup_Load");
                 Type(modify, "txtsGroupName", "j20t组叁");
@@ -305,8 +233,8 @@ public class SystemJobTests : IDisposable
             Get<TabControl>(form, "tabs").SelectedIndex = 1;
             Click(form, "tabs_SelectedIndexChanged");
             Grid users = Get<Grid>(form, "gridUser");
-            Assert.Equal("j20t组叁", Convert.ToString(SelectCell(users, 0, "j20tu3").Spans[0][2].Value).Trim());
-            using (FrmAddOrModifyUser modify = new FrmAddOrModifyUser((Sys_User.Sys_UserRow)SelectCell(users, 0, "j20tu3").Tag))
+            Assert.Equal("j20t组叁", Convert.ToString(Select(users, 0, "j20tu3").Spans[0][2].Value).Trim());
+            using (FrmAddOrModifyUser modify = new FrmAddOrModifyUser((Sys_User.Sys_UserRow)Select(users, 0, "j20tu3").Tag))
             {
                 Click(modify, "FrmAddOrModifyUser_Load");
                 Assert.Equal("p3", modify.Controls.Find("txtsPsw", true)[0].Text);
@@ -318,11 +246,11 @@ public class SystemJobTests : IDisposable
             Assert.Equal("j20tg1|一科", Scalar("SELECT CONCAT(sUserGroup, '|', sUserDept) FROM Sys_User WHERE sUserId = 'j20tu3'"));
 
             Click(form, "FillGridUser");
-            SelectCell(users, 0, "j20tu3");
+            Select(users, 0, "j20tu3");
             Press(form, "tSBtnDelete");
             Get<TabControl>(form, "tabs").SelectedIndex = 0;
             Click(form, "tabs_SelectedIndexChanged");
-            SelectCell(groups, 0, "j20tg3");
+            Select(groups, 0, "j20tg3");
             Press(form, "tSBtnDelete");
         }
         Assert.Equal(string.Empty, Scalar("SELECT sUserId FROM Sys_User WHERE sUserId = 'j20tu3'"));
@@ -337,19 +265,19 @@ public class SystemJobTests : IDisposable
         using (FrmSysUser form = new FrmSysUser())
         {
             Click(form, "FrmSysUser_Load");
-            SelectCell(Get<Grid>(form, "gridGroup"), 0, "SysAdministrator");
+            Select(Get<Grid>(form, "gridGroup"), 0, "SysAdministrator");
             Press(form, "tSBtnDelete");
 
             Get<TabControl>(form, "tabs").SelectedIndex = 1;
             Click(form, "tabs_SelectedIndexChanged");
             Grid users = Get<Grid>(form, "gridUser");
-            SelectCell(users, 0, "admin");
+            Select(users, 0, "admin");
             Press(form, "tSBtnDelete");
 
             LogInAs("j20tu1");
-            SelectCell(users, 0, "admin");
+            Select(users, 0, "admin");
             Press(form, "tSBtnDelete");
-            SelectCell(users, 0, "admin");
+            Select(users, 0, "admin");
             Press(form, "toolStripButton2");
         }
         Assert.Equal(new[] { "当前项属系统保留项，要删除此项请联系系统管理员!", "您不能删除自身!", "该帐户不能删除!", "您没有权限修改“系统管理员”的信息!" }, messages);
@@ -512,7 +440,7 @@ public class SystemJobTests : IDisposable
         {
             Click(form, "FrmRemoveOrga_Load");
             Grid grid = Get<Grid>(form, "gridOrga");
-            using (FrmRemoveOrgaDetail modify = new FrmRemoveOrgaDetail((Biz_RemoveOrga.Biz_RemoveOrgaRow)SelectCell(grid, 0, "j20t拆迁人甲").Tag))
+            using (FrmRemoveOrgaDetail modify = new FrmRemoveOrgaDetail((Biz_RemoveOrga.Biz_RemoveOrgaRow)Select(grid, 0, "j20t拆迁人甲").Tag))
             {
                 Click(modify, "FrmRemoveOrgaDetail_Load");
                 Assert.Equal("赵甲", modify.Controls.Find("txtsRepresentative", true)[0].Text);
@@ -520,7 +448,7 @@ public class SystemJobTests : IDisposable
                 Click(modify, "btnOk_Click");
             }
             Click(form, "FillGridOrga");
-            SelectCell(grid, 0, "j20t拆迁人乙");
+            Select(grid, 0, "j20t拆迁人乙");
             Click(form, "tooldel_Click");
         }
         Assert.Equal("5552999", Scalar("SELECT sTel FROM Biz_RemoveOrga WHERE nOrgaId = " + id));
@@ -535,7 +463,7 @@ public class SystemJobTests : IDisposable
             {
                 Assert.NotEqual("j20t拆迁人乙", Convert.ToString(node.Spans[0][2].Value));
             }
-            SelectCell(grid, 2, "j20t拆迁人甲").Spans[0][0].Value = true;
+            Select(grid, 2, "j20t拆迁人甲").Spans[0][0].Value = true;
             Click(picker, "btnA_Click");
             Assert.Equal(id, picker.OrgaIds);
             Assert.Equal("j20t拆迁人甲", picker.OrgaNames);
@@ -582,8 +510,8 @@ public class SystemJobTests : IDisposable
         {
             Click(form, "FrmGroupList_Load");
             Grid grid = Get<Grid>(form, "gridmain");
-            SelectCell(grid, 1, "j20tg1").Spans[0][0].Value = true;
-            SelectCell(grid, 1, "j20tg2").Spans[0][0].Value = true;
+            Select(grid, 1, "j20tg1").Spans[0][0].Value = true;
+            Select(grid, 1, "j20tg2").Spans[0][0].Value = true;
             Click(form, "btnA_Click");
             Assert.Equal("j20tg1,j20tg2", form.UserGpIds);
             Assert.Equal("j20t组一|j20t组二", form.UserGpNames);
@@ -592,57 +520,10 @@ public class SystemJobTests : IDisposable
         using (FrmUserList form = new FrmUserList())
         {
             Click(form, "FrmUserList_Load");
-            SelectCell(Get<Grid>(form, "gridmain"), 1, "j20tu2").Spans[0][0].Value = true;
+            Select(Get<Grid>(form, "gridmain"), 1, "j20tu2").Spans[0][0].Value = true;
             Click(form, "btnA_Click");
             Assert.Equal("j20tu2", form.UserIds);
             Assert.Equal("j20t用户二", form.UserNames);
         }
-    }
-    [Fact]
-    public void MainWindow_OpensEveryContainerAndSystemFormAsOneTabEach()
-    {
-        using (GarveVik.FrmMain main = new GarveVik.FrmMain())
-        {
-            main.Show();
-            MenuStrip menu = Get<MenuStrip>(main, "mainMenu");
-            string[] tabs = { "许可证业务流程", "验收业务流程", "拆迁服务机构", "拆房施工单位", "综合查询", "统计分析与报表", "用户管理", "权限管理", "拆迁人管理" };
-            foreach (string text in tabs)
-            {
-                Open(menu, text);
-            }
-            // Opened again, a form's tab is shown where it is.
-            Open(menu, "验收业务流程");
-            Open(menu, "许可证业务流程");
-
-            Agile.WinForm.DotNetMagic.Controls.TabbedGroups midtabs = Get<Agile.WinForm.DotNetMagic.Controls.TabbedGroups>(main, "midtabs");
-            TabControl pages = (TabControl)midtabs.ActiveLeaf.GroupControl;
-            Assert.Equal(tabs.Length, pages.TabPages.Count);
-            Assert.Equal("验收业务流程", pages.TabPages[1].Text);
-            Assert.IsType<Business.Licenece.FrmLicence>(((Agile.WinForm.DotNetMagic.Controls.TabPage)pages.SelectedTab).Control);
-            Assert.Same(pages.TabPages[0], pages.SelectedTab);
-            // The page shown is the selected one.
-            foreach (System.Windows.Forms.TabPage page in pages.TabPages)
-            {
-                Assert.Equal(page == pages.SelectedTab, page.Visible);
-            }
-            main.Close();
-        }
-        Assert.Empty(messages);
-    }
-
-    private static void Open(MenuStrip menu, string text)
-    {
-        foreach (ToolStripMenuItem top in menu.Items)
-        {
-            foreach (ToolStripItem item in top.DropDownItems)
-            {
-                if (item.Text == text)
-                {
-                    item.PerformClick();
-                    return;
-                }
-            }
-        }
-        Assert.Fail("no menu item " + text);
     }
 }

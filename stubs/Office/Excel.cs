@@ -207,12 +207,6 @@ namespace Excel
             book.Save(Office.PrintSpool.NewFile(".xls"));
         }
 
-        internal object GetValue(int row, int column)
-        {
-            object[] cell;
-            return cells.TryGetValue(Tuple.Create(row, column), out cell) ? cell[0] : null;
-        }
-
         internal void SetCell(int row, int column, object value, string formula)
         {
             cells[Tuple.Create(row, column)] = new object[] { value, formula };
@@ -342,10 +336,9 @@ namespace Excel
             }
         }
 
-        /// <summary>The value of the first cell; setting it fills every cell of the range.</summary>
+        /// <summary>Fills every cell of the range with the value.</summary>
         public object Value2
         {
-            get { return sheet.GetValue(Row, Column); }
             set { ForEachCell((r, c) => sheet.SetCell(r, c, value, null)); }
         }
 
