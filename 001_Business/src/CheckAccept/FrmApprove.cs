@@ -6,7 +6,6 @@ using Brinolor.Common.MsgBox;
 using Brinolor.Common.PanConvert;
 using Common;
 using Common.DataStructure;
-using Business.TempletOperate;
 
 namespace Business.CheckAccept
 {
@@ -79,13 +78,13 @@ namespace Business.CheckAccept
         /// </summary>
         private void InitAcceptItem()
         {
-            string progId = SqlId.Format(this.biz_AcceptItemRow.nProgId);
+            decimal progId = this.biz_AcceptItemRow.nProgId;
             IDbOperator db = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Standard, CommonVariable.ConnectionString);
-            txtProg.Text = db.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = " + progId).Trim();
-            txtRemoveOrga.Text = db.QueryScalar("SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = " + progId).Trim();
+            txtProg.Text = db.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = @p0", progId).Trim();
+            txtRemoveOrga.Text = db.QueryScalar("SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = @p0", progId).Trim();
             try
             {
-                txtAcceptType.Text = db.QueryScalar("SELECT sTypeName FROM Biz_AcceptType WHERE nTypeId = " + SqlId.Format(this.biz_AcceptItemRow.nAccpetType)).Trim();
+                txtAcceptType.Text = db.QueryScalar("SELECT sTypeName FROM Biz_AcceptType WHERE nTypeId = @p0", this.biz_AcceptItemRow.nAccpetType).Trim();
             }
             catch { }
             db.Dispose();
@@ -204,16 +203,15 @@ namespace Business.CheckAccept
                 biz_AcceptAuditRow.dThirdCheck = DateCon.FormatDate3(dtpThird.Value);
             }
 
-            string itemId = SqlId.Format(biz_AcceptItemRow.nId);
+            decimal itemId = biz_AcceptItemRow.nId;
             IDbOperator db = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Update, CommonVariable.ConnectionString);
-            string state = db.QueryScalar("SELECT nAcptStateId FROM Biz_AcceptItem WHERE nId = " + itemId);
+            string state = db.QueryScalar("SELECT nAcptStateId FROM Biz_AcceptItem WHERE nId = @p0", itemId);
             db.BeginTransaction(false);
             bool result = db.Update(biz_AcceptAudit, biz_AcceptAudit._Biz_AcceptAudit.TableName);
             if (result && state == "1")
             {
-                result = db.ExcuteCommands(new string[] {
-                    "update Biz_Program set nAcptStateId = 2 where nProgramId = " + SqlId.Format(biz_AcceptItemRow.nProgId),
-                    "update Biz_AcceptItem set nAcptStateId = 2 where nId = " + itemId });
+                result = db.ExcuteCommand("update Biz_Program set nAcptStateId = 2 where nProgramId = @p0", biz_AcceptItemRow.nProgId)
+                    && db.ExcuteCommand("update Biz_AcceptItem set nAcptStateId = 2 where nId = @p0", itemId);
             }
             db.EndTransaction(result);
             db.Dispose();

@@ -8,7 +8,6 @@ using Brinolor.Common.RightManage;
 using GarveVik.WinFormCtl.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;
 using Brinolor.Common.MsgBox;
-using Business.TempletOperate;
 
 namespace Business.CheckAccept
 {
@@ -39,8 +38,8 @@ namespace Business.CheckAccept
             Biz_AcceptItem acceptItem = new Biz_AcceptItem();
             IDbOperator dboperate = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.CreateAccess,
                 CommonVariable.ConnectionString);
-            acceptItem = (Biz_AcceptItem)dboperate.Read(acceptItem.GetType(), new[] { acceptItem._Biz_AcceptItem.TableName },
-                new[] { acceptItem._Biz_AcceptItem.nIdColumn.ColumnName + " = " + SqlId.Format(nid) });
+            acceptItem = (Biz_AcceptItem)dboperate.Read(acceptItem.GetType(), acceptItem._Biz_AcceptItem.TableName,
+                "SELECT * FROM " + acceptItem._Biz_AcceptItem.TableName + " WHERE " + acceptItem._Biz_AcceptItem.nIdColumn.ColumnName + " = @p0", nid);
             dboperate.Dispose();
             return acceptItem._Biz_AcceptItem.FindBynId(Convert.ToDecimal(nid));
         }
@@ -54,8 +53,8 @@ namespace Business.CheckAccept
             Biz_AcceptAudit.Biz_AcceptAuditRow row = null;
             IDbOperator dboperate = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.CreateAccess,
                 CommonVariable.ConnectionString);
-            acceptAudit = (Biz_AcceptAudit)dboperate.Read(acceptAudit.GetType(), new[] { acceptAudit._Biz_AcceptAudit.TableName },
-                new[] { acceptAudit._Biz_AcceptAudit.nAcceptItemIdColumn.ColumnName + " = " + SqlId.Format(nid) });
+            acceptAudit = (Biz_AcceptAudit)dboperate.Read(acceptAudit.GetType(), acceptAudit._Biz_AcceptAudit.TableName,
+                "SELECT * FROM " + acceptAudit._Biz_AcceptAudit.TableName + " WHERE " + acceptAudit._Biz_AcceptAudit.nAcceptItemIdColumn.ColumnName + " = @p0", nid);
             dboperate.Dispose();
             if (acceptAudit._Biz_AcceptAudit.Rows.Count > 0)
             {
@@ -108,18 +107,18 @@ namespace Business.CheckAccept
                 GridOperate.FillGrid(ref gridShow, new string[] { "sFileName", "dDate", string.Empty, "sFilelistMan", "keshi", "fenguanban", "banlingdao" }, set.Tables[0]);
                 foreach (Node nd in gridShow.View.Nodes)
                 {
-                    string progId = SqlId.Format(((DataRow)nd.Tag)["nProgId"]);
+                    object progId = ((DataRow)nd.Tag)["nProgId"];
                     // The licence of the program, as the other steps show it.
                     sql = @"SELECT a.* FROM Biz_LicenseMain a
-                                 WHERE a.nLicType=1 AND a.nProgramId = " + progId + @" AND a.nMainId = -999
+                                 WHERE a.nLicType=1 AND a.nProgramId = @p0 AND a.nMainId = -999
                                  UNION
                                  SELECT a.*
                                  FROM Biz_LicenseMain a LEFT JOIN Biz_LicAudit b
                                                                       ON a.nMainId = b.nMainId
-                                 WHERE a.nLicType = 1 AND a.nProgramId = " + progId + @" AND
+                                 WHERE a.nLicType = 1 AND a.nProgramId = @p0 AND
                                              b.sFirstMan IS NOT NULL AND b.sFirstMan <> '' AND 
                                              b.dFirtCheck IS NOT NULL";
-                    DataRow dr = dboperate.DataRowRead(sql);
+                    DataRow dr = dboperate.DataRowRead(sql, progId);
                     if (dr != null)
                     {
                         nd.Spans[0][2].Value = dr["nLicenseYear"].ToString() + "第" + dr["nThisYearLicId"].ToString() + "号";
@@ -138,10 +137,10 @@ namespace Business.CheckAccept
         /// </summary>
         private bool IsAllInfo(string mainid)
         {
-            string sql = "select nId from Biz_AcceptAudit where sThirdMan <> '' and nAcceptItemId = " + SqlId.Format(mainid);
+            string sql = "select nId from Biz_AcceptAudit where sThirdMan <> '' and nAcceptItemId = @p0";
             IDbOperator dboperate = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.CreateAccess,
                 CommonVariable.ConnectionString);
-            string id = dboperate.QueryScalar(sql);
+            string id = dboperate.QueryScalar(sql, mainid);
             dboperate.Dispose();
             return id != string.Empty;
         }
@@ -304,11 +303,13 @@ namespace Business.CheckAccept
                     return;
                 }
                 // The program and its case both become approved (4), the state 核发 confirms from.
-                string progsql = "update Biz_Program set nAcptStateId = " + 4 + " where nProgramId = " + SqlId.Format(dr["nProgId"]);
-                string acptsql = "update Biz_AcceptItem set nAcptStateId = " + 4 + " where nid = " + SqlId.Format(dr["nid"]);
+                string progsql = "update Biz_Program set nAcptStateId = 4 where nProgramId = @p0";
+                string acptsql = "update Biz_AcceptItem set nAcptStateId = 4 where nid = @p0";
                 IDbOperator dboperate = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.CreateAccess,
                     CommonVariable.ConnectionString);
-                bool sign = dboperate.ExcuteCommands(new string[] { progsql, acptsql });
+                dboperate.BeginTransaction(false);
+                bool sign = dboperate.ExcuteCommand(progsql, dr["nProgId"]) && dboperate.ExcuteCommand(acptsql, dr["nid"]);
+                dboperate.EndTransaction(sign);
                 dboperate.Dispose();
                 if (sign)
                 {

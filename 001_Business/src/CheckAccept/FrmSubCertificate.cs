@@ -6,7 +6,6 @@ using Brinolor.Common.PanConvert;
 using Common;
 using Common.DataStructure;
 using Business.ListForms;
-using Business.TempletOperate;
 
 namespace Business.CheckAccept
 {
@@ -89,13 +88,13 @@ namespace Business.CheckAccept
         /// </summary>
         private void InitAcceptItem()
         {
-            string progId = SqlId.Format(this.biz_AcceptItemRow.nProgId);
+            decimal progId = this.biz_AcceptItemRow.nProgId;
             IDbOperator db = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Connection, CommonVariable.ConnectionString);
-            txtProg.Text = db.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = " + progId).Trim();
-            txtRemoveOrga.Text = db.QueryScalar("SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = " + progId).Trim();
+            txtProg.Text = db.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = @p0", progId).Trim();
+            txtRemoveOrga.Text = db.QueryScalar("SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = @p0", progId).Trim();
             try
             {
-                txtAcceptType.Text = db.QueryScalar("SELECT sTypeName FROM Biz_AcceptType WHERE nTypeId = " + SqlId.Format(this.biz_AcceptItemRow.nAccpetType)).Trim();
+                txtAcceptType.Text = db.QueryScalar("SELECT sTypeName FROM Biz_AcceptType WHERE nTypeId = @p0", this.biz_AcceptItemRow.nAccpetType).Trim();
             }
             catch { }
             db.Dispose();
@@ -113,8 +112,8 @@ namespace Business.CheckAccept
         private void InitAcceptLic()
         {
             IDbOperator db = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Connection, CommonVariable.ConnectionString);
-            string sql = "SELECT * FROM Biz_AcceptLic WHERE nMainId = " + SqlId.Format(this.biz_AcceptItemRow.nId);
-            biz_AcceptLic = (Biz_AcceptLic)db.Read(typeof(Biz_AcceptLic), biz_AcceptLic._Biz_AcceptLic.TableName, sql);
+            string sql = "SELECT * FROM Biz_AcceptLic WHERE nMainId = @p0";
+            biz_AcceptLic = (Biz_AcceptLic)db.Read(typeof(Biz_AcceptLic), biz_AcceptLic._Biz_AcceptLic.TableName, sql, this.biz_AcceptItemRow.nId);
             db.Dispose();
 
             if (biz_AcceptLic._Biz_AcceptLic.Rows.Count > 0)

@@ -201,9 +201,9 @@ namespace Business.HouseBreaking
             //获取数据库处理
             IDbOperator dbOperator = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.default_action, CommonVariable.ConnectionString);
 
-            txtConstructOrga.Text = dbOperator.QueryScalar("SELECT sOrgaName FROM Biz_ConstructOrga WHERE nOrgaId = " + drCheck.nConstructOrgaId.ToString().Trim());
+            txtConstructOrga.Text = dbOperator.QueryScalar("SELECT sOrgaName FROM Biz_ConstructOrga WHERE nOrgaId = @p0", drCheck.nConstructOrgaId);
             txtConstructOrga.Tag = drCheck.nConstructOrgaId.ToString().Trim();
-            txtProgram.Text = dbOperator.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = " + drCheck.nProgId.ToString().Trim());
+            txtProgram.Text = dbOperator.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = @p0", drCheck.nProgId);
             txtProgram.Tag = drCheck.nProgId.ToString().Trim();
 
             try { dTPdCheckDate.Value = DateCon.FormatDate(drCheck.dCheckDate); }
@@ -237,8 +237,8 @@ namespace Business.HouseBreaking
             Biz_ConstructDynamicCheck.Biz_ConstructDynamicCheckRow drCheck;
             if (drCurrentCheck != null)
             {
-                string sql = "SELECT * FROM Biz_ConstructDynamicCheck WHERE nid = " + drCurrentCheck.nid.ToString().Trim();
-                dsCheck = (Biz_ConstructDynamicCheck)dbOperator.Read(typeof(Biz_ConstructDynamicCheck), dsCheck._Biz_ConstructDynamicCheck.TableName, sql);
+                string sql = "SELECT * FROM Biz_ConstructDynamicCheck WHERE nid = @p0";
+                dsCheck = (Biz_ConstructDynamicCheck)dbOperator.Read(typeof(Biz_ConstructDynamicCheck), dsCheck._Biz_ConstructDynamicCheck.TableName, sql, drCurrentCheck.nid);
                 drCheck = (Biz_ConstructDynamicCheck.Biz_ConstructDynamicCheckRow)dsCheck._Biz_ConstructDynamicCheck.Rows[0];
             }
             else

@@ -190,9 +190,9 @@ namespace Business.HouseBreaking
             //获取数据库处理
             IDbOperator dbOperator = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.default_action, CommonVariable.ConnectionString);
 
-            txtConstructOrga.Text = dbOperator.QueryScalar("SELECT sOrgaName FROM Biz_ConstructOrga WHERE nOrgaId = " + drConstructOrgaPoint.nOrgaId.ToString().Trim());
+            txtConstructOrga.Text = dbOperator.QueryScalar("SELECT sOrgaName FROM Biz_ConstructOrga WHERE nOrgaId = @p0", drConstructOrgaPoint.nOrgaId);
             txtConstructOrga.Tag = drConstructOrgaPoint.nOrgaId.ToString().Trim();
-            txtProgram.Text = dbOperator.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = " + drConstructOrgaPoint.nProgId.ToString().Trim());
+            txtProgram.Text = dbOperator.QueryScalar("SELECT sPragramName FROM Biz_Program WHERE nProgramId = @p0", drConstructOrgaPoint.nProgId);
             txtProgram.Tag = drConstructOrgaPoint.nProgId.ToString().Trim();
 
             try { dTPnDate.Value = DateCon.FormatDate(drConstructOrgaPoint.nDate); }
@@ -221,8 +221,8 @@ namespace Business.HouseBreaking
             if (drCurrentConstructOrgaPoint != null)
             {
                 // The whole stored row is read again, so the columns the list did not show stay as they are.
-                string sql = "SELECT * FROM " + dsPoints._Biz_ConstructOrgaPoints.TableName + " WHERE " + dsPoints._Biz_ConstructOrgaPoints.nIdColumn.ColumnName + " = " + drCurrentConstructOrgaPoint.nId.ToString().Trim();
-                dsPoints = (Biz_ConstructOrgaPoints)dbOperator.Read(typeof(Biz_ConstructOrgaPoints), dsPoints._Biz_ConstructOrgaPoints.TableName, sql);
+                string sql = "SELECT * FROM " + dsPoints._Biz_ConstructOrgaPoints.TableName + " WHERE " + dsPoints._Biz_ConstructOrgaPoints.nIdColumn.ColumnName + " = @p0";
+                dsPoints = (Biz_ConstructOrgaPoints)dbOperator.Read(typeof(Biz_ConstructOrgaPoints), dsPoints._Biz_ConstructOrgaPoints.TableName, sql, drCurrentConstructOrgaPoint.nId);
                 drPoint = (Biz_ConstructOrgaPoints.Biz_ConstructOrgaPointsRow)dsPoints._Biz_ConstructOrgaPoints.Rows[0];
             }
             else
@@ -278,7 +278,7 @@ namespace Business.HouseBreaking
             //获取数据库处理
             IDbOperator dbOperator = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.default_action, CommonVariable.ConnectionString);
 
-            txtConstructOrga.Text = dbOperator.QueryScalar("SELECT sOrgaName FROM Biz_ConstructOrga WHERE nOrgaId = " + Convert.ToInt32(orgaid.Trim()).ToString());
+            txtConstructOrga.Text = dbOperator.QueryScalar("SELECT sOrgaName FROM Biz_ConstructOrga WHERE nOrgaId = @p0", Convert.ToInt32(orgaid.Trim()));
             txtConstructOrga.Tag = orgaid;
             txtConstructOrga.Enabled = false;
             //释放

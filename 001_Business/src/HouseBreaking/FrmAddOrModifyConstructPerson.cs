@@ -148,16 +148,16 @@ namespace Business.HouseBreaking
                 Biz_ConstructOrga ds = new Biz_ConstructOrga();
                 // Only contractors whose bVoid is not 0 are listed, as in the manager list.
                 string condition = ds._Biz_ConstructOrga.bVoidColumn.ColumnName + " <> 0";
+                List<object> ids = new List<object>();
                 if (conditonOrgaid != string.Empty)
                 {
                     // Only the whole numbers of the list reach the SQL; for "3,7" the filter
-                    // becomes "bVoid <> 0 and (nOrgaId in (3,7))".
-                    condition = condition + " and (" + ds._Biz_ConstructOrga.nOrgaIdColumn.ColumnName + " in (" + ToIdList(conditonOrgaid) + "))";
+                    // becomes "bVoid <> 0 and (nOrgaId in (@p0,@p1))" with the values 3 and 7.
+                    condition = condition + " and (" + ds._Biz_ConstructOrga.nOrgaIdColumn.ColumnName + " in (" + ToIdList(conditonOrgaid, ids) + "))";
                 }
 
-                ds = (Biz_ConstructOrga)db.Read(typeof(Biz_ConstructOrga),
-                        new string[] { ds._Biz_ConstructOrga.TableName },
-                        new string[] { condition });
+                ds = (Biz_ConstructOrga)db.Read(typeof(Biz_ConstructOrga), ds._Biz_ConstructOrga.TableName,
+                        "SELECT * FROM " + ds._Biz_ConstructOrga.TableName + " WHERE " + condition, ids.ToArray());
                 if (ds._Biz_ConstructOrga.Rows.Count > 0)
                 {
                     ComboxOperate.InitCombox(cmbConstructOrga,
@@ -219,8 +219,8 @@ namespace Business.HouseBreaking
                 if (drCurrentConstructPerson != null)
                 {
                     // The whole stored row is read again: the list selects only some of its columns.
-                    string sql = "SELECT * FROM " + ds._Biz_ConstructOrgaPerson.TableName + " WHERE " + ds._Biz_ConstructOrgaPerson.nPersonIdColumn.ColumnName + " = " + drCurrentConstructPerson.nPersonId.ToString().Trim();
-                    ds = (Biz_ConstructOrgaPerson)db.Read(typeof(Biz_ConstructOrgaPerson), ds._Biz_ConstructOrgaPerson.TableName, sql);
+                    string sql = "SELECT * FROM " + ds._Biz_ConstructOrgaPerson.TableName + " WHERE " + ds._Biz_ConstructOrgaPerson.nPersonIdColumn.ColumnName + " = @p0";
+                    ds = (Biz_ConstructOrgaPerson)db.Read(typeof(Biz_ConstructOrgaPerson), ds._Biz_ConstructOrgaPerson.TableName, sql, drCurrentConstructPerson.nPersonId);
                     dr = (Biz_ConstructOrgaPerson.Biz_ConstructOrgaPersonRow)ds._Biz_ConstructOrgaPerson.Rows[0];
                 }
                 else
@@ -256,9 +256,9 @@ namespace Business.HouseBreaking
         }
 
         /// <summary>
-        /// 只保留逗号分隔的整数id
+        /// 只保留逗号分隔的整数id: each goes into <paramref name="values"/>, its marker into the list returned
         /// </summary>
-        private static string ToIdList(string ids)
+        private static string ToIdList(string ids, List<object> values)
         {
             List<string> list = new List<string>();
             foreach (string part in ids.Split(','))
@@ -266,7 +266,8 @@ namespace Business.HouseBreaking
                 int id;
                 if (int.TryParse(part.Trim(), out id))
                 {
-                    list.Add(id.ToString());
+                    list.Add("@p" + values.Count);
+                    values.Add(id);
                 }
             }
             return string.Join(",", list.ToArray());

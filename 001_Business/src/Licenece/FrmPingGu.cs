@@ -7,7 +7,6 @@ using GarveVik.WinFormCtl.Windows.Forms;
 using Business.Licenece.JieShou;
 using Business.Licenece.PingGu;
 using Business.SystemManagement;
-using Business.TempletOperate;
 using Common;
 using Common.Enumerate;
 using Brinolor.Common.MsgBox;
@@ -39,10 +38,10 @@ namespace Business.Licenece
         /// </summary>
         public static string GetDemand(string ProgId)
         {
-            string sql = "SELECT nId FROM Biz_ProgramDemand WHERE nProgId = " + SqlId.Format(ProgId);
+            string sql = "SELECT nId FROM Biz_ProgramDemand WHERE nProgId = @p0";
             IDbOperator dbOpr = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.CONN_OPEN,
                                                        CommonVariable.ConnectionString);
-            string demandId = dbOpr.QueryScalar(sql);
+            string demandId = dbOpr.QueryScalar(sql, ProgId);
             dbOpr.Dispose();
             return demandId;
         }
@@ -72,13 +71,11 @@ namespace Business.Licenece
             string sql = "SELECT b.* FROM Biz_Program a, Biz_LicFileListMain b "
                          + "WHERE a.nProgramid = b.nProgId AND a.bVoid = 1 "
                          + "AND b.bChecked <> 1 AND b.nLicType = 1 "
-                         + "AND (b.nLicStateId = " + (int)LicenceState.接收
-                         + " OR b.nLicStateId = " + (int)LicenceState.评估摇号
-                         + " OR b.nLicStateId = " + (int)LicenceState.现场踏勘 + ")";
+                         + "AND (b.nLicStateId = @p0 OR b.nLicStateId = @p1 OR b.nLicStateId = @p2)";
 
             IDbOperator dbOpr = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.CONN_OPEN,
                                                        CommonVariable.ConnectionString);
-            DataSet ds = dbOpr.Read(sql);
+            DataSet ds = dbOpr.Read(sql, (int)LicenceState.接收, (int)LicenceState.评估摇号, (int)LicenceState.现场踏勘);
             dbOpr.Dispose();
 
             if (ds.Tables.Count > 0)

@@ -188,8 +188,8 @@ namespace Business.MoveService
             if (drCurrentBaniOrga != null)
             {
                 // The whole stored row is read again, so the columns the list did not select stay as they are.
-                string sql = "SELECT * FROM " + dsBaniOrga._Biz_BaniOrga.TableName + " WHERE " + dsBaniOrga._Biz_BaniOrga.nOrgaIdColumn.ColumnName + " = " + drCurrentBaniOrga.nOrgaId.ToString().Trim();
-                dsBaniOrga = (Biz_BaniOrga)dbOperator.Read(typeof(Biz_BaniOrga), dsBaniOrga._Biz_BaniOrga.TableName, sql);
+                string sql = "SELECT * FROM " + dsBaniOrga._Biz_BaniOrga.TableName + " WHERE " + dsBaniOrga._Biz_BaniOrga.nOrgaIdColumn.ColumnName + " = @p0";
+                dsBaniOrga = (Biz_BaniOrga)dbOperator.Read(typeof(Biz_BaniOrga), dsBaniOrga._Biz_BaniOrga.TableName, sql, drCurrentBaniOrga.nOrgaId);
                 drBaniOrga = (Biz_BaniOrgaRow)dsBaniOrga._Biz_BaniOrga.Rows[0];
             }
             else

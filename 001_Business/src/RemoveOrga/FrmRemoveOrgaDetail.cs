@@ -114,8 +114,8 @@ namespace Business.RemoveOrga
             if (drCurrentRemoveOrga != null)
             {
                 // The stored row is read again, so the caller's copy is left as the list read it.
-                string sql = "SELECT * FROM " + bro._Biz_RemoveOrga.TableName + " WHERE " + bro._Biz_RemoveOrga.nOrgaIdColumn.ColumnName + " = " + drCurrentRemoveOrga.nOrgaId.ToString().Trim();
-                bro = (Biz_RemoveOrga)dbo.Read(typeof(Biz_RemoveOrga), bro._Biz_RemoveOrga.TableName, sql);
+                string sql = "SELECT * FROM " + bro._Biz_RemoveOrga.TableName + " WHERE " + bro._Biz_RemoveOrga.nOrgaIdColumn.ColumnName + " = @p0";
+                bro = (Biz_RemoveOrga)dbo.Read(typeof(Biz_RemoveOrga), bro._Biz_RemoveOrga.TableName, sql, drCurrentRemoveOrga.nOrgaId);
                 row = (Biz_RemoveOrga.Biz_RemoveOrgaRow)bro._Biz_RemoveOrga.Rows[0];
             }
             else

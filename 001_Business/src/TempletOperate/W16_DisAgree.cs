@@ -34,13 +34,11 @@ namespace Business.TempletOperate
             try
             {
                 IDbOperator curDb = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.ProduceAction, CommonVariable.ConnectionString);
-                ProgId = SqlId.Format(ProgId);
-                FileListId = SqlId.Format(FileListId);
                 //拆迁人
-                sqlstr = "SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = " + ProgId;
+                sqlstr = "SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = @p0";
                 try
                 {
-                    this.toReplaceStr[0] = curDb.QueryScalar(sqlstr);
+                    this.toReplaceStr[0] = curDb.QueryScalar(sqlstr, ProgId);
                 }
                 catch { }
 
@@ -53,8 +51,8 @@ namespace Business.TempletOperate
 
                 //文号
                 Biz_LicenseMain biz_LicenseMain = new Biz_LicenseMain();
-                sqlstr = "SELECT * FROM Biz_LicenseMain WHERE nLicType = 1 AND nProgramID = " + ProgId;
-                Biz_LicenseMain.Biz_LicenseMainRow lmRow = (Biz_LicenseMain.Biz_LicenseMainRow)curDb.DataRowRead(typeof(Biz_LicenseMain), "Biz_LicenseMain", sqlstr);
+                sqlstr = "SELECT * FROM Biz_LicenseMain WHERE nLicType = 1 AND nProgramID = @p0";
+                Biz_LicenseMain.Biz_LicenseMainRow lmRow = (Biz_LicenseMain.Biz_LicenseMainRow)curDb.DataRowRead(typeof(Biz_LicenseMain), "Biz_LicenseMain", sqlstr, ProgId);
                 try
                 {
                     this.toReplaceStr[2] = "(" + lmRow.nLicenseYear.ToString() + ")第" + lmRow.nThisYearLicId.ToString().PadLeft(3, '0') + "号";
@@ -64,8 +62,8 @@ namespace Business.TempletOperate
                 //未延期时仍有效的拆迁截止时间: 本次延期申请之前最后一张许可证
                 try
                 {
-                    sqlstr = "SELECT * FROM Biz_LicenseMain WHERE nLicenseId = (SELECT MAX(nLicenseId) FROM Biz_LicenseMain WHERE nMainId < " + FileListId + " AND nProgramID = " + ProgId + ")";
-                    lmRow = (Biz_LicenseMain.Biz_LicenseMainRow)curDb.DataRowRead(typeof(Biz_LicenseMain), "Biz_LicenseMain", sqlstr);
+                    sqlstr = "SELECT * FROM Biz_LicenseMain WHERE nLicenseId = (SELECT MAX(nLicenseId) FROM Biz_LicenseMain WHERE nMainId < @p0 AND nProgramID = @p1)";
+                    lmRow = (Biz_LicenseMain.Biz_LicenseMainRow)curDb.DataRowRead(typeof(Biz_LicenseMain), "Biz_LicenseMain", sqlstr, FileListId, ProgId);
                     this.toReplaceStr[3] = DateTime.Parse(DateCon.FormatDate2(lmRow.dBackoutEnd)).ToString("yyyy年M月d日");
                 }
                 catch { }

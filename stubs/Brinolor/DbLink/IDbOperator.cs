@@ -4,28 +4,29 @@ using System.Data;
 
 namespace Brinolor.DbLink
 {
+    /// <summary>The values given after a statement are bound, in their order, to its markers @p0, @p1….</summary>
     public interface IDbOperator : IDisposable
     {
         /// <summary>Runs a query; its rows come back in the DataSet's first table.</summary>
-        DataSet Read(string sql);
+        DataSet Read(string sql, params object[] values);
 
         /// <summary>Runs a query into the table <paramref name="tableName"/> of a new DataSet of the given (typed) type.</summary>
-        DataSet Read(Type dataSetType, string tableName, string sql);
+        DataSet Read(Type dataSetType, string tableName, string sql, params object[] values);
 
         /// <summary>Reads each table with its condition (empty: all rows) into a new DataSet of the given type.</summary>
         DataSet Read(Type dataSetType, string[] tableNames, string[] conditions);
 
         /// <summary>The first row of the query, or null.</summary>
-        DataRow DataRowRead(string sql);
+        DataRow DataRowRead(string sql, params object[] values);
 
         /// <summary>The first row read into the typed table, or null.</summary>
-        DataRow DataRowRead(Type dataSetType, string tableName, string sql);
+        DataRow DataRowRead(Type dataSetType, string tableName, string sql, params object[] values);
 
         /// <summary>The first value of the query as text; empty when there is no row or the value is NULL.</summary>
-        string QueryScalar(string sql);
+        string QueryScalar(string sql, params object[] values);
 
         /// <summary>Runs a command; false when the database refused it.</summary>
-        bool ExcuteCommand(string sql);
+        bool ExcuteCommand(string sql, params object[] values);
 
         /// <summary>Runs the commands in one transaction; false (and nothing kept) when one is refused.</summary>
         bool ExcuteCommands(params string[] sqls);

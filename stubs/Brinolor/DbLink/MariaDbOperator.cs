@@ -22,17 +22,17 @@ namespace Brinolor.DbLink
             this.connectionString = connectionString;
         }
 
-        public DataSet Read(string sql)
+        public DataSet Read(string sql, params object[] values)
         {
             DataSet ds = new DataSet();
-            Fill(ds, "Table", sql);
+            Fill(ds, "Table", sql, values);
             return ds;
         }
 
-        public DataSet Read(Type dataSetType, string tableName, string sql)
+        public DataSet Read(Type dataSetType, string tableName, string sql, params object[] values)
         {
             DataSet ds = (DataSet)Activator.CreateInstance(dataSetType);
-            Fill(ds, tableName, sql);
+            Fill(ds, tableName, sql, values);
             return ds;
         }
 
@@ -46,30 +46,30 @@ namespace Brinolor.DbLink
                 {
                     sql += " WHERE " + conditions[i];
                 }
-                Fill(ds, tableNames[i], sql);
+                Fill(ds, tableNames[i], sql, null);
             }
             return ds;
         }
 
-        public DataRow DataRowRead(string sql)
+        public DataRow DataRowRead(string sql, params object[] values)
         {
-            DataSet ds = Read(sql);
+            DataSet ds = Read(sql, values);
             return FirstRow(ds.Tables.Count > 0 ? ds.Tables[0] : null);
         }
 
-        public DataRow DataRowRead(Type dataSetType, string tableName, string sql)
+        public DataRow DataRowRead(Type dataSetType, string tableName, string sql, params object[] values)
         {
-            DataSet ds = Read(dataSetType, tableName, sql);
+            DataSet ds = Read(dataSetType, tableName, sql, values);
             return FirstRow(ds.Tables[tableName]);
         }
 
-        public string QueryScalar(string sql)
+        public string QueryScalar(string sql, params object[] values)
         {
             // A statement the database refuses gives an empty result, as no row does.
             string result = string.Empty;
             Try(() => Run(conn =>
             {
-                using (MySqlCommand cmd = Command(conn, sql))
+                using (MySqlCommand cmd = Command(conn, sql, values))
                 {
                     object value = cmd.ExecuteScalar();
                     result = value == null || value is DBNull ? string.Empty : value.ToString();
@@ -79,11 +79,11 @@ namespace Brinolor.DbLink
             return result;
         }
 
-        public bool ExcuteCommand(string sql)
+        public bool ExcuteCommand(string sql, params object[] values)
         {
             return Try(() => Run(conn =>
             {
-                using (MySqlCommand cmd = Command(conn, sql))
+                using (MySqlCommand cmd = Command(conn, sql, values))
                 {
                     cmd.ExecuteNonQuery();
                 }
@@ -122,7 +122,7 @@ namespace Brinolor.DbLink
         {
             return Try(() => Run(conn =>
             {
-                using (MySqlDataAdapter adapter = new MySqlDataAdapter(Command(conn, "SELECT * FROM " + tableName)))
+                using (MySqlDataAdapter adapter = new MySqlDataAdapter(Command(conn, "SELECT * FROM " + tableName, null)))
                 using (MySqlCommandBuilder builder = new MySqlCommandBuilder(adapter))
                 {
                     builder.ConflictOption = ConflictOption.OverwriteChanges;
@@ -210,11 +210,11 @@ namespace Brinolor.DbLink
             }
         }
 
-        private void Fill(DataSet ds, string tableName, string sql)
+        private void Fill(DataSet ds, string tableName, string sql, object[] values)
         {
             Run(conn =>
             {
-                using (MySqlDataAdapter adapter = new MySqlDataAdapter(Command(conn, sql)))
+                using (MySqlDataAdapter adapter = new MySqlDataAdapter(Command(conn, sql, values)))
                 {
                     adapter.Fill(ds, tableName);
                 }
@@ -227,9 +227,15 @@ namespace Brinolor.DbLink
             return table != null && table.Rows.Count > 0 ? table.Rows[0] : null;
         }
 
-        private MySqlCommand Command(MySqlConnection conn, string sql)
+        /// <summary>The command of the statement, its values bound to @p0, @p1… (none when <paramref name="values"/> is null).</summary>
+        private MySqlCommand Command(MySqlConnection conn, string sql, object[] values)
         {
-            return new MySqlCommand(TSqlDialect.ToMariaDb(sql), conn, transaction);
+            MySqlCommand cmd = new MySqlCommand(TSqlDialect.ToMariaDb(sql, values), conn, transaction);
+            for (int i = 0; values != null && i < values.Length; i++)
+            {
+                cmd.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
+            }
+            return cmd;
         }
 
         /// <summary>Runs the work on the held connection, or on one opened for it.</summary>

@@ -6,7 +6,6 @@ using Brinolor.Common.MsgBox;
 using Brinolor.Common.PanConvert;
 using Common;
 using Common.DataStructure;
-using Business.TempletOperate;
 
 namespace Business.Licenece.ShenPi
 {
@@ -38,9 +37,8 @@ namespace Business.Licenece.ShenPi
         public FrmLicApprove(string ProgId, CheckState state, string nFileListMainId)
         {
             InitializeComponent();
-            // Both ids go into SQL text, so only their numeric form is kept.
-            this.thisProgId = SqlId.Format(ProgId);
-            this.nFileListMainId = SqlId.Format(nFileListMainId);
+            this.thisProgId = ProgId;
+            this.nFileListMainId = nFileListMainId;
             this.thisCheckState = state;
 
             // The periods of the licence are set together with the department opinion.
@@ -92,31 +90,31 @@ namespace Business.Licenece.ShenPi
         private void InitProgInfo()
         {
             IDbOperator db = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Detach, CommonVariable.ConnectionString);
-            string sql = "SELECT * FROM Biz_Program WHERE nProgramId = " + thisProgId;
-            Biz_Program.Biz_ProgramRow progRow = (Biz_Program.Biz_ProgramRow)db.DataRowRead(typeof(Biz_Program), "Biz_Program", sql);
+            string sql = "SELECT * FROM Biz_Program WHERE nProgramId = @p0";
+            Biz_Program.Biz_ProgramRow progRow = (Biz_Program.Biz_ProgramRow)db.DataRowRead(typeof(Biz_Program), "Biz_Program", sql, thisProgId);
             try
             {
                 txtProg.Text = progRow.sPragramName.Trim();
             }
             catch { }
-            sql = "SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = " + thisProgId;
-            txtRemoveOrga.Text = db.QueryScalar(sql).Trim();
-            sql = "SELECT a.sTypeName FROM Biz_LicType a,Biz_LicFileListMain b WHERE a.nTypeId = b.nLicType AND b.nId = " + nFileListMainId;
-            txtLicType.Text = db.QueryScalar(sql).Trim();
-            sql = "SELECT nLicType FROM Biz_LicFileListMain WHERE nId = " + nFileListMainId;
-            if (!int.TryParse(db.QueryScalar(sql), out thisLicType))
+            sql = "SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = @p0";
+            txtRemoveOrga.Text = db.QueryScalar(sql, thisProgId).Trim();
+            sql = "SELECT a.sTypeName FROM Biz_LicType a,Biz_LicFileListMain b WHERE a.nTypeId = b.nLicType AND b.nId = @p0";
+            txtLicType.Text = db.QueryScalar(sql, nFileListMainId).Trim();
+            sql = "SELECT nLicType FROM Biz_LicFileListMain WHERE nId = @p0";
+            if (!int.TryParse(db.QueryScalar(sql, nFileListMainId), out thisLicType))
             {
                 thisLicType = 1;
             }
-            sql = "SELECT nLicStateId FROM Biz_LicFileListMain WHERE nId = " + nFileListMainId;
-            if (!int.TryParse(db.QueryScalar(sql), out thisLicState))
+            sql = "SELECT nLicStateId FROM Biz_LicFileListMain WHERE nId = @p0";
+            if (!int.TryParse(db.QueryScalar(sql, nFileListMainId), out thisLicState))
             {
                 thisLicState = -1;
             }
 
             // The licence of this intake, once the department opinion has entered it.
-            sql = "SELECT * FROM Biz_LicenseMain WHERE nMainId = " + nFileListMainId;
-            biz_LicenseMain = (Biz_LicenseMain)db.Read(typeof(Biz_LicenseMain), biz_LicenseMain._Biz_LicenseMain.TableName, sql);
+            sql = "SELECT * FROM Biz_LicenseMain WHERE nMainId = @p0";
+            biz_LicenseMain = (Biz_LicenseMain)db.Read(typeof(Biz_LicenseMain), biz_LicenseMain._Biz_LicenseMain.TableName, sql, nFileListMainId);
             db.Dispose();
 
             dtpbqqsrq.Value = BizVar.CurrentDateTime;
@@ -152,8 +150,8 @@ namespace Business.Licenece.ShenPi
         private void InitAudit()
         {
             IDbOperator db = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Detach, CommonVariable.ConnectionString);
-            string sql = "SELECT * FROM Biz_LicAudit WHERE nMainId = " + nFileListMainId;
-            biz_LicAudit = (Biz_LicAudit)db.Read(typeof(Biz_LicAudit), biz_LicAudit._Biz_LicAudit.TableName, sql);
+            string sql = "SELECT * FROM Biz_LicAudit WHERE nMainId = @p0";
+            biz_LicAudit = (Biz_LicAudit)db.Read(typeof(Biz_LicAudit), biz_LicAudit._Biz_LicAudit.TableName, sql, nFileListMainId);
             db.Dispose();
 
             dtpFirst.Value = BizVar.CurrentDateTime;
@@ -296,9 +294,8 @@ namespace Business.Licenece.ShenPi
             if (result && (thisLicState == 3 || thisLicState == 10))
             {
                 int nextState = thisLicState == 3 ? 4 : 11;
-                result = db.ExcuteCommands(new string[] {
-                    "update Biz_Program set nLicStateId = " + nextState + " where nProgramId = " + thisProgId,
-                    "update Biz_LicFileListMain set nLicStateId = " + nextState + " where nId = " + nFileListMainId });
+                result = db.ExcuteCommand("update Biz_Program set nLicStateId = @p0 where nProgramId = @p1", nextState, thisProgId)
+                    && db.ExcuteCommand("update Biz_LicFileListMain set nLicStateId = @p0 where nId = @p1", nextState, nFileListMainId);
             }
             db.EndTransaction(result);
             db.Dispose();

@@ -31,7 +31,7 @@ namespace Business.Licenece.TaKan
         public FrmCheckFile(string ProgId, LicenceState state, string nFileListMainId)
         {
             InitializeComponent();
-            // Both ids are put into SQL text, so only their numeric form is kept.
+            // The picture list (FrmExplorationPicList) takes its query as text, so only their numeric form is kept.
             this.nProgramId = SqlId.Format(ProgId);
             this.nFileListMainId = SqlId.Format(nFileListMainId);
             this.thisState = state;
@@ -224,9 +224,9 @@ namespace Business.Licenece.TaKan
             {
                 Biz_Program.Biz_ProgramDataTable dt = new Biz_Program.Biz_ProgramDataTable();
                 txtProgName.Text = db.QueryScalar("SELECT " + dt.sPragramNameColumn.ColumnName + " FROM " + dt.TableName
-                    + " WHERE " + dt.nProgramIdColumn.ColumnName + " = " + this.nProgramId).Trim();
-                txtLicType.Text = db.QueryScalar("SELECT a.sTypeName FROM Biz_LicType a,Biz_LicFileListMain b WHERE a.nTypeId = b.nLicType AND b.nId = "
-                    + this.nFileListMainId).Trim();
+                    + " WHERE " + dt.nProgramIdColumn.ColumnName + " = @p0", this.nProgramId).Trim();
+                txtLicType.Text = db.QueryScalar("SELECT a.sTypeName FROM Biz_LicType a,Biz_LicFileListMain b WHERE a.nTypeId = b.nLicType AND b.nId = @p0",
+                    this.nFileListMainId).Trim();
             }
         }
 
@@ -237,10 +237,9 @@ namespace Business.Licenece.TaKan
                    DataActionMode.Standard, CommonVariable.ConnectionString);
             Biz_LicFileList biz_LicFileList = new Biz_LicFileList();
             // The files received with this intake.
-            string sSql = @"SELECT *  FROM Biz_LicFileList  WHERE nProgId = " + this.nProgramId;
-            sSql = sSql + " and nMainId = " + this.nFileListMainId;
+            string sSql = @"SELECT *  FROM Biz_LicFileList  WHERE nProgId = @p0 and nMainId = @p1";
             biz_LicFileList = (Biz_LicFileList)dbGarveVik.Read(typeof(Biz_LicFileList),
-                biz_LicFileList._Biz_LicFileList.TableName, sSql);
+                biz_LicFileList._Biz_LicFileList.TableName, sSql, this.nProgramId, this.nFileListMainId);
             ListViewItem item;
             foreach (Biz_LicFileList.Biz_LicFileListRow dr in biz_LicFileList._Biz_LicFileList.Rows)
             {
