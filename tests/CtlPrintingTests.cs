@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -13,8 +14,8 @@ namespace Tests
     /// <summary>
     /// Printing through the library's own classes: a preview runs the printing class's layout,
     /// and the previewed document is printed once more through a PreviewPrintController to count
-    /// its pages. The settings dialog and the preview window are modal, so a timer answers them
-    /// the way a user would.
+    /// its pages; printing from the preview goes to the CUPS PDF queue. The settings dialog, the
+    /// preview window and the print dialog are modal, so a timer answers them the way a user would.
     /// </summary>
     public class CtlPrintingTests
     {
@@ -61,10 +62,11 @@ namespace Tests
         /// <summary>
         /// Runs show (Preview or ShowPrintingSettings). When the settings dialog opens, the first
         /// printer and the default paper are chosen, change may alter other settings, and 确定 is clicked. When
-        /// the preview opens, its document is printed through a PreviewPrintController and the
-        /// preview is closed. Returns the page count, or -1 when no preview was shown.
+        /// the preview opens (with print: after its 打印(P) and the print dialog's OK), its document is
+        /// printed through a PreviewPrintController and the preview is closed. Returns the page count,
+        /// or -1 when no preview was shown.
         /// </summary>
-        private static int RunDialogs(Action show, Action<PrintingSettingsForm> change)
+        private static int RunDialogs(Action show, Action<PrintingSettingsForm> change, bool print = false)
         {
             Assert.True(PrinterSettings.InstalledPrinters.Count > 0, "printing needs a printer that Mono offers (a CUPS queue)");
             int pages = -1;
@@ -74,7 +76,7 @@ namespace Tests
             timer.Tick += delegate
             {
                 ticks++;
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                foreach (Form form in Application.OpenForms.Cast<Form>().Reverse().ToArray())
                 {
                     if (!form.Visible)
                     {
@@ -90,6 +92,19 @@ namespace Tests
                             change(settingsForm);
                         }
                         Find<Button>(settingsForm, "btnAccept").PerformClick();
+                        return;
+                    }
+                    // The print dialog, opened last, is answered first. Clicks that open a modal
+                    // dialog are posted, as no tick comes while a tick handler runs.
+                    if (form.GetType().Name == "DialogForm")
+                    {
+                        form.BeginInvoke(new MethodInvoker(((Button)form.AcceptButton).PerformClick));
+                        return;
+                    }
+                    if (form is PrintingForm && print)
+                    {
+                        print = false;
+                        form.BeginInvoke(new MethodInvoker(Find<Button>(form, "btnPrint").PerformClick));
                         return;
                     }
                     if (form is PrintingForm)
@@ -148,6 +163,56 @@ namespace Tests
                 Assert.True(pages > 1, "150 rows on " + pages + " page(s)");
                 float rowsPerPage = 150f / pages;
                 Assert.True(rowsPerPage > 10 && rowsPerPage < 75, rowsPerPage + " rows per page");
+            }
+            finally
+            {
+                DeleteSettings("Grid" + name + ".xml");
+            }
+        }
+
+        /// <summary>
+        /// 打印(P) in the preview prints to the CUPS PDF queue. cups-pdf writes the PDF into its Out
+        /// folder, shared by everybody on the machine: this test's file is the new one holding its
+        /// token. The paper chosen in the settings dialog shows its size.
+        /// </summary>
+        [Fact]
+        public void GridPrintingPrintsFromPreviewToPdf()
+        {
+            string name = "CtlPrintingPrint" + Guid.NewGuid().ToString("N");
+            string token = name.Substring(name.Length - 8);
+            string folder = File.ReadAllLines("/etc/cups/cups-pdf.conf").Select(l => l.Trim()).First(l => l.StartsWith("Out "))
+                .Substring(4).Trim().Replace("${HOME}", Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
+            DateTime start = DateTime.UtcNow.AddSeconds(-2);
+            try
+            {
+                GridPrinting printing = new GridPrinting(name, GridPrintingStyle.Standard);
+                printing.Grid = NewGrid(3, 4);
+                printing.Grid.Nodes[0].Spans[0][0].Value = token;
+                string paperSize = null;
+                Assert.Equal(1, RunDialogs(printing.Preview, delegate (PrintingSettingsForm form)
+                {
+                    paperSize = Find<Control>(form, "lblPaperSize").Text;
+                }, true));
+
+                string text = null;
+                for (int i = 0; i < 60 && text == null; i++)
+                {
+                    System.Threading.Thread.Sleep(500);
+                    foreach (string pdf in Directory.GetFiles(folder, "*.pdf").Where(f => File.GetLastWriteTimeUtc(f) > start))
+                    {
+                        Process pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                        string pdfText = pdftotext.StandardOutput.ReadToEnd();
+                        pdftotext.WaitForExit();
+                        if (pdfText.Contains(token))
+                        {
+                            text = pdfText;
+                            File.Delete(pdf);
+                        }
+                    }
+                }
+                Assert.NotNull(text);
+                Assert.Contains("第3行4", text);
+                Assert.NotEqual("0 × 0", paperSize);
             }
             finally
             {

@@ -264,6 +264,9 @@ public partial class GridPrinting : IDisposable
                 #endregion
                 // The dialog is detached from the document before printing starts.
                 printingForm.PrintDialog1.Document = null;
+                // Under Mono the preview leaves its own preview controller on the document: print
+                // to the printer, not into the preview (which would dispose the pages it shows).
+                printDocument.PrintController = new StandardPrintController();
                 printDocument.Print();
             }
             #endregion

@@ -363,13 +363,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             // Switches the document to the chosen printer before reading its paper list, since the
             // available sizes depend on the printer.
             this.printDocument.PrinterSettings.PrinterName = this.printingSettingsForm.cmbInstalledPrinter.SelectedItem.ToString();
-            this.paperSizes = this.printDocument.PrinterSettings.PaperSizes;
+            // paperSizes holds the papers the combo lists, in its order, so the size label can
+            // look the chosen paper up by the combo index.
+            this.paperSizes = new PrinterSettings.PaperSizeCollection(new PaperSize[0]);
             this.printingSettingsForm.cmbPrinterPaperSize.Items.Clear();
             foreach(PaperSize paperSize in this.printDocument .PrinterSettings.PaperSizes ) {
                 // Custom-kind entries from the driver are not offered. User-defined sizes come
                 // from the custom paper list instead.
                 if (paperSize.Kind != PaperKind.Custom) {
                  this.printingSettingsForm.cmbPrinterPaperSize.Items.Add(paperSize.PaperName);
+                 this.paperSizes.Add(paperSize);
                 }
             }
 

@@ -272,6 +272,24 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         }
 
         /// <summary>
+        ///在 Rect 中绘制文本. Printing under Mono, libgdiplus places text in points whatever the
+        ///page unit, so in the page's hundredths of an inch it lands 100/72 too far and outside its
+        ///clip: there it is drawn with the page unit Point and Rect in points, the same place.
+        /// </summary>
+        private void DrawString(System.Drawing.Printing.PrintPageEventArgs e, string text, Font font, RectangleF Rect, StringFormat strFormat)
+        {
+            if (Type.GetType("Mono.Runtime") == null || printDocument.PrintController.IsPreview)
+            {
+                e.Graphics.DrawString(text, font, solidBrushContent, Rect, strFormat);
+                return;
+            }
+            System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            e.Graphics.DrawString(text, font, solidBrushContent, new RectangleF(Rect.X * 0.72f, Rect.Y * 0.72f, Rect.Width * 0.72f, Rect.Height * 0.72f), strFormat);
+            e.Graphics.Restore(state);
+        }
+
+        /// <summary>
         ///绘制单元格数据
         /// </summary>
         /// <param name="e">PrintPage事件中的参数</param>
@@ -320,7 +338,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             if (cell.Format.VAlign == VerticalAlignment.Bottom)
                             {
                                 printData = new RectangleF(Rect.Left, Rect.Top + (Rect.Height - szText.Height), Rect.Width, szText.Height);
-                                e.Graphics.DrawString(text, fontScale, solidBrushContent, printData, strFormat);
+                                DrawString(e, text, fontScale, printData, strFormat);
                             }
 
                             if (cell.Format.VAlign == VerticalAlignment.Middle)
@@ -329,7 +347,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 // For example, a 30-unit cell with 13-unit text gives Ceiling(8.5)
                                 // + 1 = 10 below the top.
                                 printData = new RectangleF(Rect.Left, (float)(Rect.Top + Math.Ceiling(((Rect.Height - szText.Height) / 2f)) + 1f), Rect.Width, szText.Height);
-                                e.Graphics.DrawString(text, fontScale, solidBrushContent, printData, strFormat);
+                                DrawString(e, text, fontScale, printData, strFormat);
                             }
 
                             if (cell.Format.VAlign == VerticalAlignment.Top)
@@ -337,7 +355,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 // Top alignment uses the full cell rectangle, so text that wraps
                                 // can use all of the cell's height.
                                 printData = new RectangleF(Rect.Left, Rect.Top, Rect.Width, Rect.Height);
-                                e.Graphics.DrawString(text, fontScale, solidBrushContent, printData, strFormat);
+                                DrawString(e, text, fontScale, printData, strFormat);
                             }
                         }
                     }
@@ -391,7 +409,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // The text is centred vertically the same way as in DrawCell: the upper gap is
                 // rounded up, then 1 is added.
                 RectangleF resF = new RectangleF(nodeRect.Left, (float)(nodeRect.Top + Math.Ceiling(((nodeRect.Height - sizeF.Height) / 2f)) + 1f), nodeRect.Width, sizeF.Height);
-                e.Graphics.DrawString(text, f, solidBrushContent, resF, strFormat);
+                DrawString(e, text, f, resF, strFormat);
             }
         }
 
@@ -444,7 +462,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 sizeF = e.Graphics.MeasureString(text, f, new SizeF(nodeRect.Width, nodeRect.Height), strFormat, out charFitted, out linesFitted);
 
                 RectangleF resF = new RectangleF(nodeRect.Left, (float)(nodeRect.Top + Math.Ceiling(((nodeRect.Height - sizeF.Height) / 2f)) + 1f), nodeRect.Width, sizeF.Height);
-                e.Graphics.DrawString(text, f, solidBrushContent, resF, strFormat);
+                DrawString(e, text, f, resF, strFormat);
             }
         }
 

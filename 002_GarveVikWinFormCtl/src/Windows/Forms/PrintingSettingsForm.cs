@@ -298,7 +298,6 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.chPrintingFieldIndex.Width = 80;
             this.cmbInstalledPrinter.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.cmbInstalledPrinter.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cmbInstalledPrinter.ItemHeight = 12;
             this.cmbInstalledPrinter.Location = new Point(12, 0x20);
             this.cmbInstalledPrinter.Name = "cmbInstalledPrinter";
             this.cmbInstalledPrinter.Size = new Size(0x1d2, 20);
@@ -477,14 +476,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.label3.Text = "宽度×高度:";
             this.cmbCustomPaperSize.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.cmbCustomPaperSize.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cmbCustomPaperSize.ItemHeight = 12;
             this.cmbCustomPaperSize.Location = new Point(0x70, 0x33);
             this.cmbCustomPaperSize.Name = "cmbCustomPaperSize";
             this.cmbCustomPaperSize.Size = new Size(0x9f, 20);
             this.cmbCustomPaperSize.TabIndex = 4;
             this.cmbPrinterPaperSize.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.cmbPrinterPaperSize.DropDownStyle = ComboBoxStyle.DropDownList;
-            this.cmbPrinterPaperSize.ItemHeight = 12;
             this.cmbPrinterPaperSize.Location = new Point(0x70, 0x18);
             this.cmbPrinterPaperSize.MaxDropDownItems = 0x18;
             this.cmbPrinterPaperSize.Name = "cmbPrinterPaperSize";
