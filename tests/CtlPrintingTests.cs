@@ -71,6 +71,7 @@ namespace Tests
             Assert.True(PrinterSettings.InstalledPrinters.Count > 0, "printing needs a printer that Mono offers (a CUPS queue)");
             int pages = -1;
             int ticks = 0;
+            bool printClicked = false;
             Timer timer = new Timer();
             timer.Interval = 200;
             timer.Tick += delegate
@@ -98,13 +99,20 @@ namespace Tests
                     // dialog are posted, as no tick comes while a tick handler runs.
                     if (form.GetType().Name == "DialogForm")
                     {
+                        print = false;
                         form.BeginInvoke(new MethodInvoker(((Button)form.AcceptButton).PerformClick));
                         return;
                     }
-                    if (form is PrintingForm && print)
+                    // After 打印(P) the preview waits (up to 20 s) until the print dialog has been answered.
+                    if (form is PrintingForm && print && ticks < 100)
                     {
-                        print = false;
-                        form.BeginInvoke(new MethodInvoker(Find<Button>(form, "btnPrint").PerformClick));
+                        if (!printClicked)
+                        {
+                            printClicked = true;
+                            // The user clicks once the preview page is drawn (the drawing lays the pages out).
+                            Find<PrintPreviewControl>(form, "PrintPreviewControl1").Refresh();
+                            form.BeginInvoke(new MethodInvoker(Find<Button>(form, "btnPrint").PerformClick));
+                        }
                         return;
                     }
                     if (form is PrintingForm)

@@ -274,7 +274,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <summary>
         ///在 Rect 中绘制文本. Printing under Mono, libgdiplus places text in points whatever the
         ///page unit, so in the page's hundredths of an inch it lands 100/72 too far and outside its
-        ///clip: there it is drawn with the page unit Point and Rect in points, the same place.
+        ///clip, and sizes its font 96/72 too large: there it is drawn with the page unit Point,
+        ///Rect in points and the font at 72/96 of its size, the same place and size.
         /// </summary>
         private void DrawString(System.Drawing.Printing.PrintPageEventArgs e, string text, Font font, RectangleF Rect, StringFormat strFormat)
         {
@@ -285,7 +286,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
             System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
             e.Graphics.PageUnit = GraphicsUnit.Point;
-            e.Graphics.DrawString(text, font, solidBrushContent, new RectangleF(Rect.X * 0.72f, Rect.Y * 0.72f, Rect.Width * 0.72f, Rect.Height * 0.72f), strFormat);
+            using (Font printFont = new Font(font.FontFamily, font.SizeInPoints * 72f / 96f, font.Style, GraphicsUnit.Point))
+            {
+                e.Graphics.DrawString(text, printFont, solidBrushContent, new RectangleF(Rect.X * 0.72f, Rect.Y * 0.72f, Rect.Width * 0.72f, Rect.Height * 0.72f), strFormat);
+            }
             e.Graphics.Restore(state);
         }
 
