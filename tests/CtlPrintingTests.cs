@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -64,7 +65,7 @@ namespace Tests
         /// printer and the default paper are chosen, change may alter other settings, and 确定 is clicked. When
         /// the preview opens (with print: after its 打印(P) and the print dialog's OK), its document is
         /// printed through a PreviewPrintController and the preview is closed. Returns the page count,
-        /// or -1 when no preview was shown.
+        /// or -1 when no preview page was shown.
         /// </summary>
         private static int RunDialogs(Action show, Action<PrintingSettingsForm> change, bool print = false)
         {
@@ -117,13 +118,20 @@ namespace Tests
                     }
                     if (form is PrintingForm)
                     {
-                        PrintDocument document = Find<PrintPreviewControl>(form, "PrintPreviewControl1").Document;
+                        // GridPrinting's preview control itself must show a page, each time it opens: white
+                        // down its middle, not only its grey.
+                        PrintPreviewControl preview = Find<PrintPreviewControl>(form, "PrintPreviewControl1");
+                        Bitmap shown = new Bitmap(preview.Width, preview.Height);
+                        preview.DrawToBitmap(shown, new Rectangle(Point.Empty, preview.Size));
+                        bool pageShown = !(show.Target is GridPrinting)
+                            || Enumerable.Range(0, shown.Height).Any(y => shown.GetPixel(shown.Width / 2, y).ToArgb() == Color.White.ToArgb());
+                        PrintDocument document = preview.Document;
                         PrintController previewController = document.PrintController;
                         PreviewPrintController controller = new PreviewPrintController();
                         document.PrintController = controller;
                         document.Print();
                         document.PrintController = previewController;
-                        pages = controller.GetPreviewPageInfo().Length;
+                        pages = pageShown ? controller.GetPreviewPageInfo().Length : -1;
                         form.Close();
                         return;
                     }

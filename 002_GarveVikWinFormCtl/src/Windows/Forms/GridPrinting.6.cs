@@ -324,12 +324,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 
                     }
                 }
-
-                // The form is closed only in preview mode, but it is always disposed. A later call
-                // must therefore create a new settings form.
-                this.printingSettingsForm.Close();
             }
 
+            // The form is always closed, then disposed. A later call must therefore create a new
+            // settings form.
+            this.printingSettingsForm.Close();
             this.printingSettingsForm.Dispose();
 
         }

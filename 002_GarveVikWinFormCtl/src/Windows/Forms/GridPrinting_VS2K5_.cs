@@ -270,6 +270,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             printingForm.cmbCurrentPage.SelectedIndexChanged += new EventHandler(PrintingForm_cmbCurrentPage_SelectedIndexChanged);
             printingForm.btnPrintingSettings.Click += new EventHandler(PrintingForm_btnPrintingSettings_Click);
             printingForm.btnPrint.Click += new EventHandler(PrintingForm_btnPrint_Click);
+            // Under Mono a preview control keeps a preview controller it finds on the document, so
+            // the one an earlier preview left there is replaced first.
+            printDocument.PrintController = new StandardPrintController();
             printingForm.PrintPreviewControl1.Document = printDocument;
             // Index 7 is the entry the zoom handler treats as automatic zoom. The two numbers must
             // stay in step.
