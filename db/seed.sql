@@ -15,7 +15,6 @@ INSERT IGNORE INTO Biz_OrgaLevel (nLevelId, sLevelName, sLevelType) VALUES
   (1, '一级', 'evaluateorga'), (2, '二级', 'evaluateorga'), (3, '三级', 'evaluateorga'),
   (4, '一级', 'constructorga'), (5, '二级', 'constructorga'), (6, '三级', 'constructorga'),
   (7, '一级', 'baniorga'), (8, '二级', 'baniorga'), (9, '三级', 'baniorga'),
-  (10, '一级', '评估机构'), (11, '二级', '评估机构'), (12, '三级', '评估机构'),
   (13, '一级', 'shejiziz'), (14, '二级', 'shejiziz'), (15, '三级', 'shejiziz');
 
 -- Kinds of points given to the organisations (nDisposeTypeId 1 to 4, the four columns of the yearly reports).

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Brinolor.Common.FilePath;
 using Brinolor.Common.MsgBox;
@@ -15,7 +14,6 @@ using Business;
 using Business.CheckAccept;
 using Business.ListForms;
 using Common;
-using Common.DataStructure;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
 using CheckState = Business.CheckAccept.CheckState;
@@ -40,12 +38,7 @@ public class CheckAcceptJobTests : IDisposable
         Assert.True(DbConfig.DbLogin(), "db/start.sh must have started the database");
         MsgHelper.TestReply = msg => { messages.Add(msg); return DialogResult.OK; };
         BizVar.CurrentDateTime = new DateTime(Year, 6, 1);
-        Sys_User users;
-        using (IDbOperator db = Db())
-        {
-            users = (Sys_User)db.Read(typeof(Sys_User), "Sys_User", "SELECT * FROM Sys_User WHERE sUserId = 'admin'");
-        }
-        BizVar.CurrentUserInfo = users._Sys_User.FindBysUserId("admin");
+        BizVar.CurrentUserInfo = User("admin");
         CleanUp();
         // Two projects as a finished licence leaves them.
         Exec("INSERT INTO Biz_RemoveOrga (nOrgaId, bVoid, sOrgaName) VALUES (917101, 1, '拆迁人917101')");
@@ -69,8 +62,7 @@ public class CheckAcceptJobTests : IDisposable
         }
         for (int i = 0; i < rights.Length; i++)
         {
-            Exec("INSERT INTO Sys_Module (nModuleID, sModuleCnName, sModuleEnName, sFatherModuleEnName) VALUES (" + (917140 + i) + ", '" + rights[i][1] + "', '', '" + rights[i][0] + "')");
-            Exec("INSERT INTO Sys_GrantTo (nID, sName, nType, sModuleID, bVoid) VALUES (" + (917140 + i) + ", 'admin', 1, '" + (917140 + i) + "', 1)");
+            Grant(917140 + i, rights[i][0], rights[i][1]);
         }
     }
 
@@ -189,11 +181,7 @@ public class CheckAcceptJobTests : IDisposable
         File.Delete(file);
 
         Assert.Contains("验收受理成功！", messages);
-        DataRow item;
-        using (IDbOperator db = Db())
-        {
-            item = db.DataRowRead("SELECT * FROM Biz_AcceptItem WHERE nProgId = " + WholeProg);
-        }
+        DataRow item = Row("SELECT * FROM Biz_AcceptItem WHERE nProgId = " + WholeProg);
         Assert.Equal(1m, item["nAccpetType"]);
         Assert.Equal(2091m, item["nLicenseYear"]);
         Assert.Equal(1m, item["nThisYearLicId"]);
@@ -271,12 +259,9 @@ public class CheckAcceptJobTests : IDisposable
         }
         Array.ForEach(photos, File.Delete);
         Assert.Contains("上传成功!", messages);
-        using (IDbOperator db = Db())
-        {
-            DataRow pic = db.DataRowRead("SELECT * FROM Biz_ProgramPic WHERE nMainId = " + caseId + " AND sPicCnName = 'j17a.jpg'");
-            Assert.Equal(1m, pic["nType"]);
-            Assert.IsAssignableFrom<Image>(SerializationHelper.DeserializeObject((byte[])pic["binaryPic"]));
-        }
+        DataRow pic = Row("SELECT * FROM Biz_ProgramPic WHERE nMainId = " + caseId + " AND sPicCnName = 'j17a.jpg'");
+        Assert.Equal(1m, pic["nType"]);
+        Assert.IsAssignableFrom<Image>(SerializationHelper.DeserializeObject((byte[])pic["binaryPic"]));
 
         // 图片清单, as FrmExploration and FrmExplorationStart open it.
         using (FrmExplorationPicList list = new FrmExplorationPicList(sql))
@@ -464,7 +449,7 @@ public class CheckAcceptJobTests : IDisposable
                 if (whole)
                 {
                     Button w20 = Get<Button>(list, "btnW20Print");
-                    string approval = Printed(() => list.GetType().GetMethod("btnWPE_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { w20, EventArgs.Empty })).Single();
+                    string approval = Printed(() => Call(list, "btnWPE_Click", w20, EventArgs.Empty)).Single();
                     Assert.Contains(Rtf("拆迁验收合格证审批"), approval);
                     Assert.Contains(Rtf("整体项目917101"), approval);
                     Assert.Contains(Rtf("拆除完毕"), approval);

@@ -15,7 +15,6 @@ using Business.Licenece.JieShou;
 using Business.Licenece.ShenPi;
 using Business.Licenece.TaKan;
 using Common;
-using Common.DataStructure;
 using Common.Enumerate;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
@@ -41,12 +40,7 @@ public class LicenceFormsTests : IDisposable
         Assert.True(DbConfig.DbLogin(), "db/start.sh must have started the database");
         MsgHelper.TestReply = msg => { messages.Add(msg); return DialogResult.OK; };
         BizVar.CurrentDateTime = DateTime.Today;
-        Sys_User users;
-        using (IDbOperator db = Db())
-        {
-            users = (Sys_User)db.Read(typeof(Sys_User), "Sys_User", "SELECT * FROM Sys_User WHERE sUserId = 'admin'");
-        }
-        BizVar.CurrentUserInfo = users._Sys_User.FindBysUserId("admin");
+        BizVar.CurrentUserInfo = User("admin");
         CleanUp();
         Exec("INSERT INTO Biz_Program (nProgramId, bVoid, bSavedOfLic, bSavedOfAccept, sPragramName) VALUES (" + ProgId + ", 1, 0, 0, '" + ProgName + "')");
     }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.UsefulCfg;
@@ -45,10 +44,7 @@ public class LicenceJobTests : IDisposable
         Assert.True(DbConfig.DbLogin(), "db/start.sh must have started the database");
         MsgHelper.TestReply = msg => { messages.Add(msg); return DialogResult.OK; };
         BizVar.CurrentDateTime = DateTime.Today;
-        using (IDbOperator db = Db())
-        {
-            admin = ((Sys_User)db.Read(typeof(Sys_User), "Sys_User", "SELECT * FROM Sys_User WHERE sUserId = 'admin'"))._Sys_User.FindBysUserId("admin");
-        }
+        admin = User("admin");
         BizVar.CurrentUserInfo = admin;
         CleanUp();
         Exec("INSERT INTO Biz_RemoveOrga (nOrgaId, bVoid, sOrgaName, sRepresentative, sTel) VALUES (" + Orga + ", 1, 'j16测试拆迁人', '王测', '5559001')",
@@ -60,8 +56,7 @@ public class LicenceJobTests : IDisposable
         string[] steps = { "FrmShoujian", "FrmTaKan", "FrmShouLi", "FrmShenPi", "FrmHeFa" };
         for (int i = 0; i < 2 * steps.Length; i++)
         {
-            Exec("INSERT INTO Sys_Module (nModuleID, sModuleCnName, sModuleEnName, sFatherModuleEnName) VALUES (" + (916140 + i) + ", '" + (i < 5 ? "确认" : "打印") + "', '', '" + steps[i % 5] + "')",
-                "INSERT INTO Sys_GrantTo (nID, sName, nType, sModuleID, bVoid) VALUES (" + (916140 + i) + ", 'admin', 1, '" + (916140 + i) + "', 1)");
+            Grant(916140 + i, steps[i % 5], i < 5 ? "确认" : "打印");
         }
     }
 
@@ -318,15 +313,14 @@ public class LicenceJobTests : IDisposable
         {
             Click(list, "FrmAllProgList_Load");
             Select(Get<Grid>(list, "gridmain"), "nProgramId", Prog);
-            MethodInfo copyForm = list.GetType().GetMethod("CopyForm", BindingFlags.Instance | BindingFlags.NonPublic);
 
-            FrmAddItem same = (FrmAddItem)copyForm.Invoke(list, null);
+            FrmAddItem same = (FrmAddItem)Call(list, "CopyForm");
             Click(same, "FrmAddItem_Load");
             MsgHelper.TestReply = msg => { messages.Add(msg); return DialogResult.No; };
             Click(same, "btnOK_Click");
             Assert.Equal("1", Scalar("SELECT count(*) FROM Biz_Program WHERE sPragramName = '" + Named + "原项目'"));
 
-            FrmAddItem copy = (FrmAddItem)copyForm.Invoke(list, null);
+            FrmAddItem copy = (FrmAddItem)Call(list, "CopyForm");
             Click(copy, "FrmAddItem_Load");
             Get<TextBox>(copy, "txtProgramName").Text = Named + "复制";
             Click(copy, "btnOK_Click");

@@ -236,6 +236,4 @@ public class OrgaFormsTests : IDisposable
             Assert.Equal(OrgaName, list.OrgaNames);
         }
     }
-
-
 }

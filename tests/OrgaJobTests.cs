@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.UsefulCfg;
@@ -37,10 +36,7 @@ public class OrgaJobTests : IDisposable
         Assert.True(DbConfig.DbLogin(), "db/start.sh must have started the database");
         MsgHelper.TestReply = msg => { messages.Add(msg); return DialogResult.OK; };
         BizVar.CurrentDateTime = new DateTime(2032, 6, 15);
-        using (IDbOperator db = Db())
-        {
-            BizVar.CurrentUserInfo = ((Sys_User)db.Read(typeof(Sys_User), "Sys_User", "SELECT * FROM Sys_User WHERE sUserId = 'admin'"))._Sys_User.FindBysUserId("admin");
-        }
+        BizVar.CurrentUserInfo = User("admin");
         CleanUp();
         Exec("INSERT INTO Biz_BaniOrga (nOrgaId, bVoid, nLevel, sOrgaName) VALUES (918901, 1, 7, 't18动迁A'), (918902, 1, 8, 't18动迁B')",
             "INSERT INTO Biz_EvaluateOrga (nOrgaId, bVoid, nLevel, nPersonNum, sOrgaName) VALUES (918901, 1, 1, 5, 't18评估A'), (918902, 1, 2, 3, 't18评估B')",
@@ -65,8 +61,7 @@ public class OrgaJobTests : IDisposable
         };
         for (int i = 0; i < rights.Length; i++)
         {
-            Exec("INSERT INTO Sys_Module (nModuleID, sModuleCnName, sModuleEnName, sFatherModuleEnName) VALUES (" + (918950 + i) + ", '" + rights[i][1] + "', '', '" + rights[i][0] + "')",
-                "INSERT INTO Sys_GrantTo (nID, sName, nType, sModuleID, bVoid) VALUES (" + (918950 + i) + ", 'admin', 1, '" + (918950 + i) + "', 1)");
+            Grant(918950 + i, rights[i][0], rights[i][1]);
         }
     }
 
@@ -111,19 +106,6 @@ public class OrgaJobTests : IDisposable
                 "DELETE FROM Sys_GrantTo WHERE nID BETWEEN 918950 AND 918969",
                 "DELETE FROM Sys_Module WHERE nModuleID BETWEEN 918950 AND 918969");
         }
-    }
-
-    /// <summary>Presses the toolbar button with this text, as the toolbar's ItemClicked hands it on.</summary>
-    private static void Press(object form, string button)
-    {
-        form.GetType().GetMethod("toolBar_ItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-            .Invoke(form, new object[] { form, new ToolStripItemClickedEventArgs(new ToolStripButton(button)) });
-    }
-
-    private static void Pick(Form form, string combo, string value)
-    {
-        ComboBox box = (ComboBox)form.Controls.Find(combo, true)[0];
-        box.SelectedIndex = ComboxOperate.FindByValue(box, value);
     }
 
     /// <summary>The texts of the grid rows whose cell <paramref name="column"/> holds one of the t18 names.</summary>

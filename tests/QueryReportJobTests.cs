@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Brinolor.Common.MsgBox;
 using Brinolor.Common.UsefulCfg;
@@ -9,7 +8,6 @@ using Brinolor.DbLink;
 using Business.Query;
 using Business.Report;
 using Common;
-using Common.DataStructure;
 using Common.Enumerate;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
@@ -32,10 +30,7 @@ public class QueryReportJobTests : IDisposable
         Assert.True(DbConfig.DbLogin(), "db/start.sh must have started the database");
         MsgHelper.TestReply = msg => { messages.Add(msg); return DialogResult.OK; };
         BizVar.CurrentDateTime = Today;
-        using (IDbOperator db = Db())
-        {
-            BizVar.CurrentUserInfo = ((Sys_User)db.Read(typeof(Sys_User), "Sys_User", "SELECT * FROM Sys_User WHERE sUserId = 'admin'"))._Sys_User.FindBysUserId("admin");
-        }
+        BizVar.CurrentUserInfo = User("admin");
         CleanUp();
         Exec("INSERT INTO Biz_RemoveOrga (nOrgaId, bVoid, sOrgaName) VALUES (919501, 1, 't19拆迁人')",
             "INSERT INTO Biz_BaniOrga (nOrgaId, bVoid, sOrgaName) VALUES (919501, 1, 't19动迁A'), (919502, 0, 't19动迁B作废')",
@@ -90,11 +85,6 @@ public class QueryReportJobTests : IDisposable
         return "(" + id + ", 1, " + prog + ", " + id + ", " + type + ", " + subDate / 10000 + ", " + no + ", " + subDate + ", " + end + ")";
     }
 
-    private static object Call(object form, string method, params object[] args)
-    {
-        return form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
-    }
-
     /// <summary>The cell texts of the grid rows whose first cell starts with "t19".</summary>
     private static List<string[]> Rows(Grid grid, int columns)
     {
@@ -137,7 +127,7 @@ public class QueryReportJobTests : IDisposable
                 Get<NumericTextBox>(query, "txtNo").Text = "951";
                 Click(query, "btnQuery_Click");
                 // 查询 hands the project on as toolRefresh_Click does.
-                form.GetType().GetField("wheresql", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, query.Nprogid);
+                Set(form, "wheresql", query.Nprogid);
             }
             Call(form, "FillGrid");
             Assert.Equal("t19项目一", grid.View.Nodes.Cast<Node>().Single().Spans[0][0].Value);
@@ -238,8 +228,7 @@ public class QueryReportJobTests : IDisposable
             Assert.Equal(new[] { "2031第951号|t19拆迁人|2031第951号|t19项目一" }, Rows(grid, 4).Select(r => string.Join("|", r)));
             Assert.Empty(messages);
 
-            string sheet = Printed(() => form.GetType().GetMethod("toolBar_ItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(form, new object[] { form, new ToolStripItemClickedEventArgs(new ToolStripButton("打印")) })).Single();
+            string sheet = Printed(() => Press(form, "打印")).Single();
             Assert.Contains("拆迁验收项目结果", sheet);
             Assert.Contains("t19项目一", sheet);
         }
@@ -387,7 +376,7 @@ public class QueryReportJobTests : IDisposable
         using (FrmProgInfoQuery form = new FrmProgInfoQuery())
         {
             // As 查询 leaves it for the project chosen.
-            form.GetType().GetField("wheresql", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, "919501");
+            Set(form, "wheresql", "919501");
             Click(form, "FrmProgInfoQuery_Load");
             Node project = Get<Grid>(form, "gridFileList").View.Nodes.Cast<Node>().Single();
             project.Nodes[folder].Nodes[0].Selected = true;

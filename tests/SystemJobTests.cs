@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Brinolor.Common.FilePath;
 using Brinolor.Common.MsgBox;
@@ -65,15 +64,6 @@ public class SystemJobTests : IDisposable
         }
     }
 
-    /// <summary>The stored row of the user, as the log-in keeps it in BizVar.</summary>
-    private static Sys_User.Sys_UserRow User(string userId)
-    {
-        using (IDbOperator db = Db())
-        {
-            return ((Sys_User)db.Read(typeof(Sys_User), "Sys_User", "SELECT * FROM Sys_User WHERE sUserId = '" + userId + "'"))._Sys_User.FindBysUserId(userId);
-        }
-    }
-
     private static void LogInAs(string userId)
     {
         BizVar.CurrentUserInfo = User(userId);
@@ -82,8 +72,7 @@ public class SystemJobTests : IDisposable
     /// <summary>Presses a button of FrmSysUser's tool bar.</summary>
     private static void Press(FrmSysUser form, string button)
     {
-        typeof(FrmSysUser).GetMethod("toolBar_ItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-            .Invoke(form, new object[] { form, new ToolStripItemClickedEventArgs(Get<ToolStripItem>(form, button)) });
+        Call(form, "toolBar_ItemClicked", form, new ToolStripItemClickedEventArgs(Get<ToolStripItem>(form, button)));
     }
 
     [Fact]
@@ -210,8 +199,7 @@ public class SystemJobTests : IDisposable
             Type(add, "txtsUserName", "j20t用户三");
             Type(add, "txtsPsw", "p3");
             Type(add, "txtsPswAgain", "p3");
-            ComboBox group = Get<ComboBox>(add, "cmbByGroup");
-            group.SelectedIndex = ComboxOperate.FindByValue(group, "j20tg3");
+            Pick(add, "cmbByGroup", "j20tg3");
             Type(add, "txtsUserDept", "三科");
             Click(add, "btnOk_Click");
         }
@@ -238,8 +226,7 @@ public class SystemJobTests : IDisposable
             {
                 Click(modify, "FrmAddOrModifyUser_Load");
                 Assert.Equal("p3", modify.Controls.Find("txtsPsw", true)[0].Text);
-                ComboBox group = Get<ComboBox>(modify, "cmbByGroup");
-                group.SelectedIndex = ComboxOperate.FindByValue(group, "j20tg1");
+                Pick(modify, "cmbByGroup", "j20tg1");
                 Type(modify, "txtsUserDept", "一科");
                 Click(modify, "btnOk_Click");
             }
@@ -293,8 +280,7 @@ public class SystemJobTests : IDisposable
         Grid rights = Get<Grid>(form, "gridRights");
         Node module = Select(rights, node => ((Sys_Module.Sys_ModuleRow)node.Tag).nModuleID == moduleId);
         module.Spans[0][0].Value = value;
-        typeof(FrmRightManager).GetMethod("gridRights_NodeFieldCheckedChanged", BindingFlags.Instance | BindingFlags.NonPublic)
-            .Invoke(form, new object[] { rights, new GridEventArgs(rights) });
+        Call(form, "gridRights_NodeFieldCheckedChanged", rights, new GridEventArgs(rights));
     }
 
     private static Func<Node, bool> UserNode(string userId)

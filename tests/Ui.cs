@@ -9,6 +9,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using Brinolor.DbLink;
+using Business;
+using Common.DataStructure;
 using GarveVik.WinFormCtl.Windows.Forms;
 using Xunit;
 
@@ -50,6 +52,22 @@ public static class Ui
         }
     }
 
+    /// <summary>The stored row of the user, as the log-in keeps it in BizVar.</summary>
+    public static Sys_User.Sys_UserRow User(string userId)
+    {
+        using (IDbOperator db = Db())
+        {
+            return ((Sys_User)db.Read(typeof(Sys_User), "Sys_User", "SELECT * FROM Sys_User WHERE sUserId = '" + userId + "'"))._Sys_User.FindBysUserId(userId);
+        }
+    }
+
+    /// <summary>Gives admin the right to the button of the form, as 权限管理 grants it: module <paramref name="id"/> and its grant.</summary>
+    public static void Grant(int id, string form, string button)
+    {
+        Exec("INSERT INTO Sys_Module (nModuleID, sModuleCnName, sModuleEnName, sFatherModuleEnName) VALUES (" + id + ", '" + button + "', '', '" + form + "')",
+            "INSERT INTO Sys_GrantTo (nID, sName, nType, sModuleID, bVoid) VALUES (" + id + ", 'admin', 1, '" + id + "', 1)");
+    }
+
     public static T Get<T>(object form, string field)
     {
         return (T)form.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
@@ -67,9 +85,27 @@ public static class Ui
         method.Invoke(form, method.GetParameters().Length == 0 ? null : new object[] { form, EventArgs.Empty });
     }
 
+    /// <summary>Runs a private method of the form with these arguments and returns what it returns.</summary>
+    public static object Call(object form, string method, params object[] args)
+    {
+        return form.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+    }
+
+    /// <summary>Presses the toolbar button with this text, as the toolbar's ItemClicked hands it on.</summary>
+    public static void Press(object form, string button)
+    {
+        Call(form, "toolBar_ItemClicked", form, new ToolStripItemClickedEventArgs(new ToolStripButton(button)));
+    }
+
     public static void Type(Form form, string control, string text)
     {
         form.Controls.Find(control, true)[0].Text = text;
+    }
+
+    public static void Pick(Form form, string combo, string value)
+    {
+        ComboBox box = (ComboBox)form.Controls.Find(combo, true)[0];
+        box.SelectedIndex = ComboxOperate.FindByValue(box, value);
     }
 
     /// <summary>Selects the node (of any level) for which the test holds, as a click on it does; the others are not selected.</summary>

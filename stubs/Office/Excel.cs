@@ -356,12 +356,12 @@ namespace Excel
         /// The file keeps formulas in R1C1 form: A1 references ("=L5*0.4" in R5) become references relative to the cell
         /// ("=RC[-6]*0.4"), so that they move with it when rows are inserted or deleted, as in Excel.
         /// </summary>
-        private static string ToR1C1(string formula, int row, int column)
+        private string ToR1C1(string formula, int row, int column)
         {
-            return Regex.Replace(formula, @"\b([A-Z]{1,3})([0-9]+)\b", m =>
+            return Regex.Replace(formula, @"\b[A-Z]{1,3}[0-9]+\b", m =>
             {
-                int r = int.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture) - row;
-                int c = m.Groups[1].Value.Aggregate(0, (n, letter) => n * 26 + letter - 'A' + 1) - column;
+                Range cell = sheet.get_Range(m.Value, null);
+                int r = cell.Row - row, c = cell.Column - column;
                 return "R" + (r == 0 ? string.Empty : "[" + r + "]") + "C" + (c == 0 ? string.Empty : "[" + c + "]");
             });
         }

@@ -230,7 +230,7 @@ namespace Brinolor.DbLink
         /// <summary>The command of the statement, its values bound to @p0, @p1… (none when <paramref name="values"/> is null).</summary>
         private MySqlCommand Command(MySqlConnection conn, string sql, object[] values)
         {
-            MySqlCommand cmd = new MySqlCommand(TSqlDialect.ToMariaDb(sql, values), conn, transaction);
+            MySqlCommand cmd = new MySqlCommand(TSqlDialect.ToMariaDb(sql), conn, transaction);
             for (int i = 0; values != null && i < values.Length; i++)
             {
                 cmd.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);

@@ -18,7 +18,6 @@ namespace Brinolor.DbLink
     /// <item><c>sum (x)</c> (space before the bracket of an aggregate) → <c>sum(x)</c></item>
     /// <item>statements following each other without separator → separated by <c>;</c></item>
     /// <item>a backslash in a text literal stays a backslash (MariaDB would read it as an escape)</item>
-    /// <item>a marker <c>@p0</c>, <c>@p1</c>… counts as text where its value is text, as the literal it stands for would</item>
     /// </list>
     /// </summary>
     internal static class TSqlDialect
@@ -62,15 +61,14 @@ namespace Brinolor.DbLink
             "NVARCHAR", "VARCHAR", "NCHAR", "CHAR", "NTEXT", "TEXT"
         };
 
-        /// <summary>The statement in MariaDB's form; <paramref name="values"/> (or null) are those bound to its markers.</summary>
-        public static string ToMariaDb(string sql, object[] values)
+        public static string ToMariaDb(string sql)
         {
             if (string.IsNullOrEmpty(sql))
             {
                 return sql;
             }
             int pos = 0;
-            List<Node> nodes = Parse(Tokenize(sql, values), ref pos, null);
+            List<Node> nodes = Parse(Tokenize(sql), ref pos, null);
             List<string> statements = new List<string>();
             foreach (List<Node> statement in SplitStatements(nodes))
             {
@@ -87,7 +85,7 @@ namespace Brinolor.DbLink
 
         // ---- reading ------------------------------------------------------------------------
 
-        private static List<Node> Tokenize(string sql, object[] values)
+        private static List<Node> Tokenize(string sql)
         {
             List<Node> tokens = new List<Node>();
             int i = 0;
@@ -155,11 +153,7 @@ namespace Brinolor.DbLink
                     {
                         while (i < sql.Length && (char.IsLetterOrDigit(sql[i]) || sql[i] == '_' || sql[i] == '@' || sql[i] == '#' || sql[i] == '$')) i++;
                     }
-                    string word = sql.Substring(start, i - start);
-                    int n;
-                    bool text = word.StartsWith("@p", StringComparison.Ordinal) && int.TryParse(word.Substring(2), out n)
-                        && values != null && n < values.Length && values[n] is string;
-                    tokens.Add(new Node { Kind = text ? Kind.Text : Kind.Word, Text = word });
+                    tokens.Add(new Node { Kind = Kind.Word, Text = sql.Substring(start, i - start) });
                 }
                 else
                 {
@@ -478,7 +472,7 @@ namespace Brinolor.DbLink
             return n.Kind == Kind.Word && ChainEnds.Contains(n.Text);
         }
 
-        /// <summary>Whether an operand of "+" is text: a literal (or a marker of a text value), a text function, a CAST to text, or a CASE giving literals.</summary>
+        /// <summary>Whether an operand of "+" is text: a literal, a text function, a CAST to text, or a CASE giving literals.</summary>
         private static bool IsText(List<Node> part)
         {
             List<Node> sig = part.Where(n => n.IsSignificant).ToList();

@@ -31,15 +31,12 @@ namespace Brinolor.Common.ImagePackage
             Bitmap result = new Bitmap(image);
             using (Graphics g = Graphics.FromImage(result))
             {
-                if (type == WaterMarkType.Text)
+                float fontSize = Math.Max(8f, result.Width / 30f);
+                using (Font font = new Font(FontFamily.GenericSansSerif, fontSize, FontStyle.Bold, GraphicsUnit.Pixel))
+                using (Brush brush = new SolidBrush(Color.FromArgb((int)(255 * GetSetTransparence), GetSetTxtMarkColor)))
                 {
-                    float fontSize = Math.Max(8f, result.Width / 30f);
-                    using (Font font = new Font(FontFamily.GenericSansSerif, fontSize, FontStyle.Bold, GraphicsUnit.Pixel))
-                    using (Brush brush = new SolidBrush(Color.FromArgb((int)(255 * GetSetTransparence), GetSetTxtMarkColor)))
-                    {
-                        SizeF size = g.MeasureString(markText, font);
-                        g.DrawString(markText, font, brush, result.Width - size.Width - fontSize, result.Height - size.Height - fontSize);
-                    }
+                    SizeF size = g.MeasureString(markText, font);
+                    g.DrawString(markText, font, brush, result.Width - size.Width - fontSize, result.Height - size.Height - fontSize);
                 }
             }
             return result;
