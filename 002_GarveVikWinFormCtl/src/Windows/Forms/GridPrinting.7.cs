@@ -275,20 +275,21 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         ///在 Rect 中绘制文本. Printing under Mono, libgdiplus places text in points whatever the
         ///page unit, so in the page's hundredths of an inch it lands 100/72 too far and outside its
         ///clip, and sizes its font 96/72 too large: there it is drawn with the page unit Point,
-        ///Rect in points and the font at 72/96 of its size, the same place and size.
+        ///Rect in points and the font at 72/96 of its size, the same place and size. The sheet's and
+        ///continuous printing draw their printed text through it too.
         /// </summary>
-        private void DrawString(System.Drawing.Printing.PrintPageEventArgs e, string text, Font font, RectangleF Rect, StringFormat strFormat)
+        internal static void DrawString(PrintDocument printDocument, System.Drawing.Printing.PrintPageEventArgs e, string text, Font font, Brush brush, RectangleF Rect, StringFormat strFormat)
         {
             if (Type.GetType("Mono.Runtime") == null || printDocument.PrintController.IsPreview)
             {
-                e.Graphics.DrawString(text, font, solidBrushContent, Rect, strFormat);
+                e.Graphics.DrawString(text, font, brush, Rect, strFormat);
                 return;
             }
             System.Drawing.Drawing2D.GraphicsState state = e.Graphics.Save();
             e.Graphics.PageUnit = GraphicsUnit.Point;
             using (Font printFont = new Font(font.FontFamily, font.SizeInPoints * 72f / 96f, font.Style, GraphicsUnit.Point))
             {
-                e.Graphics.DrawString(text, printFont, solidBrushContent, new RectangleF(Rect.X * 0.72f, Rect.Y * 0.72f, Rect.Width * 0.72f, Rect.Height * 0.72f), strFormat);
+                e.Graphics.DrawString(text, printFont, brush, new RectangleF(Rect.X * 0.72f, Rect.Y * 0.72f, Rect.Width * 0.72f, Rect.Height * 0.72f), strFormat);
             }
             e.Graphics.Restore(state);
         }
@@ -342,7 +343,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             if (cell.Format.VAlign == VerticalAlignment.Bottom)
                             {
                                 printData = new RectangleF(Rect.Left, Rect.Top + (Rect.Height - szText.Height), Rect.Width, szText.Height);
-                                DrawString(e, text, fontScale, printData, strFormat);
+                                DrawString(printDocument, e, text, fontScale, solidBrushContent, printData, strFormat);
                             }
 
                             if (cell.Format.VAlign == VerticalAlignment.Middle)
@@ -351,7 +352,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 // For example, a 30-unit cell with 13-unit text gives Ceiling(8.5)
                                 // + 1 = 10 below the top.
                                 printData = new RectangleF(Rect.Left, (float)(Rect.Top + Math.Ceiling(((Rect.Height - szText.Height) / 2f)) + 1f), Rect.Width, szText.Height);
-                                DrawString(e, text, fontScale, printData, strFormat);
+                                DrawString(printDocument, e, text, fontScale, solidBrushContent, printData, strFormat);
                             }
 
                             if (cell.Format.VAlign == VerticalAlignment.Top)
@@ -359,7 +360,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 // Top alignment uses the full cell rectangle, so text that wraps
                                 // can use all of the cell's height.
                                 printData = new RectangleF(Rect.Left, Rect.Top, Rect.Width, Rect.Height);
-                                DrawString(e, text, fontScale, printData, strFormat);
+                                DrawString(printDocument, e, text, fontScale, solidBrushContent, printData, strFormat);
                             }
                         }
                     }
@@ -413,7 +414,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // The text is centred vertically the same way as in DrawCell: the upper gap is
                 // rounded up, then 1 is added.
                 RectangleF resF = new RectangleF(nodeRect.Left, (float)(nodeRect.Top + Math.Ceiling(((nodeRect.Height - sizeF.Height) / 2f)) + 1f), nodeRect.Width, sizeF.Height);
-                DrawString(e, text, f, resF, strFormat);
+                DrawString(printDocument, e, text, f, solidBrushContent, resF, strFormat);
             }
         }
 
@@ -466,7 +467,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 sizeF = e.Graphics.MeasureString(text, f, new SizeF(nodeRect.Width, nodeRect.Height), strFormat, out charFitted, out linesFitted);
 
                 RectangleF resF = new RectangleF(nodeRect.Left, (float)(nodeRect.Top + Math.Ceiling(((nodeRect.Height - sizeF.Height) / 2f)) + 1f), nodeRect.Width, sizeF.Height);
-                DrawString(e, text, f, resF, strFormat);
+                DrawString(printDocument, e, text, f, solidBrushContent, resF, strFormat);
             }
         }
 

@@ -270,9 +270,6 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             printingForm.cmbCurrentPage.SelectedIndexChanged += new EventHandler(PrintingForm_cmbCurrentPage_SelectedIndexChanged);
             printingForm.btnPrintingSettings.Click += new EventHandler(PrintingForm_btnPrintingSettings_Click);
             printingForm.btnPrint.Click += new EventHandler(PrintingForm_btnPrint_Click);
-            // Under Mono a preview control keeps a preview controller it finds on the document, so
-            // the one an earlier preview left there is replaced first.
-            printDocument.PrintController = new StandardPrintController();
             printingForm.PrintPreviewControl1.Document = printDocument;
             // Index 7 is the entry the zoom handler treats as automatic zoom. The two numbers must
             // stay in step.
@@ -285,6 +282,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             printingForm.PrintPreviewControl1.InvalidatePreview();
             // Modal, so Preview returns only after the preview window is closed.
             printingForm.ShowDialog();
+            // Under Mono the preview leaves its preview controller on the document, which a later
+            // Print() or preview would use: the document leaves the preview without it.
+            printDocument.PrintController = new StandardPrintController();
         }
         /// <summary>
         /// 打印
