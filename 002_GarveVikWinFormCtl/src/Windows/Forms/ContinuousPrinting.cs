@@ -1657,6 +1657,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.currentVerticalPage = 0;
             printingForm.PrintPreviewControl1.InvalidatePreview();
             printingForm.ShowDialog();
+            // Under Mono the preview leaves its preview controller on the document, which a later
+            // Print() or preview would use: the document leaves the preview without it.
+            printDocument.PrintController = new StandardPrintController();
         }
 
         /// <summary>
@@ -1899,6 +1902,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         }
                         // Detaches the document from the dialog before printing.
                         printingForm.PrintDialog1.Document = null;
+                        // Under Mono the preview leaves its own preview controller on the document: print
+                        // to the printer, not into the preview (which would dispose the pages it shows).
+                        printDocument.PrintController = new StandardPrintController();
                         printDocument.Print();
                     }
                 }
@@ -2011,20 +2017,20 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         {
                             boundaryCaption = new RectangleF(rect.Left, rect.Top + rect.Height - size.Height,
                                 rect.Width * (float)cell.DataBindCaptionWidthPercentage, size.Height);
-                            e.Graphics.DrawString(text, f, solidBrushContent, boundaryCaption, stringFormatCaption);
+                            GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, boundaryCaption, stringFormatCaption);
                         }
                         if (cell.Format.BindTextVAlign == VerticalAlignment.Middle)
                         {
                             boundaryCaption = new RectangleF(rect.Left,
                                 (float)(rect.Top + Math.Ceiling((rect.Height - size.Height) / 2) + 1),
                                 rect.Width * (float)cell.DataBindCaptionWidthPercentage, size.Height);
-                            e.Graphics.DrawString(text, f, solidBrushContent, boundaryCaption, stringFormatCaption);
+                            GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, boundaryCaption, stringFormatCaption);
                         }
                         if (cell.Format.BindTextVAlign == VerticalAlignment.Top)
                         {
                             boundaryCaption = new RectangleF(rect.Left, rect.Top,
                                 rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Height);
-                            e.Graphics.DrawString(text, f, solidBrushContent, boundaryCaption, stringFormatCaption);
+                            GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, boundaryCaption, stringFormatCaption);
                         }
                     }
 
@@ -2041,21 +2047,21 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             boundaryContent = new RectangleF(rect.Left + rect.Width * (float)cell.DataBindCaptionWidthPercentage,
                                 rect.Top + rect.Height - size.Height,
                                 rect.Width * (float)(1 - cell.DataBindCaptionWidthPercentage), size.Height);
-                            e.Graphics.DrawString(text, f, solidBrushContent, boundaryContent, stringFormatContent);
+                            GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, boundaryContent, stringFormatContent);
                         }
                         if (cell.Format.VAlign == VerticalAlignment.Middle)
                         {
                             boundaryContent = new RectangleF(rect.Left + rect.Width * (float)cell.DataBindCaptionWidthPercentage,
                                 (float)(rect.Top + Math.Ceiling((rect.Height - size.Height) / 2) + 1),
                                 rect.Width * (float)(1 - cell.DataBindCaptionWidthPercentage), size.Height);
-                            e.Graphics.DrawString(text, f, solidBrushContent, boundaryContent, stringFormatContent);
+                            GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, boundaryContent, stringFormatContent);
                         }
                         if (cell.Format.VAlign == VerticalAlignment.Top)
                         {
                             boundaryContent = new RectangleF(rect.Left + rect.Width * (float)cell.DataBindCaptionWidthPercentage,
                                 rect.Top,
                                 rect.Width * (float)(1 - cell.DataBindCaptionWidthPercentage), rect.Height);
-                            e.Graphics.DrawString(text, f, solidBrushContent, boundaryContent, stringFormatContent);
+                            GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, boundaryContent, stringFormatContent);
                         }
                     }
                 }
@@ -2112,17 +2118,17 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         if (cell.Format.VAlign == VerticalAlignment.Bottom)
                         {
                             boundary = new RectangleF(rect.Left, rect.Top + rect.Height - size.Height, rect.Width, size.Height);
-                            e.Graphics.DrawString(text, f, solidBrushContent, boundary, stringFormat);
+                            GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, boundary, stringFormat);
                         }
                         if (cell.Format.VAlign == VerticalAlignment.Middle)
                         {
                             boundary = new RectangleF(rect.Left, (float)(rect.Top + Math.Ceiling((rect.Height - size.Height) / 2) + 1), rect.Width, size.Height);
-                            e.Graphics.DrawString(text, f, solidBrushContent, boundary, stringFormat);
+                            GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, boundary, stringFormat);
                         }
                         if (cell.Format.VAlign == VerticalAlignment.Top)
                         {
                             boundary = new RectangleF(rect.Left, rect.Top, rect.Width, rect.Height);
-                            e.Graphics.DrawString(text, f, solidBrushContent, boundary, stringFormat);
+                            GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, boundary, stringFormat);
                         }
                     }
                 }
@@ -2154,7 +2160,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // Centring rounds up and adds 1. For example, a cell height of 30 and a text
                 // height of 13 give a top offset of 9 + 1 = 10.
                 GridNode = new RectangleF(Rect.Left, Rect.Top + (float)Math.Ceiling((Rect.Height - size.Height) / 2) + 1, Rect.Width, size.Height);
-                e.Graphics.DrawString(text, f, solidBrushContent, GridNode, stringFormat);
+                GridPrinting.DrawString(printDocument, e, text, f, solidBrushContent, GridNode, stringFormat);
             }
         }
 
@@ -2447,8 +2453,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         }
                     }
                 }
-                printingSettingsForm.Close();
             }
+            // The form is always closed, then disposed, so the caller's window is enabled again.
+            printingSettingsForm.Close();
             // The designer site attached by the detail format form is removed before the form is
             // disposed.
             sheet.Site = null;

@@ -1926,6 +1926,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			this.currentHorizontalPage = 0;
 			this.printingForm.PrintPreviewControl1.InvalidatePreview();
 			this.printingForm.ShowDialog();
+			// Under Mono the preview leaves its preview controller on the document, which a later
+			// Print() or preview would use: the document leaves the preview without it.
+			this.printDocument.PrintController = new StandardPrintController();
 		}
 
 		/// <summary>
@@ -2248,6 +2251,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						this.printingSettings.Landscape = false;
 					}
 					this.printingForm.PrintDialog1.Document = null;
+					// Under Mono the preview leaves its own preview controller on the document: print
+					// to the printer, not into the preview (which would dispose the pages it shows).
+					this.printDocument.PrintController = new StandardPrintController();
 					this.printDocument.Print();
 				}
 			}
@@ -2484,8 +2490,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 															}
 														}
 													}
-													this.printingSettingsForm.Close();
 												}
+												// The form is always closed, then disposed. A later call must therefore create a new
+												// settings form.
+												this.printingSettingsForm.Close();
 												this.printingSettingsForm.Dispose();
 											}
 										}
@@ -2525,15 +2533,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				this.printingSettingsForm.rbtnPrinterPaperSize.Checked = true;
 			}
 			this.printDocument.PrinterSettings.PrinterName = this.printingSettingsForm.cmbInstalledPrinter.SelectedItem.ToString();
-			this.paperSizes = this.printDocument.PrinterSettings.PaperSizes;
+			// paperSizes holds the papers the combo lists, in its order, so the size label can
+			// look the chosen paper up by the combo index.
+			this.paperSizes = new PrinterSettings.PaperSizeCollection(new PaperSize[0]);
 			this.printingSettingsForm.cmbPrinterPaperSize.Items.Clear();
-			// Custom printer sizes are left out of the list. This makes the combo index differ
-			// from an index into paperSizes, which the size label reads.
 			foreach (PaperSize paperSize in this.printDocument.PrinterSettings.PaperSizes)
 			{
 				if (paperSize.Kind != PaperKind.Custom)
 				{
 					this.printingSettingsForm.cmbPrinterPaperSize.Items.Add(paperSize.PaperName);
+					this.paperSizes.Add(paperSize);
 				}
 			}
 			// Accept is blocked when printer paper is selected but the printer lists no standard
@@ -2884,7 +2893,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             if (cell.Format.VAlign == VerticalAlignment.Bottom)
                             {
                                 layoutRectangle = new RectangleF(rect.Left, rect.Top + (rect.Height - sizeF.Height), rect.Width, sizeF.Height);
-                                e.Graphics.DrawString(text, scaleFont2, this.solidBrushContent, layoutRectangle, genericDefault);
+                                GridPrinting.DrawString(this.printDocument, e, text, scaleFont2, this.solidBrushContent, layoutRectangle, genericDefault);
                             }
                             if (cell.Format.VAlign == VerticalAlignment.Middle)
                             {
@@ -2892,12 +2901,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 // rounds up and adds one unit. Cell height 30 with text height 13
                                 // gives ceil(8.5) + 1 = 10 below the top.
                                 layoutRectangle = new RectangleF(rect.Left, (float)Math.Ceiling((double)((rect.Height - sizeF.Height) / 2f)) + rect.Top + 1f, rect.Width, sizeF.Height);
-                                e.Graphics.DrawString(text, scaleFont2, this.solidBrushContent, layoutRectangle, genericDefault);
+                                GridPrinting.DrawString(this.printDocument, e, text, scaleFont2, this.solidBrushContent, layoutRectangle, genericDefault);
                             }
                             if (cell.Format.VAlign == VerticalAlignment.Top)
                             {
                                 layoutRectangle = new RectangleF(rect.Left, rect.Top, rect.Width, rect.Height);
-                                e.Graphics.DrawString(text, scaleFont2, this.solidBrushContent, layoutRectangle, genericDefault);
+                                GridPrinting.DrawString(this.printDocument, e, text, scaleFont2, this.solidBrushContent, layoutRectangle, genericDefault);
                             }
                         }
                     }
@@ -2939,17 +2948,17 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 if (cell.Format.BindTextVAlign == VerticalAlignment.Bottom)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left, rect.Top + (rect.Height - sizeF.Height), rect.Width * (float)cell.DataBindCaptionWidthPercentage, sizeF.Height);
-                                    e.Graphics.DrawString(text, scaleFont4, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont4, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                                 if (cell.Format.BindTextVAlign == VerticalAlignment.Middle)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left, (float)Math.Ceiling((double)((rect.Height - sizeF.Height) / 2f)) + rect.Top + 1f, rect.Width * (float)cell.DataBindCaptionWidthPercentage, sizeF.Height);
-                                    e.Graphics.DrawString(text, scaleFont4, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont4, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                                 if (cell.Format.BindTextVAlign == VerticalAlignment.Top)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left, rect.Top, rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Height);
-                                    e.Graphics.DrawString(text, scaleFont4, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont4, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                             }
                         }
@@ -2982,17 +2991,17 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 if (cell.Format.VAlign == VerticalAlignment.Bottom)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left + rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Top + (rect.Height - sizeF.Height), rect.Width * (1f - (float)cell.DataBindCaptionWidthPercentage), sizeF.Height);
-                                    e.Graphics.DrawString(text, scaleFont6, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont6, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                                 if (cell.Format.VAlign == VerticalAlignment.Middle)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left + rect.Width * (float)cell.DataBindCaptionWidthPercentage, (float)Math.Ceiling((double)((rect.Height - sizeF.Height) / 2f)) + rect.Top + 1f, rect.Width * (1f - (float)cell.DataBindCaptionWidthPercentage), sizeF.Height);
-                                    e.Graphics.DrawString(text, scaleFont6, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont6, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                                 if (cell.Format.VAlign == VerticalAlignment.Top)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left + rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Top, rect.Width * (1f - (float)cell.DataBindCaptionWidthPercentage), rect.Height);
-                                    e.Graphics.DrawString(text, scaleFont6, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont6, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                             }
                         }
@@ -3023,7 +3032,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 int linesFilled;
                 sizeF = e.Graphics.MeasureString(text, f, new SizeF(rect.Width, rect.Height), genericDefault, out charactersFitted, out linesFilled);
 				layoutRectangle = new RectangleF(rect.Left, (float)Math.Ceiling((double)((rect.Height - sizeF.Height) / 2f)) + rect.Top + 1f, rect.Width, sizeF.Height);
-				e.Graphics.DrawString(text, f, this.solidBrushContent, layoutRectangle, genericDefault);
+				GridPrinting.DrawString(this.printDocument, e, text, f, this.solidBrushContent, layoutRectangle, genericDefault);
 			}
 		}
 
@@ -3054,7 +3063,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 int linesFilled;
                 size = e.Graphics.MeasureString(text, f, new SizeF(rect.Width, rect.Height), format, out charactersFitted, out linesFilled);
                 RectangleF layoutRectangle = new RectangleF(rect.Left, (float)Math.Ceiling((double)((rect.Height - size.Height) / 2f)) + rect.Top + 1f, rect.Width, size.Height);
-                e.Graphics.DrawString(text, f, this.solidBrushContent, layoutRectangle, format);
+                GridPrinting.DrawString(this.printDocument, e, text, f, this.solidBrushContent, layoutRectangle, format);
             }
         }
 		private static void DrawGridBorder(PrintPageEventArgs e, RectangleF RectF, Pen pen)
