@@ -118,13 +118,12 @@ namespace Tests
                     }
                     if (form is PrintingForm)
                     {
-                        // GridPrinting's preview control itself must show a page, each time it opens: white
-                        // down its middle, not only its grey.
+                        // The preview control itself must show a page, each time it opens: white down its
+                        // middle, not only its grey.
                         PrintPreviewControl preview = Find<PrintPreviewControl>(form, "PrintPreviewControl1");
                         Bitmap shown = new Bitmap(preview.Width, preview.Height);
                         preview.DrawToBitmap(shown, new Rectangle(Point.Empty, preview.Size));
-                        bool pageShown = !(show.Target is GridPrinting)
-                            || Enumerable.Range(0, shown.Height).Any(y => shown.GetPixel(shown.Width / 2, y).ToArgb() == Color.White.ToArgb());
+                        bool pageShown = Enumerable.Range(0, shown.Height).Any(y => shown.GetPixel(shown.Width / 2, y).ToArgb() == Color.White.ToArgb());
                         PrintDocument document = preview.Document;
                         PrintController previewController = document.PrintController;
                         PreviewPrintController controller = new PreviewPrintController();
@@ -153,6 +152,33 @@ namespace Tests
                 timer.Dispose();
             }
             return pages;
+        }
+
+        /// <summary>
+        /// The text of the PDF printed since start that holds token. cups-pdf writes its PDFs into its Out
+        /// folder, shared by everybody on the machine: the new one holding the token is this test's, and
+        /// it is deleted once found. Null when none comes within 30 s.
+        /// </summary>
+        private static string PrintedText(DateTime start, string token)
+        {
+            string folder = File.ReadAllLines("/etc/cups/cups-pdf.conf").Select(l => l.Trim()).First(l => l.StartsWith("Out "))
+                .Substring(4).Trim().Replace("${HOME}", Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
+            for (int i = 0; i < 60; i++)
+            {
+                System.Threading.Thread.Sleep(500);
+                foreach (string pdf in Directory.GetFiles(folder, "*.pdf").Where(f => File.GetLastWriteTimeUtc(f) > start))
+                {
+                    Process pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+                    string text = pdftotext.StandardOutput.ReadToEnd();
+                    pdftotext.WaitForExit();
+                    if (text.Contains(token))
+                    {
+                        File.Delete(pdf);
+                        return text;
+                    }
+                }
+            }
+            return null;
         }
 
         private static void DeleteSettings(string fileName)
@@ -187,17 +213,14 @@ namespace Tests
         }
 
         /// <summary>
-        /// 打印(P) in the preview prints to the CUPS PDF queue. cups-pdf writes the PDF into its Out
-        /// folder, shared by everybody on the machine: this test's file is the new one holding its
-        /// token. The paper chosen in the settings dialog shows its size.
+        /// 打印(P) in the preview prints to the CUPS PDF queue, the PDF holding the test's token. The paper
+        /// chosen in the settings dialog shows its size.
         /// </summary>
         [Fact]
         public void GridPrintingPrintsFromPreviewToPdf()
         {
             string name = "CtlPrintingPrint" + Guid.NewGuid().ToString("N");
             string token = name.Substring(name.Length - 8);
-            string folder = File.ReadAllLines("/etc/cups/cups-pdf.conf").Select(l => l.Trim()).First(l => l.StartsWith("Out "))
-                .Substring(4).Trim().Replace("${HOME}", Environment.GetFolderPath(Environment.SpecialFolder.UserProfile));
             DateTime start = DateTime.UtcNow.AddSeconds(-2);
             try
             {
@@ -210,22 +233,7 @@ namespace Tests
                     paperSize = Find<Control>(form, "lblPaperSize").Text;
                 }, true));
 
-                string text = null;
-                for (int i = 0; i < 60 && text == null; i++)
-                {
-                    System.Threading.Thread.Sleep(500);
-                    foreach (string pdf in Directory.GetFiles(folder, "*.pdf").Where(f => File.GetLastWriteTimeUtc(f) > start))
-                    {
-                        Process pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + pdf + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                        string pdfText = pdftotext.StandardOutput.ReadToEnd();
-                        pdftotext.WaitForExit();
-                        if (pdfText.Contains(token))
-                        {
-                            text = pdfText;
-                            File.Delete(pdf);
-                        }
-                    }
-                }
+                string text = PrintedText(start, token);
                 Assert.NotNull(text);
                 Assert.Contains("第3行4", text);
                 Assert.NotEqual("0 × 0", paperSize);
@@ -265,6 +273,8 @@ namespace Tests
         public void StandardPrintingLaysSheetGridIntoPages()
         {
             string name = "CtlPrintingStandard" + Guid.NewGuid().ToString("N");
+            string token = name.Substring(name.Length - 8);
+            DateTime start = DateTime.UtcNow.AddSeconds(-2);
             try
             {
                 Sheet sheet = new Sheet();
@@ -278,15 +288,17 @@ namespace Tests
                 sheet.GridLayoutPanelRowFields.Add(new LayoutPanelRowField());
                 sheet.GridLayoutPanelRowHeaderFields.Add(new RowHeaderField());
                 sheet.Grids.Add(NewGrid(3, 4), 0, 0);
+                sheet.Grids[0, 0].Nodes[0].Spans[0][0].Value = token;
 
                 StandardPrinting printing = new StandardPrinting(name);
                 printing.Sheet = sheet;
-                // The sheet has no report header or footer, so no page breaks for them.
+                // The sheet has no report header or footer, so no page breaks for them. The page is printed.
                 Assert.Equal(1, RunDialogs(printing.Preview, delegate (PrintingSettingsForm form)
                 {
                     Find<CheckBox>(form, "chkInsertPageBreakAfterReportHeader").Checked = false;
                     Find<CheckBox>(form, "chkInsertPageBreakBeforeReportFooter").Checked = false;
-                }));
+                }, true));
+                Assert.Contains("第3行4", PrintedText(start, token));
 
                 Grid grid = sheet.Grids[0, 0];
                 for (int r = 0; r < 150; r++)
@@ -307,6 +319,8 @@ namespace Tests
         public void ContinuousPrintingPrintsOneDataPerPage()
         {
             string name = "CtlPrintingContinuous" + Guid.NewGuid().ToString("N");
+            string token = name.Substring(name.Length - 8);
+            DateTime start = DateTime.UtcNow.AddSeconds(-2);
             try
             {
                 ContinuousPrinting printing = new ContinuousPrinting(name);
@@ -322,12 +336,13 @@ namespace Tests
                     {
                         Node node = details.NewNode();
                         node.Spans[0][0].Value = "明细" + (r + 1);
+                        node.Spans[0][1].Value = token;
                         data.Nodes.Add(node);
                     }
                     printing.PrintingDatas.Add(data);
                 }
                 // Each data on its own page (每页数据个数 1, the dialog's default). The printer's first paper may be
-                // its custom size, which has no dimensions: the next one is taken.
+                // its custom size, which has no dimensions: the next one is taken. The pages are printed.
                 Assert.Equal(3, RunDialogs(printing.Preview, delegate (PrintingSettingsForm form)
                 {
                     ComboBox paper = Find<ComboBox>(form, "cmbPrinterPaperSize");
@@ -335,7 +350,8 @@ namespace Tests
                     {
                         paper.SelectedIndex = 1;
                     }
-                }));
+                }, true));
+                Assert.Contains("明细2", PrintedText(start, token));
             }
             finally
             {
