@@ -1657,9 +1657,6 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             this.currentVerticalPage = 0;
             printingForm.PrintPreviewControl1.InvalidatePreview();
             printingForm.ShowDialog();
-            // Under Mono the preview leaves its preview controller on the document, which a later
-            // Print() or preview would use: the document leaves the preview without it.
-            printDocument.PrintController = new StandardPrintController();
         }
 
         /// <summary>

@@ -282,9 +282,6 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             printingForm.PrintPreviewControl1.InvalidatePreview();
             // Modal, so Preview returns only after the preview window is closed.
             printingForm.ShowDialog();
-            // Under Mono the preview leaves its preview controller on the document, which a later
-            // Print() or preview would use: the document leaves the preview without it.
-            printDocument.PrintController = new StandardPrintController();
         }
         /// <summary>
         /// 打印

@@ -40,6 +40,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
             base.Dispose(disposing);
         }
+
+        // Under Mono the preview leaves its preview controller on the document, which a later
+        // Print() or preview would use: the document leaves the preview without it.
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            PrintPreviewControl1.Document.PrintController = new StandardPrintController();
+            base.OnFormClosed(e);
+        }
         //注意: 以下过程是 Windows 窗体设计器所必需的
         //可以使用 Windows 窗体设计器修改它。  
         //不要使用代码编辑器修改它。

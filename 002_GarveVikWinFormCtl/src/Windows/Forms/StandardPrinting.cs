@@ -1926,9 +1926,6 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			this.currentHorizontalPage = 0;
 			this.printingForm.PrintPreviewControl1.InvalidatePreview();
 			this.printingForm.ShowDialog();
-			// Under Mono the preview leaves its preview controller on the document, which a later
-			// Print() or preview would use: the document leaves the preview without it.
-			this.printDocument.PrintController = new StandardPrintController();
 		}
 
 		/// <summary>
