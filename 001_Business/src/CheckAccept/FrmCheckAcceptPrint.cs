@@ -96,8 +96,12 @@ namespace Business.CheckAccept
             tFrmProgList.EnableBtn(4);
             tFrmProgList.ShowDialog();
             string selectProg = tFrmProgList.ProgIds;
-            // Splitting on commas gives one part for a single id. An empty selection also gives
-            // one part, so it is accepted here as a project id.
+            // Splitting on commas gives one part for a single id. An empty selection means the
+            // picker was closed without choosing, so the current project is kept.
+            if (string.IsNullOrEmpty(selectProg))
+            {
+                return;
+            }
             if (selectProg.Split(',').Length == 1)
             {
                 this.nprogid = tFrmProgList.ProgIds;
