@@ -121,12 +121,11 @@ namespace Business.CheckAccept
 			IDbOperator dboperate = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.CreateAccess,
 				CommonVariable.ConnectionString);
 			DataSet set = dboperate.Read(sql);
-			dboperate.Dispose();
 
 
 			if (set.Tables.Count > 0)
 			{
-				DataTable ds = dboperate.Read(sql).Tables[0];
+				DataTable ds = set.Tables[0];
 
 
 				// The third column gets an empty field name on purpose, because the loop below
@@ -167,6 +166,7 @@ namespace Business.CheckAccept
 				}
 
 			}
+			dboperate.Dispose();
 		}
 
 		#endregion DataMethod
