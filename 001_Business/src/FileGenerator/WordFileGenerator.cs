@@ -82,6 +82,7 @@ namespace Business.FileGenerator
                     if(!Dtf.DownloadFile())
                     {
                         Brinolor.Common.MsgBox.MsgHelper.InfoMSG("模板文件不存在！");
+                        throw new FileNotFoundException("模板文件不存在！", templetfilepath);
                     }
                 }
             }
