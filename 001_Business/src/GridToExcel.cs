@@ -70,11 +70,16 @@ namespace Business
             Excel.Worksheet sh = (Excel.Worksheet)wb.Sheets[1];
             #endregion
             // 组织Excel
+            try
+            {
             BiuldExcel(ref sh);
             // 打印
             sh.PrintOut(Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+            }
+            finally
+            {
             #region 垃圾清理
-            // Kills the hidden Excel started above once printing is done. Any failure while
+            // Kills the hidden Excel started above once printing is done or has failed. Any failure while
             // listing or killing processes is swallowed, so printing itself never reports an error
             // from this step.
             try//清理垃圾
@@ -94,6 +99,7 @@ namespace Business
                 string str = error.Message;
             }
             #endregion
+            }
         }
 
         /// <summary>
@@ -128,11 +134,16 @@ namespace Business
             Excel.Worksheet sh = (Excel.Worksheet)wb.Sheets[1];
             #endregion
             // 组织Excel
+            try
+            {
             BiuldExcel(ref sh);
             // 保存
             sh.SaveAs(filepath, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+            }
+            finally
+            {
             #region 垃圾清理
-            // Runs only after SaveAs returns, so the file is written before the process is killed.
+            // Runs only after SaveAs returns or fails, so the file is written before the process is killed.
             try//清理垃圾
             {
                 System.Diagnostics.Process[] theProcesses = System.Diagnostics.Process.GetProcessesByName("Excel");
@@ -150,6 +161,7 @@ namespace Business
                 string str = error.Message;
             }
             #endregion
+            }
         }
 
         #region 私有方法
