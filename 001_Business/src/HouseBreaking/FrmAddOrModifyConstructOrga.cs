@@ -71,12 +71,24 @@ namespace Business.HouseBreaking
                 {
                     MsgHelper.InfoMSG("单位信息已修改!");
                 }
+                else
+                {
+                    MsgHelper.WarnMSG("单位信息修改失败!");
+
+                    return;
+                }
             }
             else
             {
                 if (AddConstructOrga())
                 {
                     MsgHelper.InfoMSG("新单位已添加!");
+                }
+                else
+                {
+                    MsgHelper.WarnMSG("新单位添加失败!");
+
+                    return;
                 }
             }
 
