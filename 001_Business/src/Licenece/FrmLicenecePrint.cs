@@ -222,8 +222,11 @@ namespace Business.Licenece
             frm.EnableBtn(4);
             frm.ShowDialog();
             // Splitting a string with no comma, including an empty one, gives a single element. So
-            // closing the list without a choice still takes this branch, with an empty id, and
-            // leaves the combo as it was.
+            // closing the list without a choice is handled first, and keeps the current project.
+            if (string.IsNullOrEmpty(frm.ProgIds))
+            {
+                return;
+            }
             string[] arr = frm.ProgIds.Split(char.Parse(","));
             if (arr.Length == 1)
             {
