@@ -108,9 +108,8 @@ namespace Business.Licenece
 
             if (ds.Tables.Count > 0)
             {
-                // The table is read from a second query issued after the first result. The first
-                // DataSet is used only to test that a table came back.
-                DataTable dt = dbOpr.Read(sql).Tables[0];
+                // The table is taken from the DataSet returned by the query above.
+                DataTable dt = ds.Tables[0];
 
                 GridOperate.FillGrid(ref gridShow, new[] {"sFileName", "dDate", "sFilelistMan"}, dt);
             }
@@ -366,7 +365,7 @@ namespace Business.Licenece
             // The stored value is expected to hold two '|'-separated parts, and both must be
             // non-blank for the assessment to count as complete. For example, "a|b" passes, while
             // "a|" and "|b" fail.
-            if (per.Split('|')[0].Trim() == string.Empty || per.Split('|')[1].Trim() == string.Empty)
+            if (per.Split('|').Length < 2 || per.Split('|')[0].Trim() == string.Empty || per.Split('|')[1].Trim() == string.Empty)
             {
                 result = false;
             }
