@@ -349,7 +349,7 @@ namespace Business.Licenece
             System.Data.DataRow dr = (System.Data.DataRow)this.gridShow.SelectedNodes[0].Tag;
             string strSql = string.Empty;
             string strSql1 = string.Empty;
-            if (Convert.ToInt32(dr["nLicType"]) == (int)CdmSpecial.探矿权)
+            if (dr["nLicType"] != System.DBNull.Value && Convert.ToInt32(dr["nLicType"]) == (int)CdmSpecial.探矿权)
             {
                 strSql = "update Biz_Program set nLicStateId = " + ((int)LicenceState.探矿证已踏勘).ToString() 
                     + " where nProgramId = " + dr["nProgId"].ToString();
