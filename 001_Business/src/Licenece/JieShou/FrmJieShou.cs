@@ -462,6 +462,13 @@ namespace Business.Licenece.JieShou
             }
             else
             {
+                for (int i = oldDatas._Biz_LicFileList.Rows.Count - 1; i >= 0; i--)
+                {
+                    if (oldDatas._Biz_LicFileList.Rows[i].RowState == System.Data.DataRowState.Added)
+                    {
+                        oldDatas._Biz_LicFileList.Rows.RemoveAt(i);
+                    }
+                }
                 Brinolor.Common.MsgBox.MsgHelper.InfoMSG("收件失败!");
             }
         }
