@@ -1112,7 +1112,9 @@ namespace Business.Licenece.JieShou
             }
             // Both parts of the licence number are required, because they are parsed with
             // int.Parse further down and at save.
-            if (string.IsNullOrEmpty(txtLicY.Text.Trim()) || string.IsNullOrEmpty(txtLicNo.Text.Trim()))
+            int licPart;
+            if (string.IsNullOrEmpty(txtLicY.Text.Trim()) || string.IsNullOrEmpty(txtLicNo.Text.Trim())
+                || !int.TryParse(txtLicY.Text, out licPart) || !int.TryParse(txtLicNo.Text, out licPart))
             {
                 MsgHelper.InfoMSG("请输入许可证号");
                 return false;
