@@ -106,12 +106,22 @@ namespace Business.MoveService
                     {
                         MsgHelper.InfoMSG("检查信息编号\"" + drCurrentBaniOrgaPoint.nId.ToString().Trim() + "\"已修改!");
                     }
+                    else
+                    {
+                        MsgHelper.ErrMSG("信息修改失败!");
+                        return;
+                    }
                 }
                 else
                 {
                     if (AddConstructOrga())
                     {
                         MsgHelper.InfoMSG("新信息已添加!");
+                    }
+                    else
+                    {
+                        MsgHelper.ErrMSG("信息添加失败!");
+                        return;
                     }
                 }
 
