@@ -162,6 +162,10 @@ namespace Business.MoveService
                     {
                         MsgHelper.InfoMSG("员工\"" + drCurrentBaniOrgaPerson.sPersonName.Trim() + "\"的信息已修改!");
                     }
+                    else
+                    {
+                        return;
+                    }
                 }
                 else  //添加
                 {
@@ -169,9 +173,12 @@ namespace Business.MoveService
                     {
                         MsgHelper.InfoMSG("新员工\"" + txtsPersonName.Text.Trim() + "\"已添加!");
                     }
+                    else
+                    {
+                        return;
+                    }
                 }
-                // The dialog closes with OK whenever no exception occurred, including when the add
-                // or modify command returned false.
+                // The dialog closes with OK only when the add or modify command succeeded.
                 DialogResult = DialogResult.OK;
                 Close();
             }
@@ -403,7 +410,7 @@ namespace Business.MoveService
             if (value)
             {
                 //记录资质变更
-                string oldsLevel = drCurrentBaniOrgaPerson.sLevel.Trim();
+                string oldsLevel = Convert.ToString(drCurrentBaniOrgaPerson[dtBaniPerson.sLevelColumn.ColumnName]).Trim();
                 string newsLevel = txtsLevel.Text.Trim();
                 if (oldsLevel != newsLevel)
                 {
@@ -418,7 +425,7 @@ namespace Business.MoveService
                     AddChangesRecord(drCurrentBaniOrgaPerson.nPersonId.ToString().Trim(), PersonChangeType.UitChange, "原单位:" + oldOrgaName + ",新单位:" + newOrgaName);
                 }
                 //记录上岗证号变更
-                string oldLicNo = drCurrentBaniOrgaPerson.sLicNo.Trim();
+                string oldLicNo = Convert.ToString(drCurrentBaniOrgaPerson[dtBaniPerson.sLicNoColumn.ColumnName]).Trim();
                 string newLicNo = txtsLicNo.Text.Trim();
                 if (oldLicNo != newLicNo)
                 {
