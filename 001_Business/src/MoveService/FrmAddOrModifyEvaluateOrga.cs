@@ -101,6 +101,11 @@ namespace Business.MoveService
                     {
                         MsgHelper.InfoMSG("单位\"" + drCurrentEvaluateOrga.sOrgaName.Trim() + "\"已修改!");
                     }
+                    else
+                    {
+                        MsgHelper.WarnMSG("单位修改失败!");
+                        return;
+                    }
                 }
                 else
                 {
@@ -108,6 +113,11 @@ namespace Business.MoveService
                     if (AddEvaluateOrga())
                     {
                         MsgHelper.InfoMSG("新单位\"" + this.txtsOrgaName.Text.Trim() + "\"已添加!");
+                    }
+                    else
+                    {
+                        MsgHelper.WarnMSG("新单位添加失败!");
+                        return;
                     }
                 }
                 this.DialogResult = DialogResult.OK;
