@@ -342,12 +342,22 @@ namespace Business.MoveService
                     {
                         MsgHelper.InfoMSG("检查信息编号\"" + this.drCurrentEvaluateOrgaPoint.nId.ToString().Trim() + "\"已修改!");
                     }
+                    else
+                    {
+                        MsgHelper.ErrMSG("保存失败!");
+                        return;
+                    }
                 }
                 else
                 {
                     if (AddConstructOrga())
                     {
                         MsgHelper.InfoMSG("新信息已添加!");
+                    }
+                    else
+                    {
+                        MsgHelper.ErrMSG("保存失败!");
+                        return;
                     }
                 }
 
