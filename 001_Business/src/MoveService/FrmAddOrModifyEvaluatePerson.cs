@@ -132,6 +132,8 @@ namespace Business.MoveService
                     {
                         MsgHelper.InfoMSG("员工\"" + drCurrentEvaluateOrgaPerson.sPersonName.Trim() + "\"的信息已修改!");
                     }
+                    else
+                        return;
                 }
                 else
                 {
@@ -139,6 +141,8 @@ namespace Business.MoveService
                     {
                         MsgHelper.InfoMSG("新员工\"" + txtsPersonName.Text.Trim() + "\"已添加!");
                     }
+                    else
+                        return;
                 }
 
                 this.DialogResult = DialogResult.OK;
@@ -332,7 +336,12 @@ namespace Business.MoveService
                             PersonChangeType.单位变更, "原单位:" + oldInfo + ",新单位:" + newInfo);
                     }
                     //上岗证号
-                    oldInfo = drCurrentEvaluateOrgaPerson.sLicNo.Trim();
+                    oldInfo = string.Empty;
+                    try
+                    {
+                        oldInfo = drCurrentEvaluateOrgaPerson.sLicNo.Trim();
+                    }
+                    catch { }
                     newInfo = txtsLicNo.Text.Trim();
                     if (oldInfo != newInfo)
                     {
