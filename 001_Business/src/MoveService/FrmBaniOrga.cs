@@ -200,6 +200,10 @@ namespace Business.MoveService
         /// </summary>
         private void tSBtnBaniOrgaPoint_Click(object sender, EventArgs e)
         {
+            if (!FrmRightManager.IsHaveRight(BizVar.CurrentUserInfo, "FrmBaniOrga", "诚信档案"))
+            {
+                return;
+            }
             FrmBaniOrgaYearPoint frmBaniOrgaYearPoint = new FrmBaniOrgaYearPoint();
             if (this.gridBaniOrga.View.SelectedNodes[0] != null)
             {
