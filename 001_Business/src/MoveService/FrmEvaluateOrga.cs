@@ -184,7 +184,11 @@ namespace Business.MoveService
         // 查看诚信档案
         private void tSBtnBaniOrgaPoint_Click(object sender, EventArgs e)
         {
-            // This button checks no right. It opens even with no selection, and in that case
+            if (!FrmRightManager.IsHaveRight(BizVar.CurrentUserInfo, "FrmEvaluateOrga", "诚信档案"))
+            {
+                return;
+            }
+            // This button checks its own right. It opens even with no selection, and in that case
             // SetOrgaInfo is never called.
             Business.Report.FrmEvaluateOrgaYearPoint win = new Business.Report.FrmEvaluateOrgaYearPoint();
             if (this.gridEvaluateOrga.View.SelectedNodes[0] != null)
