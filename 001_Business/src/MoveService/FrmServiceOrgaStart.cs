@@ -99,13 +99,14 @@ namespace Business.MoveService
                     string formName = tc.SelectedTab.Title;
                     //窗体的close事件在这个过程中未被调用,因此此处需要手动关闭
                     tc.TabPages[formName].Control.Dispose();
-                    // SelectedTab is read again after this Dispose because disposing the page can
-                    // already take it out of the collection; only a page that is still selected
-                    // gets removed here.
-                    tc.SelectedTab.Dispose();
-                    if (tc.SelectedTab != null)
+                    // The selected page is kept before this Dispose because disposing the page can
+                    // already take it out of the collection; only that page, if it is still in the
+                    // collection, gets removed here.
+                    TabPage selectedPage = tc.SelectedTab;
+                    selectedPage.Dispose();
+                    if (tc.TabPages.Contains(selectedPage))
                     {
-                        tc.TabPages.Remove(tc.SelectedTab);
+                        tc.TabPages.Remove(selectedPage);
                     }
                 }
             }

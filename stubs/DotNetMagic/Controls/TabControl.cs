@@ -144,6 +144,11 @@ namespace Agile.WinForm.DotNetMagic.Controls
             {
                 owner.BaseTabPages.Remove(page);
             }
+
+            public bool Contains(TabPage page)
+            {
+                return owner.BaseTabPages.Contains(page);
+            }
         }
 
         private System.Windows.Forms.TabControl.TabPageCollection BaseTabPages
