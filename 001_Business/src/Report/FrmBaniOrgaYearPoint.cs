@@ -292,6 +292,8 @@ namespace Business.Report
             this.afterTime = DateTime.Now;
 
 
+            try
+            {
             Excel.Workbook excelWorkBook = excelApp.Workbooks.Open(templetPath, Missing.Value, Missing.Value,
                 Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                 Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
@@ -355,8 +357,12 @@ namespace Business.Report
 
 
 
-            // The hidden instance is ended by killing its process after saving.
-            KillExcel();
+            }
+            finally
+            {
+                // The hidden instance is ended by killing its process after saving, or when any step above fails.
+                KillExcel();
+            }
 
 
             if (isPreview)
@@ -437,7 +443,11 @@ namespace Business.Report
             }
 
 
-            // The returned path is always the new tmp file name, never an empty string.
+            // The returned path is the new tmp file name, or an empty string when no template file is present.
+            if (!File.Exists(templetPath))
+            {
+                return string.Empty;
+            }
             FileHelper.CopyFile(templetPath, tmpPath);
             return tmpPath;
         }
