@@ -290,6 +290,8 @@ namespace Business.Report
             myExcel.DisplayAlerts = false;
             afterTime = DateTime.Now;
 
+            try
+            {
             Excel._Workbook myBook = myExcel.Workbooks.Open(sfilePath, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             // Excel COM collections are 1-based, so this is the first sheet.
             Excel._Worksheet mySheet = (Excel.Worksheet)myBook.Sheets[1];
@@ -333,9 +335,13 @@ namespace Business.Report
             // With DisplayAlerts off, an existing file at this path is replaced without a prompt.
             mySheet.SaveAs(fileName, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
+            }
+            finally
+            {
             // The hidden instance is ended by killing it rather than closing it, so saving must
             // come first.
             KillExcel();
+            }
 
             if (isPreview)
             {
@@ -369,11 +375,13 @@ namespace Business.Report
                 TempletUpDown.DownTempletFile downTempletFile = new Business.TempletUpDown.DownTempletFile(excelTemletFileEnum, sourceFileName);
                 if (!downTempletFile.DownloadFile())
                 {
+                    return string.Empty;
                 }
             }
             catch
             {
                 MsgHelper.InfoMSG("模板文件不存在！");
+                return string.Empty;
             }
 
             // Work is done on a randomly named copy, so the template itself is never written to.
