@@ -28,6 +28,8 @@ namespace Business.TempletOperate
 
         private void GetReplaceStr(string ProgId, string FileListId)
         {
+            ProgId = Convert.ToInt64(ProgId).ToString();
+            FileListId = Convert.ToInt64(FileListId).ToString();
             IDbOperator DbO = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
             
             //拆除单位
@@ -115,10 +117,11 @@ namespace Business.TempletOperate
                     //说明
                     try { toReplaceStr[16] += ((i == biz_ProgramPersonItem._Biz_ProgramPersonItem.Rows.Count - 1) ? biz_ProgramPersonItemRow.sMemo.Trim() : biz_ProgramPersonItemRow.sMemo.Trim() + "^p"); }
                     catch { }                  
-                    // These sums run outside any try, so a null count or area here throws out of
-                    // the method.
-                    allNum += biz_ProgramPersonItemRow.nDoorNum;
-                    allArea += biz_ProgramPersonItemRow.dblArea;
+                    // A null count or area is skipped in the sums.
+                    try { allNum += biz_ProgramPersonItemRow.nDoorNum; }
+                    catch { }
+                    try { allArea += biz_ProgramPersonItemRow.dblArea; }
+                    catch { }
                 }
                 // F0 prints the summed count with no decimals: 3 + 2 gives "5".
                 try { toReplaceStr[17] = allNum.ToString("F0"); }
@@ -163,8 +166,10 @@ namespace Business.TempletOperate
                     sqlstr = "SELECT sTypeName FROM Biz_ExpiationType WHERE nTypeId = " + biz_ProgramOrgaItemRow.nExpiationType.ToString();
                     try { toReplaceStr[25] += ((i == biz_ProgramOrgaItem._Biz_ProgramOrgaItem.Rows.Count - 1) ? DbO.QueryScalar(sqlstr) : DbO.QueryScalar(sqlstr) + "^p"); }
                     catch { }
-                    allArea += biz_ProgramOrgaItemRow.dblAllArea;
-                    allUseArea += biz_ProgramOrgaItemRow.dblUseArea;
+                    try { allArea += biz_ProgramOrgaItemRow.dblAllArea; }
+                    catch { }
+                    try { allUseArea += biz_ProgramOrgaItemRow.dblUseArea; }
+                    catch { }
                 }
                 try { toReplaceStr[26] = BizComFunction.ShowBigDecimal(allArea); }
                 catch { }
