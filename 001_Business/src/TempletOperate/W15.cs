@@ -178,10 +178,18 @@ namespace Business.TempletOperate
                         }
                         catch { }
 
-                        // The totals are added up outside the try blocks, so a null area or door
-                        // count ends the whole method through the outer catch.
-                        totalDor += personItemRow.nDoorNum;
-                        totalArea += personItemRow.dblArea;
+                        // Each total is added up in its own try block, so a null area or door
+                        // count only leaves that row out of that total.
+                        try
+                        {
+                            totalDor += personItemRow.nDoorNum;
+                        }
+                        catch { }
+                        try
+                        {
+                            totalArea += personItemRow.dblArea;
+                        }
+                        catch { }
                     }
 
                     //  合计门牌
@@ -264,8 +272,16 @@ namespace Business.TempletOperate
                         }
                         catch { }
 
-                        totalArea += orgaItemRow.dblAllArea;
-                        useArea += orgaItemRow.dblUseArea;
+                        try
+                        {
+                            totalArea += orgaItemRow.dblAllArea;
+                        }
+                        catch { }
+                        try
+                        {
+                            useArea += orgaItemRow.dblUseArea;
+                        }
+                        catch { }
                     }
 
                     //  合计建筑面积
