@@ -24,6 +24,12 @@ namespace Business.TempletOperate
             wordTemplet = new WordFileGenerator(Common.Enumerate.WordTemletFileEnum.验收_拆除证明替换文件, Common.BizVar.W19验收_拆除证明, toReplaceStr);
         }
 
+        private static string SqlId(string id)
+        {
+            long value;
+            return long.TryParse(id, out value) ? value.ToString() : "NULL";
+        }
+
         /// <summary>
         /// Every field sits in its own empty catch, so one missing column or null row only blanks
         /// that slot and the rest still fill. Only a failure outside those catches reaches the
@@ -36,14 +42,14 @@ namespace Business.TempletOperate
                 IDbOperator DbO = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Normal, CommonVariable.ConnectionString);
 
                 Biz_AcceptItem acceptItem = new Biz_AcceptItem();
-                sqlstr = "SELECT * FROM Biz_AcceptItem WHERE nId = " + this.FileListId;
+                sqlstr = "SELECT * FROM Biz_AcceptItem WHERE nId = " + SqlId(this.FileListId);
                 Biz_AcceptItem.Biz_AcceptItemRow acceptItemRow = (Biz_AcceptItem.Biz_AcceptItemRow)DbO.DataRowRead(acceptItem.GetType(), acceptItem._Biz_AcceptItem.TableName, sqlstr);
             
                 // Builds the certificate number from the year and the yearly sequence, zero-padded
                 // to three digits: year 2015, sequence 7 gives "(2015)第007".
                 try { toReplaceStr[0] = "(" + acceptItemRow.nLicenseYear.ToString() + ")第" + acceptItemRow.nThisYearLicId.ToString().PadLeft(3, '0'); }
                 catch { }
-                sqlstr = "SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = " + ProgId;
+                sqlstr = "SELECT sOrgaName FROM Biz_RemoveOrga a,Biz_Program b WHERE a.nOrgaId = b.nRemoveOrgaId AND b.nProgramId = " + SqlId(ProgId);
                 try { toReplaceStr[1] = DbO.QueryScalar(sqlstr); }
                 catch { }
                 // biz_ProgramRow is inherited from the base class and is not set in this file.
@@ -51,7 +57,7 @@ namespace Business.TempletOperate
                 catch { }
 
                 Biz_LicenseMain biz_LicenseMain = new Biz_LicenseMain();
-                sqlstr = "SELECT * FROM Biz_LicenseMain WHERE nLicType = 1 AND nProgramID = " + ProgId;
+                sqlstr = "SELECT * FROM Biz_LicenseMain WHERE nLicType = 1 AND nProgramID = " + SqlId(ProgId);
                 Biz_LicenseMain.Biz_LicenseMainRow biz_LicenseMainRow = (Biz_LicenseMain.Biz_LicenseMainRow)DbO.DataRowRead(typeof(Biz_LicenseMain), biz_LicenseMain._Biz_LicenseMain.TableName, sqlstr);
 
                 try
