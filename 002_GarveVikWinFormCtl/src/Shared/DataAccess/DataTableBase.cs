@@ -151,6 +151,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
         protected DataTableBase(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            this.Columns.CollectionChanged += new System.ComponentModel.CollectionChangeEventHandler(DataTableBase_CollectionChanged);
             if (info == null) return;
             // These values are read back under the same keys GetObjectData writes them; renaming a
             // key on one side only makes deserialization throw.
