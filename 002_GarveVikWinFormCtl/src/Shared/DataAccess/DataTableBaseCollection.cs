@@ -32,15 +32,13 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess {
         }
 
         public void CopyTo(DataTableBase[] array, int arrayIndex) {
-            // A target shorter than Count is left untouched with no error, even if arrayIndex
-            // would leave room.
-            if (array.Length < list.Count) return;
+            // A target without room for Count items from arrayIndex on is left untouched with
+            // no error.
+            if (array.Length - arrayIndex < list.Count) return;
 
-            // arrayIndex is both the first source index and the target index, so items before it
-            // are never copied; with arrayIndex 2 and 5 items, only items 2 to 4 land in slots 2
-            // to 4.
-            for (int i = arrayIndex; i < list.Count; i++) {
-                array[i] = this[i];
+            // Every item is copied in order, starting at target slot arrayIndex.
+            for (int i = 0; i < list.Count; i++) {
+                array[arrayIndex + i] = this[i];
             }
         }
 
