@@ -48,12 +48,14 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
       }
       else
       {
-        // Every column becomes a condition, so every column needs a parameter, in column order.
+        // Every column becomes a condition with two markers, so every column needs two parameters,
+        // in column order.
         for (int i = 0; i < dataTable.Columns.Count; i++)
         {
           dbParameter = new OleDbParameter(dataTable.Columns[i].ColumnName, ConvertToOleDbType(dataTable.Columns[i].ExtendedProperties["OleDbType"].ToString()),
             Convert.ToInt32(dataTable.Columns[i].ExtendedProperties["FieldLength"]), dataTable.Columns[i].ColumnName);
           deleteCmd.Parameters.Add(dbParameter);
+          deleteCmd.Parameters.Add(new OleDbParameter(CONDITIONAL_PARAMETER_PREFIX + dataTable.Columns[i].ColumnName, dbParameter.OleDbType, dbParameter.Size, dataTable.Columns[i].ColumnName));
         }
       }
       return deleteCmd;
@@ -89,6 +91,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
           dbParameter = new OleDbParameter(dataTableBase.Columns[i].ColumnName, dataTableBase.GetOleDbType(i),
             dataTableBase.GetFieldLength(i), dataTableBase.Columns[i].ColumnName);
           deleteCmd.Parameters.Add(dbParameter);
+          deleteCmd.Parameters.Add(new OleDbParameter(CONDITIONAL_PARAMETER_PREFIX + dataTableBase.Columns[i].ColumnName, dbParameter.OleDbType, dbParameter.Size, dataTableBase.Columns[i].ColumnName));
         }
       }
       return deleteCmd;
@@ -149,7 +152,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
           updateCmd.Parameters.Add(dbParameter);
         }
       }
-      // Key parameters use the current row version. The names match the key parameters, so they
+      // Key parameters use the original row version. The names match the key parameters, so they
       // share names with the first group only if a column were both key and non-key, which cannot
       // happen.
       for (int i = 0; i < dataTable.Columns.Count; i++)
@@ -158,11 +161,12 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
         {
           dbParameter = new OleDbParameter(dataTable.Columns[i].ColumnName, ConvertToOleDbType(dataTable.Columns[i].ExtendedProperties["OleDbType"].ToString()),
           Convert.ToInt32(dataTable.Columns[i].ExtendedProperties["FieldLength"]), dataTable.Columns[i].ColumnName);
+          dbParameter.SourceVersion = DataRowVersion.Original;
           updateCmd.Parameters.Add(dbParameter);
         }
       }
-      // Byte[] columns are left out of the original-value group, yet GetUpdateScript still writes
-      // a WHERE condition for them. Contains stops a second parameter with the same name.
+      // Byte[] columns are left out of the original-value group, and GetUpdateScript writes no
+      // WHERE condition for them. Contains stops a second parameter with the same name.
       for (int i = 0; i < dataTable.Columns.Count; i++)
       {
         if (!Convert.ToBoolean(dataTable.Columns[i].ExtendedProperties["IsPrimaryKey"]) && dataTable.Columns[i].DataType != Type.GetType("System.Byte[]"))
@@ -184,9 +188,8 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 
     /// <summary>
     /// When updateColumns is given, the order of SET parameters follows updateColumns, because
-    /// GetUpdateScript also walks updateColumns on the outside. The match here is case-sensitive,
-    /// while the script matches without regard to case, so a name differing only in case gets SET
-    /// text but no parameter.
+    /// GetUpdateScript also walks updateColumns on the outside. The match here ignores case, as
+    /// the script's match does.
     /// </summary>
     public static OleDbCommand GetOleDbUpdateCommand(DataTable dataTable, string[] updateColumns)
     {
@@ -201,7 +204,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
         {
           for (int j = 0; j < dataTable.Columns.Count; j++)
           {
-            if (updateColumns[i] == dataTable.Columns[j].ColumnName && !Convert.ToBoolean(dataTable.Columns[j].ExtendedProperties["IsPrimaryKey"]))
+            if (String.Compare(updateColumns[i], dataTable.Columns[j].ColumnName, true) == 0 && !Convert.ToBoolean(dataTable.Columns[j].ExtendedProperties["IsPrimaryKey"]))
             {
               dbParameter = new OleDbParameter(UPDATE_PARAMETER_PREFIX + dataTable.Columns[j].ColumnName, ConvertToOleDbType(dataTable.Columns[j].ExtendedProperties["OleDbType"].ToString()),
                 Convert.ToInt32(dataTable.Columns[j].ExtendedProperties["FieldLength"]), dataTable.Columns[j].ColumnName);
@@ -303,6 +306,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
         {
           dbParameter = new OleDbParameter(dataTableBase.Columns[i].ColumnName, dataTableBase.GetOleDbType(i),
             dataTableBase.GetFieldLength(i), dataTableBase.Columns[i].ColumnName);
+          dbParameter.SourceVersion = DataRowVersion.Original;
           updateCmd.Parameters.Add(dbParameter);
         }
       }
@@ -324,8 +328,8 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 
 
     /// <summary>
-    /// Same layout as the DataTable overload with a column list. The same case difference applies
-    /// between the parameter match and the script match.
+    /// Same layout as the DataTable overload with a column list. The parameter match ignores case,
+    /// as the script match does.
     /// </summary>
     public static OleDbCommand GetOleDbUpdateCommand(DataTableBase dataTableBase, string[] updateColumns)
     {
@@ -340,7 +344,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
         {
           for (int j = 0; j < dataTableBase.Columns.Count; j++)
           {
-            if (updateColumns[i] == dataTableBase.Columns[j].ColumnName && !dataTableBase.GetIsPrimaryKey(j))
+            if (String.Compare(updateColumns[i], dataTableBase.Columns[j].ColumnName, true) == 0 && !dataTableBase.GetIsPrimaryKey(j))
             {
               dbParameter = new OleDbParameter(UPDATE_PARAMETER_PREFIX + dataTableBase.Columns[j].ColumnName, dataTableBase.GetOleDbType(j),
                 dataTableBase.GetFieldLength(j), dataTableBase.Columns[j].ColumnName);
@@ -435,7 +439,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
       {
         for (int i = 0; i < dataTable.Columns.Count; i++)
         {
-          deleteScript.Append(dataTable.Columns[i].ColumnName + " = ? AND ");
+          deleteScript.Append("(" + dataTable.Columns[i].ColumnName + " = ? OR ? IS NULL AND " + dataTable.Columns[i].ColumnName + " IS NULL) AND ");
         }
         deleteScript.Remove(deleteScript.Length - 4, 4); // 去掉最后的AND
       }
@@ -590,7 +594,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
       {
         for (int i = 0; i < dataTable.Columns.Count; i++)
         {
-          if (!Convert.ToBoolean(dataTable.Columns[i].ExtendedProperties["IsPrimaryKey"]))
+          if (!Convert.ToBoolean(dataTable.Columns[i].ExtendedProperties["IsPrimaryKey"]) && dataTable.Columns[i].DataType != Type.GetType("System.Byte[]"))
           {
             updateScript.Append(" AND (" + dataTable.Columns[i].ColumnName + " = @old" + dataTable.Columns[i].ColumnName + " OR @old" + dataTable.Columns[i].ColumnName + " IS NULL" +
               " AND " + dataTable.Columns[i].ColumnName + " IS NULL )");
