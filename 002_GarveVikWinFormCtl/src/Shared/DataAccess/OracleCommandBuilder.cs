@@ -215,6 +215,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 						dataTableBase.GetOracleType(i),
 						dataTableBase.GetFieldLength(i),
 						dataTableBase.Columns[i].ColumnName);
+					parameter.SourceVersion = DataRowVersion.Original;
 					cmd.Parameters.Add(parameter);
 				}
 			}
@@ -304,19 +305,21 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 							dataTableBase.GetOracleType(i),
 							dataTableBase.GetFieldLength(i),
 							dataTableBase.Columns[i].ColumnName);
+						parameter.SourceVersion = DataRowVersion.Original;
 						cmd.Parameters.Add(parameter);
 					}
 				}
 				// The condition parameters match names ignoring case and follow table column
-				// order, as the script's conditions do. Unlike the null branch, Byte[] columns
-				// named here are not excluded.
+				// order, as the script's conditions do. As in the null branch, Byte[] columns
+				// named here are excluded.
 				for (int i = 0; i < dataTableBase.Columns.Count; i++)
 				{
 					for (int n = 0; n < updateColumns.Length; n++)
 					{
 						if (String.Compare(dataTableBase.Columns[i].ColumnName,
 							updateColumns[n], true) == 0
-							&& !dataTableBase.GetIsPrimaryKey(i))
+							&& !dataTableBase.GetIsPrimaryKey(i)
+							&& dataTableBase.Columns[i].DataType != System.Type.GetType("System.Byte[]"))
 						{
 							parameter = new OracleParameter
 								(ConditionalParameterPrefix + dataTableBase.Columns[i].ColumnName,
@@ -357,6 +360,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 							dataTableBase.GetOracleType(i),
 							dataTableBase.GetFieldLength(i),
 							dataTableBase.Columns[i].ColumnName);
+						parameter.SourceVersion = DataRowVersion.Original;
 						cmd.Parameters.Add(parameter);
 					}
 				}
@@ -428,6 +432,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 							(OracleType)dataTable.Columns[i].ExtendedProperties["OracleType"],
 							Convert.ToInt32(dataTable.Columns[i].ExtendedProperties["FieldLength"]),
 							dataTable.Columns[i].ColumnName);
+						parameter.SourceVersion = DataRowVersion.Original;
 						cmd.Parameters.Add(parameter);
 					}
 				}
@@ -440,7 +445,8 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 					{
 						if (String.Compare(dataTable.Columns[i].ColumnName,
 							updateColumns[n], true) == 0
-							&& !Convert.ToBoolean(dataTable.Columns[i].ExtendedProperties["IsPrimaryKey"]))
+							&& !Convert.ToBoolean(dataTable.Columns[i].ExtendedProperties["IsPrimaryKey"])
+							&& dataTable.Columns[i].DataType != System.Type.GetType("System.Byte[]"))
 						{
 							parameter = new OracleParameter
 								(ConditionalParameterPrefix + dataTable.Columns[i].ColumnName,
@@ -482,6 +488,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 							(OracleType)dataTable.Columns[i].ExtendedProperties["OracleType"],
 							Convert.ToInt32(dataTable.Columns[i].ExtendedProperties["FieldLength"]),
 							dataTable.Columns[i].ColumnName);
+						parameter.SourceVersion = DataRowVersion.Original;
 						cmd.Parameters.Add(parameter);
 					}
 				}
@@ -548,8 +555,10 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 			{
 				for (int i = 0; i < dataTable.Columns.Count; i++)
 				{
-					deleteScript.Append(dataTable.Columns[i].ColumnName
-						+ " = :" + UpdateParameterPrefix + dataTable.Columns[i].ColumnName + " AND ");
+					deleteScript.Append("(" + dataTable.Columns[i].ColumnName
+						+ " = :" + UpdateParameterPrefix + dataTable.Columns[i].ColumnName + " OR :"
+						+ UpdateParameterPrefix + dataTable.Columns[i].ColumnName + " IS NULL AND "
+						+ dataTable.Columns[i].ColumnName + " IS NULL) AND ");
 				}
 				deleteScript.Remove(deleteScript.Length - 4, 4);
 			}
@@ -707,7 +716,8 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 						if (String.Compare(dataTable.Columns[i].ColumnName,
 							updateColumns[n], true) == 0
 							&& !Convert.ToBoolean(dataTable.Columns[i].
-							ExtendedProperties["IsPrimaryKey"]))
+							ExtendedProperties["IsPrimaryKey"])
+							&& dataTable.Columns[i].DataType != System.Type.GetType("System.Byte[]"))
 						{
 							// A plain "col = :poldcol" is never true when both sides are NULL, so
 							// the OR branch lets an originally NULL value match a column that is
