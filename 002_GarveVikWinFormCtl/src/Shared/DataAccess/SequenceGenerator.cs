@@ -200,7 +200,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
             #endregion
 
             // 不熟悉对应的数据库类型，基于安全考虑做为默认返回值
-            return rtnResult + 1;
+            return -1;
         }
 
         /// <summary>
