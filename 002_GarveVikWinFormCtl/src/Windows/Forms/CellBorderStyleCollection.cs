@@ -170,21 +170,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         public void CopyTo(CellBorderStyle[] array, int arrayIndex)
         {
-            // Copies into the same indexes of the array, not offset by arrayIndex. With arrayIndex
-            // 1 and 2 items, only array[1] = this[1] is set. An array that is too small, or a
-            // start past the end, silently copies nothing.
-            if (array.Length < list.Count)
-            {
-                return;
-            }
-            if (arrayIndex >= list.Count)
-            {
-                return;
-            }
-            for (int i = arrayIndex; i < list.Count; i++)
-            {
-                array[i] = this[i];
-            }
+            // Copies every item into the array, starting at arrayIndex. An array without room
+            // for all items throws.
+            list.CopyTo(array, arrayIndex);
         }
 
         public int Count
