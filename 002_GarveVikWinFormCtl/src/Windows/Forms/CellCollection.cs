@@ -299,14 +299,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		/// <param name="array">作为从 <see cref="ICollection"/> 复制的元素的目标位置的数组。该数组必须具有从零开始的索引。</param>
 		/// <param name="arrayIndex">从零开始的索引，递增复制即从此开始。</param>
 		public void CopyTo(Cell[] array, int arrayIndex) {
-			if(array.Length < list.Count) {
-				return;
+			if(arrayIndex < 0) {
+				throw new ArgumentOutOfRangeException("arrayIndex");
 			}
-			if(arrayIndex >= list.Count) {
-				return;
+			if(array.Length - arrayIndex < list.Count) {
+				throw new ArgumentException("The destination array is too small.", "array");
 			}
-			for(int i=arrayIndex; i<list.Count; i++) {
-				array[i] = this[i];
+			for(int i=0; i<list.Count; i++) {
+				array[arrayIndex + i] = this[i];
 			}
 		}
 
