@@ -331,7 +331,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <returns></returns>
         public bool Equals(CellFormat format)
         {
-            // FontSize, FormatType, DataType, Locked and ScaleFontToFit are left out, so two
+            // FormatType, DataType, Locked and ScaleFontToFit are left out, so two
             // formats that differ only there compare equal; a null argument throws.
             if (autoWrap != format.autoWrap)
                 return false;
@@ -340,6 +340,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             if (fontColor != format.fontColor)
                 return false;
             if (fontFace != format.fontFace)
+                return false;
+            if (fontSize != format.fontSize)
                 return false;
             if (fontStyle != format.fontStyle)
                 return false;
