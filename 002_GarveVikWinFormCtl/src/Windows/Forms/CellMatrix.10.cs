@@ -741,7 +741,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 
             for (int i = dragMoveRegion_MovedTopLeftRowIndex; i <= dragMoveRegion_MovedBottomRightRowIndex; i++) {
                 for (int j = dragMoveRegion_MovedTopLeftColumnIndex; j <= dragMoveRegion_MovedBottomRightColumnIndex; j++) {
-                    if (i >= 0 && i <= (cellArray.Length) && j >= 0 && j <= (cellArray[0].Length) && cellArray[i][j] != null) {
+                    if (i >= 0 && i < (cellArray.Length) && j >= 0 && j < (cellArray[0].Length) && cellArray[i][j] != null) {
                         if (DoDragMoveValidateDragMoveIntersectsMergedCell(i, j)) {
                             return true;
                         }
@@ -789,7 +789,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             ReadOnlyCellCollection cellsInDragMoveRegion = new ReadOnlyCellCollection();
             for (int i = dragMoveRegion_MovedTopLeftRowIndex; i <= dragMoveRegion_MovedBottomRightRowIndex; i++) {
                 for (int j = dragMoveRegion_MovedTopLeftColumnIndex; j <= dragMoveRegion_MovedBottomRightColumnIndex; j++) {
-                    if (i >= 0 && i <= (cellArray.Length) && j >= 0 && j <= (cellArray[0].Length) && cellArray[i][j] != null) {
+                    if (i >= 0 && i < (cellArray.Length) && j >= 0 && j < (cellArray[0].Length) && cellArray[i][j] != null) {
                         cellsInDragMoveRegion.Add(cellArray[i][j]);
                     }
                 }
@@ -802,7 +802,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 
             for (int i = dragMoveRegion_MovedTopLeftRowIndex; i <= dragMoveRegion_MovedBottomRightRowIndex; i++) {
                 for (int j = dragMoveRegion_MovedTopLeftColumnIndex; j <= dragMoveRegion_MovedBottomRightColumnIndex; j++) {
-                    if (i >= 0 && i <= (cellArray.Length) && j >= 0 && j <= (cellArray[0].Length) && cellStyleArray[i][j] != null) {
+                    if (i >= 0 && i < (cellArray.Length) && j >= 0 && j < (cellArray[0].Length) && cellStyleArray[i][j] != null) {
                         cellStylesInDragMoveRegion.Add(cellStyleArray[i][j]);
                     }
                 }
@@ -825,7 +825,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 
             for (int i = dragMoveRegion_MovedTopLeftRowIndex; i <= dragMoveRegion_MovedBottomRightRowIndex; i++) {
                 for (int j = dragMoveRegion_MovedTopLeftColumnIndex; j <= dragMoveRegion_MovedBottomRightColumnIndex; j++) {
-                    if (i >= 0 && i <= cellArray.Length && j >= 0 && j <= cellArray[0].Length) {
+                    if (i >= 0 && i < cellArray.Length && j >= 0 && j < cellArray[0].Length) {
                         cellArray[i][j] = null;
                         cellStyleArray[i][j] = null;
                     }
@@ -840,7 +840,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
         private void DoDragMoveClearCellArrayAndCellStyleArrayInDragMoveRegion() {
             for (int i = selectedRegionTopLeftRowIndexBeforeDragMove; i <= selectedRegionBottomRightRowIndexBeforeDragMove; i++) {
                 for (int j = selectedRegionTopLeftColumnIndexBeforeDragMove; j <= selectedRegionBottomRightColumnIndexBeforeDragMove; j++) {
-                    if (i >= 0 && i <= (cellArray.Length) && j >= 0 && j <= (cellArray[0].Length)) {
+                    if (i >= 0 && i < (cellArray.Length) && j >= 0 && j < (cellArray[0].Length)) {
                         cellArray[i][j] = null;
                         cellStyleArray[i][j] = null;
                     }
