@@ -708,7 +708,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             {
                                 // A new brush is created for each fill here, unlike the shared
                                 // brushes used elsewhere.
-                                e.Graphics.FillRectangle(new SolidBrush(this.cellStyleArray[k][j].Format.BackColor), localRectangleF);
+                                using (SolidBrush localBrush = new SolidBrush(this.cellStyleArray[k][j].Format.BackColor))
+                                {
+                                    e.Graphics.FillRectangle(localBrush, localRectangleF);
+                                }
                             }
                             else
                             {
