@@ -500,7 +500,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
             if (this.bindedRow != null)
             {
-                if (this.hotRegionTopLeftRowIndex >= this.bindedRow.TopMostVisibleFieldIndex)
+                if (this.dragMoveRegion_MovedTopLeftRowIndex >= this.bindedRow.TopMostVisibleFieldIndex)
                 {
                     ef.Y = this.bindedRow.Fields.FieldTop(this.bindedRow.TopMostVisibleFieldIndex, this.dragMoveRegion_MovedTopLeftRowIndex);
                 }
