@@ -675,10 +675,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 cellBorderPanel.BottomLeftDiagonalLineWidth = (int)((CellBorderStyle)cellForm.cmbBorderWidth.SelectedItem).Value;
                 cellBorderPanel.DrawBottomLeftDiagonalLine = cellForm.chkBottomLeftD.Checked;
-                // The flag cleared here is the bottom border's, not the diagonal's.
                 if (cellForm.chkBottomLeftD.Checked)
                 {
-                    cellBorderPanel.BottomBorderIndeterminate = false;
+                    cellBorderPanel.BottomLeftDiagonalLineIndeterminate = false;
                 }
             }
 
@@ -829,7 +828,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// Keeps the caption-width text and the slider in step, within 0 to
         /// DATABINDCAPTION_WIDTH_PERCENTAGE_MAXIMUM. An empty box becomes "0", and an out-of-range
         /// value is rewritten to its bound. That rewrite fires this handler again with the clamped
-        /// value, which then moves the slider. Non-numeric text makes Convert.ToInt32 throw.
+        /// value, which then moves the slider. Non-numeric text is ignored.
         /// </summary>
         private void CellMatrixForm_gridTextBoxDataBindCaptionWidth_TextChanged(object sender, EventArgs e)
         {
@@ -839,7 +838,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 return;
             }
 
-            int  widthPercentage = Convert.ToInt32(this.gridTextBoxDataBindCaptionWidth.Text);
+            int  widthPercentage;
+            if (!int.TryParse(this.gridTextBoxDataBindCaptionWidth.Text, out widthPercentage))
+            {
+                return;
+            }
             if (widthPercentage >= 0 && widthPercentage <= CellMatrix.DATABINDCAPTION_WIDTH_PERCENTAGE_MAXIMUM)
             {
                 this.cellForm.trackBarDataBindCaptionWidthPercentage.Value = (int)widthPercentage;
