@@ -71,10 +71,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // Selected cells and styles were removed above, so this pass sees only cells that
             // survive the deletion.
             foreach (Cell item4 in this.Cells) {
-                // The test uses the selection's right edge with ">=", so a cell starting on that
-                // column is included too. The filter keeps only cells that overlap the selected
-                // rows.
-                if (item4.Range.LeftColumnIndex >= selectedRegionBottomRightColumnIndex && 
+                // The test uses the selection's right edge with ">", so only cells starting to the
+                // right of that column are included. The filter keeps only cells that overlap the
+                // selected rows.
+                if (item4.Range.LeftColumnIndex > selectedRegionBottomRightColumnIndex && 
                     item4.Range.BottomRowIndex >= selectedRegionTopLeftRowIndex &&
                     item4.Range.TopRowIndex <= selectedRegionBottomRightRowIndex) {
                     // A merged cell that reaches above or below the selected rows can't shift as a
