@@ -856,7 +856,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
                     ButtonRenderer.DrawButton(e.Graphics, Rectangle.Truncate(rec),PushButtonState.Disabled);
                 }
                 // A new Font is built for each paint from the cell's format.
-                DrawString(rec, e, cellArray[r][f].DataBindCaption, cellArray[r][f].Format.HAlign, cellArray[r][f].Format.VAlign, new Font(cellArray[r][f].Format.FontFace, cellArray[r][f].Format.FontSize, cellArray[r][f].Format.FontStyle), cellArray[r][f].Format.FontColor);
+                using (Font captionFont = new Font(cellArray[r][f].Format.FontFace, cellArray[r][f].Format.FontSize, cellArray[r][f].Format.FontStyle))
+                {
+                    DrawString(rec, e, cellArray[r][f].DataBindCaption, cellArray[r][f].Format.HAlign, cellArray[r][f].Format.VAlign, captionFont, cellArray[r][f].Format.FontColor);
+                }
             }
         }
         private void DrawCellControlCheckBox(PaintEventArgs e, RectangleF rec, int r, int f)
