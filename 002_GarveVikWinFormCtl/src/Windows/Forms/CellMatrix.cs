@@ -606,6 +606,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			// by default.
 			drawSelectedRegion = true;
 			selectable = true;
+			SetStyle(ControlStyles.Selectable, selectable);
 			showGridLine = true;
 
 			InitializeContextMenu();
