@@ -64,9 +64,15 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         e.cellMatrix.CellMatrixContextMenu.MenuSetCellFormatEnabled = false;
                         e.cellMatrix.CellMatrixContextMenu.MenuPasteEnabled = false;
 
-                        // Clear-content and cut stay at their earlier state unless some selected
+                        // Clear-content and cut are enabled unless some selected
                         // cell is locked; one locked cell is enough to turn both off on every
                         // menu.
+                        e.cellMatrix.BindedColumn.ContextMenu.MenuClearContentEnabled = true;
+                        e.cellMatrix.BindedColumn.ContextMenu.MenuCutEnabled = true;
+                        e.cellMatrix.BindedRow.ContextMenu.MenuClearContentEnabled = true;
+                        e.cellMatrix.BindedRow.ContextMenu.MenuCutEnabled = true;
+                        e.cellMatrix.CellMatrixContextMenu.MenuClearContentEnabled = true;
+                        e.cellMatrix.CellMatrixContextMenu.MenuCutEnabled = true;
                         ReadOnlyCellStyleCollection cellStyleCollection = e.cellMatrix.GetCellStylesInSelectedRegion();
                         for (int i = 0; i < cellStyleCollection.Count; i++)
                         {
