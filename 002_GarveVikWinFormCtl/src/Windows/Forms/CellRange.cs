@@ -324,12 +324,19 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         public void SetCellRange(CellRange sourceRange)
         {
-            // Unlike the other SetCellRange overload, this one raises neither event, so listeners
-            // are not notified.
+            // Like the other SetCellRange overload, this one raises both events around the assignments.
+            if (BeforePropertyChange != null)
+            {
+                BeforePropertyChange(this, new EventArgs());
+            }
             leftColumnHeaderField = sourceRange.leftColumnHeaderField;
             rightColumnHeaderField = sourceRange.rightColumnHeaderField;
             topRowHeaderField = sourceRange.topRowHeaderField;
             bottomRowHeaderField = sourceRange.bottomRowHeaderField;
+            if (PropertyChanged != null)
+            {
+                PropertyChanged(this, new EventArgs());
+            }
         }
         #endregion
 
