@@ -71,18 +71,22 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
         public CellStyle() {
             border = new CellBorder();
             format = new CellFormat();
-            // cellMatrix is still null here because nothing has assigned it yet, so this
-            // dereference throws whenever the parameterless constructor runs.
-            range = new CellRange(cellMatrix.BindedColumn.Fields, cellMatrix.BindedRow.Fields);
-            // 必需重新实例化前一引用范围
-            previousRange = new CellRange(cellMatrix.BindedColumn.Fields, cellMatrix.BindedRow.Fields);
+            // cellMatrix is still null here because nothing has assigned it yet, so the ranges
+            // are created only when a matrix is available.
+            if (cellMatrix != null) {
+                range = new CellRange(cellMatrix.BindedColumn.Fields, cellMatrix.BindedRow.Fields);
+                // 必需重新实例化前一引用范围
+                previousRange = new CellRange(cellMatrix.BindedColumn.Fields, cellMatrix.BindedRow.Fields);
+            }
 
             // Handlers are attached only after all parts exist, so no notification can arrive
             // while the style is half built.
             border.PropertyChanged += new System.EventHandler(this.BorderProperty_Changed);
             format.PropertyChanged += new System.EventHandler(this.FormatProperty_Changed);
-            range.BeforePropertyChange += new EventHandler(this.RangeProperty_BeforeChange);
-            range.PropertyChanged += new EventHandler(this.RangeProperty_Changed);
+            if (range != null) {
+                range.BeforePropertyChange += new EventHandler(this.RangeProperty_BeforeChange);
+                range.PropertyChanged += new EventHandler(this.RangeProperty_Changed);
+            }
         }
         [Obsolete("该方法已经废弃，请尝试使用其它重载方法")]
         /// <summary>
