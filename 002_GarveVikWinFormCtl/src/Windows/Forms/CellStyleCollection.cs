@@ -303,21 +303,21 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
 		public void CopyTo(CellStyle[] array, int arrayIndex)
 		{
-			if (array.Length < list.Count)
+			if (array.Length - arrayIndex < list.Count)
 			{
 				return;
 			}
 			else
 			{
-				if (arrayIndex >= list.Count)
+				if (arrayIndex < 0)
 				{
 					return;
 				}
 				else
 				{
-					for (int i = arrayIndex; i < list.Count; ++i)
+					for (int i = 0; i < list.Count; ++i)
 					{
-						array[i] = this[i];
+						array[arrayIndex + i] = this[i];
 					}
 				}
 			}
