@@ -1053,7 +1053,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
             int leftMostFieldIndex = this.selectedLeftMostFieldIndex;
             int rightMostFieldIndex = this.selectedRightMostFieldIndex;
-            for (int i = rightMostFieldIndex; i >= leftMostFieldIndex; i--)
+            for (int i = rightMostFieldIndex; i >= leftMostFieldIndex && i >= 0; i--)
             {
                 fields.RemoveAt(i);
             }
@@ -1819,9 +1819,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         private void ColumnHeader_DoubleClick(object sender, EventArgs e)
         {
-            this.doubleClicked = true;
             if (this.mouseDownInDraggingArea || this.mouseDownInUnhidingArea)
             {
+                this.doubleClicked = true;
                 if (this.ColumnHeaderFieldQueryMaxLength != null)
                 {
                     ColumnHeaderEventArgs args = new ColumnHeaderEventArgs();
@@ -2670,7 +2670,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // An active header paints its selected fields in the hover look too.
             if (this.active)
             {
-                for (int i = selectedLeftMostFieldIndex; i <= selectedRightMostFieldIndex; i++)
+                for (int i = Math.Max(0, selectedLeftMostFieldIndex); i <= selectedRightMostFieldIndex; i++)
                 {
                     recField.X = fields.FieldLeft(leftMostVisibleFieldIndex, i);
                     recField.Y = 0;
