@@ -40,13 +40,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         internal string menuCustomizeText = "自定义(&U)...";                    //自定义菜单项的文本
 
         /// <summary>
-        /// These flags remember Enabled/Visible across rebuilds, because BuildPredefinedMenuItems
-        /// creates new MenuItem objects and copies these values onto them.
+        /// These flags remember Enabled/Visible across rebuilds, because the build methods
+        /// create new MenuItem objects and copy these values onto them.
         /// </summary>
         private bool menuAppendEnabled = true;
         private bool menuAppendVisible = true;
         private bool menuSetColumnWidthEnabled = true;
         private bool menuSetColumnWidthVisible = true;
+        private bool menuCustomizeEnabled = true;
+        private bool menuCustomizeVisible = true;
+        private bool menuSeperatorVisible = true;
 
         internal MenuItem menuSeperator3;
         internal MenuItem menuSetColumnWidth;
@@ -96,19 +99,19 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // menuCustomize is created only in BuildCustomizedMenuItems, so this property needs
             // that build to have run first.
             get { return menuCustomize.Enabled; }
-            set { menuCustomize.Enabled = value; }
+            set { if (menuCustomize != null) { menuCustomize.Enabled = value; } menuCustomizeEnabled = value; }
         }
         public bool MenuCustomizeVisible
         {
             get { return menuCustomize.Visible; }
-            set { menuCustomize.Visible = value; }
+            set { if (menuCustomize != null) { menuCustomize.Visible = value; } menuCustomizeVisible = value; }
         }
         //-------------------------------------------------------------------------------
         public bool MenuSeperatorVisible
         {
             // menuSeperator3 exists only after BuildPredefinedMenuItems.
             get { return this.menuSeperator3.Visible; }
-            set { this.menuSeperator3.Visible = value; }
+            set { if (this.menuSeperator3 != null) { this.menuSeperator3.Visible = value; } menuSeperatorVisible = value; }
         } 
         
         /// <summary>
@@ -198,6 +201,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // created each time, and only the latest one is kept in menuCustomize.
             InnerContextMenu.MenuItems.Add(menuSeperator1);
             menuCustomize = new MenuItem(menuCustomizeText, new EventHandler(Customize_Click));
+            menuCustomize.Enabled = menuCustomizeEnabled;
+            menuCustomize.Visible = menuCustomizeVisible;
             InnerContextMenu.MenuItems.Add(menuCustomize);
         }
         //-------------------------------------------------------------------------------
@@ -221,6 +226,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
 
             menuSeperator3 = new MenuItem("-");
+            menuSeperator3.Visible = menuSeperatorVisible;
 
 
             menuSetColumnWidth = new MenuItem(menuSetColumnWidthText, new EventHandler(SetColumnWidth_Click));
