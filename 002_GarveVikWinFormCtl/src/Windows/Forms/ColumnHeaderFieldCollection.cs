@@ -355,13 +355,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             }
                             tempList.Add(fieldArray[i]);
 
-                            // Index and Left are computed from the array position i, so they
-                            // assume every earlier element in the array was accepted; a skipped
-                            // element leaves a gap.
-                            fieldArray[i].SetIndex(list.Count + i);
-                            if (i == 0)
+                            // Index and Left are computed from the accepted fields gathered so
+                            // far, so skipped elements leave no gap.
+                            fieldArray[i].SetIndex(list.Count + tempList.Count - 1);
+                            if (tempList.Count == 1)
                             {
-                                // The first element is placed after the last field already in the
+                                // The first accepted element is placed after the last field already in the
                                 // collection, which is still at list.Count - 1 because nothing has
                                 // been appended yet.
                                 if (list.Count > 0)
@@ -371,9 +370,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             }
                             else
                             {
-                                // Each later element is placed right after the previous array
-                                // element, which may be a skipped entry whose Left was never set.
-                                fieldArray[i].Left = fieldArray[i - 1].Left + (fieldArray[i - 1].Hide ? 0 : fieldArray[i - 1].Width); ;
+                                // Each later element is placed right after the previously
+                                // accepted element.
+                                ColumnHeaderField previous = tempList[tempList.Count - 2] as ColumnHeaderField;
+                                fieldArray[i].Left = previous.Left + (previous.Hide ? 0 : previous.Width);
                             }
                         }
                     }
@@ -490,9 +490,22 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             {
                 if (index >= 0 && index < list.Count)
                 {
-                    // Replaces the slot directly: no events are raised, and Index, Left, ID and
-                    // totalWidth of the new item are not updated.
+                    // Replaces the slot directly without raising events; the new item takes the
+                    // old one's handlers and position, and Left and totalWidth are recomputed.
+                    ColumnHeaderField old = list[index] as ColumnHeaderField;
+                    old.WidthChanged -= new EventHandler<ColumnHeaderFieldEventArgs>(ColumnHeaderField_WidthChanged);
+                    old.PropertyChanged -= new EventHandler<ColumnHeaderFieldEventArgs>(ColumnHeaderField_PropertyChanged);
+                    if (columnHeader != null)
+                        value.ColumnHeader = this.columnHeader;
+                    value.SetID(currentID);
+                    currentID++;
+                    value.SetIndex(index);
+                    value.WidthChanged += new EventHandler<ColumnHeaderFieldEventArgs>(ColumnHeaderField_WidthChanged);
+                    value.PropertyChanged += new EventHandler<ColumnHeaderFieldEventArgs>(ColumnHeaderField_PropertyChanged);
                     list[index] = value;
+                    for (int i = index; i < list.Count; i++)
+                        this[i].Left = i > 0 ? this[i - 1].Left + (this[i - 1].Hide ? 0 : this[i - 1].Width) : 0;
+                    totalWidth = GetTotalWidth();
                 }
             }
         }
@@ -515,8 +528,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
             set
             {
-                // Every slot whose field has the key is replaced, through the index setter with
-                // the same missing updates.
+                // Every slot whose field has the key is replaced, through the index setter.
                 for (int i = 0; i < list.Count; i++)
                 {
                     if (this[i].Key == key)
@@ -829,9 +841,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             {
                 totalWidth += item.Width;
             }
-            // Only WidthChanged is hooked here, unlike Add, so property changes of fields inserted
-            // this way are not forwarded.
+            // Both handlers are hooked here, as in Add, so width and property changes are
+            // forwarded.
             item.WidthChanged += new EventHandler<ColumnHeaderFieldEventArgs>(ColumnHeaderField_WidthChanged);
+            item.PropertyChanged += new EventHandler<ColumnHeaderFieldEventArgs>(ColumnHeaderField_PropertyChanged);
             
             if (columnHeaderFieldAdded != null)
             {
@@ -845,8 +858,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <param name="item">要移除集合中的列头属性</param>
         public void Remove(ColumnHeaderField item)
         {
-            // The stored Index is trusted; the item is not checked for membership before removal.
-            int index = item.Index;
+            // The position is looked up in the list; an item not in the collection is ignored.
+            int index = list.IndexOf(item);
+            if (index < 0)
+                return;
             if (beforeRemoveColumnHeaderField != null)
             {
                 ColumnHeaderFieldCancelEventArgs e = new ColumnHeaderFieldCancelEventArgs(columnHeader, item, index);
@@ -984,9 +999,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         public void Sort()
         {
-            // Sorting reorders the list without updating Index or Left, so those values stay as
-            // they were before the sort until something recomputes them.
+            // After sorting, Index and Left are recomputed to match the new order.
             list.Sort(new ColumnHeaderFieldComparer());
+            for (int i = 0; i < list.Count; i++)
+            {
+                this[i].SetIndex(i);
+                this[i].Left = i > 0 ? this[i - 1].Left + (this[i - 1].Hide ? 0 : this[i - 1].Width) : 0;
+            }
 
             if (columnHeaderFieldSorted != null)
             {
@@ -1084,13 +1103,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <param name="arrayIndex">array 中从零开始的索引，从此索引开始进行复制。</param>
         public void CopyTo(ColumnHeaderField[] array, int arrayIndex)
         {
-            // An array shorter than the collection makes the copy a silent no-op.
-            if (array.Length < list.Count) return;
-            if (arrayIndex >= list.Count) return;
-            // Items go to the same index they hold in the collection, not shifted by arrayIndex,
-            // and slots before arrayIndex are skipped.
-            for (int i = arrayIndex; i < list.Count; i++)
-                array[i] = this[i];
+            // An array without room for the collection from arrayIndex on makes the copy a silent no-op.
+            if (array.Length - arrayIndex < list.Count) return;
+            // Every item is copied in order, starting at target slot arrayIndex.
+            for (int i = 0; i < list.Count; i++)
+                array[arrayIndex + i] = this[i];
         }
 
         #endregion
