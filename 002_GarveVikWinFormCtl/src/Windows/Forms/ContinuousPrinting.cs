@@ -684,20 +684,22 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         span.PageGrids.Add(pageGrid);
                         page.Spans.Add(span);
                     }
-                    // SpanHeight is taken from the paper's Height in both orientations. PrintPage
-                    // uses it to offset each record's band.
+                    // SpanHeight is taken from the same paper side as the spans above: Width in
+                    // landscape, Height in portrait. PrintPage uses it to offset each record's band.
                     if (printingSettings.UsingPrinterPaperSize)
                     {
                         if (printingSettings.PrinterPaperSize != null)
                         {
-                            page.SpanHeight = printingSettings.PrinterPaperSize.Height / printingSettings.DataCountPerPage;
+                            page.SpanHeight = (printingSettings.Landscape ? printingSettings.PrinterPaperSize.Width
+                                : printingSettings.PrinterPaperSize.Height) / printingSettings.DataCountPerPage;
                         }
                     }
                     else
                     {
                         if (printingSettings.CustomPaperSize != null)
                         {
-                            page.SpanHeight = printingSettings.CustomPaperSize.Height / printingSettings.DataCountPerPage;
+                            page.SpanHeight = (printingSettings.Landscape ? printingSettings.CustomPaperSize.Width
+                                : printingSettings.CustomPaperSize.Height) / printingSettings.DataCountPerPage;
                         }
                     }
                     queriedPageSettings.Pages.Add(page);
@@ -1113,11 +1115,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 {
                                     str = printingDatas[dc].Nodes[i].Spans[j][k].Value.ToString();
                                     // Money columns are formatted with group separators, using the
-                                    // "n" format and Fundamental.CultureInfo. The cast requires
-                                    // the value to be a decimal.
+                                    // "n" format and Fundamental.CultureInfo. The value may be a
+                                    // boxed decimal or a numeric string.
                                     if (printingDatas[dc].Nodes[i].Spans[j][k].ColumnField.FormatType == FormatType.ThousandSeperatedMoney)
                                     {
-                                        str = ((decimal)printingDatas[dc].Nodes[i].Spans[j][k].Value).ToString("n", Fundamental.CultureInfo);
+                                        str = Convert.ToDecimal(printingDatas[dc].Nodes[i].Spans[j][k].Value).ToString("n", Fundamental.CultureInfo);
                                     }
                                     // Zero decimals and integers print as blank, even after money
                                     // formatting.
@@ -1765,6 +1767,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 ListViewItem lstItem;
                 for (int i = 0; i < dataSetCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows.Count; i++)
                 {
+                    if (dataSetCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows[i].RowState == DataRowState.Deleted)
+                    {
+                        continue;
+                    }
                     printingSettingsForm.cmbCustomPaperSize.Items.Add(dataSetCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows[i]["CustomPaperName"].ToString());
                     lstItem = new ListViewItem();
                     lstItem.Tag = dataSetCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows[i];
@@ -2111,7 +2117,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     {
                         int numCharFitted;
                         int numCharFittedLines;
-                        size = e.Graphics.MeasureString(cell.FormattedText, f, new SizeF(rect.Width, rect.Height), stringFormat, out numCharFitted, out numCharFittedLines);
+                        size = e.Graphics.MeasureString(text, f, new SizeF(rect.Width, rect.Height), stringFormat, out numCharFitted, out numCharFittedLines);
                         if (cell.Format.VAlign == VerticalAlignment.Bottom)
                         {
                             boundary = new RectangleF(rect.Left, rect.Top + rect.Height - size.Height, rect.Width, size.Height);
