@@ -183,16 +183,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <param name="arrayIndex">数组起始索引</param>
         public void CopyTo(ContinuousPrintingCell[] array, int arrayIndex)
         {
-            // An array shorter than the list, or a start index at or beyond Count, copies nothing
-            // without error. Elements are copied to the same index they hold, so array[i] =
-            // this[i] from arrayIndex up; for example arrayIndex 2 with 5 items fills array[2..4].
-            if (array.Length < list.Count)
+            // An array without room for the list after arrayIndex copies nothing without error.
+            // Elements are copied from arrayIndex on, so array[arrayIndex + i] = this[i]; for
+            // example arrayIndex 2 with 5 items fills array[2..6].
+            if (array.Length - arrayIndex < list.Count)
                 return;
-            if (arrayIndex >= list.Count)
-                return;
-            for (int i = arrayIndex; i < list.Count; i++)
+            for (int i = 0; i < list.Count; i++)
             {
-                array[i] = this[i];
+                array[arrayIndex + i] = this[i];
             }
         }
         /// <summary>
