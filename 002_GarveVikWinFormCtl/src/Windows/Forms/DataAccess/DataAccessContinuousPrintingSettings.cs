@@ -213,8 +213,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 					,MessageBoxIcon.Exclamation);
 				return false;
 			}
+			finally
+			{
+				dbTransaction.Dispose();
+				connection.Close();
+			}
 
-			return true;
+			return false;
 		}
 		#endregion
 	}
