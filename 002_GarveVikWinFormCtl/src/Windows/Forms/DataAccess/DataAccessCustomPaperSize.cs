@@ -242,7 +242,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 				MessageBox.Show(ex.Message + "\n" + ex.StackTrace, "Message", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return false;
 			}
-			return true;
+			finally
+			{
+				transaction.Dispose();
+				connection.Close();
+			}
+			return false;
 		}
 		#endregion
 
