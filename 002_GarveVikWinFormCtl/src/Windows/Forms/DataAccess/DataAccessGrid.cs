@@ -124,6 +124,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess {
 								_childParent[k]["ParentID"] = nodeID + j;
 								_childParent[k].EndEdit();
 							}
+							DataRow[] _copyParent = dataTable.Select("ParentID=" + _nodeID);
+							for (int k = 0; k < _copyParent.Length; k++) {
+								_copyParent[k].BeginEdit();
+								_copyParent[k]["ParentID"] = nodeID + j;
+								_copyParent[k].EndEdit();
+							}
 						}
 						dataAdapter.Update(GetUpdatingDataSet(dataTable));
 						dataTable.Dispose();
@@ -156,7 +162,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess {
 					MessageBoxIcon.Warning);
 				return false;
 			}
-			return true;
+			finally {
+				connection.Close();
+			}
+			return false;
 		}
 		#endregion
 		#region DataSet ReadXml(ref DataSet dataSetGrid, string fileName);
