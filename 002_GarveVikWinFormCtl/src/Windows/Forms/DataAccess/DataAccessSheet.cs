@@ -723,10 +723,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 				{
 					dataSetSheet.Tables[DataTableSheet.TableSheet].GetErrors()[0].ClearErrors();
 					transaction.Rollback();
+					connection.Close();
+					return false;
 				} else 
 				{
 					transaction.Commit();
 					dataSetSheet.AcceptChanges();
+					connection.Close();
 
 					return true;
 				}
@@ -734,6 +737,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 			catch (Exception ex)
 			{
 				transaction.Rollback();
+				connection.Close();
 				MessageBox.Show(ex.Message + "\n" + ex.StackTrace,"Message",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 
 				return false;
