@@ -185,7 +185,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess {
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return false;
 			}
-			return true;
+			finally {
+				connection.Close();
+			}
+			return false;
 		}
 		#endregion
 	}
