@@ -43,6 +43,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 			set {
 				if (bindedTable != value) {
 					bindedTable = value;
+					bindedColumn = null;
 				}
 			}
 		}
