@@ -1569,13 +1569,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 return;
             }
             // Inflate 0 traces rect itself. The path is null when the radius does not fit, and
-            // DrawPath is then called with null.
+            // nothing is drawn then.
             GraphicsPath path = GetRoundCornerRectanglePath(rect, cornerRadius, 0);
             Pen pen = new Pen(borderColor, borderWidth);
 
             //反锯齿，加大运算时间,以及系统资源，可能产生界面响应缓慢，所以一般是只在图片输出成文件时才采用，其它时候用System.Drawing.Drawing2D.SmoothingMode.Default或者不设置最好。
             e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
-            e.Graphics.DrawPath(pen, path);
+            if (path != null)
+            {
+                e.Graphics.DrawPath(pen, path);
+            }
 
             pen.Dispose();
         }
@@ -1651,7 +1654,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // up 2 px inside rect on every side. The radius check runs before that second shrink.
             GraphicsPath path = GetRoundCornerRectanglePath(rectPath, cornerRadius, -1);
             //渐变色，必须是和填充区域相同，否则会有细微差异。
-            e.Graphics.FillPath(new LinearGradientBrush(rect, topColor, bottomColor, LinearGradientMode.Vertical), path);
+            if (path != null)
+            {
+                e.Graphics.FillPath(new LinearGradientBrush(rect, topColor, bottomColor, LinearGradientMode.Vertical), path);
+            }
         }
         /// <summary>
         /// <para>绘制部分圆角矩形Title。</para>
