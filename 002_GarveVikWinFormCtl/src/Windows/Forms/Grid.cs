@@ -2128,9 +2128,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 this.nodeComparer = GetSortComparer(e.columnHeader, e.columnHeaderIndex, e.columnHeaderField, e.columnHeaderFieldIndex) as NodeComparer;
             }
 
-            // The comparer above was built with the state before this toggle. Unspecified becomes
-            // Descending, and any other state becomes Ascending.
-            if (sortState == SortState.Unspecified)
+            // The comparer above was built with the state before this toggle. Descending becomes
+            // Ascending, and any other state becomes Descending.
+            if (sortState != SortState.Descending)
             {
                 sortState = SortState.Descending;
             }
@@ -2753,7 +2753,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // Change column header's selected indexes
                 for (int i = 0; i < gridHeader.FixedColumnHeaders.Count; i++)
                 {
-                    if (e.NodeField.ColumnField.ColumnHeader == gridHeader.FixedColumnHeaders[i])
+                    if (e.NodeField != null && e.NodeField.ColumnField.ColumnHeader == gridHeader.FixedColumnHeaders[i])
                     {
                         gridHeader.FixedColumnHeaders[i].SelectedLeftMostFieldIndex = e.nodeFieldIndex;
                         gridHeader.FixedColumnHeaders[i].SelectedRightMostFieldIndex = e.nodeFieldIndex;
@@ -2762,7 +2762,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 for (int i = 0; i < gridHeader.DynamicColumnHeaders.Count; i++)
                 {
-                    if (e.NodeField.ColumnField.ColumnHeader == gridHeader.DynamicColumnHeaders[i])
+                    if (e.NodeField != null && e.NodeField.ColumnField.ColumnHeader == gridHeader.DynamicColumnHeaders[i])
                     {
                         gridHeader.DynamicColumnHeaders[i].SelectedLeftMostFieldIndex = e.nodeFieldIndex;
                         gridHeader.DynamicColumnHeaders[i].SelectedRightMostFieldIndex = e.nodeFieldIndex;
