@@ -557,10 +557,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					}
 				}
 				if (this.dynamicColumnHeaders.Count > 0) {
-					// Fixed-zone callers pass index 0, so only dynamic header 0 gets its top and
-					// height here. Other headers get them in the loops.
-					this.dynamicColumnHeaders[columnIndex].Top = 0;
-					this.dynamicColumnHeaders[columnIndex].Height = this.columnHeight;
+					// Only dynamic header 0 gets its top and height here. Other headers get them
+					// in the loops.
+					this.dynamicColumnHeaders[0].Top = 0;
+					this.dynamicColumnHeaders[0].Height = this.columnHeight;
 					// Headers scrolled past on the left are parked just off the left edge instead
 					// of being chained.
 					for (int i = this.leftMostVisibleDynamicColumnHeaderIndex - 1; i >= 0; i--) {
@@ -2303,6 +2303,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				                                                             e.FieldIndex);
 				this.BeforeRemoveRowHeaderField(this, args);
 				e.Cancel = args.Cancel;
+				if (args.Cancel) {
+					return;
+				}
 			}
 
 			this.indexCellMatrix.RebuildCellArrayBeforeRemoveRowHeaderField(e.FieldIndex);
