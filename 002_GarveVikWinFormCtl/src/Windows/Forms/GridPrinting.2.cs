@@ -329,8 +329,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
 					int pageLineCount = 0;	// 指定每一页中计划放置得数据表格行数目，为行分组提供必要支持
 					// With bound header rows, the row header fields' height is added to each data
-					// row. Without them, a GridHeaderRowHeight is added per row instead, and that
-					// happens only when spacing is printed, as in the else of the first branch.
+					// row. Without them, a GridHeaderRowHeight is added per row instead, whether
+					// or not spacing is printed.
 					// GridHeight below uses the same per-row sums.
 					if (grid.Header.RowHeaderFields.Count > 0)
 					{
@@ -341,7 +341,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						}
 						else
 						{
-							pageLineCount = (int)Math.Floor(availableGridHeight / (printingSettings.GridDataRowHeight));
+							pageLineCount = (int)Math.Floor(availableGridHeight / (printingSettings.GridDataRowHeight +
+								Fundamental.DisplayToCentiinch(grid.Header.RowHeaderFields.TotalFieldHeight())));
 						}
 					}
 					else
