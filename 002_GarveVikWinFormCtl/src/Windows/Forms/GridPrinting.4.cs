@@ -71,11 +71,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     // every element below except the page number, so the pieces of a wide report
                     // line up when sheets are placed side by side.
                     rect.X = -queriedPageSettings.Pages[intQueriedPageSettingsPageNumber].HorizontalOffset + queriedPageSettings.LeftMargin;
-                    rect.Y = queriedPageSettings.TopMargin;
+                    rect.Y = queriedPageSettings.TopMargin + printingSettings.ReportHeaderRowHeight * intReportHeaderPrintingData;
                     rect.Width = grid.GridWidth * horizontalScale;
-                    // Report header rows are never stepped in Y: every entry is drawn at
-                    // TopMargin, so several entries overlap on the same line. The page header
-                    // below still reserves Count * ReportHeaderRowHeight for them.
+                    // Report header rows are stacked one row height apart from TopMargin,
+                    // filling the Count * ReportHeaderRowHeight that the page header below
+                    // reserves for them.
                     rect.Height = printingSettings.ReportHeaderRowHeight;
                     // A new font is made and disposed for each drawn item, so no GDI font outlives
                     // the call that used it.
@@ -462,15 +462,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             {
                                 strValue = grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].Value.ToString();
                                 // Dates use the short date pattern "d" of the shared culture; for
-                                // example, a date prints without its time.
-                                if (grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].ColumnField.DataType == ControlDataType.Date)
-                                    strValue = Convert.ToDateTime(grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].Value).ToString("d", Fundamental.CultureInfo);
+                                // example, a date prints without its time. Text that does not
+                                // parse as a date prints as it is.
+                                DateTime dateValue;
+                                if (grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].ColumnField.DataType == ControlDataType.Date && DateTime.TryParse(strValue, out dateValue))
+                                    strValue = dateValue.ToString("d", Fundamental.CultureInfo);
                                 // Thousand-separated money uses the "n" pattern with grouping and
-                                // the culture's default decimals. The cast needs the boxed value
-                                // to be a decimal exactly; any other numeric type throws
-                                // InvalidCastException.
+                                // the culture's default decimals. The value may be a boxed
+                                // decimal, another numeric type or a numeric string.
                                 if (grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].ColumnField.FormatType == FormatType.ThousandSeperatedMoney) 
-                                    strValue = ((decimal)(grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].Value)).ToString("n", Fundamental.CultureInfo);
+                                    strValue = Convert.ToDecimal(grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].Value).ToString("n", Fundamental.CultureInfo);
                                 // For Decimal and Integer columns, a numeric zero is printed as
                                 // empty text unless PrintZero is set. This check runs after
                                 // formatting, so a zero money value is also blanked.
@@ -508,10 +509,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             }
                             if (grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].ColumnField.DataType == ControlDataType.Boolean)
                             {
-                                // Boolean cells are drawn as check boxes instead of text. The
-                                // value is cast straight to bool, so a null Boolean value, which
-                                // skipped the text formatting above, would throw here.
-                                if ((bool)(grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].Value))
+                                // Boolean cells are drawn as check boxes instead of text. A null
+                                // Boolean value is drawn as an unchecked box.
+                                if (grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].Value != null && (bool)(grid.Nodes[intNodeIndex].Spans[intSpanField][intColumnField].Value))
                                     Fundamental.DrawNodeFieldCheckBox(e, rect, GetCheckBoxRectangle(rect), penBorder, true);
                                 else
                                     Fundamental.DrawNodeFieldCheckBox(e, rect, GetCheckBoxRectangle(rect), penBorder, false);
