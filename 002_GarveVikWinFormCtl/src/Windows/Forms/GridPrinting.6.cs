@@ -137,7 +137,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             }
 
             //检查数据行数是否有效.
-            if (this.printingSettingsForm.chkFixPageRows.Checked &&  !Microsoft.VisualBasic.Information.IsNumeric(this.printingSettingsForm.txtPageRows.Text)) {
+            if (this.printingSettingsForm.chkFixPageRows.Checked &&  !SharedCommon.IsPositiveInteger(this.printingSettingsForm.txtPageRows.Text)) {
                 MessageBox.Show("请录入正确的数值！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 this.printingSettingsForm.tcPrintingSettings.SelectedTab = this.printingSettingsForm.tpGridFormat;
                 this.printingSettingsForm.txtPageRows.Focus();
