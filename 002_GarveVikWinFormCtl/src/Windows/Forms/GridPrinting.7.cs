@@ -305,12 +305,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             //文本字符串的输出方式设置：水平、垂直对齐，中文附加格式设置等
             StringFormat strFormat = StringFormat.GenericDefault;
-            // The format takes its alignment from cell.Format here, so a null cell fails on this
-            // line before the null check below is reached.
-            strFormat.Alignment = cell.Format.HAlign;
-
             if (cell != null)
             {
+                // The format takes its alignment from cell.Format.
+                strFormat.Alignment = cell.Format.HAlign;
+
                 //取文本区域高、宽初值
                 RectangleF printData;
                 int charFitted, linesFitted;
@@ -336,10 +335,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         // units. Narrower cells get no text.
                         if (!string.IsNullOrEmpty(text) && Rect.Width > 2f)
                         {
-                            // The height is measured from FormattedText within the cell's width
+                            // The height is measured from the drawn text within the cell's width
                             // and height, and the vertical alignment branches below place the box
                             // using that height.
-                            SizeF szText = e.Graphics.MeasureString(cell.FormattedText, fontScale, new SizeF(Rect.Width, Rect.Height), strFormat, out charFitted, out linesFitted);
+                            SizeF szText = e.Graphics.MeasureString(text, fontScale, new SizeF(Rect.Width, Rect.Height), strFormat, out charFitted, out linesFitted);
                             if (cell.Format.VAlign == VerticalAlignment.Bottom)
                             {
                                 printData = new RectangleF(Rect.Left, Rect.Top + (Rect.Height - szText.Height), Rect.Width, szText.Height);
