@@ -674,7 +674,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 					}
 				}
 				for (int i = grid.Header.FixedColumnHeaders.Count; i < grid.Header.FixedColumnHeaders.Count + grid.Header.DynamicColumnHeaders.Count; i++) {
-					for (int j = 0; j < grid.Header.DynamicColumnHeaders[i].Fields.Count; j++) {
+					for (int j = 0; j < grid.Header.DynamicColumnHeaders[i - grid.Header.FixedColumnHeaders.Count].Fields.Count; j++) {
 						node.Spans[i][j].ReadOnly = true;
 					}
 				}
@@ -929,9 +929,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 			}
 			// The grid should no longer process as we're exiting
 			processingButtonClick = false;
-			// Only the flag is cleared here; the form itself is hidden later by HideGrid or by the
-			// focus handlers.
-			gridIsVisible = false;
+			// The drop-down form is closed here once the pick is made.
+			HideGrid();
 			if (button.Visible) {
 				button.Focus();
 			}
@@ -968,7 +967,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 				}
 				// The grid should no longer process as we're exiting
 				processingButtonClick = false;
-				gridIsVisible = false;
+				HideGrid();
 				if (this.button.Visible) {
 					this.button.Focus();
 				}
