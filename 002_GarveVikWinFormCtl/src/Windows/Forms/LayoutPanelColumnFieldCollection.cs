@@ -135,13 +135,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         }
 
         /// <summary>
-        /// Re-raises a field's width change with the panel as sender, passing the index carried by
-        /// the field's own event.
+        /// Re-raises a field's width change with the panel as sender, passing the field's position
+        /// in the collection.
         /// </summary>
         void Field_WidthChanged(object sender, LayoutPanelColumnFieldEventArgs e)
         {
             if (ColumnFieldWidthChanged != null)
-                ColumnFieldWidthChanged(panel, new LayoutPanelColumnFieldEventArgs(e.Field, e.FieldIndex));
+                ColumnFieldWidthChanged(panel, new LayoutPanelColumnFieldEventArgs(e.Field, IndexOf(e.Field)));
         }
 
 
@@ -207,7 +207,18 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         public void Insert(int index, LayoutPanelColumnField item)
         {
+            if (BeforeAddColumnField != null)
+                BeforeAddColumnField(panel, new LayoutPanelColumnFieldEventArgs(item, index));
+
             list.Insert(index, item);
+
+            if (ColumnWidthChanged != null)
+                ColumnWidthChanged(this, new EventArgs());
+
+            if (ColumnFieldAdded != null)
+                ColumnFieldAdded(panel, new LayoutPanelColumnFieldEventArgs(item, index));
+
+            item.WidthChanged += new EventHandler<LayoutPanelColumnFieldEventArgs>(Field_WidthChanged);
         }
 
         LayoutPanelColumnField IList<LayoutPanelColumnField>.this[int index]
