@@ -106,8 +106,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         public void Clear()
         {
-            // When nothing handles BeforeRemoveRowField, the list is left as it is.
-            if (BeforeRemoveRowField != null)
+            // BeforeRemoveRowField is raised only when something handles it.
             {
                 if (this.list.Count > 0)
                 {
@@ -115,7 +114,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     {
                         LayoutPanelRowField field = this[this.list.Count - 1];
                         int index = this.list.Count - 1;
-                        BeforeRemoveRowField(this, new LayoutPanelRowFieldEventArgs(field, index));
+                        if (BeforeRemoveRowField != null)
+                        {
+                            BeforeRemoveRowField(this, new LayoutPanelRowFieldEventArgs(field, index));
+                        }
 
                         field.HeightChanged -= Field_HeightChanged;
                         list.RemoveAt(index);
@@ -221,7 +223,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             if (RowFieldHeightChanged != null)
             {
-                RowFieldHeightChanged(panel, new LayoutPanelRowFieldEventArgs(e.Field, e.FieldIndex));
+                RowFieldHeightChanged(panel, new LayoutPanelRowFieldEventArgs(e.Field, IndexOf(e.Field)));
             }
         }
 
@@ -274,11 +276,25 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         }
 
         /// <summary>
-        /// Insert raises no events and subscribes no HeightChanged handler, unlike Add.
+        /// Raises the same events and subscribes the same HeightChanged handler as Add, with the
+        /// index the item takes.
         /// </summary>
         public void Insert(int index, LayoutPanelRowField item)
         {
+            if (BeforeAddRowField != null)
+            {
+                BeforeAddRowField(this.panel, new LayoutPanelRowFieldEventArgs(item, index));
+            }
             list.Insert(index, item);
+            if (RowHeightChanged != null)
+            {
+                RowHeightChanged(this, new EventArgs());
+            }
+            if (RowFieldAdded != null)
+            {
+                RowFieldAdded(this.panel, new LayoutPanelRowFieldEventArgs(item, index));
+            }
+            item.HeightChanged += Field_HeightChanged;
         }
 
         LayoutPanelRowField IList<LayoutPanelRowField>.this[int index]
