@@ -138,8 +138,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				}				
 				for (int j = item.Nodes.Count - 1; j >= 0; j--)
 				{                    
-					    ClearNode(item.Nodes[j]); 
+					    item.Nodes.ClearNode(item.Nodes[j]); 
 				} 
+				Remove(item);
 		}
 
 		public bool Contains(Node item)
@@ -292,7 +293,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					// node after its subtree has been emptied.
 					for(int j = item.Nodes.Count - 1 ; j >= 0 ; j--)
 					{                    
-						ClearNode(item.Nodes[j]);                       
+						item.Nodes.ClearNode(item.Nodes[j]);                       
 					}
 					
 					if(this.NodeRemoved != null)
@@ -323,7 +324,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				// actual removal.
 				for (int j = item.Nodes.Count - 1; j >= 0; j--)
 				{
-					ClearNode(item.Nodes[j]);
+					item.Nodes.ClearNode(item.Nodes[j]);
 				}
 
 				if (this.NodeRemoved != null)
