@@ -375,9 +375,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         }
 
         /// <summary>
-        /// Each pass adds the current segment in front of the text built so far and appends the
-        /// result, so the builder keeps copies of the earlier text. A root node with ID 5 gives
-        /// "5/"; a child of it with ID 7 gives "5/5/7/". The comparer does not call this method.
+        /// Each pass puts the current segment in front of the text built so far. A root node with
+        /// ID 5 gives "5/"; a child of it with ID 7 gives "5/7/". The comparer does not call this
+        /// method.
         /// </summary>
         public string GetIDPath(string pathSeperator)
         {
@@ -385,15 +385,15 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             Node current = this;
             do
             {
-                path.Append(current.ID.ToString() + pathSeperator + path.ToString());
+                path.Insert(0, current.ID.ToString() + pathSeperator);
                 current = current.Parent;
             } while (current != null);
             return path.ToString();
         }
 
         /// <summary>
-        /// Built the same way as GetIDPath; NodeComparer splits the result on "/" and reads
-        /// segments 0 to Level.
+        /// Segments run from the root down to this node; NodeComparer splits the result on "/" and
+        /// reads segments 0 to Level.
         /// </summary>
         internal string GetSequencePath(string pathSeperator)
         {
@@ -401,7 +401,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             Node current = this;
             do
             {
-                path.Append(current.Sequence.ToString() + pathSeperator + path.ToString());
+                path.Insert(0, current.Sequence.ToString() + pathSeperator);
                 current = current.Parent;
             } while (current != null);
             return path.ToString();
@@ -413,7 +413,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             Node current = this;
             do
             {
-                path.Append(current.Text + pathSeperator + path.ToString());
+                path.Insert(0, current.Text + pathSeperator);
                 current = current.Parent;
             } while (current != null);
             return path.ToString();
@@ -433,16 +433,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     if (!string.IsNullOrEmpty(current.Spans[spanIndex][fieldIndex].Value.ToString()))
                     {
-                        path.Append(current.Spans[spanIndex][fieldIndex].Value.ToString() + pathSeperator + path.ToString());
+                        path.Insert(0, current.Spans[spanIndex][fieldIndex].Value.ToString() + pathSeperator);
                     }
                     else
                     {
-                        path.Append(current.Text + pathSeperator + path.ToString());
+                        path.Insert(0, current.Text + pathSeperator);
                     }
                 }
                 else
                 {
-                    path.Append(current.Text + pathSeperator + path.ToString());
+                    path.Insert(0, current.Text + pathSeperator);
                 }
                 current = current.Parent;
             } while (current != null);
