@@ -111,7 +111,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <summary>
         /// 模块段中的列所跨越行编号
         /// </summary>
-        private const string REGEX_SECTION_COLUMN_SPAN_INDEX = "(?<=([iI]|[tT]|[fF]|[dD]\\[))[0-9]+(?=\\])";
+        private const string REGEX_SECTION_COLUMN_SPAN_INDEX = "(?<=([iI]|[tT]|[fF]|[dD])\\[)[0-9]+(?=\\])";
         /// <summary>
         /// 模块段中的列标识
         /// </summary>
@@ -325,13 +325,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     dataType = GarveVik.WinFormCtl.Shared.ControlDataType.Integer;
                     break;
                 case SECTION_COLUMN_NAME_TREE:
-                    nodeFieldString = node.Text.ToString();
+                    nodeFieldString = node.Text.ToString().ToLower();
                     dataType = GarveVik.WinFormCtl.Shared.ControlDataType.Text;
                     break;
                 case SECTION_COLUMN_NAME_FIXED:
                 case SECTION_COLUMN_NAME_DYNAMIC:
-                    // Convert.ToInt32 turns an empty string into 0. An index beyond the node's
-                    // spans or fields will throw on the indexer.
+                    // An index beyond the node's spans or fields will throw on the indexer.
                     columnSpanIndex = Convert.ToInt32(columnSpanIndexString);
                     columnFieldIndex = Convert.ToInt32(columnFieldIndexString);
                     if (node.Spans[columnSpanIndex][columnFieldIndex].Value != null)
