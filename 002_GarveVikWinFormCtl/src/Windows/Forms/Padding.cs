@@ -281,7 +281,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         public new Type GetType()
         {
-            return Type.GetType("Padding");
+            return typeof(Padding);
         }
 
 
