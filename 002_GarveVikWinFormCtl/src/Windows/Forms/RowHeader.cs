@@ -600,14 +600,15 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         }
         private void RowHeaderFieldForm_btnAccept_Click(object sender, EventArgs e)
         {
-            if (!string.IsNullOrEmpty(this.rowHeaderFieldForm.txtRowHeight.Text))
+            double heightMillimeter;
+            if (!string.IsNullOrEmpty(this.rowHeaderFieldForm.txtRowHeight.Text)
+                    && double.TryParse(this.rowHeaderFieldForm.txtRowHeight.Text, out heightMillimeter))
             {
                 for (int i = this.selectedTopMostFieldIndex; i <= this.selectedBottomMostFieldIndex; i++)
                 {
                     // The height is parsed with the current culture and converted back to pixels,
-                    // rounded to two decimals. Text that does not parse throws here, and no change
-                    // is applied to that row or to the rows after it.
-                    this.fields[i].Height = (float)Math.Round(Fundamental.MillimeterToPixel(double.Parse(this.rowHeaderFieldForm.txtRowHeight.Text)), 2);
+                    // rounded to two decimals. Text that does not parse leaves the heights alone.
+                    this.fields[i].Height = (float)Math.Round(Fundamental.MillimeterToPixel(heightMillimeter), 2);
                 }
             }
             // This runs even when the text box was left empty. In that case every other row takes
@@ -1149,6 +1150,23 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         this.DoAutoAddNewRowHeaderField(fieldHeight);
                     }
                 }
+            }
+            else if (this.mouseDownInDraggingArea || this.mouseDownInUnhidingArea)
+            {
+                DragInfectedTopMostFieldIndex = -1;
+                this.mouseDown = false;
+                this.mouseDownInDraggingArea = false;
+                this.mouseDownInUnhidingArea = false;
+                if (HideDraggingLine != null)
+                {
+                    HideDraggingLine(this, new RowHeaderEventArgs(this, e.X));
+                }
+                for (int i = 0; i < this.fields.Count; i++)
+                {
+                    this.fields[i].DraggingMode = false;
+                    this.fields[i].HeightBeforeDraggingMode = 0;
+                }
+                this.Invalidate();
             }
             // Mouse up always stops drag scrolling, including when heights cannot be adjusted.
             this.scrollTimer.Enabled = false;
