@@ -43,7 +43,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
         /// <summary>
         /// Setting Hide always raises HeightChanged, even when the value is unchanged, because
-        /// hiding changes the space the row takes; the event carries index 0 rather than Index.
+        /// hiding changes the space the row takes; the event carries the row's Index.
         /// </summary>
         public bool Hide
         {
@@ -53,7 +53,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 hide = value;
                 if (HeightChanged != null)
                 {
-                    HeightChanged(this, new RowHeaderFieldEventArgs(this.rowHeader, this, 0));
+                    HeightChanged(this, new RowHeaderFieldEventArgs(this.rowHeader, this, this.Index));
                 }
             }
         }
