@@ -567,7 +567,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                 }
             }
             for (int index = 0; index < dataSetSheet.Tables[DataTableGridDefinition.TableGridDefinition].Rows.Count; index++) {
-                if (tableGridName == dataSetSheet.Tables[DataTableGridDefinition.TableGridDefinition].Rows[index]["GridName"].ToString()) {
+                if (dataSetSheet.Tables[DataTableGridDefinition.TableGridDefinition].Rows[index].RowState != System.Data.DataRowState.Deleted &&
+                    tableGridName == dataSetSheet.Tables[DataTableGridDefinition.TableGridDefinition].Rows[index]["GridName"].ToString()) {
                     // Delete marks the row as deleted, so it stays in the table until changes are
                     // accepted; the loop stops at the first match.
                     dataSetSheet.Tables[DataTableGridDefinition.TableGridDefinition].Rows[index].Delete();
