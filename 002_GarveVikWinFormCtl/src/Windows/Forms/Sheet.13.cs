@@ -229,9 +229,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             ArrayList newList = new ArrayList();
             for (int i = 0; i < array.Length; i++)
             {
-                // Null entries and rows already in the collection are skipped. They still use up a
-                // slot in i, so later Index values keep the array position rather than the packed
-                // position.
+                // Null entries and rows already in the collection are skipped. Later Index values
+                // follow the packed position rather than the array position.
                 if (array[i] != null && !list.Contains(array[i]))
                 {
                     if (rowHeader != null)
@@ -246,10 +245,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         totalHeight += array[i].Height;
                     }
                     newList.Add(array[i]);
-                    // Index and Top are set from the array position before list.AddRange runs. For
+                    // Index and Top are set from the packed position before list.AddRange runs. For
                     // that reason list.Count here is still the count before the batch.
-                    array[i].SetIndex(list.Count + i);
-                    if (i == 0)
+                    array[i].SetIndex(list.Count + newList.Count - 1);
+                    if (newList.Count == 1)
                     {
                         if (list.Count > 0)
                             array[i].Top = this[list.Count - 1].Top + (this[list.Count - 1].Hide ? 0 : this[list.Count - 1].Height);
@@ -257,7 +256,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             array[i].Top = 0;
                     }
                     else
-                        array[i].Top = array[i - 1].Top + (array[i - 1].Hide ? 0 : array[i - 1].Height);
+                    {
+                        RowHeaderField prev = (RowHeaderField)newList[newList.Count - 2];
+                        array[i].Top = prev.Top + (prev.Hide ? 0 : prev.Height);
+                    }
                 }
             }
             list.AddRange(newList);
@@ -639,12 +641,17 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         }
 
         /// <summary>
-        /// Clear does not reset totalHeight or currentID, and it does not detach the HeightChanged
-        /// handlers.
+        /// Clear does not reset currentID.
         /// </summary>
         public void Clear()
         {
+            foreach (RowHeaderField field in list)
+            {
+                if (field != null)
+                    field.HeightChanged -= new EventHandler<RowHeaderFieldEventArgs>(RowHeader_FieldHeightChanged);
+            }
             list.Clear();
+            totalHeight = 0;
         }
 
         void ICollection<RowHeaderField>.CopyTo(RowHeaderField[] array, int arrayIndex)
