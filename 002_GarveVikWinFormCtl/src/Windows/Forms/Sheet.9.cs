@@ -251,9 +251,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 				if (this.tabKeyProcessedCount == 0) {
 					this.tabKeyProcessedCount++;
 					System.Windows.Forms.KeyEventArgs keyEventArgs = new System.Windows.Forms.KeyEventArgs(keyData);
-					// Only keyData exactly equal to Keys.Shift takes the else branch. Each branch
+					// Only keyData carrying the Shift modifier takes the else branch. Each branch
 					// hands Tab to the first zone, in the listed order, whose check finds cells.
-					if (keyData != System.Windows.Forms.Keys.Shift) {
+					if ((keyData & System.Windows.Forms.Keys.Shift) != System.Windows.Forms.Keys.Shift) {
 						// 处理Tab键。
 						if (this.reportHeader.Cells.Count > 0) {
 							this.DoSheetTabKeyPressed(this.reportHeader, keyEventArgs);
@@ -267,13 +267,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 					} else {
 						// 处理Shift键 + Tab键。
 						if (this.reportFooter.Cells.Count > 0) {
-							this.DoSheetTabKeyPressed(this.reportHeader, keyEventArgs);
-						} else if (this.pageFooter.Cells.Count > 0) {
-							this.DoSheetTabKeyPressed(this.pageHeader, keyEventArgs);
-						} else if (this.pageHeader.Cells.Count > 0) {
-							this.DoSheetTabKeyPressed(this.pageFooter, keyEventArgs);
-						} else if (this.reportHeader.Cells.Count > 0) {
 							this.DoSheetTabKeyPressed(this.reportFooter, keyEventArgs);
+						} else if (this.pageFooter.Cells.Count > 0) {
+							this.DoSheetTabKeyPressed(this.pageFooter, keyEventArgs);
+						} else if (this.pageHeader.Cells.Count > 0) {
+							this.DoSheetTabKeyPressed(this.pageHeader, keyEventArgs);
+						} else if (this.reportHeader.Cells.Count > 0) {
+							this.DoSheetTabKeyPressed(this.reportHeader, keyEventArgs);
 						}
 					}
 				} else {
