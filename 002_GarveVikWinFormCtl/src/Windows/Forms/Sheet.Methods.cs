@@ -66,7 +66,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 // Both edges move by one, so the cell keeps its width while sliding left into the
                 // gap.
-                if (iColumnIndexLeft >= columnIndex && iColumnIndexRight > columnIndex)
+                if (iColumnIndexLeft > columnIndex && iColumnIndexRight > columnIndex)
                 {
                     rows[j].BeginEdit();
                     rows[j]["ColumnIndexLeft"] = iColumnIndexLeft - 1;
@@ -75,7 +75,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 }
                 // Only the right edge moves, so a merged cell that covered the removed column
                 // shrinks by one rather than vanishing.
-                if (iColumnIndexLeft < columnIndex && iColumnIndexRight >= columnIndex)
+                if (iColumnIndexLeft <= columnIndex && iColumnIndexRight >= columnIndex && iColumnIndexRight > iColumnIndexLeft)
                 {
                     rows[j].BeginEdit();
                     rows[j]["ColumnIndexRight"] = iColumnIndexRight - 1;
@@ -128,14 +128,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     // the deleted row.
                     rows[j].Delete();
                 }
-                if (iColumnIndexLeft >= columnIndex && iColumnIndexRight > columnIndex)
+                if (iColumnIndexLeft > columnIndex && iColumnIndexRight > columnIndex)
                 {
                     rows[j].BeginEdit();
                     rows[j]["ColumnIndexLeft"] = iColumnIndexLeft - 1;
                     rows[j]["ColumnIndexRight"] = iColumnIndexRight - 1;
                     rows[j].EndEdit();
                 }
-                if (iColumnIndexLeft < columnIndex && iColumnIndexRight >= columnIndex)
+                if (iColumnIndexLeft <= columnIndex && iColumnIndexRight >= columnIndex && iColumnIndexRight > iColumnIndexLeft)
                 {
                     rows[j].BeginEdit();
                     rows[j]["ColumnIndexRight"] = iColumnIndexRight - 1;
@@ -201,14 +201,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     rows[j].Delete();
                 }
-                if (iRowIndexTop >= rowIndex && iRowIndexBottom > rowIndex)
+                if (iRowIndexTop > rowIndex && iRowIndexBottom > rowIndex)
                 {
                     rows[j].BeginEdit();
                     rows[j]["RowIndexTop"] = iRowIndexTop - 1;
                     rows[j]["RowIndexBottom"] = iRowIndexBottom - 1;
                     rows[j].EndEdit();
                 }
-                if (iRowIndexTop < rowIndex && iRowIndexBottom >= rowIndex)
+                if (iRowIndexTop <= rowIndex && iRowIndexBottom >= rowIndex && iRowIndexBottom > iRowIndexTop)
                 {
                     rows[j].BeginEdit();
                     rows[j]["RowIndexBottom"] = iRowIndexBottom - 1;
@@ -264,14 +264,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     rows[j].Delete();
                 }
-                if (iRowIndexTop >= rowIndex && iRowIndexBottom > rowIndex)
+                if (iRowIndexTop > rowIndex && iRowIndexBottom > rowIndex)
                 {
                     rows[j].BeginEdit();
                     rows[j]["RowIndexTop"] = iRowIndexTop - 1;
                     rows[j]["RowIndexBottom"] = iRowIndexBottom - 1;
                     rows[j].EndEdit();
                 }
-                if (iRowIndexTop < rowIndex && iRowIndexBottom >= rowIndex)
+                if (iRowIndexTop <= rowIndex && iRowIndexBottom >= rowIndex && iRowIndexBottom > iRowIndexTop)
                 {
                     rows[j].BeginEdit();
                     rows[j]["RowIndexBottom"] = iRowIndexBottom - 1;
