@@ -811,10 +811,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     if (e.ColumnHeader == this.Grids[iGridCol, iGridRow].Header.FixedColumnHeaders[iList])
                     {
-                        // Both list zones pass 0 as the list position, not iList. So a width
-                        // change in any fixed or dynamic header is stored against list 0.
+                        // Both list zones pass iList as the list position. So a width change in
+                        // any fixed or dynamic header is stored against its own list.
                         this.UpdateColumnFieldWidth(iSheetID, iColumnFieldIndex, Width,
-                            iGridCol, iGridRow, ColumnHeaderFieldZone.GridFixedList, 0);
+                            iGridCol, iGridRow, ColumnHeaderFieldZone.GridFixedList, iList);
                         bDone = false;
                         break;
                     }
@@ -828,7 +828,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     if (e.ColumnHeader == this.Grids[iGridCol, iGridRow].Header.DynamicColumnHeaders[iList])
                     {
                         this.UpdateColumnFieldWidth(iSheetID, iColumnFieldIndex, Width,
-                            iGridCol, iGridRow, ColumnHeaderFieldZone.GridDynamicList, 0);
+                            iGridCol, iGridRow, ColumnHeaderFieldZone.GridDynamicList, iList);
                         bDone = false;                                              
                         // This returns where the other branches break. Since this is the last
                         // step, the result is the same.
