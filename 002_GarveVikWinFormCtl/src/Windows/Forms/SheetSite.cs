@@ -1,16 +1,18 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
 
 namespace GarveVik.WinFormCtl.Windows.Forms {
 
-    public class SheetSite : ISite {
+    public class SheetSite : ISite, IDictionaryService {
 
         #region 成员变量定义
         private IComponent component;
         private IDesignerHost host;
         private string name;
+        private Hashtable dictionary;
         /// <summary>
         /// Always true; nothing in this class changes it.
         /// </summary>
@@ -45,8 +47,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
         #region IServiceProvider 成员
 
         public object GetService(Type serviceType) {
-            // Returns this even though the class does not implement IDictionaryService, so a cast
-            // by the caller would fail.
+            // This class implements IDictionaryService itself.
             if (serviceType == typeof(IDictionaryService))
                 return this;
 
@@ -54,6 +55,35 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                 return host.GetService(serviceType);
 
             return null;
+        }
+
+        #endregion
+
+        #region IDictionaryService 成员
+
+        public object GetKey(object value) {
+            if (dictionary != null) {
+                foreach (DictionaryEntry entry in dictionary) {
+                    if (Equals(entry.Value, value))
+                        return entry.Key;
+                }
+            }
+            return null;
+        }
+
+        public object GetValue(object key) {
+            if (dictionary != null)
+                return dictionary[key];
+            return null;
+        }
+
+        public void SetValue(object key, object value) {
+            if (dictionary == null)
+                dictionary = new Hashtable();
+            if (value == null)
+                dictionary.Remove(key);
+            else
+                dictionary[key] = value;
         }
 
         #endregion
