@@ -2272,11 +2272,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			}
 			set 
 			{
-				// A null value, or the current manager, is ignored. The event subscribed in
-				// SheetInitialize stays on the original manager.
+				// A null value, or the current manager, is ignored. The protection event moves
+				// to the new manager.
 				if (!ReferenceEquals(this.clipboardManager, value) && value != null) 
 				{
+					this.clipboardManager.ValidateSelectedRegionProtection -=
+						new EventHandler<CellStyleEventArgs>(ClipboardManager_ValidateSelectedRegionProtection);
+					this.clipboardManager.Dispose();
 					this.clipboardManager = value;
+					this.clipboardManager.ValidateSelectedRegionProtection +=
+						new EventHandler<CellStyleEventArgs>(ClipboardManager_ValidateSelectedRegionProtection);
 				}
 			}
 		}
