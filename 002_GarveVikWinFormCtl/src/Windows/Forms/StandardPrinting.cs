@@ -213,6 +213,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						{
 							for (int j = 0; j < this.sheet.GridLayoutPanelRowFields.Count; j++)
 							{
+								if (this.sheet.Grids[i, j] == null)
+								{
+									continue;
+								}
 								for (int k = 0; k < this.sheet.Grids[i, j].Header.FixedColumnHeaders.Count; k++)
 								{
 									for (int l = 0; l < this.sheet.Grids[i, j].Header.FixedColumnHeaders[k].Fields.Count; l++)
@@ -1449,7 +1453,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 											text = pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].Value.ToString();
 											if (pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].ColumnField.FormatType == FormatType.ThousandSeperatedMoney)
 											{
-												text = ((decimal)pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].Value).ToString("n", Fundamental.CultureInfo);
+												text = Convert.ToDecimal(pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].Value).ToString("n", Fundamental.CultureInfo);
 											}
 											if (pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].ColumnField.DataType == ControlDataType.Decimal || pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].ColumnField.DataType == ControlDataType.Integer)
 											{
@@ -1493,9 +1497,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 										}
 										if (pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].ColumnField.DataType == ControlDataType.Boolean)
 										{
-											// Boolean fields assume the value is a bool. A null
-											// value here would fail the cast.
-											if ((bool)pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].Value)
+											// Boolean fields are drawn as check boxes. A null
+											// value is drawn as an unchecked box.
+											if (pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].Value != null && (bool)pageGrid.Nodes[nodeIndex].Spans[spanIndex][fieldIndex].Value)
 											{
 												Fundamental.DrawNodeFieldCheckBox(e, rect, StandardPrinting.GetCheckBoxRectangle(rect), this.penBorder, true);
 											}
@@ -2045,6 +2049,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				clsSettings.CustomPaperSizes.Clear();
 				foreach (DataRow dataRow in dsCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows)
 				{
+					if (dataRow.RowState == DataRowState.Deleted)
+					{
+						continue;
+					}
 					string customPaperName = dataRow["CustomPaperName"].ToString();
 					int width = Fundamental.MillimeterToCentiinch(decimal.Parse(dataRow["CustomPaperWidth"].ToString()));
 					int height = Fundamental.MillimeterToCentiinch(decimal.Parse(dataRow["CustomPaperHeight"].ToString()));
@@ -2117,6 +2125,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				this.printingSettingsForm.lvwCustomPaperSize.Items.Clear();
 				for (int index = 0; index < this.dataSetCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows.Count; index++)
 				{
+					if (this.dataSetCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows[index].RowState == DataRowState.Deleted)
+					{
+						continue;
+					}
 					this.printingSettingsForm.cmbCustomPaperSize.Items.Add(this.dataSetCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows[index]["CustomPaperName"].ToString());
 					ListViewItem listViewItem = new ListViewItem();
 					listViewItem.Tag = this.dataSetCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows[index];
@@ -2834,12 +2846,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			// does not affect other calls.
 			StringFormat genericDefault = StringFormat.GenericDefault;
 			genericDefault.Trimming = StringTrimming.None;
-			genericDefault.Alignment = cell.Format.HAlign;
 			StandardPrinting.penPictureBoxBorder.DashStyle = DashStyle.Dash;
 			StandardPrinting.penPictureBoxBorder.Width = 1f;
 			StandardPrinting.penPictureBoxBorder.LineJoin = LineJoin.Round;
 			if (cell != null)
 			{
+				genericDefault.Alignment = cell.Format.HAlign;
 				if (cell.DataBindControlType == CellBindedControlType.PictureBox)
 				{
 					Image image = cell.Tag as Image;
@@ -2864,6 +2876,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     {
                         int charactersFitted;
                         int linesFilled;
+                        SizeF fullSize = default(SizeF);
                         // For scale-to-fit cells, the text is first measured at full size. The
                         // font is then resized by the ratio of cell size to text size. A cell
                         // twice as wide as its text would get a scale of 2.
@@ -2871,21 +2884,22 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         {
                             using (Font font = new Font(cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                             {
-                                sizeF = e.Graphics.MeasureString(cell.FormattedText, font, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                sizeF = e.Graphics.MeasureString(text, font, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                fullSize = sizeF;
                             }
                             using (Font cellScaleFont = this.GetCellScaleFont(rect, sizeF, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                             {
-                                sizeF = e.Graphics.MeasureString(cell.FormattedText, cellScaleFont, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                sizeF = e.Graphics.MeasureString(text, cellScaleFont, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
                             }
                         }
                         else
                         {
                             using (Font scaleFont = StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                             {
-                                sizeF = e.Graphics.MeasureString(cell.FormattedText, scaleFont, new SizeF(rect.Width, rect.Height), genericDefault, out charactersFitted, out linesFilled);
+                                sizeF = e.Graphics.MeasureString(text, scaleFont, new SizeF(rect.Width, rect.Height), genericDefault, out charactersFitted, out linesFilled);
                             }
                         }
-                        using (Font scaleFont2 = StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                        using (Font scaleFont2 = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                         {
                             if (cell.Format.VAlign == VerticalAlignment.Bottom)
                             {
@@ -2922,15 +2936,17 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         {
                             int charactersFitted;
                             int linesFilled;
+                            SizeF fullSize = default(SizeF);
                             if (cell.ScaleFontToFit)
                             {
                                 using (Font font2 = new Font(cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
-                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, font2, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                    sizeF = e.Graphics.MeasureString(text, font2, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                    fullSize = sizeF;
                                 }
                                 using (Font cellScaleFont2 = this.GetCellScaleFont(rect, sizeF, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
-                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, cellScaleFont2, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                    sizeF = e.Graphics.MeasureString(text, cellScaleFont2, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
                                 }
                             }
                             else
@@ -2940,7 +2956,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                     sizeF = e.Graphics.MeasureString(text, scaleFont3, new SizeF(rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Height), genericDefault, out charactersFitted, out linesFilled);
                                 }
                             }
-                            using (Font scaleFont4 = StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                            using (Font scaleFont4 = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                             {
                                 if (cell.Format.BindTextVAlign == VerticalAlignment.Bottom)
                                 {
@@ -2965,11 +2981,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         {
                             int charactersFitted;
                             int linesFilled;
+                            SizeF fullSize = default(SizeF);
                             if (cell.ScaleFontToFit)
                             {
                                 using (Font font3 = new Font(cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
                                     sizeF = e.Graphics.MeasureString(cell.FormattedText, font3, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                    fullSize = sizeF;
                                 }
                                 using (Font cellScaleFont3 = this.GetCellScaleFont(rect, sizeF, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
@@ -2983,7 +3001,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                     sizeF = e.Graphics.MeasureString(cell.FormattedText, scaleFont5, new SizeF(rect.Width * (float)((decimal)1 - cell.DataBindCaptionWidthPercentage), rect.Height), genericDefault, out charactersFitted, out linesFilled);
                                 }
                             }
-                            using (Font scaleFont6 = StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                            using (Font scaleFont6 = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                             {
                                 if (cell.Format.VAlign == VerticalAlignment.Bottom)
                                 {
