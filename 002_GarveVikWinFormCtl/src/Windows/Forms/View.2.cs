@@ -567,7 +567,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // This reads visibleNodes[0], so visibleNodes must not be empty here. The node must
             // also be in nodesAll, otherwise IndexOf returns -1 and the loop below scrolls up to
             // the first row.
-            if (this.nodesAll.IndexOf(node) < this.nodesAll.IndexOf(this.visibleNodes[0]))
+            if (ScrollUp != null && this.nodesAll.IndexOf(node) < this.nodesAll.IndexOf(this.visibleNodes[0]))
             {
                 do
                 {
@@ -583,7 +583,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     ScrollUp(this, System.EventArgs.Empty);
                 }
             }
-            if (this.nodesAll.IndexOf(node) > this.nodesAll.IndexOf(this.visibleNodes[this.visibleNodes.Count - 1]))
+            if (ScrollDown != null && this.nodesAll.IndexOf(node) > this.nodesAll.IndexOf(this.visibleNodes[this.visibleNodes.Count - 1]))
             {
                 do
                 {
@@ -692,16 +692,23 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 return;
             }
             // The column index and field index are used as they stand, so they must point at an
-            // existing dynamic column and field.
-            if (this.gridHeader.DynamicColumnHeaders[this.selectedColumnHeaderIndex].Fields[this.selectedColumnHeaderFieldIndex].DataType == GarveVik.WinFormCtl.Shared.ControlDataType.Integer ||
-                this.gridHeader.DynamicColumnHeaders[this.selectedColumnHeaderIndex].Fields[this.selectedColumnHeaderFieldIndex].DataType == GarveVik.WinFormCtl.Shared.ControlDataType.Decimal)
+            // existing column and field of the selected span type.
+            bool isFixed = this.selectedNodeSpanType == NodeSpanType.FixedList;
+            GarveVik.WinFormCtl.Shared.ControlDataType dataType = isFixed
+                ? this.gridHeader.FixedColumnHeaders[this.selectedColumnHeaderIndex].Fields[this.selectedColumnHeaderFieldIndex].DataType
+                : this.gridHeader.DynamicColumnHeaders[this.selectedColumnHeaderIndex].Fields[this.selectedColumnHeaderFieldIndex].DataType;
+            bool headerReadOnly = isFixed
+                ? this.gridHeader.FixedColumnHeaders[this.selectedColumnHeaderIndex].Fields[this.selectedColumnHeaderFieldIndex].ReadOnly
+                : this.gridHeader.DynamicColumnHeaders[this.selectedColumnHeaderIndex].Fields[this.selectedColumnHeaderFieldIndex].ReadOnly;
+            if (dataType == GarveVik.WinFormCtl.Shared.ControlDataType.Integer ||
+                dataType == GarveVik.WinFormCtl.Shared.ControlDataType.Decimal)
             {
                 if (this.selectedNode.Nodes.Count > 0 && this.selectedNode.CollectChild)
                 {
                     return;
                 }
             }
-            if (this.gridHeader.DynamicColumnHeaders[this.selectedColumnHeaderIndex].Fields[this.selectedColumnHeaderFieldIndex].ReadOnly)
+            if (headerReadOnly)
             {
                 return;
             }
@@ -709,7 +716,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             {
                 return;
             }
-            if (this.gridHeader.DynamicColumnHeaders[this.selectedColumnHeaderIndex].Fields[this.selectedColumnHeaderFieldIndex].DataType == GarveVik.WinFormCtl.Shared.ControlDataType.Unknown)
+            if (dataType == GarveVik.WinFormCtl.Shared.ControlDataType.Unknown)
             {
                 return;
             }
@@ -786,8 +793,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     {
                         // Dynamic spans follow all the fixed spans in each node, so their span
                         // index is offset by the number of fixed headers.
-                        spanIndex = this.gridHeader.FixedColumnHeaders.Count + i;
-                        selectedNodeSpanIndex = spanIndex;
+                        spanIndex = i;
+                        selectedNodeSpanIndex = this.gridHeader.FixedColumnHeaders.Count + i;
                         nodeSpanType = NodeSpanType.DynamicList;
                         selected = true;
                         break;
