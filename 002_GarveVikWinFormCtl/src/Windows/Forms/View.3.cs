@@ -149,7 +149,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                                 visibleNodeCountAll -= 1;
                             }
                             if (!string.IsNullOrEmpty(filter)) {
-                                if (nodeFilter.ValidateTree(e.node)) {
+                                if (nodeFilter.ValidateTree(nextNOdeOfNextNOde)) {
                                     visibleNodeCountAll -= 1;
                                 }
 
@@ -177,7 +177,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
                     }
                 }
                 if (GetParentsExpandedProperty(e.node)) {
-                    visibleNodeCountAll -= 1;
+                    if (string.IsNullOrEmpty(filter) || nodeFilter.ValidateTree(e.node)) {
+                        visibleNodeCountAll -= 1;
+                    }
                 }
                 nodesAll.Remove(e.node);
                 topMostVisibleNode = GetTopMostVisibleNode(topMostVisibleNodeIndex, topMostVisibleNodeIndex);
