@@ -109,12 +109,15 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						DrawNodeFieldContentDataTypeBoolean(e, column, columnIndex, fieldIndex, node, recField);
 						return;
 					case ControlDataType.Date:
-						// A null or empty date shows blank. Any other value must parse as a date
-						// through Convert.ToDateTime, or an exception leaves this method, because
-						// only NullReferenceException is caught.
+						// A null or empty date shows blank. Any other value that does not parse
+						// as a date shows as its raw text.
 						if (node.Spans[columnIndex][fieldIndex].Value != null && !string.IsNullOrEmpty(node.Spans[columnIndex][fieldIndex].Value.ToString()))
 						{
-							content = Convert.ToDateTime(node.Spans[columnIndex][fieldIndex].Value.ToString()).ToString("yyyy年MM月dd日");
+							DateTime dateValue;
+							if (DateTime.TryParse(node.Spans[columnIndex][fieldIndex].Value.ToString(), out dateValue))
+							{
+								content = dateValue.ToString("yyyy年MM月dd日");
+							}
 						}
 						else
 						{
@@ -131,13 +134,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							{
 								if (node.Spans[columnIndex][fieldIndex].ColumnField.FormatType == FormatType.Money)
 								{
-									// The cast needs Value to be a boxed decimal. A numeric string
-									// passes IsNumeric but fails this cast.
-									content = ((decimal)node.Spans[columnIndex][fieldIndex].Value).ToString("n", Fundamental.CultureInfo);
+									// Value may be a boxed decimal or a numeric string.
+									content = Convert.ToDecimal(node.Spans[columnIndex][fieldIndex].Value).ToString("n", Fundamental.CultureInfo);
 								}
 								if (node.Spans[columnIndex][fieldIndex].ColumnField.FormatType == FormatType.ThousandSeperatedMoney)
 								{
-									content = ((decimal)node.Spans[columnIndex][fieldIndex].Value).ToString("c", Fundamental.CultureInfo);
+									content = Convert.ToDecimal(node.Spans[columnIndex][fieldIndex].Value).ToString("c", Fundamental.CultureInfo);
 								}
 							}
 							else
