@@ -747,7 +747,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
             else
             {
-                if (currentTopMostVisibleNodeIndex > prevTopMostVisibleNodeIndex)
+                if (currentTopMostVisibleNodeIndex >= prevTopMostVisibleNodeIndex)
                     return GetNextVisibleNode(topMostVisibleNode, currentTopMostVisibleNodeIndex - prevTopMostVisibleNodeIndex);
                 else
                     return GetPreviousVisibleNode(topMostVisibleNode, prevTopMostVisibleNodeIndex - currentTopMostVisibleNodeIndex);
