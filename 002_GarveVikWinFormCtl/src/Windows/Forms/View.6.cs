@@ -198,7 +198,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             }
                             // The walk stops once the next node's predecessor is the clicked node,
                             // so the clicked node itself is the last one selected.
-                            if (nextVisibleNode.PreviousNode == tmpNode)
+                            if (GetPreviousVisibleNode(nextVisibleNode, 1) == tmpNode)
                             {
                                 break;
                             }
@@ -225,7 +225,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             }
                             if (prevVisibleNode != null)
                             {
-                                if (prevVisibleNode.NextNode == tmpNode)
+                                if (GetNextVisibleNode(prevVisibleNode, 1) == tmpNode)
                                 {
                                     break;
                                 }
