@@ -82,9 +82,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 for (int i = 0; i < this.gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].Items.Count; i++)
                 {
                     this.nodeFieldComboBox.Items.Add(this.gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].Items[i]);
-                    // This is a reference comparison of objects, so a value equal in content but a
-                    // different instance will not be preselected.
-                    if (this.gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].Items[i] == SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value)
+                    // Items are compared by value equality, so a value equal in content but a
+                    // different instance is still preselected.
+                    if (object.Equals(this.gridHeader.DynamicColumnHeaders[selectedColumnHeaderIndex].Fields[selectedColumnHeaderFieldIndex].Items[i], SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value))
                     {
                         this.nodeFieldComboBox.SelectedItem = SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value;
                         previousNodeFieldComboBoxSelectedIndex = i;
@@ -96,7 +96,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 for (int i = 0; i < selectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Items.Count; i++)
                 {
                     this.nodeFieldComboBox.Items.Add(selectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Items[i]);
-                    if (selectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Items[i] == SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value)
+                    if (object.Equals(selectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Items[i], SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value))
                     {
                         this.nodeFieldComboBox.SelectedItem = SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value;
                         previousNodeFieldComboBoxSelectedIndex = i;
@@ -136,10 +136,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             else
             {
                 // A value outside the picker's MinDate..MaxDate would throw on assignment, so it
-                // falls back to today. An unparsable string still throws from DateTime.Parse.
-                if (DateTime.Parse(SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value.ToString()) >= this.nodeFieldDTPicker.MinDate &&
-                    DateTime.Parse(SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value.ToString()) <= this.nodeFieldDTPicker.MaxDate)
-                    this.nodeFieldDTPicker.Value = DateTime.Parse(SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value.ToString());
+                // falls back to today, and so does a string that does not parse as a date.
+                DateTime dateValue;
+                if (DateTime.TryParse(SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value.ToString(), out dateValue) &&
+                    dateValue >= this.nodeFieldDTPicker.MinDate &&
+                    dateValue <= this.nodeFieldDTPicker.MaxDate)
+                    this.nodeFieldDTPicker.Value = dateValue;
                 else
                     this.nodeFieldDTPicker.Value = DateTime.Today;
             }
@@ -231,9 +233,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     if (SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].ColumnField.DataType == ControlDataType.Decimal ||
                        SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].ColumnField.DataType == ControlDataType.Integer)
                     {
-                        // The unboxing cast requires the stored value to be a boxed decimal; a
-                        // boxed int would throw here.
-                        if ((decimal)SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value != 0)
+                        // Value may be a boxed decimal or a numeric string.
+                        if (Convert.ToDecimal(SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value) != 0)
                             this.nodeFieldGridTextBox.Text = SelectedNode.Spans[selectedNodeSpanIndex][selectedColumnHeaderFieldIndex].Value.ToString();
                         else
                         {
