@@ -104,7 +104,6 @@ namespace Business.CheckAccept
 
             IDbOperator dbi = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.SimpleMode, CommonVariable.ConnectionString);
             DataSet ds = dbi.Read(selectsql);
-            dbi.Dispose();
 
             if (ds.Tables.Count > 0)
             {
@@ -144,6 +143,7 @@ namespace Business.CheckAccept
                     }
                 }
             }
+            dbi.Dispose();
         }
 
         /// <summary>
