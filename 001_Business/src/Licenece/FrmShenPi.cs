@@ -431,7 +431,7 @@ strSql = @"Select a.* from ("+strSql +
             DataSet ds = DBO.Read(strSql);
             if (ds.Tables.Count > 0)
             {
-                DataTable dt = DBO.Read(strSql).Tables[0];
+                DataTable dt = ds.Tables[0];
                 // Field names are positional and must line up with the columns built in BuildGrid.
                 // String.Empty leaves column 2 blank so the loop below can fill the licence
                 // number.
