@@ -152,7 +152,6 @@ namespace Business.Licenece
                 + "  order by b.nLicenseYear,b.nThisYearLicId";
             IDbOperator idb = DbProvider.GetInstance(CommonVariable.DataBaseType, DataActionMode.Direct, CommonVariable.ConnectionString);
             DataSet ds = idb.Read(strSql);
-            idb.Dispose();
             if (ds.Tables.Count > 0)
             {
                 DataTable dt = ds.Tables[0];
@@ -190,6 +189,7 @@ namespace Business.Licenece
                     }
                 }
             }
+            idb.Dispose();
         }
 
         /// <summary>
