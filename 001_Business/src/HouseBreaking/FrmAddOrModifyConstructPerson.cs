@@ -117,6 +117,11 @@ namespace Business.HouseBreaking
                         MsgHelper.InfoMSG("新管理员\"" + txtsPersonName.Text.Trim() + "\"已添加!");
                     }
                 }
+                else
+                {
+                    MsgHelper.WarnMSG("保存失败!");
+                    return;
+                }
                 DialogResult = DialogResult.OK;
                 Close();
             }
