@@ -111,6 +111,11 @@ namespace Business.HouseBreaking
                         MsgHelper.InfoMSG("新信息已添加!");
                     }
                 }
+                else
+                {
+                    MsgHelper.WarnMSG("保存失败!");
+                    return;
+                }
 
                 this.DialogResult = DialogResult.OK;
                 this.Close();
