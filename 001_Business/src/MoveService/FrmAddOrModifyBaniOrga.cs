@@ -98,6 +98,11 @@ namespace Business.MoveService
                         MsgHelper.InfoMSG("新单位\"" + this.txtsOrgaName.Text.Trim() + "\"已添加!");
                     }
                 }
+                else
+                {
+                    MsgHelper.WarnMSG("保存失败!");
+                    return;
+                }
                 this.DialogResult = DialogResult.OK;
                 this.Close();
             }
