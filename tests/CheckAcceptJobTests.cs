@@ -458,6 +458,23 @@ public class CheckAcceptJobTests : IDisposable
         }
     }
 
+    // 打印 wizard: closing the project picker without a choice keeps the project, and 下一步 hands it on.
+    [Fact]
+    public void PrintWizardKeepsItsProjectWhenThePickerIsClosedWithoutAChoice()
+    {
+        AddCase(917111, WholeProg, 1, "6");
+        using (FrmCheckAcceptPrint first = new FrmCheckAcceptPrint { Nprogid = WholeProg.ToString(), NMainId = "917111" })
+        {
+            Click(first, "FrmCheckAcceptPrint_Load");
+            Dialog<FrmProgList>(() => Click(first, "gTBProgram_ButtonClick"), picker => picker.Close());
+            Dialog<FrmCheckAcceptPrintList>(() => Click(first, "btnNext_Click"), list =>
+            {
+                Assert.Equal(WholeProg.ToString(), list.Nprogid);
+                list.Close();
+            });
+        }
+    }
+
     // The rules the case registration rests on: what FrmAcceptCase refuses, and saves nothing for.
     [Fact]
     public void AcceptCaseRefusesAnIncompleteOrRepeatedCase()
