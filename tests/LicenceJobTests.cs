@@ -238,8 +238,13 @@ public class LicenceJobTests : IDisposable
         eval.Text = "j16测试评估甲";
         eval.Tag = Orga.ToString();
         Get<TextBox>(form, "txtLicY").Text = "2091";
-        Get<TextBox>(form, "txtLicNo").Text = "16";
+        Get<TextBox>(form, "txtLicNo").Text = "16号";
         AddHome(form, "湖墅街道", 5, "300.5", 1m);
+        // A licence number that is no number is asked for again, and nothing is saved.
+        Click(form, "btnOK_Click");
+        Assert.Equal(new[] { "请输入许可证号" }, messages.ToArray());
+        Assert.Equal("0", Scalar("SELECT count(*) FROM Biz_Program WHERE sPragramName = '" + Named + "补录'"));
+        Get<TextBox>(form, "txtLicNo").Text = "16";
         Click(form, "btnOK_Click");
         form.Dispose();
 
