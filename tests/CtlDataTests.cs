@@ -69,6 +69,16 @@ namespace Tests
             Assert.IsType<DataTableScript>(script.Tables["Script"]);
         }
 
+        [Fact]
+        public void SequenceForADatabaseTypeItCannotCountFailsInsteadOfHandingOutIdOneAgain()
+        {
+            // An enforced Oracle connection is counted by neither branch, so no IDs are reserved;
+            // a start of 1 would give every save the same keys.
+            DbConnectionInfo dbConnectionInfo = new DbConnectionInfo(DatabaseType.Oracle) { EnforceDatabaseType = true, EnforcedDatabaseType = DatabaseType.Oracle };
+
+            Assert.Equal(-1, SequenceGenerator.GetSetSequence(dbConnectionInfo, new DataTableSheet(), 2));
+        }
+
         /// <summary>
         /// Records what DataSchema asks of the database manager; nothing here talks to a server.
         /// </summary>
