@@ -106,7 +106,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // DataBindCaptionWidthPercentage. With a width of 100 and 0.3, the caption gets the
             // left 30 and the picture the right 70.
             rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (float)cellArray[r][f].DataBindCaptionWidthPercentage;
-            DrawString(rec, e, cellArray[r][f].DataBindCaption, cellArray[r][f].Format.BindTextHAlign, cellArray[r][f].Format.BindTextVAlign, new Font(cellArray[r][f].Format.FontFace, cellArray[r][f].Format.FontSize, cellArray[r][f].Format.FontStyle), cellArray[r][f].Format.FontColor);
+            using (Font font = new Font(cellArray[r][f].Format.FontFace, cellArray[r][f].Format.FontSize, cellArray[r][f].Format.FontStyle))
+            {
+                DrawString(rec, e, cellArray[r][f].DataBindCaption, cellArray[r][f].Format.BindTextHAlign, cellArray[r][f].Format.BindTextVAlign, font, cellArray[r][f].Format.FontColor);
+            }
 
             // The picture area starts where the caption ends, so it fills the rest of the cell.
             rec.X += rec.Width;
@@ -200,7 +203,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             // equality also compares named and unnamed state. The window brush is
                             // used whenever the colours match by value.
                             if (backColor.ToArgb() != BackColor.ToArgb())
-                            { e.Graphics.FillRectangle(new SolidBrush(cellArray[j][i].Format.BackColor), rec); }
+                            { using (SolidBrush brush = new SolidBrush(cellArray[j][i].Format.BackColor)) { e.Graphics.FillRectangle(brush, rec); } }
                             else
                             { e.Graphics.FillRectangle(solidBrushWindow, rec); }
                             if (showGridLine)
@@ -255,7 +258,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // value takes the remainder. With a width of 120 and 0.25, the caption is 30 wide and
             // the value starts 30 to the right, 90 wide.
             rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (float)cellArray[r][f].DataBindCaptionWidthPercentage;
-            DrawString(rec, e, cellArray[r][f].DataBindCaption, cellArray[r][f].Format.BindTextHAlign, cellArray[r][f].Format.BindTextVAlign, new Font(cellArray[r][f].Format.FontFace, cellArray[r][f].Format.FontSize, cellArray[r][f].Format.FontStyle), cellArray[r][f].Format.FontColor);
+            using (Font font = new Font(cellArray[r][f].Format.FontFace, cellArray[r][f].Format.FontSize, cellArray[r][f].Format.FontStyle))
+            {
+                DrawString(rec, e, cellArray[r][f].DataBindCaption, cellArray[r][f].Format.BindTextHAlign, cellArray[r][f].Format.BindTextVAlign, font, cellArray[r][f].Format.FontColor);
+            }
 
             rec.X += rec.Width;
             rec.Width = bindedColumn.Fields.FieldWidth(cellArray[r][f].Range.LeftColumnIndex, cellArray[r][f].Range.RightColumnIndex) * (1 - (float)cellArray[r][f].DataBindCaptionWidthPercentage);
