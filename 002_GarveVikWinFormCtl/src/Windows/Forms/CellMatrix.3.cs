@@ -967,10 +967,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     cell.Format.BindTextVAlign = (VerticalAlignment)cellForm.cmbBindTextVAlignment.SelectedIndex;
                 }
 
-                // Convert.ToInt32 throws on non-numeric text here. The value is stored as a
+                // Text that is not a whole number is not applied. The value is stored as a
                 // fraction of DATABINDCAPTION_WIDTH_PERCENTAGE_MAXIMUM; if that is 100, an entry
                 // of 30 is stored as 0.3.
-                if (Convert.ToInt32(gridTextBoxDataBindCaptionWidth.Text) >= 0)
+                int widthPercentage;
+                if (int.TryParse(gridTextBoxDataBindCaptionWidth.Text, out widthPercentage) && widthPercentage >= 0)
                 {
                     cell.DataBindCaptionWidthPercentage = (Convert.ToDecimal(gridTextBoxDataBindCaptionWidth.Text) / new decimal(DATABINDCAPTION_WIDTH_PERCENTAGE_MAXIMUM));
                 }
