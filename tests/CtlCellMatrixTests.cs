@@ -80,5 +80,34 @@ namespace Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void FormatDialogAppliesWithACaptionWidthThatIsNoWholeNumber()
+		{
+			using (Form form = new Form())
+			{
+				SimpleSheet sheet = new SimpleSheet();
+				sheet.Size = new Size(400, 300);
+				form.Controls.Add(sheet);
+				sheet.ColumnHeaderFields.Add(new ColumnHeaderField());
+				sheet.RowHeaderFields.Add(new RowHeaderField());
+				form.Show();
+				Cell cell = sheet.NewCell(new CellMatrixRegion(0, 0, 0, 0));
+				sheet.Cells.Add(cell);
+				decimal width = cell.DataBindCaptionWidthPercentage;
+
+				// 格式: 12.5 typed as the caption width, then 确定; the width stays as it was.
+				CellMatrix cellMatrix = Ui.Get<CellMatrix>(sheet, "cellMatrix");
+				sheet.SetSelectedRegion(0, 0, 0, 0);
+				Ui.Dialog<CellMatrixForm>(sheet.FormatCells, dialog =>
+				{
+					Ui.Get<GridTextBox>(cellMatrix, "gridTextBoxDataBindCaptionWidth").Text = "12.5";
+					Ui.Click(cellMatrix, "CellMatrixForm_btnAccept_Click");
+				});
+				Assert.Equal(width, cell.DataBindCaptionWidthPercentage);
+
+				form.Close();
+			}
+		}
 	}
 }
