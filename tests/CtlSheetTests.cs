@@ -110,6 +110,35 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AColumnInsertedBetweenCellsOfOtherFontSizesGetsNoStyle()
+		{
+			using (Form form = new Form())
+			{
+				Sheet sheet = new Sheet();
+				form.Controls.Add(sheet);
+				for (int i = 0; i < 2; i++)
+				{
+					sheet.ColumnHeaderFields.Add(new ColumnHeaderField());
+				}
+				sheet.ReportHeaderRowHeaderFields.Add(new RowHeaderField());
+				form.Show();
+
+				CellStyle left = sheet.NewCellStyle(SheetZone.ReportHeader, new CellMatrixRegion(0, 0, 0, 0));
+				sheet.ReportHeaderCellStyles.Add(left);
+				CellStyle right = sheet.NewCellStyle(SheetZone.ReportHeader, new CellMatrixRegion(1, 0, 1, 0));
+				right.Format.FontSize = 12;
+				sheet.ReportHeaderCellStyles.Add(right);
+
+				// Only neighbours alike in border and format pass their style on to a column put between them.
+				sheet.ColumnHeaderFields.Insert(1, new ColumnHeaderField());
+				Assert.Equal(3, sheet.ColumnHeaderFields.Count);
+				Assert.Equal(2, sheet.ReportHeaderCellStyles.Count);
+
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void LayoutPanelPlacesItsGridsByItsColumnAndRowFields()
 		{
 			using (Form form = new Form())
