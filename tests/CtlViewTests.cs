@@ -105,6 +105,73 @@ namespace Tests
 			}
 		}
 
+		[Fact]
+		public void ClicksOnASortableColumnHeaderTurnTheOrder()
+		{
+			using (Form form = new Form())
+			{
+				Grid grid = NewGrid(form, "2 受理", "3 核发", "1 收件");
+				grid.Header.DynamicColumnHeaders[0].Fields[0].AllowSort = true;
+				Ctl.ColumnHeader header = grid.Header.DynamicColumnHeaders[0];
+
+				Click(header, 20, header.Height / 2);
+				Assert.Equal(new object[] { "1 收件", "2 受理", "3 核发" }, ShownNames(grid));
+				Click(header, 20, header.Height / 2);
+				Assert.Equal(new object[] { "3 核发", "2 受理", "1 收件" }, ShownNames(grid));
+				Click(header, 20, header.Height / 2);
+				Assert.Equal(new object[] { "1 收件", "2 受理", "3 核发" }, ShownNames(grid));
+			}
+		}
+
+		[Fact]
+		public void ChildRowsStayUnderTheirParentWhenSorted()
+		{
+			using (Form form = new Form())
+			{
+				Grid grid = NewGrid(form, "2 乙", "1 甲");
+				grid.Header.DynamicColumnHeaders[0].Fields[0].AllowSort = true;
+				string[] children = { "0 子", "9 子" };
+				for (int i = 0; i < 2; i++)
+				{
+					Node child = grid.NewNode();
+					child.Spans[0][0].Value = children[i];
+					grid.Nodes[i].Nodes.Add(child);
+				}
+
+				grid.Sort(0, 0);
+				object[] names = new object[grid.NodesAll.Count];
+				Node node = grid.NodesAll[0];
+				for (int i = 0; i < names.Length; i++, node = node.NextNode)
+				{
+					names[i] = node.Spans[0][0].Value;
+				}
+				Assert.Equal(new object[] { "1 甲", "9 子", "2 乙", "0 子" }, names);
+			}
+		}
+
+		[Fact]
+		public void FilterOnAFixedColumnKeepsTheMatchingRows()
+		{
+			using (Form form = new Form())
+			{
+				Grid grid = new Grid();
+				form.Controls.Add(grid);
+				Ctl.ColumnHeader header = new Ctl.ColumnHeader();
+				grid.Header.FixedColumnHeaders.Add(header);
+				header.Fields.Add(new ColumnHeaderField("名称", 120));
+				foreach (string name in new string[] { "拆迁许可证", "验收", "统计" })
+				{
+					Node node = grid.NewNode();
+					node.Spans[0][0].Value = name;
+					grid.Nodes.Add(node);
+				}
+				form.Show();
+
+				grid.Filter = "f[0][0] like 验收";
+				Assert.Equal(1, grid.FilterValidatedNodeCount);
+			}
+		}
+
 		/// <summary>
 		/// The names in the order the view shows its rows: from the first row along NextNode.
 		/// </summary>
