@@ -303,14 +303,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <param name="arrayIndex">array 中从零开始的索引，将由此开始进行复制。</param>
         public void CopyTo(ColumnHeader[] array, int arrayIndex)
         {
-            // Copying is skipped, not thrown, when the array is too small or the start index is
-            // past the end. Items go to the same index they hold in the list, so copying from 2
-            // fills array[2] onward.
-            if (array.Length < list.Count) return;
-            if (arrayIndex >= list.Count) return;
-            for (int i = arrayIndex; i < list.Count; i++)
+            // Copying is skipped, not thrown, when the array has no room for every item from
+            // arrayIndex on. Every item is copied in order, starting at target slot arrayIndex.
+            if (array.Length - arrayIndex < list.Count) return;
+            for (int i = 0; i < list.Count; i++)
             {
-                array[i] = this[i];
+                array[arrayIndex + i] = this[i];
             }
         }
         /// <summary>
