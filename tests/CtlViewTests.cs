@@ -187,6 +187,92 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ShiftClickSelectsUpToAClickedRowWithCollapsedChildren()
+		{
+			using (Form form = new Form())
+			{
+				form.Size = new System.Drawing.Size(400, 300);
+				Grid grid = NewGrid(form, "一", "二", "三", "四");
+				grid.MultiSelect = true;
+				Node child = grid.NewNode();
+				child.Spans[0][0].Value = "二.1";
+				grid.Nodes[1].Expanded = false;
+				grid.Nodes[1].Nodes.Add(child);
+				Application.DoEvents();
+				Click(grid.View, 10, (int)(grid.View.NodeHeight * 0.5f));
+				Assert.Same(grid.Nodes[0], grid.SelectedNodes[0]);
+
+				// Shift and a click on the second row, whose child is hidden, select the first two rows only.
+				Ui.Set(grid.View, "shiftKeyPressed", true);
+				MethodInfo setSelectedNewNode = typeof(Ctl.View).GetMethod("SetSelectedNewNode", BindingFlags.Instance | BindingFlags.NonPublic);
+				setSelectedNewNode.Invoke(grid.View, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, (int)(grid.View.NodeHeight * 1.5f), 0) });
+
+				Assert.Equal(new[] { grid.Nodes[0], grid.Nodes[1] }, grid.SelectedNodes);
+
+				// Upwards from the last row, Shift and a click on the third row select the last two rows only.
+				Click(grid.View, 10, (int)(grid.View.NodeHeight * 3.5f));
+				Ui.Set(grid.View, "shiftKeyPressed", true);
+				setSelectedNewNode.Invoke(grid.View, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 10, (int)(grid.View.NodeHeight * 2.5f), 0) });
+
+				Assert.Equal(new[] { grid.Nodes[3], grid.Nodes[2] }, grid.SelectedNodes);
+			}
+		}
+
+		[Fact]
+		public void FirstFieldAfterAHiddenFixedColumnIsTheDynamicOneAndEdits()
+		{
+			using (Form form = new Form())
+			{
+				Grid grid = new Grid();
+				Ctl.ColumnHeader fixedHeader = new Ctl.ColumnHeader();
+				grid.Header.FixedColumnHeaders.Add(fixedHeader);
+				ColumnHeaderField id = new ColumnHeaderField("编号", 60);
+				id.Hide = true;
+				fixedHeader.Fields.Add(id);
+				Ctl.ColumnHeader header = new Ctl.ColumnHeader();
+				grid.Header.DynamicColumnHeaders.Add(header);
+				header.Fields.Add(new ColumnHeaderField("名称", 120));
+				form.Controls.Add(grid);
+				Node node = grid.NewNode();
+				node.Spans[1][0].Value = "验收";
+				grid.Nodes.Add(node);
+				form.Show();
+				Application.DoEvents();
+
+				grid.SelectFirstNode();
+				grid.SelectFirstNodeField();
+				grid.BeginEditNodeField();
+
+				Assert.Equal(0, grid.SelectedGridHeaderColumnIndex);
+				Assert.Same(node.Spans[1][0], grid.SelectedNodeField);
+			}
+		}
+
+		[Fact]
+		public void ComboBoxOpensOnTheCellsNumber()
+		{
+			using (Form form = new Form())
+			{
+				Grid grid = NewGrid(form, "拆迁许可证");
+				ColumnHeaderField level = new ColumnHeaderField("级别", 60);
+				level.DataType = ControlDataType.Integer;
+				level.BindedControlType = BindedControlType.ComboBox;
+				level.Items.AddRange(new object[] { 1m, 2m, 3m });
+				Ctl.ColumnHeader header = new Ctl.ColumnHeader();
+				header.Fields.Add(level);
+				grid.Header.DynamicColumnHeaders.Add(header);
+				grid.Nodes[0].Spans[1][0].Value = 2;
+				Application.DoEvents();
+
+				grid.SelectFirstNode();
+				grid.SelectNodeField(NodeSpanType.DynamicList, 1, 0);
+				grid.BeginEditNodeField();
+
+				Assert.Equal(1, Ui.Get<ComboBox>(grid.View, "nodeFieldComboBox").SelectedIndex);
+			}
+		}
+
+		[Fact]
 		public void SelectionMovesWithArrowKeys()
 		{
 			using (Form form = new Form())
