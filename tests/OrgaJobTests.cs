@@ -695,6 +695,48 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
+    public void StaffStoredWithoutLevelOrLicenceNumberKeepTheirChangeRecords()
+    {
+        Exec("INSERT INTO Biz_BaniOrgaPerson (nPersonId, bVoid, nOrgaId, sPersonName) VALUES (918901, 1, 918901, 't18孙三')",
+            "INSERT INTO Biz_EvaluateOrgaPerson (nPersonId, bVoid, nOrgaId, sPersonName, sLevel) VALUES (918901, 1, 918901, 't18李四', '估价员')");
+        using (FrmBaniOrgaPerson list = BaniStaffOfA())
+        {
+            using (FrmAddOrModifyBaniPerson modify = new FrmAddOrModifyBaniPerson((Biz_BaniOrgaPerson.Biz_BaniOrgaPersonRow)Select(Get<Grid>(list, "gridBaniOrgaPerson"), 1, "t18孙三").Tag))
+            {
+                modify.OutNOrgaid = "918901";
+                modify.currentWinType = PopupWindowType.Modify;
+                Click(modify, "FrmAddOrModifyBaniPerson_Load");
+                Type(modify, "txtsLevel", "初级");
+                Type(modify, "txtsLicNo", "DQ-3");
+                Type(modify, "txtPoint", "补录");
+                Click(modify, "btnOk_Click");
+                Assert.Equal(DialogResult.OK, modify.DialogResult);
+            }
+        }
+        Assert.Equal(new[] { "PermitChange|原资质:,新资质:初级", "LicChange|原上岗证号:,新上岗证号:DQ-3" },
+            Column("SELECT CONCAT(sChangeType, '|', sChangeDesc) FROM Biz_BaniPersonChanges WHERE nPersonId = 918901 ORDER BY nId"));
+        Assert.Equal("补录", Scalar("SELECT sPoint FROM Biz_PersonPoint WHERE nType = 0 AND nPersonId = 918901"));
+
+        using (FrmEvaluateOrgaPerson list = EvaluateStaffOfA())
+        {
+            using (FrmAddOrModifyEvaluatePerson modify = new FrmAddOrModifyEvaluatePerson((Biz_EvaluateOrgaPerson.Biz_EvaluateOrgaPersonRow)Select(Get<Grid>(list, "gridEvaluateOrgaPerson"), 1, "t18李四").Tag))
+            {
+                modify.OutNOrgaid = "918901";
+                modify.currentWinType = PopupWindowType.修改;
+                Click(modify, "FrmAddOrModifyEvaluatePerson_Load");
+                Type(modify, "txtsLicNo", "PG-4");
+                Type(modify, "txtPoint", "补录");
+                Click(modify, "btnOk_Click");
+                Assert.Equal(DialogResult.OK, modify.DialogResult);
+            }
+        }
+        Assert.Equal(new[] { "上岗证变更|原上岗证号:,新上岗证号:PG-4" },
+            Column("SELECT CONCAT(sChangeType, '|', sChangeDesc) FROM Biz_EvaluatePersonChanges WHERE nPersonId = 918901 ORDER BY nId"));
+        Assert.Equal("补录", Scalar("SELECT sPoint FROM Biz_PersonPoint WHERE nType = 1 AND nPersonId = 918901"));
+        Assert.Equal(new[] { "员工\"t18孙三\"的信息已修改!", "员工\"t18李四\"的信息已修改!" }, messages);
+    }
+
+    [Fact]
     public void InspectionQueryFiltersByDateRangeAndCompanyName()
     {
         Exec("INSERT INTO Biz_BaniOrgaPoints (nId, nOrgaId, nProgId, nDate, nDisposeTypeId, nPoits, sCheck) VALUES "
