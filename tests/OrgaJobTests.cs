@@ -632,6 +632,26 @@ public class OrgaJobTests : IDisposable
         Assert.Empty(messages.Where(m => m != "新信息已添加!"));
     }
 
+    [Fact]
+    public void DoubleClickingATabOfTheServiceContainerClosesThatTabOnly()
+    {
+        // admin's rights on the two container buttons, as 权限管理 grants a module.
+        Exec("INSERT INTO Sys_Module (nModuleID, sModuleCnName, sModuleEnName, sFatherModuleEnName) VALUES (918960, '动迁单位', 'FrmBaniOrga', ''), (918961, '动迁人员', 'FrmBaniOrgaPerson', '')",
+            "INSERT INTO Sys_GrantTo (nID, sName, nType, sModuleID, bVoid) VALUES (918960, 'admin', 1, '918960', 1), (918961, 'admin', 1, '918961', 1)");
+        using (FrmServiceOrgaStart main = new FrmServiceOrgaStart())
+        {
+            Click(main, "toolBaniOrga_Click");
+            Click(main, "toolBaniPerson_Click");
+            Agile.WinForm.DotNetMagic.Controls.TabControl tabs = Get<Agile.WinForm.DotNetMagic.Controls.TabControl>(main, "tc");
+            Agile.WinForm.DotNetMagic.Controls.TabPage first = Get<Agile.WinForm.DotNetMagic.Controls.TabPage>(main, "tpFrmBaniOrga");
+            first.Selected = true;
+            Call(main, "tc_DoubleClickTab", tabs, first);
+            Assert.Equal(new[] { Get<Form>(main, "frmBaniOrgaPerson").Text }, ((TabControl)tabs).TabPages.Cast<TabPage>().Select(p => p.Text));
+            Assert.True(Get<Form>(main, "frmBaniOrga").IsDisposed);
+            Assert.False(Get<Form>(main, "frmBaniOrgaPerson").IsDisposed);
+        }
+    }
+
     // ---- the rules the jobs rest on ----------------------------------------------------------------
 
     [Fact]
