@@ -48,12 +48,13 @@ namespace Business.CheckAccept
                     // The hosted form is disposed first, then the page.
                     string pageTitle = tc.SelectedTab.Title;
                     tc.TabPages[pageTitle].Control.Dispose();
-                    tc.SelectedTab.Dispose();
-                    // The page is removed explicitly only if a selected tab still exists after
+                    TabPage selectedPage = tc.SelectedTab;
+                    selectedPage.Dispose();
+                    // The page is removed explicitly only if it is still in the collection after
                     // disposing.
-                    if (tc.SelectedTab != null)
+                    if (tc.TabPages.Contains(selectedPage))
                     {
-                        tc.TabPages.Remove(tc.SelectedTab);
+                        tc.TabPages.Remove(selectedPage);
                     }
                 }
             }
