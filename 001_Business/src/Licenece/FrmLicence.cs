@@ -58,12 +58,13 @@ namespace Business.Licenece
                     // The hosted form is disposed before its page, so the next toolbar click sees
                     // IsDisposed and builds a fresh form and tab.
                     tc.TabPages[pageName].Control.Dispose();
-                    tc.SelectedTab.Dispose();
-                    // Disposing the page may already have removed it and moved the selection; this
-                    // removes whatever page is selected after that.
-                    if (tc.SelectedTab != null)
+                    TabPage selectedPage = tc.SelectedTab;
+                    selectedPage.Dispose();
+                    // Disposing the page may already have removed it and moved the selection; only
+                    // that page, if it is still in the collection, is removed here.
+                    if (tc.TabPages.Contains(selectedPage))
                     {
-                        tc.TabPages.Remove(tc.SelectedTab);
+                        tc.TabPages.Remove(selectedPage);
                     }
                 }
             }
