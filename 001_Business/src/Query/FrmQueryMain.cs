@@ -62,15 +62,16 @@ namespace Business.Query
 
                     tc.TabPages[tabtitle].Control.Dispose();
 
-                    tc.SelectedTab.Dispose();
+                    Agile.WinForm.DotNetMagic.Controls.TabPage selectedPage = tc.SelectedTab;
+                    selectedPage.Dispose();
 
-                    // Removal is only attempted if a selection is still reported after the page is
+                    // Removal is only attempted if the page is still in the collection after it is
                     // disposed.
-                    if (tc.SelectedTab != null)
+                    if (tc.TabPages.Contains(selectedPage))
                     {
 
 
-                        tc.TabPages.Remove(tc.SelectedTab);
+                        tc.TabPages.Remove(selectedPage);
 
                     }
                 }
