@@ -205,10 +205,11 @@ namespace  Business.Report
                 {
                     string title = tc.SelectedTab.Title;
                     tc.TabPages[title].Control.Dispose();
-                    tc.SelectedTab.Dispose();
-                    if (null != tc.SelectedTab)
+                    TabPage selectedPage = tc.SelectedTab;
+                    selectedPage.Dispose();
+                    if (tc.TabPages.Contains(selectedPage))
                     {
-                        tc.TabPages.Remove(tc.SelectedTab);
+                        tc.TabPages.Remove(selectedPage);
                     }
                 }
             }
