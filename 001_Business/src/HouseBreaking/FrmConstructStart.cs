@@ -45,10 +45,11 @@ namespace Business.HouseBreaking
                 {
                     string title = tc.SelectedTab.Title;
                     tc.TabPages[title].Control.Dispose();
-                    (tc.SelectedTab as Component).Dispose();
-                    if (tc.SelectedTab != null)
+                    TabPage selectedPage = tc.SelectedTab;
+                    (selectedPage as Component).Dispose();
+                    if (tc.TabPages.Contains(selectedPage))
                     {
-                        tc.TabPages.Remove(tc.SelectedTab);
+                        tc.TabPages.Remove(selectedPage);
                     }
                 }
             }
