@@ -315,6 +315,65 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// A sheet with the given number of layout columns and one layout row, holding grid in the
+        /// last column; the slots before it stay empty.
+        /// </summary>
+        private static Sheet NewSheet(int layoutColumns, Grid grid)
+        {
+            Sheet sheet = new Sheet();
+            for (int i = 0; i < 8; i++)
+            {
+                sheet.ColumnHeaderFields.Add(new ColumnHeaderField());
+            }
+            sheet.GridLayoutPanelColumnFields.Clear();
+            sheet.GridLayoutPanelRowFields.Clear();
+            for (int i = 0; i < layoutColumns; i++)
+            {
+                sheet.GridLayoutPanelColumnFields.Add(new LayoutPanelColumnField());
+            }
+            sheet.GridLayoutPanelRowFields.Add(new LayoutPanelRowField());
+            sheet.GridLayoutPanelRowHeaderFields.Add(new RowHeaderField());
+            sheet.Grids.Add(grid, layoutColumns - 1, 0);
+            return sheet;
+        }
+
+        /// <summary>
+        /// With 打印空列 and 打印零 off, the blank columns are looked for in every layout slot: an empty
+        /// slot is passed over and the grid beside it is printed. A Boolean column is printed as
+        /// check boxes; a row without a value gets an empty box and the rows after it are printed.
+        /// </summary>
+        [Fact]
+        public void StandardPrintingPassesOverAnEmptyLayoutSlotAndPrintsAnEmptyBooleanCell()
+        {
+            string name = "CtlPrintingSlots" + Guid.NewGuid().ToString("N").Replace('f', 'e');
+            string token = name.Substring(name.Length - 8);
+            DateTime start = DateTime.UtcNow.AddSeconds(-2);
+            try
+            {
+                Grid grid = NewGrid(3, 4);
+                grid.Nodes[0].Spans[0][0].Value = token;
+                grid.Header.DynamicColumnHeaders[0].Fields[3].DataType = ControlDataType.Boolean;
+                grid.Nodes[0].Spans[0][3].Value = true;
+                grid.Nodes[1].Spans[0][3].Value = null;
+                grid.Nodes[2].Spans[0][3].Value = false;
+                StandardPrinting printing = new StandardPrinting(name);
+                printing.Sheet = NewSheet(2, grid);
+                RunDialogs(printing.Print, delegate (PrintingSettingsForm form)
+                {
+                    Find<CheckBox>(form, "chkInsertPageBreakAfterReportHeader").Checked = false;
+                    Find<CheckBox>(form, "chkInsertPageBreakBeforeReportFooter").Checked = false;
+                    Find<CheckBox>(form, "chkPrintBlankColumnStandard").Checked = false;
+                    Find<CheckBox>(form, "chkPrintZeroStandard").Checked = false;
+                });
+                Assert.Contains("第3行3", PrintedText(start, token));
+            }
+            finally
+            {
+                DeleteSettings(name + ".xml");
+            }
+        }
+
         [Fact]
         public void ContinuousPrintingPrintsOneDataPerPage()
         {
