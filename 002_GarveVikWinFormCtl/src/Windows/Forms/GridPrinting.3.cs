@@ -705,10 +705,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						            if (pageGrid.Nodes[i].Spans[j][k].ColumnField.DataType == ControlDataType.Date)
 						            {
 							            // Dates use the short date pattern "d" of the shared
-							            // culture. A value that Convert.ToDateTime cannot parse
-							            // throws here and is not caught by the
-							            // NullReferenceException handler.
-							            nodeValue = Convert.ToDateTime(pageGrid.Nodes[i].Spans[j][k].Value).ToString("d" ,Fundamental.CultureInfo);
+							            // culture. A value that does not parse as a date prints
+							            // as it is.
+							            DateTime dateValue;
+							            if (DateTime.TryParse(nodeValue, out dateValue))
+							            	nodeValue = dateValue.ToString("d" ,Fundamental.CultureInfo);
 						            }
 
 						            //格式化千分位货币型
