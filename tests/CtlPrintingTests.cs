@@ -219,7 +219,7 @@ namespace Tests
         [Fact]
         public void GridPrintingPrintsFromPreviewToPdf()
         {
-            string name = "CtlPrintingPrint" + Guid.NewGuid().ToString("N");
+            string name = "CtlPrintingPrint" + Guid.NewGuid().ToString("N").Replace('f', 'e');
             string token = name.Substring(name.Length - 8);
             DateTime start = DateTime.UtcNow.AddSeconds(-2);
             try
@@ -272,7 +272,7 @@ namespace Tests
         [Fact]
         public void StandardPrintingLaysSheetGridIntoPages()
         {
-            string name = "CtlPrintingStandard" + Guid.NewGuid().ToString("N");
+            string name = "CtlPrintingStandard" + Guid.NewGuid().ToString("N").Replace('f', 'e');
             string token = name.Substring(name.Length - 8);
             DateTime start = DateTime.UtcNow.AddSeconds(-2);
             try
@@ -377,7 +377,7 @@ namespace Tests
         [Fact]
         public void ContinuousPrintingPrintsOneDataPerPage()
         {
-            string name = "CtlPrintingContinuous" + Guid.NewGuid().ToString("N");
+            string name = "CtlPrintingContinuous" + Guid.NewGuid().ToString("N").Replace('f', 'e');
             string token = name.Substring(name.Length - 8);
             DateTime start = DateTime.UtcNow.AddSeconds(-2);
             try
