@@ -163,6 +163,8 @@ namespace Business.Report
             excel.Visible = false;
             excel.DisplayAlerts = false;
             afterTime = DateTime.Now;
+            try
+            {
             Excel.Workbook wbs = (Excel.Workbook)excel.Workbooks.Open(destFile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
             Excel.Worksheet xSheet = (Excel.Worksheet)wbs.Sheets[1];
             xSheet.Select(Missing.Value);
@@ -211,9 +213,13 @@ namespace Business.Report
 
             xSheet.SaveAs(filePath, Missing.Value, Missing.Value,Missing.Value
                , Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value,Missing.Value);
+            }
+            finally
+            {
             // The workbook is not closed before this, so the instance started above is ended
             // through its start-time window.
             this.KillExcel();
+            }
             if (isPreview) Process.Start(filePath);
             else MsgHelper.InfoMSG("导出成功！");
         }
@@ -226,24 +232,28 @@ namespace Business.Report
             PathHelper.CreateDirectory(Application.StartupPath + "\\TempletFiles\\tmpfiles");
             PathHelper.DeleteAllFiles(Application.StartupPath + "\\TempletFiles\\tmpfiles");
 
-            // The template file name is the enum member name; it is downloaded first, and the copy
-            // is attempted even when the download fails.
+            // The template file name is the enum member name; it is downloaded first, and nothing
+            // is copied when the download fails.
             string fielndsoureceName = Application.StartupPath + "\\TempletFiles\\templets\\" + excelTemletFileEnum.ToString() + ".xls";
             string destFile = Application.StartupPath + "\\TempletFiles\\tmpfiles\\" + FileHelper.GetRandomFilenName() + ".xls";
             try
             {
                 DownTempletFile downFile = new DownTempletFile(excelTemletFileEnum, fielndsoureceName);
-                downFile.DownloadFile();
+                if (!downFile.DownloadFile())
+                {
+                    return string.Empty;
+                }
             }
             catch
             {
                 MsgHelper.InfoMSG("模板文件不存在！");
+                return string.Empty;
             }
 
             FileHelper.CopyFile(fielndsoureceName, destFile);
 
-            // This is always a new random path and is never empty, so the caller's empty check
-            // does not catch a missing template.
+            // A missing template returns an empty string above, which the caller's empty check
+            // catches; otherwise this is a new random path.
             return destFile;
         }
     }
