@@ -167,7 +167,7 @@ namespace Business.Report
             //模版
             string strTmpletPath = this.CopyExcelTmp(ExcelTemletFileEnum.baniOrgaYearPointCPM);
 
-            // CopyExcelTmp always returns a built path, so this check only fires if that changes.
+            // CopyExcelTmp returns an empty path when the template cannot be downloaded.
             if (strTmpletPath == string.Empty)
             {
                 MsgHelper.InfoMSG("模板文件不存在!");
@@ -183,6 +183,8 @@ namespace Business.Report
             xApp.DisplayAlerts = false;
             this.afterTime = DateTime.Now;
 
+            try
+            {
             Excel.Workbook xBook = xApp.Workbooks.Open(strTmpletPath, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
             Excel.Worksheet xSheet = (Excel.Worksheet)xBook.Sheets[1];//选择第一个工作表
@@ -237,9 +239,13 @@ namespace Business.Report
                     Type.Missing, Type.Missing, Type.Missing, Type.Missing);
 
 
+            }
+            finally
+            {
             // The workbook is never closed; killing the process is what releases Excel and the
             // file.
             this.KillExcel();
+            }
 
 
 
@@ -272,14 +278,18 @@ namespace Business.Report
 
             try
             {
-                // A failed download only shows a message; the copy below still runs with whatever
-                // template is already on disk.
+                // A failed download returns an empty path, so nothing is copied and the caller
+                // shows its message.
                 TempletUpDown.DownTempletFile downTempletFile = new Business.TempletUpDown.DownTempletFile(excelTemletFileEnum, strTmpletPath);
-                downTempletFile.DownloadFile();
+                if (!downTempletFile.DownloadFile())
+                {
+                    return string.Empty;
+                }
             }
             catch
             {
                 MsgHelper.InfoMSG("模板文件不存在！");
+                return string.Empty;
             }
 
             FileHelper.CopyFile(strTmpletPath, strTmpPath);//复制临时文件
