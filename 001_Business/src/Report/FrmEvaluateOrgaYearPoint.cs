@@ -236,6 +236,8 @@ namespace Business.Report
             _excelapplication.DisplayAlerts = false;
             afterTime = DateTime.Now;
 
+            try
+            {
             Workbook workbook = _excelapplication.Workbooks.Open(filePath, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
             Worksheet xSheet = (Worksheet)workbook.Sheets[1];
             xSheet.Select(Type.Missing);
@@ -283,9 +285,13 @@ namespace Business.Report
                 xSheet.Cells[5, 6] = 100 + countsum;
             }
             xSheet.SaveAs(savepath, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+            }
+            finally
+            {
             // Called after SaveAs so the hidden instance started above is ended; the saved file is
             // opened afterwards in preview mode through Process.Start.
             KillExcel();
+            }
             if (isPreview)
             {
                 Process.Start(savepath);
@@ -319,16 +325,20 @@ namespace Business.Report
 
             string OldIntercheckTmpFilrPath = Application.StartupPath + "\\TempletFiles\\templets\\" + excelTemletFileEnum.ToString() + ".xls";
             string NewIntercheckTmpFilrPath = Application.StartupPath + "\\TempletFiles\\tmpfiles\\" + Brinolor.Common.FilePath.FileHelper.GetRandomFilenName() + ".xls";
-            // A failed download only shows a message; the copy below then uses whatever template
-            // file is already on disk at that path.
+            // A failed download returns an empty path, so nothing is copied and the caller shows
+            // its message.
             try
             {
                 Business.TempletUpDown.DownTempletFile downtemp = new Business.TempletUpDown.DownTempletFile(excelTemletFileEnum, OldIntercheckTmpFilrPath);
-                downtemp.DownloadFile();
+                if (!downtemp.DownloadFile())
+                {
+                    return string.Empty;
+                }
             }
             catch
             {
                 MsgHelper.InfoMSG("模板文件不存在！");
+                return string.Empty;
             }
 
             FileHelper.CopyFile(OldIntercheckTmpFilrPath, NewIntercheckTmpFilrPath);
