@@ -20,7 +20,7 @@ using CheckState = Business.CheckAccept.CheckState;
 using static Ui;
 
 /// <summary>
-/// The acceptance workflow (验收业务流程, jobs 38-47): each step through its form as the container
+/// The acceptance workflow (验收业务流程): each step through its form as the container
 /// FrmCheckAcceptMain opens it, on two licensed projects, one accepted whole and one in parts. The
 /// working year is 2091, so the yearly numbers count only these rows.
 /// </summary>
@@ -163,7 +163,7 @@ public class CheckAcceptJobTests : IDisposable
         }
     }
 
-    // Job 38: 受理 → 新建: the case with its paper items and files.
+    // 受理 → 新建: the case with its paper items and files.
     [Fact]
     public void AcceptCaseRegistersTheCaseWithItsPaperItemsAndFiles()
     {
@@ -194,7 +194,7 @@ public class CheckAcceptJobTests : IDisposable
         Assert.Equal("1", Scalar(lists + " AND nFileType = 1 AND sFileName = 'j17申请书' AND sFileExtension = '.txt'"));
     }
 
-    // Job 39: 受理 → 打印: the receipt list W18 of the case.
+    // 受理 → 打印: the receipt list W18 of the case.
     [Fact]
     public void AcceptStartPrintsTheReceiptList()
     {
@@ -213,7 +213,7 @@ public class CheckAcceptJobTests : IDisposable
         Assert.DoesNotContain("#W18_", document);
     }
 
-    // Job 40: 受理 → 确认: the case goes on to the survey.
+    // 受理 → 确认: the case goes on to the survey.
     [Fact]
     public void AcceptStartConfirmPassesTheCaseToTheSurvey()
     {
@@ -230,7 +230,7 @@ public class CheckAcceptJobTests : IDisposable
         Assert.Equal("0", Scalar("SELECT nAcptStateId FROM Biz_Program WHERE nProgramId = " + WholeProg));
     }
 
-    // Job 41: 踏勘 → 上传: watermarked photos, which the picture list shows and deletes.
+    // 踏勘 → 上传: watermarked photos, which the picture list shows and deletes.
     [Fact]
     public void ExplorationUploadsThePhotosThePictureListShowsAndDeletes()
     {
@@ -275,7 +275,7 @@ public class CheckAcceptJobTests : IDisposable
         Assert.Equal("1", Scalar("SELECT COUNT(*) FROM Biz_ProgramPic WHERE nMainId = " + caseId));
     }
 
-    // Job 42: 踏勘 → 确认: the surveyed case goes on to the approval.
+    // 踏勘 → 确认: the surveyed case goes on to the approval.
     [Fact]
     public void ExplorationStartConfirmPassesTheSurveyedCaseToTheApproval()
     {
@@ -295,7 +295,7 @@ public class CheckAcceptJobTests : IDisposable
         }
     }
 
-    // Job 43: 审批: the opinions in their order, then 确认 passes the approved case on.
+    // 审批: the opinions in their order, then 确认 passes the approved case on.
     [Fact]
     public void ApprovalTakesTheOpinionsInOrderAndPassesTheApprovedCase()
     {
@@ -341,7 +341,7 @@ public class CheckAcceptJobTests : IDisposable
         Assert.Equal(admin + "|" + admin, Scalar("SELECT CONCAT(sFirstMan, '|', sThirdMan) FROM Biz_AcceptAudit WHERE nAcceptItemId = " + caseId));
     }
 
-    // Job 44: 核发 → 签发: the certificate gets the next number of the working year.
+    // 核发 → 签发: the certificate gets the next number of the working year.
     [Fact]
     public void SubCertificateSignsWithTheNextNumberOfTheYear()
     {
@@ -358,7 +358,7 @@ public class CheckAcceptJobTests : IDisposable
         Assert.Equal("1", Scalar("SELECT nThisYearLicId FROM Biz_AcceptLic WHERE nMainId = 917111 AND nLicenseYear = 2091 AND nType = 1 AND sSubMan = '主任' AND sClerk = '收件员'"));
     }
 
-    // Job 45: 核发 → 打印: the certificate (W21) of a whole acceptance, the proof (W19) of a partial one.
+    // 核发 → 打印: the certificate (W21) of a whole acceptance, the proof (W19) of a partial one.
     [Fact]
     public void CertificateDocumentIsChosenByTheAcceptanceType()
     {
@@ -392,7 +392,7 @@ public class CheckAcceptJobTests : IDisposable
         Assert.Contains("签发信息尚未保存,尚不能打印!", messages);
     }
 
-    // Job 46: 核发 → 确认: a whole acceptance ends the project (6), a partial one (5) leaves it open for more.
+    // 核发 → 确认: a whole acceptance ends the project (6), a partial one (5) leaves it open for more.
     [Fact]
     public void CertificateConfirmEndsTheCaseByItsType()
     {
@@ -420,7 +420,7 @@ public class CheckAcceptJobTests : IDisposable
         Assert.Equal("2", Scalar("SELECT COUNT(*) FROM Biz_AcceptItem WHERE bChecked = 1 AND nId IN (917111, 917112)"));
     }
 
-    // Job 47: 打印 wizard: the documents the case's state allows, made from the list's buttons.
+    // 打印 wizard: the documents the case's state allows, made from the list's buttons.
     [Fact]
     public void PrintWizardOffersTheDocumentsOfTheCaseState()
     {

@@ -22,7 +22,7 @@ using Xunit;
 using static Ui;
 
 /// <summary>
-/// The licence workflow (jobs 8–37): each step through its form as the program opens it, the rows it
+/// The licence workflow: each step through its form as the program opens it, the rows it
 /// leaves for the next step, and the rules the steps rest on. Rows of the tests use ids 9169xx; projects
 /// the forms create are named 'j16测试…'.
 /// </summary>
@@ -180,7 +180,7 @@ public class LicenceJobTests : IDisposable
         row.Cells[5].Value = expiation;
     }
 
-    // ---- 项目: create, edit, back-fill, view, void, locate, copy (jobs 31–37) ----
+    // ---- 项目: create, edit, back-fill, view, void, locate, copy ----
 
     [Fact]
     public void CreateProjectSavesItAndItsHomes()
@@ -339,7 +339,7 @@ public class LicenceJobTests : IDisposable
         Assert.Equal("东", copied["sAreaEast"]);
     }
 
-    // ---- 收件 (jobs 8–11) ----
+    // ---- 收件 ----
 
     [Fact]
     public void IntakeSavesTheTickedItemsAndTheFiles()
@@ -437,7 +437,7 @@ public class LicenceJobTests : IDisposable
         Assert.Equal("8", Scalar("SELECT nLicStateId FROM Biz_Program WHERE nProgramId = " + Prog2));
     }
 
-    // ---- 摇号 (jobs 12–17) ----
+    // ---- 摇号 ----
 
     [Fact]
     public void TenderNoticeOffersTheFirmLevelsAndSaves()
@@ -559,7 +559,7 @@ public class LicenceJobTests : IDisposable
         Assert.NotEqual(string.Empty, Scalar("SELECT dSucceedDate FROM Biz_ProgBidOrga WHERE nOrgaId = " + Orga + " AND nProgId = " + Prog));
     }
 
-    // ---- 踏勘, 受理, 审批, 核发 (jobs 18–29) ----
+    // ---- 踏勘, 受理, 审批, 核发 ----
 
     [Fact]
     public void ConfirmSurveyMovesALicenceTo2AndAnExtensionTo9()

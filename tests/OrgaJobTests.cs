@@ -148,7 +148,7 @@ public class OrgaJobTests : IDisposable
     // ---- 拆迁服务机构: relocation companies -------------------------------------------------------------
 
     [Fact]
-    public void Job48_DeletingARelocationCompanyVoidsItsRowAndTheListDropsIt()
+    public void DeletingARelocationCompanyVoidsItsRowAndTheListDropsIt()
     {
         using (FrmBaniOrga list = new FrmBaniOrga())
         {
@@ -192,7 +192,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job49_RelocationStaffAddedWithTheirIntegrityNotesAreListed()
+    public void RelocationStaffAddedWithTheirIntegrityNotesAreListed()
     {
         AddBaniPerson("918901", "t18赵一", "中级", "DQ-1", "诚信良好");
         AddBaniPerson("918901", "t18钱二", "初级", "DQ-2", "按时上岗");
@@ -209,7 +209,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job50_RelocationStaffListGoesToTheSpreadsheet()
+    public void RelocationStaffListGoesToTheSpreadsheet()
     {
         AddBaniPerson("918901", "t18赵一", "中级", "DQ-1", "");
         using (FrmBaniOrgaPerson list = BaniStaffOfA())
@@ -224,7 +224,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job51_ChangeRecordsOfAPersonAreListedAndTheTickedOnesDeleted()
+    public void ChangeRecordsOfAPersonAreListedAndTheTickedOnesDeleted()
     {
         AddBaniPerson("918901", "t18赵一", "初级", "DQ-1", "");
         string person = Scalar("SELECT nPersonId FROM Biz_BaniOrgaPerson WHERE nOrgaId = 918901");
@@ -281,7 +281,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job52_RelocationInspectionsAreSavedModifiedAndDeleted()
+    public void RelocationInspectionsAreSavedModifiedAndDeleted()
     {
         AddBaniInspection("918902", new DateTime(2032, 3, 10), "t18投诉", "-3", 2);
         AddBaniInspection("918901", new DateTime(2032, 5, 20), "t18误录", "9", 1);
@@ -314,7 +314,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job53_RelocationIntegrityFileSumsTheYearsPointsOfTheCompanysProjects()
+    public void RelocationIntegrityFileSumsTheYearsPointsOfTheCompanysProjects()
     {
         Exec("INSERT INTO Biz_BaniOrgaPoints (nId, nOrgaId, nProgId, nDate, nDisposeTypeId, nPoits) VALUES "
             + "(918901, 918901, 918901, 20320110, 1, -2), (918902, 918901, 918901, 20321231, 1, -1), (918903, 918901, 918902, 20320301, 2, -3), "
@@ -335,7 +335,7 @@ public class OrgaJobTests : IDisposable
     // ---- 拆迁服务机构: evaluation firms ------------------------------------------------------------------
 
     [Fact]
-    public void Job54_EvaluationFirmIsAddedListedAndDeletedAsVoid()
+    public void EvaluationFirmIsAddedListedAndDeletedAsVoid()
     {
         using (FrmAddOrModifyEvaluateOrga add = new FrmAddOrModifyEvaluateOrga(null))
         {
@@ -393,7 +393,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job55_AppraisersAddedWithTheirIntegrityNotesAreListed()
+    public void AppraisersAddedWithTheirIntegrityNotesAreListed()
     {
         AddEvaluatePerson("t18冯一", "注册估价师", "PG-1", "无不良记录");
         AddEvaluatePerson("t18陈二", "估价员", "PG-2", "新入职");
@@ -407,7 +407,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job56_AppraiserListGoesToTheSpreadsheet()
+    public void AppraiserListGoesToTheSpreadsheet()
     {
         AddEvaluatePerson("t18冯一", "注册估价师", "PG-1", "");
         using (FrmEvaluateOrgaPerson list = EvaluateStaffOfA())
@@ -440,7 +440,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job57_EvaluationInspectionsAreSavedAndModifiedKeepingTheirDate()
+    public void EvaluationInspectionsAreSavedAndModifiedKeepingTheirDate()
     {
         AddEvaluateInspection("918901", new DateTime(2032, 2, 1), "t18报告规范", "-1.5", 1);
         using (FrmEvaluateOrgaPoints list = new FrmEvaluateOrgaPoints())
@@ -464,7 +464,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job58_EvaluationIntegrityFileSumsTheYearsPointsOfTheFirmsProjects()
+    public void EvaluationIntegrityFileSumsTheYearsPointsOfTheFirmsProjects()
     {
         Exec("INSERT INTO Biz_EvaluateOrgaPoints (nId, nOrgaId, nProgId, nDate, nDisposeTypeId, nPoits) VALUES "
             + "(918901, 918901, 918901, 20320110, 1, -2.5), (918902, 918901, 918902, 20320613, 2, -4), (918903, 918901, 918901, 20311213, 3, 2)");
@@ -482,7 +482,7 @@ public class OrgaJobTests : IDisposable
     // ---- 拆房施工单位 ----------------------------------------------------------------------------------
 
     [Fact]
-    public void Job59_ConstructionCompanyIsAddedListedAndDeletedAsVoid()
+    public void ConstructionCompanyIsAddedListedAndDeletedAsVoid()
     {
         using (FrmAddOrModifyConstructOrga add = new FrmAddOrModifyConstructOrga(null))
         {
@@ -508,7 +508,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job60_DeletingASafetyManagerVoidsItsRowAndTheListDropsIt()
+    public void DeletingASafetyManagerVoidsItsRowAndTheListDropsIt()
     {
         using (FrmConstructOrgaPerson list = new FrmConstructOrgaPerson())
         {
@@ -523,7 +523,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job61_ConstructionInspectionModifiedKeepsItsDate()
+    public void ConstructionInspectionModifiedKeepsItsDate()
     {
         Exec("INSERT INTO Biz_ConstructOrgaPoints (nId, nOrgaId, nProgId, nDate, sCheck) VALUES (918901, 918901, 918902, 20320613, 't18扬尘超标$$$$整改及时$$$$无')");
         using (FrmConstructOrgaPoints list = new FrmConstructOrgaPoints())
@@ -545,7 +545,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job62_ConstructionIntegrityFileHoldsTheInspectionsOfThePeriodByProject()
+    public void ConstructionIntegrityFileHoldsTheInspectionsOfThePeriodByProject()
     {
         Exec("INSERT INTO Biz_ConstructOrgaPoints (nId, nOrgaId, nProgId, nDate, sCheck) VALUES "
             + "(918901, 918901, 918901, 20321213, '拆除有序$$$$配合良好$$$$围挡完好'), (918902, 918901, 918902, 20320613, '扬尘超标$$$$整改及时$$$$无'), "
@@ -596,7 +596,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job63_DeletingADynamicInspectionVoidsItAndTheListDropsIt()
+    public void DeletingADynamicInspectionVoidsItAndTheListDropsIt()
     {
         AddDynamicCheck("918901", new DateTime(2032, 6, 1), "t18王五", 0);
         AddDynamicCheck("918902", new DateTime(2032, 6, 2), "t18误录", 1);
@@ -613,7 +613,7 @@ public class OrgaJobTests : IDisposable
     }
 
     [Fact]
-    public void Job64_DynamicInspectionReportHoldsTheSiteTheCompanyAndTheTickedItems()
+    public void DynamicInspectionReportHoldsTheSiteTheCompanyAndTheTickedItems()
     {
         AddDynamicCheck("918901", new DateTime(2032, 6, 1), "t18王五", 0, 2);
         string id = Scalar("SELECT nid FROM Biz_ConstructDynamicCheck WHERE nConstructOrgaId = 918901");

@@ -110,7 +110,7 @@ public class QueryReportJobTests : IDisposable
     // ---- the jobs ----------------------------------------------------------------------------------
 
     [Fact]
-    public void Job65_ProjectStatusListsThisYearsAcceptedAndOpenProjectsFindsOneByLicenceAndPrints()
+    public void ProjectStatusListsThisYearsAcceptedAndOpenProjectsFindsOneByLicenceAndPrints()
     {
         using (FrmQuerySate form = new FrmQuerySate())
         {
@@ -141,7 +141,7 @@ public class QueryReportJobTests : IDisposable
     }
 
     [Fact]
-    public void Job66_ProjectHistoryShowsTheLicenceNumberTheCasesAndTheStagesOfACase()
+    public void ProjectHistoryShowsTheLicenceNumberTheCasesAndTheStagesOfACase()
     {
         using (FrmProgInfoQuery form = new FrmProgInfoQuery())
         {
@@ -170,7 +170,7 @@ public class QueryReportJobTests : IDisposable
     }
 
     [Fact]
-    public void Job67_LotteryRecordShowsTheNoticeAndWhoEnteredWasAdmittedAndWon()
+    public void LotteryRecordShowsTheNoticeAndWhoEnteredWasAdmittedAndWon()
     {
         Exec("INSERT INTO Biz_ProgramDemand (nId, nProgId, dDate, dVoteDate, dblPrice, nDemandMonth, nLevel, nPersonNum, sFetchAddress, sVoteAddress, sConnectMan) VALUES "
                 + "(919503, 919503, 20310505, 20310620, 1500, 3, 13, 10, '大厅', '会议室', '孙联系')",
@@ -188,7 +188,7 @@ public class QueryReportJobTests : IDisposable
     }
 
     [Fact]
-    public void Job68_ExpiryReminderListsTheLatestLicencesEndingWithin45DaysExpiredOnesRed()
+    public void ExpiryReminderListsTheLatestLicencesEndingWithin45DaysExpiredOnesRed()
     {
         Exec(Projects + Project(919504, "t19到期一", 7, "NULL", 919501) + ", " + Project(919505, "t19到期二", 7, "NULL", 919501),
             Licences + Licence(919504, 919504, 1, 954, 20300101, 20310614) + ", " + Licence(919505, 919505, 1, 955, 20300101, 20310729));
@@ -207,7 +207,7 @@ public class QueryReportJobTests : IDisposable
     }
 
     [Fact]
-    public void Job69_AcceptanceResultsListTheCertificatesAndTheQueryKeepsOneYear()
+    public void AcceptanceResultsListTheCertificatesAndTheQueryKeepsOneYear()
     {
         using (FrmCheckResult form = new FrmCheckResult())
         {
@@ -235,7 +235,7 @@ public class QueryReportJobTests : IDisposable
     }
 
     [Fact]
-    public void Job70_RelocationCompaniesSummaryFillsTheTemplateWithTheYearsPoints()
+    public void RelocationCompaniesSummaryFillsTheTemplateWithTheYearsPoints()
     {
         Exec("INSERT INTO Biz_BaniOrgaPoints (nId, nOrgaId, nDate, nDisposeTypeId, nPoits) VALUES (919501, 919501, 20310101, 1, -2), (919502, 919501, 20310615, 2, 3), (919503, 919501, 20311231, 4, 1)");
         using (FrmBaniOrgaYearPointCollect form = new FrmBaniOrgaYearPointCollect())
@@ -253,7 +253,7 @@ public class QueryReportJobTests : IDisposable
     }
 
     [Fact]
-    public void Job71_EvaluationFirmsSummaryFillsTheTemplateWithTheYearsPoints()
+    public void EvaluationFirmsSummaryFillsTheTemplateWithTheYearsPoints()
     {
         Exec("INSERT INTO Biz_EvaluateOrgaPoints (nId, nOrgaId, nDate, nDisposeTypeId, nPoits) VALUES (919501, 919501, 20310105, 1, -5), (919502, 919501, 20311130, 3, 2)");
         using (FrmEvaluateOrgaYearPointCollect form = new FrmEvaluateOrgaYearPointCollect())
@@ -266,7 +266,7 @@ public class QueryReportJobTests : IDisposable
     }
 
     [Fact]
-    public void Job72_AnnualLicenceStatisticsFillsOneRowALicenceOfTheYear()
+    public void AnnualLicenceStatisticsFillsOneRowALicenceOfTheYear()
     {
         using (FrmLiceneceCollect form = new FrmLiceneceCollect())
         {
