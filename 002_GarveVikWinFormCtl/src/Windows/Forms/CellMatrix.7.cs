@@ -873,8 +873,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms //so the reference assembly will not
 
                 // 13 is the glyph size; the glyph is centred in that part and rounded to whole
                 // pixels.
-                int x = Convert.ToInt32(rec.X + (rec.Width - 13) / 2);
-                int y = Convert.ToInt32(rec.Y + (rec.Height - 13) / 2);
+                int x = Convert.ToInt32(rec.X + (rec.Width - Fundamental.DEFAULT_CHECKBOX_WIDTH) / 2);
+                int y = Convert.ToInt32(rec.Y + (rec.Height - Fundamental.DEFAULT_CHECKBOX_HEIGHT) / 2);
                 Point point = new Point(x, y);
                 if (cellArray[r][f].CheckState == System.Windows.Forms.CheckState.Checked)
                 {

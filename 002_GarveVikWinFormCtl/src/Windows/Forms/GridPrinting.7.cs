@@ -571,10 +571,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             Rectangle rec = new Rectangle();
             // The 13x13 box is centred in the cell and the position is truncated to whole units.
             // For example, a 40-wide cell at X 0 gives 13.5, which becomes 13.
-            rec.X = (int)(recF.X + ((recF.Width - 13f) / 2f));
-            rec.Y = (int)(recF.Y + ((recF.Height - 13f) / 2f));
-            rec.Width = 13;
-            rec.Height = 13;
+            rec.X = (int)(recF.X + ((recF.Width - defaultCheckBoxWidth) / 2f));
+            rec.Y = (int)(recF.Y + ((recF.Height - defaultCheckBoxHeight) / 2f));
+            rec.Width = defaultCheckBoxWidth;
+            rec.Height = defaultCheckBoxHeight;
             return rec;
         }
 

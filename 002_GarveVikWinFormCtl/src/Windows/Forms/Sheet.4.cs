@@ -576,9 +576,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         {
             if (e.Delta <= -120 && vScrollBar.Value < vScrollBar.Maximum)
             {
-                if (vScrollBar.Maximum - vScrollBar.Value >= 3)
+                if (vScrollBar.Maximum - vScrollBar.Value >= DEFAULT_MOUSEWHEEL_LINES)
                 {
-                    vScrollBar.Value += 3;
+                    vScrollBar.Value += DEFAULT_MOUSEWHEEL_LINES;
                     this.VScrollBar_Scroll(this, new ScrollEventArgs(ScrollEventType.SmallIncrement, vScrollBar.Value));
                 }
                 else
@@ -591,9 +591,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             {
                 // Exactly 3 also goes through this else branch and sets Value to 0, which gives
                 // the same result as subtracting 3.
-                if (vScrollBar.Value > 3)
+                if (vScrollBar.Value > DEFAULT_MOUSEWHEEL_LINES)
                 {
-                    vScrollBar.Value -= 3;
+                    vScrollBar.Value -= DEFAULT_MOUSEWHEEL_LINES;
                     this.VScrollBar_Scroll(this, new ScrollEventArgs(ScrollEventType.SmallDecrement, vScrollBar.Value));
                 }
                 else

@@ -1230,11 +1230,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             {
                 if (this.visibleNodes[i].ExpandedImageIndex >= 0 && this.visibleNodes[i].CollapsedImageIndex >= 0 && this.imageList.Images.Count > 0)
                 {
-                    maxLength = System.Math.Max(maxLength, (visibleNodes[i].Level - 1) * this.nodeIndent + View.DEFAULT_NODEINDICATOR_SIZE + this.imageList.ImageSize.Width + 5 + Fundamental.MeasureTextWidth(this.visibleNodes[i].Text, this.graphics, this.Font));
+                    maxLength = System.Math.Max(maxLength, (visibleNodes[i].Level - 1) * this.nodeIndent + View.DEFAULT_NODEINDICATOR_SIZE + this.imageList.ImageSize.Width + View.DEFAULT_NODEINDICATOR_TEXTPADDING + Fundamental.MeasureTextWidth(this.visibleNodes[i].Text, this.graphics, this.Font));
                 }
                 else
                 {
-                    maxLength = System.Math.Max(maxLength, (visibleNodes[i].Level - 1) * this.nodeIndent + View.DEFAULT_NODEINDICATOR_SIZE + 5 + Fundamental.MeasureTextWidth(this.visibleNodes[i].Text, this.graphics, this.Font));
+                    maxLength = System.Math.Max(maxLength, (visibleNodes[i].Level - 1) * this.nodeIndent + View.DEFAULT_NODEINDICATOR_SIZE + View.DEFAULT_NODEINDICATOR_TEXTPADDING + Fundamental.MeasureTextWidth(this.visibleNodes[i].Text, this.graphics, this.Font));
                 }
             }
             return maxLength + minWidthForScrollArrow;

@@ -1137,9 +1137,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             // node's own level, so a level-1 node's glyph starts at the column's left edge plus 4.
             if (node.Nodes.Count > 0 && gridHeader.TreeColumnHeader.Fields.Count>0) {
                 expandCollapseIndicatorRF.X = recNodeSpan.X + (node.Level - 1) * this.NodeIndent + 4;
-                expandCollapseIndicatorRF.Y = recNodeSpan.Y + System.Math.Abs((int)(((this.NodeHeight - 11) / 2)));
-                expandCollapseIndicatorRF.Height = 11;
-                expandCollapseIndicatorRF.Width = 11;
+                expandCollapseIndicatorRF.Y = recNodeSpan.Y + System.Math.Abs((int)(((this.NodeHeight - DEFAULT_NODEINDICATOR_SIZE) / 2)));
+                expandCollapseIndicatorRF.Height = DEFAULT_NODEINDICATOR_SIZE;
+                expandCollapseIndicatorRF.Width = DEFAULT_NODEINDICATOR_SIZE;
                 if (Application.RenderWithVisualStyles) {
                     // The renderer is created once and reused, with its parameters switched
                     // between the opened and closed glyphs.
@@ -1167,7 +1167,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
             if ((node.CollapsedImageIndex >= 0) && (node.ExpandedImageIndex >= 0) && (imageList.Images.Count > 0)) {
                 // The icon follows the glyph: 11 pixels of glyph and 4 of padding. It is then
                 // shifted by the row height minus the image width, plus 2 more.
-                nodeIconRF.X = recNodeSpan.X + (node.Level - 1) * this.NodeIndent + 11 + 4 + (int)(this.nodeHeight - imageList.ImageSize.Width) + 2;
+                nodeIconRF.X = recNodeSpan.X + (node.Level - 1) * this.NodeIndent + DEFAULT_NODEINDICATOR_SIZE + 4 + (int)(this.nodeHeight - imageList.ImageSize.Width) + 2;
                 nodeIconRF.Y = recNodeSpan.Y + (int)(((recNodeSpan.Height) - (imageList.ImageSize.Height)) / 2);
                 System.Drawing.Size imgSize = imageList.ImageSize;
                 nodeIconRF.Width = imgSize.Width;

@@ -209,8 +209,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				// The check box glyph is treated as 13 by 13 pixels and centred. For example, a
 				// field 40 pixels wide at X = 100 gives left = 100 + 13.5, which Convert.ToInt32
 				// rounds to 114.
-				int left = Convert.ToInt32(recField.X + (recField.Width - 13) / 2);
-				int top = Convert.ToInt32(recField.Y + (recField.Height - 13) / 2);
+				int left = Convert.ToInt32(recField.X + (recField.Width - Fundamental.DEFAULT_CHECKBOX_WIDTH) / 2);
+				int top = Convert.ToInt32(recField.Y + (recField.Height - Fundamental.DEFAULT_CHECKBOX_HEIGHT) / 2);
 				Point pt = new Point(left, top);
 				// A null or empty value draws the mixed (indeterminate) state, not unchecked.
 				if (node.Spans[columnIndex][fieldIndex].Value == null || string.IsNullOrEmpty(node.Spans[columnIndex][fieldIndex].Value.ToString())) {

@@ -929,7 +929,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             borderColor = Color.FromKnownColor(KnownColor.ControlDark);
             borderStyle = BorderStyle.FixedSingle;
 
-            nodeHeight = 19;
+            nodeHeight = DEFAULT_NODE_HEIGHT;
             nodeIndent = DEFAULT_NODE_INDENT;
 
             nodeFilter = new NodeFilter();
