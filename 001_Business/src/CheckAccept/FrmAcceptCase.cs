@@ -1154,12 +1154,12 @@ namespace Business.CheckAccept
 			ControlDataType[] dataTypes = new ControlDataType[] { ControlDataType.Boolean, ControlDataType.String };
 			//设置列的绑定类型
 			BindedControlType[] ctrlTypes = new BindedControlType[] { BindedControlType.CheckBox, BindedControlType.EditBox };
-			//设置是否必须输入
-			bool[] columnNotNulls = new bool[] { false, true };
 			//设置是否为只读
-			bool[] columnReadOnly = new bool[] { true, true };
+			bool[] columnReadOnly = new bool[] { false, true };
+			//设置是否显示
+			bool[] columnVisible = new bool[] { true, true };
 			//调用方法
-			GridOperate.SetColumsShow(ref gridShow, captions, columnWidth, dataTypes, ctrlTypes, columnNotNulls, columnReadOnly);
+			GridOperate.SetColumsShow(ref gridShow, captions, columnWidth, dataTypes, ctrlTypes, columnReadOnly, columnVisible);
 			//设置列的对齐方式
 			GridOperate.SetGirdColHorizontal(ref gridShow, new int[] { 1 },
 				new StringAlignment[] { StringAlignment.Near });

@@ -393,8 +393,8 @@ namespace Business.HouseBreaking
 			string[] gridFieldsName=new string[]{"信息Id","项目名称","施工单位","检查时间","巡查员"};
 			int[] fieldWidths=new int[]{0, 288, 252, 80,130};
 			GarveVik.WinFormCtl.Shared.ControlDataType[] dataType=new GarveVik.WinFormCtl.Shared.ControlDataType[]{GarveVik.WinFormCtl.Shared.ControlDataType.PlainText,GarveVik.WinFormCtl.Shared.ControlDataType.PlainText,GarveVik.WinFormCtl.Shared.ControlDataType.PlainText,GarveVik.WinFormCtl.Shared.ControlDataType.DateTime,GarveVik.WinFormCtl.Shared.ControlDataType.PlainText};
-			bool[] fieldLocks=new bool[]{false, true,true,true,true};
-			Business.GridOperate.SetColumsShow(ref this.gridConstructDynamicCheck,gridFieldsName,fieldWidths,dataType,null,null,fieldLocks);
+			bool[] fieldVisible=new bool[]{false, true,true,true,true};
+			Business.GridOperate.SetColumsShow(ref this.gridConstructDynamicCheck,gridFieldsName,fieldWidths,dataType,null,null,fieldVisible);
 		}
 
 		/// <summary>

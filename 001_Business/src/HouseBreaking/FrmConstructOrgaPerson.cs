@@ -192,8 +192,8 @@ namespace Business.HouseBreaking
             GarveVik.WinFormCtl.Shared.ControlDataType[] nColType=new GarveVik.WinFormCtl.Shared.ControlDataType[] { GarveVik.WinFormCtl.Shared.ControlDataType.联系Id,
             GarveVik.WinFormCtl.Shared.ControlDataType.文本框,GarveVik.WinFormCtl.Shared.ControlDataType.文本框,GarveVik.WinFormCtl.Shared.ControlDataType.文本框,
             GarveVik.WinFormCtl.Shared.ControlDataType.文本框};
-            bool[] bIsSort=new bool[]{false,true,true,true,true};
-            GridOperate.SetColumsShow(ref gridConstructOrgaPerson, sColsName, nColWidth, nColType, null, bIsSort);
+            bool[] bReadOnly=new bool[]{false,true,true,true,true};
+            GridOperate.SetColumsShow(ref gridConstructOrgaPerson, sColsName, nColWidth, nColType, null, bReadOnly);
         }
 
         /// <summary>

@@ -257,8 +257,8 @@ namespace Business.HouseBreaking
                                                      ControlDataType.String,
                                                      ControlDataType.Date
                                                  };
-            bool[] IsReadonly = { false, true, false, true, true };
-            GridOperate.SetColumsShow(ref gridConstructOrgaPoints, sCols, sColWidth, sColDataType, null, null, IsReadonly);
+            bool[] IsVisible = { false, true, false, true, true };
+            GridOperate.SetColumsShow(ref gridConstructOrgaPoints, sCols, sColWidth, sColDataType, null, null, IsVisible);
         }
 
         /// <summary>

@@ -77,8 +77,8 @@ namespace Business.Licenece
             int[] colsWidth = new int[4] {400, 0, 100, 100};
             ControlDataType[] colsDataTypes = new ControlDataType[4] {ControlDataType.NVarChar, ControlDataType.DateTime, ControlDataType.NVarChar, ControlDataType.NVarChar};
             BindedControlType[] colsControlTypes = new BindedControlType[4] {BindedControlType.TextBox, BindedControlType.TextBox, BindedControlType.TextBox, BindedControlType.TextBox};
-            bool[] colsIsSort = new bool[7] {true, false, true, true, true, true, true};
-            GridOperate.SetColumsShow(ref gridShow, colsText, colsWidth, colsDataTypes, colsControlTypes, null, colsIsSort);
+            bool[] colsVisible = new bool[7] {true, false, true, true, true, true, true};
+            GridOperate.SetColumsShow(ref gridShow, colsText, colsWidth, colsDataTypes, colsControlTypes, null, colsVisible);
             GridOperate.SetGirdColHorizontal(ref gridShow, new int[] {0}, new StringAlignment[1]);
 
             #endregion

@@ -346,9 +346,9 @@ namespace Business.Licenece
             int[] rightWidth = null;
             ControlDataType[] rightDataType = null;
             BindedControlType[] rightControlType = null;
-            bool[] Editeble;
+            bool[] rightVisible;
 
-            // The text, width, type, control and edit arrays are parallel, one entry per column.
+            // The text, width, type, control and visible arrays are parallel, one entry per column.
             // Columns 4, 5 and 6 are the stage checkboxes that the opinion buttons read by index
             // through Spans[0][4] and Spans[0][5], so reordering them breaks those checks.
             rightText = new string[] {    "审批项", 
@@ -378,7 +378,7 @@ namespace Business.Licenece
                 BindedControlType.CheckBox,
                 BindedControlType.CheckBox
             };
-            Editeble = new bool[] { 
+            rightVisible = new bool[] { 
                                          true,
 false,
                                        true,
@@ -387,7 +387,7 @@ false,
                                        true,true
                                     };
 
-            GridOperate.SetColumsShow(ref gridShow, rightText, rightWidth, rightDataType, rightControlType, null, Editeble);
+            GridOperate.SetColumsShow(ref gridShow, rightText, rightWidth, rightDataType, rightControlType, null, rightVisible);
 
             GridOperate.SetGirdColHorizontal(ref gridShow, new int[] { 0 }, new System.Drawing.StringAlignment[] { System.Drawing.StringAlignment.Near });
         }

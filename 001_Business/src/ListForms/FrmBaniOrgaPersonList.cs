@@ -275,9 +275,9 @@ namespace Business.ListForms
 					GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label,		//动迁单位
                 };
 
-            bool[] coleEables = new bool[] { false, true, true, true };
+            bool[] colReadOnly = new bool[] { false, true, true, true };
             bool[] colVisuable = new bool[] { true, false, true, true };
-            GridOperate.SetColumsShow(ref this.gridmain, colshow, colwidth, coltype, bindingConType, coleEables, colVisuable);
+            GridOperate.SetColumsShow(ref this.gridmain, colshow, colwidth, coltype, bindingConType, colReadOnly, colVisuable);
         }
 
         private void FillGrid()

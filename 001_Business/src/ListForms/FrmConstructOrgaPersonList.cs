@@ -76,9 +76,9 @@ namespace Business.ListForms
             int[] columnWidth ={ 50, 0, 250 };
             ControlDataType[] columnType ={ default(ControlDataType), ControlDataType.VarChar, ControlDataType.VarChar };
             BindedControlType[] controlType ={ BindedControlType.BackCheckBox, BindedControlType.BackLabel, BindedControlType.BackLabel};
-            bool[] canEdit ={ false, true, true};
-            bool[] canSort ={ true, false, true };
-            GridOperate.SetColumsShow(ref gridmain, columnName, columnWidth, columnType, controlType, canEdit, canSort);
+            bool[] readOnly ={ false, true, true};
+            bool[] visible ={ true, false, true };
+            GridOperate.SetColumsShow(ref gridmain, columnName, columnWidth, columnType, controlType, readOnly, visible);
         }
         /// <summary>
         /// 填充列表数据

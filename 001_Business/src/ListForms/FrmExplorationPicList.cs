@@ -220,10 +220,10 @@ namespace Business.ListForms
             {   BindedControlType.Label,  //类型
                 BindedControlType.Label,  //名称
                 };
-            bool[] coleEables = new bool[]{
+            bool[] colReadOnly = new bool[]{
             true,
             true};
-            GridOperate.SetColumsShow(ref this.gridmain, colshow, colwidth, coltype, bindingConType, coleEables);
+            GridOperate.SetColumsShow(ref this.gridmain, colshow, colwidth, coltype, bindingConType, colReadOnly);
         }
 
         private void FillGrid()

@@ -71,7 +71,7 @@ namespace Business.ListForms
 			int[] widths ;
 			ControlDataType[] types;
 			BindedControlType[] controls;
-			bool[] rSel,rEdit;
+			bool[] readOnly,visible;
 			names =new string[]
                      {
 					"选择",
@@ -94,21 +94,21 @@ namespace Business.ListForms
 					    BindedControlType.Text,
 						BindedControlType.Text 
 			};
-			rSel=new bool[]
+			readOnly=new bool[]
                      {
 					false,
 					true,
 					true,
 					true
 			};
-			rEdit=new bool[]
+			visible=new bool[]
                      {
 					true,
 					false,
 					true,
 					true
 			};
-			GridOperate.SetColumsShow(ref this.gridmain,names,widths,types,controls,rSel,rEdit);
+			GridOperate.SetColumsShow(ref this.gridmain,names,widths,types,controls,readOnly,visible);
 			GridOperate.SetGirdColHorizontal(ref this.gridmain,new int[]{2},new StringAlignment[] {StringAlignment.Near} );
 			this.gridmain.View.DoubleClick+=new EventHandler(gridmain_View_DoubleClick);
 		}

@@ -151,18 +151,18 @@ namespace Business.ListForms
             int[] _fieldWidth;
             GarveVik.WinFormCtl.Shared.ControlDataType[] _fieldDataType;
             GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] _fieldControlType;
-            bool[] _fieldAllowEdit;
-            bool[] _fieldAlloColSort;
+            bool[] _fieldReadOnly;
+            bool[] _fieldVisible;
             _fieldText = new string[] { "选择", "单位id", "单位名称" };
             // The id column has width 0, so it stays hidden while still holding the value read on
             // confirm.
             _fieldWidth = new int[] { 50, 0, 250 };
             _fieldDataType = new GarveVik.WinFormCtl.Shared.ControlDataType[] { default(GarveVik.WinFormCtl.Shared.ControlDataType), GarveVik.WinFormCtl.Shared.ControlDataType.String, GarveVik.WinFormCtl.Shared.ControlDataType.String };
             _fieldControlType = new GarveVik.WinFormCtl.Windows.Forms.BindedControlType[] { GarveVik.WinFormCtl.Windows.Forms.BindedControlType.CheckBox, GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label, GarveVik.WinFormCtl.Windows.Forms.BindedControlType.Label };
-            _fieldAllowEdit = new bool[] { false, true, true };
-            _fieldAlloColSort = new bool[] { true, false, true };
+            _fieldReadOnly = new bool[] { false, true, true };
+            _fieldVisible = new bool[] { true, false, true };
 
-            GridOperate.SetColumsShow(ref gridmain, _fieldText, _fieldWidth, _fieldDataType, _fieldControlType, _fieldAllowEdit, _fieldAlloColSort);
+            GridOperate.SetColumsShow(ref gridmain, _fieldText, _fieldWidth, _fieldDataType, _fieldControlType, _fieldReadOnly, _fieldVisible);
         }
         #endregion
 

@@ -139,8 +139,8 @@ namespace Business.ListForms
 			    BindedControlType.TextBox,
                 BindedControlType.TextBox};
             bool[] bRead = { false, true, true };
-            bool[] bRow = { true, false, true };
-            GridOperate.SetColumsShow(ref this.gridmain, sColmns, iColmnWidths, cdtDataTypes, bctTypes, bRead, bRow);
+            bool[] bVisible = { true, false, true };
+            GridOperate.SetColumsShow(ref this.gridmain, sColmns, iColmnWidths, cdtDataTypes, bctTypes, bRead, bVisible);
         }
         private void FillGrid()
         {

@@ -260,12 +260,12 @@ namespace Business.MoveService
 
             #region "列可编辑状态"
 
-            // The Id column is never editable; the other five are.
-            bool[] columnCanEdits = new bool[] { false, true, true, true, true, true};
+            // Only the hidden Id column is left editable; the other five are read-only.
+            bool[] columnReadOnly = new bool[] { false, true, true, true, true, true};
 
             #endregion 
 
-            GridOperate.SetColumsShow(ref this.gridBaniOrga, columnNames, columnWidths, columnDataType, columnBindedTypes, columnCanEdits);
+            GridOperate.SetColumsShow(ref this.gridBaniOrga, columnNames, columnWidths, columnDataType, columnBindedTypes, columnReadOnly);
         }
 
         /// <summary>

@@ -415,9 +415,9 @@ namespace Business.MoveService
             int[] iWith = new int[] { 0, 260, 0, 200, 80, 60 };
             ControlDataType[] enType = new ControlDataType[] { 
                 ControlDataType.整数, ControlDataType.字符串,ControlDataType.整数, ControlDataType.字符串,ControlDataType.日期,ControlDataType.整数};
-            bool[] bklReadOnly = new bool[] { 
+            bool[] bVisible = new bool[] { 
                 false,   true, false, true,true,true};
-            GridOperate.SetColumsShow(ref gridBaniOrgaPoints, strColumnName, iWith, enType, null, null, bklReadOnly);
+            GridOperate.SetColumsShow(ref gridBaniOrgaPoints, strColumnName, iWith, enType, null, null, bVisible);
         }
 
         ///<summary>

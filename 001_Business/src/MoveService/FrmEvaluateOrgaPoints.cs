@@ -396,8 +396,8 @@ namespace Business.MoveService
             string[] columName = new string[] { "信息Id", "评估单位", "项目Id", "项目名称", "检查情况", "处理情况", "检查时间", "加减分" };
             int[] columWidth = new int[] { 0, 260, 0, 260, 0, 0, 80, 60 };
             ControlDataType[] columType = new ControlDataType[] { ControlDataType.Str, ControlDataType.Str, ControlDataType.Int, ControlDataType.Str, ControlDataType.Str, ControlDataType.Str, ControlDataType.Date, ControlDataType.Int };
-            bool[] columEdit = new bool[] { false, true, false, true, false, false, true, true };
-            GridOperate.SetColumsShow(ref this.gridEvaluateOrgaPoints, columName, columWidth, columType, (BindedControlType[])null, (bool[])null, columEdit);
+            bool[] columVisible = new bool[] { false, true, false, true, false, false, true, true };
+            GridOperate.SetColumsShow(ref this.gridEvaluateOrgaPoints, columName, columWidth, columType, (BindedControlType[])null, (bool[])null, columVisible);
         }
 
         /// <summary>

@@ -175,8 +175,8 @@ namespace Business.Licenece.JieShou
             ControlDataType[] dTypes = new ControlDataType[] { ControlDataType.Boolean, ControlDataType.String };
             BindedControlType[] bTypes = new BindedControlType[2] { BindedControlType.CheckBox, BindedControlType.TextBox };
             bool[] columnReadOnly = new bool[2] { false, true };
-            bool[] columnFrKeyOrIdentity = new bool[2] { true, true };
-            GridOperate.SetColumsShow(ref gridShow, headerTexts, colWidths, dTypes, bTypes, columnReadOnly, columnFrKeyOrIdentity);
+            bool[] columnVisible = new bool[2] { true, true };
+            GridOperate.SetColumsShow(ref gridShow, headerTexts, colWidths, dTypes, bTypes, columnReadOnly, columnVisible);
             GridOperate.SetGirdColHorizontal(ref gridShow, new int[] { 1 }, new StringAlignment[] { StringAlignment.Near });
         }
 

@@ -95,8 +95,8 @@ namespace Business.Licenece.PingGu
             ControlDataType[] dataType = { ControlDataType.Boolean, ControlDataType.Varchar, ControlDataType.Varchar };
             BindedControlType[] bindType = { BindedControlType.CheckBox, BindedControlType.TextBox, BindedControlType.TextBox };
             bool[] isVisible = { true, false, true };
-            bool[] isEnable = { false, true, true };
-            GridOperate.SetColumsShow(ref gridmain, columnName, columnWidth, dataType, bindType, isEnable, isVisible);
+            bool[] isReadOnly = { false, true, true };
+            GridOperate.SetColumsShow(ref gridmain, columnName, columnWidth, dataType, bindType, isReadOnly, isVisible);
         }
 
         private void FillGrid()
