@@ -52,15 +52,15 @@ namespace Business.Query
 		/// <summary>
 		/// 根据传来的单位ID，设置单位信息
 		/// </summary>
-		/// <param name="sname">单位名称</param>
 		/// <param name="sId">单位ID</param>
-		public void SetOrgaInfo(string sname,string sId)
+		/// <param name="sname">单位名称</param>
+		public void SetOrgaInfo(string sId,string sname)
 		{
 			// Fixes the organisation condition: it is forced on and both controls are disabled, so
 			// the user can only add a date range.
 			chkOrga.Checked = true;
-			gTBOrga.Tag = sname;
-			gTBOrga.Text = sId;
+			gTBOrga.Tag = sId;
+			gTBOrga.Text = sname;
 			gTBOrga.Enabled = false;
 			chkOrga.Enabled = false;
 		}
