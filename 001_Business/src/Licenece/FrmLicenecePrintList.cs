@@ -300,10 +300,10 @@ namespace Business.Licenece
         {
             try
             {
-                string assembly = "Business.TempletOperate.";
+                string namespacePrefix = "Business.TempletOperate.";
                 string tag = ((Button)sender).Tag.ToString();
 
-                string className = assembly + tag.Split('|')[0];
+                string className = namespacePrefix + tag.Split('|')[0];
 
                 // Constructor arguments go in the order (nprogid, nMainId), so every template
                 // class needs a constructor taking two parameters in that order.
