@@ -249,7 +249,7 @@ namespace Business
         {
             TabControl tab = null;
             if (tbg.ActiveLeaf != null)
-                tab = ((TabGroupBase)tbg.ActiveLeaf).GroupControl as TabControl;
+                tab = tbg.ActiveLeaf.GroupControl as TabControl;
             if (tab != null)
             {
                 if (tab.SelectedTab != null)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Windows.Forms;
 using Agile.WinForm.DotNetMagic.Controls;
 using TabControl = Agile.WinForm.DotNetMagic.Controls.TabControl;
@@ -46,7 +45,7 @@ namespace Business.HouseBreaking
                     string title = tc.SelectedTab.Title;
                     tc.TabPages[title].Control.Dispose();
                     TabPage selectedPage = tc.SelectedTab;
-                    (selectedPage as Component).Dispose();
+                    selectedPage.Dispose();
                     if (tc.TabPages.Contains(selectedPage))
                     {
                         tc.TabPages.Remove(selectedPage);
@@ -57,7 +56,7 @@ namespace Business.HouseBreaking
         private void Midtabs_PageCloseRequest(TabbedGroups tg, TGCloseRequestEventArgs e)
         {
             e.TabPage.Control.Dispose();
-            (e.TabPage as Component).Dispose();
+            e.TabPage.Dispose();
         }
 
         private void toolOrga_Click(object sender, EventArgs e)

@@ -34,11 +34,11 @@ namespace Business.Licenece
 
         void DotNetMagicInit()
         {
-            // ActiveLeaf is cast without a check, so this relies on AtLeastOneLeaf keeping at
+            // ActiveLeaf is used without a null check, so this relies on AtLeastOneLeaf keeping at
             // least one leaf.
-            if (null != ((TabGroupLeaf)midtabs.ActiveLeaf).GroupControl)
+            if (null != midtabs.ActiveLeaf.GroupControl)
             {
-                tc = (TabControl)((TabGroupLeaf)midtabs.ActiveLeaf).GroupControl;
+                tc = (TabControl)midtabs.ActiveLeaf.GroupControl;
                 tc.DoubleClickTab += new DoubleClickTabHandler(tc_DoubleClickTab);
             }
 

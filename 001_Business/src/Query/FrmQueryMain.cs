@@ -99,7 +99,7 @@ namespace Business.Query
             if (tpFrmQuerySate == null || tpFrmQuerySate.IsDisposed)
             {
 
-                tpFrmQuerySate = new Agile.WinForm.DotNetMagic.Controls.TabPage(fFrmQuerySate.Text, (Control)fFrmQuerySate);
+                tpFrmQuerySate = new Agile.WinForm.DotNetMagic.Controls.TabPage(fFrmQuerySate.Text, fFrmQuerySate);
             }
             // An already shown tab is brought forward rather than added a second time; new tabs go
             // into the currently active leaf.
@@ -126,7 +126,7 @@ namespace Business.Query
             if (tpFrmProgInfoQuery == null || tpFrmProgInfoQuery.IsDisposed)
             {
 
-                tpFrmProgInfoQuery = new Agile.WinForm.DotNetMagic.Controls.TabPage(fFrmProgInfoQuery.Text, (Control)fFrmProgInfoQuery);
+                tpFrmProgInfoQuery = new Agile.WinForm.DotNetMagic.Controls.TabPage(fFrmProgInfoQuery.Text, fFrmProgInfoQuery);
             }
             if (midtabs.RootSequence[0].TabbedGroups.Contains(fFrmProgInfoQuery))
             {

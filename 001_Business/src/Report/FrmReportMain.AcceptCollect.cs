@@ -27,7 +27,7 @@ namespace Business.Report
 			}
 			// Adding the same page twice would duplicate the tab, so the first group is checked
 			// first.
-			if( ((TabbedGroups)this.midtabs.RootSequence[0].TabbedGroups).Contains( this.frmLiceneceCollect ) )
+			if( this.midtabs.RootSequence[0].TabbedGroups.Contains( this.frmLiceneceCollect ) )
 			{
 				this.tpFrmLiceneceCollect.BringToFront();
 			}

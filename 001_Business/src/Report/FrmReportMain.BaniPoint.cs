@@ -27,7 +27,7 @@ namespace Business.Report
 			{
 				this.tpFrmBaniOrgaYearPoint = new TabPage( this.frmBaniOrgaYearPoint.Text, this.frmBaniOrgaYearPoint );
 			}
-			if( ((TabbedGroups)this.midtabs.RootSequence[0].TabbedGroups).Contains( this.frmBaniOrgaYearPoint ) )
+			if( this.midtabs.RootSequence[0].TabbedGroups.Contains( this.frmBaniOrgaYearPoint ) )
 			{
 				this.tpFrmBaniOrgaYearPoint.BringToFront();
 			}

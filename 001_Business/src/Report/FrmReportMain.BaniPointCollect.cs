@@ -27,7 +27,7 @@ namespace Business.Report
 			}
 			// Checks whether the form is already hosted in the first tab group; only then is it
 			// brought forward, so it is never added twice.
-			if( ((TabbedGroups)this.midtabs.RootSequence[0].TabbedGroups).Contains( this.frmBaniOrgaYearPointCollect ) )
+			if( this.midtabs.RootSequence[0].TabbedGroups.Contains( this.frmBaniOrgaYearPointCollect ) )
 			{
 				this.tpFrmBaniOrgaYearPointCollect.BringToFront();
 			}

@@ -25,7 +25,7 @@ namespace Business.Report
 			}
 			// Adds the tab to the active leaf only if the first group does not already hold the
 			// form.
-			if( ((TabbedGroups)this.midtabs.RootSequence[0].TabbedGroups).Contains( this.frmCheckResult ) )
+			if( this.midtabs.RootSequence[0].TabbedGroups.Contains( this.frmCheckResult ) )
 			{
 				this.tpFrmCheckResult.BringToFront();
 			}

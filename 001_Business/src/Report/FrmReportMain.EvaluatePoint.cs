@@ -27,7 +27,7 @@ namespace Business.Report
 			}
 			// Only the first group is searched, so a tab moved to another group is added again to
 			// the active leaf.
-			if( ((TabbedGroups)this.midtabs.RootSequence[0].TabbedGroups).Contains( this.frmEvaluateOrgaYearPoint ) )
+			if( this.midtabs.RootSequence[0].TabbedGroups.Contains( this.frmEvaluateOrgaYearPoint ) )
 			{
 				this.tpFrmEvaluateOrgaYearPoint.BringToFront();
 			}

@@ -27,7 +27,7 @@ namespace Business.Report
 			}
 			// If the form is already hosted, the tab is brought to front rather than added again;
 			// either way it ends up selected.
-			if( ((TabbedGroups)this.midtabs.RootSequence[0].TabbedGroups).Contains( this.frmEvaluateOrgaYearPointCollect ) )
+			if( this.midtabs.RootSequence[0].TabbedGroups.Contains( this.frmEvaluateOrgaYearPointCollect ) )
 			{
 				this.tpFrmEvaluateOrgaYearPointCollect.BringToFront();
 			}
