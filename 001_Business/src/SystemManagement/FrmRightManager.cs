@@ -285,7 +285,7 @@ namespace Business.SystemManagement
                DataActionMode.NoSession,
                CommonVariable.ConnectionString);
             // Writes all the new rows in one update of the Sys_Module table.
-            bool isOk=db.Update(ds, new string[] { ((DataTable)ds._Sys_Module).TableName });
+            bool isOk=db.Update(ds, new string[] { ds._Sys_Module.TableName });
             db.Dispose();
             return isOk;
         }
@@ -402,9 +402,9 @@ namespace Business.SystemManagement
                 DataActionMode.NoSession,
                 CommonVariable.ConnectionString);
             dsug = (Sys_UserGroup)db.Read(dsug.GetType(),
-                ((DataTable)(dsug._Sys_UserGroup)).TableName, sql);
+                dsug._Sys_UserGroup.TableName, sql);
             db.Dispose();
-            foreach (DataRow dr in ((DataTable)(dsug._Sys_UserGroup)).Rows)
+            foreach (DataRow dr in dsug._Sys_UserGroup.Rows)
             {
                 Sys_UserGroup.Sys_UserGroupRow sug = (Sys_UserGroup.Sys_UserGroupRow)dr;
                 Node nd = new Node();
@@ -424,9 +424,9 @@ namespace Business.SystemManagement
                 DataActionMode.NoSession,
                 CommonVariable.ConnectionString);
                 dsu = (Sys_User)db2.Read(dsu.GetType(),
-                    ((DataTable)(dsu._Sys_User)).TableName, sql2);
+                    dsu._Sys_User.TableName, sql2);
                 db2.Dispose();
-                foreach (DataRow dr in ((DataTable)(dsu._Sys_User)).Rows)
+                foreach (DataRow dr in dsu._Sys_User.Rows)
                 {
                     Sys_User.Sys_UserRow sur = (Sys_User.Sys_UserRow)dr;
                     Node ndUser = new Node();
@@ -593,10 +593,10 @@ namespace Business.SystemManagement
                 DataActionMode.NoSession,
                 CommonVariable.ConnectionString);
             dsm = (Sys_Module)db.Read(dsm.GetType(),
-                ((DataTable)(dsm._Sys_Module)).TableName, sql);
+                dsm._Sys_Module.TableName, sql);
             db.Dispose();
 
-            DataRow[] drs = ((DataTable)(dsm._Sys_Module)).Select("sFatherModuleEnName=''", "sModuleCnName");
+            DataRow[] drs = dsm._Sys_Module.Select("sFatherModuleEnName=''", "sModuleCnName");
             // i follows the position of the root just added. Nodes were cleared first and roots
             // are added in order, so Nodes[i] is the current root.
             int i = 0;
@@ -611,7 +611,7 @@ namespace Business.SystemManagement
                 this.gridRights.View.Nodes.Add(nd);
 
                 //找子节点
-                DataRow[] drsChild = ((DataTable)(dsm._Sys_Module)).Select("sFatherModuleEnName='" + sm.sModuleEnName + "'");
+                DataRow[] drsChild = dsm._Sys_Module.Select("sFatherModuleEnName='" + sm.sModuleEnName + "'");
                 foreach (DataRow drChild in drsChild)
                 {
                     Sys_Module.Sys_ModuleRow smChild = (Sys_Module.Sys_ModuleRow)drChild;
