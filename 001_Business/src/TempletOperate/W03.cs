@@ -48,7 +48,7 @@ namespace Business.TempletOperate
                 Common.DataStructure.Biz_ProgramOrgaItem ProgramOrgaItemAdapter = new Common.DataStructure.Biz_ProgramOrgaItem();
                 Common.DataStructure.Biz_EvaluateOrga EvaluateOrgaAdapter = new Common.DataStructure.Biz_EvaluateOrga();
                 #region 辅助变量
-                Brinolor.DbLink.IDbOperator db = Brinolor.DbLink.DbProvider.GetInstance(Brinolor.DbLink.CommonVariable.DataBaseType, (Brinolor.DbLink.DataActionMode)Brinolor.DbLink.CommonVariable.DataActoinMode, Brinolor.DbLink.CommonVariable.ConnectionString);
+                Brinolor.DbLink.IDbOperator db = Brinolor.DbLink.DbProvider.GetInstance(Brinolor.DbLink.CommonVariable.DataBaseType, Brinolor.DbLink.CommonVariable.DataActoinMode, Brinolor.DbLink.CommonVariable.ConnectionString);
                 #region sql
                  sqlstr = sqlstr 
                     + "SELECT * FROM " +programDemandAdapter._Biz_ProgramDemand.TableName

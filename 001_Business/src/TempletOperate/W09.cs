@@ -190,7 +190,7 @@ namespace Business.TempletOperate
                 sqlstr = "SELECT sPersonName  FROM Biz_BaniOrgaPerson WHERE nPersonId = " + ToSqlId(biz_ProgramRow.sBaniPersonId.Split('|')[0]);
                 try
                 {
-                    toReplaceStr[13] = (string)conn.QueryScalar(sqlstr);
+                    toReplaceStr[13] = conn.QueryScalar(sqlstr);
                 }
                 catch{}
 
@@ -199,7 +199,7 @@ namespace Business.TempletOperate
                 sqlstr = "SELECT sPersonName FROM Biz_EvaluateOrgaPerson WHERE nPersonId = " + ToSqlId(biz_ProgramRow.sEvaluatePersonId.Split('|')[0]);
                 try
                 {
-                    toReplaceStr[14] = (string)conn.QueryScalar(sqlstr);
+                    toReplaceStr[14] = conn.QueryScalar(sqlstr);
                 }
                 catch{}
 
@@ -249,7 +249,7 @@ namespace Business.TempletOperate
                         {
                             toReplaceStr[18] = toReplaceStr[18] + "半";
                         }
-                        if ((decimal)0 != decDate && (decimal)0.5 != decDate )
+                        if (0 != decDate && (decimal)0.5 != decDate )
                         {
                             decimal tmpMoth = decDate * 12;
                             toReplaceStr[18] = toReplaceStr[18] + "零" + DateCon.quantityoUpper(Convert.ToInt32(tmpMoth)) + "个月";

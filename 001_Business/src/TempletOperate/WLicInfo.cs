@@ -36,7 +36,7 @@ namespace Business.TempletOperate
                 ProgId = ToSqlId(ProgId);
                 FileListId = ToSqlId(FileListId);
                 Common.DataStructure.Biz_LicenseMain Biz_LicenseMainAdapter = new Common.DataStructure.Biz_LicenseMain();
-                Brinolor.DbLink.IDbOperator db = Brinolor.DbLink.DbProvider.GetInstance(Brinolor.DbLink.CommonVariable.DataBaseType, (Brinolor.DbLink.DataActionMode)Brinolor.DbLink.CommonVariable.DataActoinMode, Brinolor.DbLink.CommonVariable.ConnectionString);
+                Brinolor.DbLink.IDbOperator db = Brinolor.DbLink.DbProvider.GetInstance(Brinolor.DbLink.CommonVariable.DataBaseType, Brinolor.DbLink.CommonVariable.DataActoinMode, Brinolor.DbLink.CommonVariable.ConnectionString);
                 sqlstr = "SELECT * FROM Biz_LicenseMain a where nMainId ="+FileListId;
                 Common.DataStructure.Biz_LicenseMain.Biz_LicenseMainRow biz_LicenseMainRow = (Common.DataStructure.Biz_LicenseMain.Biz_LicenseMainRow)db.DataRowRead(typeof(Common.DataStructure.Biz_LicenseMain), Biz_LicenseMainAdapter._Biz_LicenseMain.TableName, sqlstr);
                 // Each slot has its own try, so a null column or missing row blanks only that slot
