@@ -88,7 +88,7 @@ namespace Business.MoveService
             // Turns off the cross-thread access check for every control in the process, not just
             // this form.
             Control.CheckForIllegalCrossThreadCalls = false;
-            ((Control)this.gridEvaluateOrgaPerson.View).DoubleClick +=
+            this.gridEvaluateOrgaPerson.View.DoubleClick +=
                 new EventHandler(gridEvaluateOrgaPerson_View_DoubleClick);
             // Columns must be set up before filling, because the fill maps data columns onto them
             // by position.

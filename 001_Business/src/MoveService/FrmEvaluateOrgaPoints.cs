@@ -397,7 +397,7 @@ namespace Business.MoveService
             int[] columWidth = new int[] { 0, 260, 0, 260, 0, 0, 80, 60 };
             ControlDataType[] columType = new ControlDataType[] { ControlDataType.Str, ControlDataType.Str, ControlDataType.Int, ControlDataType.Str, ControlDataType.Str, ControlDataType.Str, ControlDataType.Date, ControlDataType.Int };
             bool[] columVisible = new bool[] { false, true, false, true, false, false, true, true };
-            GridOperate.SetColumsShow(ref this.gridEvaluateOrgaPoints, columName, columWidth, columType, (BindedControlType[])null, (bool[])null, columVisible);
+            GridOperate.SetColumsShow(ref this.gridEvaluateOrgaPoints, columName, columWidth, columType, null, null, columVisible);
         }
 
         /// <summary>

@@ -165,7 +165,7 @@ namespace Business.Report
             afterTime = DateTime.Now;
             try
             {
-            Excel.Workbook wbs = (Excel.Workbook)excel.Workbooks.Open(destFile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
+            Excel.Workbook wbs = excel.Workbooks.Open(destFile, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
             Excel.Worksheet xSheet = (Excel.Worksheet)wbs.Sheets[1];
             xSheet.Select(Missing.Value);
             xSheet.Cells[1, 1] = year + "年度拆迁服务机构考评汇总表（评估单位）";

@@ -396,7 +396,7 @@ namespace Business.Licenece.JieShou
                         row.nId = Convert.ToDecimal(LicFileListId);
                         row.nMainId = Convert.ToDecimal(mainId);
                         row.nProgId = Convert.ToDecimal(nProgId);
-                        row.sFileName = ((object)gridShow.View.Nodes[i].Spans[0][1].Value).ToString();
+                        row.sFileName = gridShow.View.Nodes[i].Spans[0][1].Value.ToString();
                         row.nFileNum = 1;
                         row.nFileType = 0;
                         row.nLicType = Convert.ToDecimal(((ComboBoxItem)cmbLicType.SelectedItem).ID);
@@ -540,7 +540,7 @@ namespace Business.Licenece.JieShou
                         // A saved paper row is matched to a grid item by its trimmed name. Only
                         // the first matching item is ticked, and the row is stored in its Tag so
                         // Save can recognise it.
-                        if (((object)gridShow.View.NodesAll[i].Spans[0][1].Value).ToString().Trim() == row1.sFileName)
+                        if (gridShow.View.NodesAll[i].Spans[0][1].Value.ToString().Trim() == row1.sFileName)
                         {
                             gridShow.View.NodesAll[i].Spans[0][0].Value = true;
                             gridShow.View.NodesAll[i].Spans[0][0].Tag = row1;
