@@ -72,7 +72,7 @@ namespace Excel
                         if (data != null)
                         {
                             value = data.GetAttribute("Type", Workbook.SS) == "Number"
-                                ? (object)decimal.Parse(data.InnerText, CultureInfo.InvariantCulture) : data.InnerText;
+                                ? decimal.Parse(data.InnerText, CultureInfo.InvariantCulture) : data.InnerText;
                         }
                         string formula = cellElement.GetAttribute("Formula", Workbook.SS);
                         sheet.SetCell(row, column, value, formula == string.Empty ? null : formula);
