@@ -174,8 +174,7 @@ namespace Business.CheckAccept
 
             // FindBynId returns null when no row with this id was read. FrmAcceptCase then
             // receives null, the same value that is passed for a new intake.
-            Common.DataStructure.Biz_AcceptItem.Biz_AcceptItemRow arow = ds._Biz_AcceptItem.FindBynId(Convert.ToDecimal(nid));
-            return arow;
+            return ds._Biz_AcceptItem.FindBynId(Convert.ToDecimal(nid));
         }
 
         private Common.DataStructure.Biz_AcceptAudit.Biz_AcceptAuditRow GetAcceptAudit(string nid)

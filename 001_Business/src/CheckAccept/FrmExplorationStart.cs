@@ -45,8 +45,7 @@ namespace Business.CheckAccept
 			dboperate.Dispose();
 
 			// FindBynId returns null when no row with this nid was read.
-			Biz_AcceptItem.Biz_AcceptItemRow man= recentPublishDs._Biz_AcceptItem.FindBynId(Convert.ToDecimal(nid));
-			return man;
+			return recentPublishDs._Biz_AcceptItem.FindBynId(Convert.ToDecimal(nid));
 		}
 		private Biz_AcceptAudit.Biz_AcceptAuditRow GetAcceptAudit(string nid)
 		{

@@ -242,8 +242,7 @@ namespace Business.CheckAccept
             dboSel.Dispose();
             // The generated FindBynId key is decimal, so the id string is converted to decimal. It
             // returns null when no row matched.
-            Biz_AcceptItem.Biz_AcceptItemRow row = biz_AcceptItem._Biz_AcceptItem.FindBynId(Convert.ToDecimal(nid));
-            return row;
+            return biz_AcceptItem._Biz_AcceptItem.FindBynId(Convert.ToDecimal(nid));
         }
         private Biz_AcceptAudit.Biz_AcceptAuditRow GetAcceptAudit(string nid)
         {

@@ -211,8 +211,7 @@ namespace Business.MoveService
         /// <returns></returns>
         private string ReturnNewValue(string oldValue)
         {
-            string newVal = oldValue == "" ? "0" : oldValue;
-            return newVal;
+            return oldValue == "" ? "0" : oldValue;
         }
 
         /// <summary>
