@@ -327,7 +327,7 @@ namespace Business.Licenece
                 System.Data.DataRow dr = (System.Data.DataRow)gridShow.SelectedNodes[0].Tag;
                 string strSql = "SELECT nPicId,nType,nMainId,nProgramId,sPicCnName,sUploadMan,dDate,sAddition FROM Biz_ProgramPic WHERE";
                 strSql += " ntype = " + ((int)FileType.勘测验收).ToString()+" AND nProgramId = " + dr["nProgId"].ToString();
-                strSql += " and nMainId = " + dr["nid"].ToString().ToString();
+                strSql += " and nMainId = " + dr["nid"].ToString();
                 FrmExplorationPicList fpl = new FrmExplorationPicList(strSql);
                 fpl.ShowDialog();
             }
