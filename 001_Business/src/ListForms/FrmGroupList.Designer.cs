@@ -140,9 +140,9 @@ namespace Business.ListForms
                                     GarveVik.WinFormCtl.Windows.Forms.BindedControlType.LabelString,
                                     GarveVik.WinFormCtl.Windows.Forms.BindedControlType.LabelString
             };
-            bool[] headerVisible = new bool[] { false, true, true };
-            bool[] editable = new bool[] { true, false, true };
-            GridOperate.SetColumsShow(ref  gridmain, headerText, colWidth, colType, controlType, headerVisible, editable);
+            bool[] readOnly = new bool[] { false, true, true };
+            bool[] visible = new bool[] { true, false, true };
+            GridOperate.SetColumsShow(ref  gridmain, headerText, colWidth, colType, controlType, readOnly, visible);
 
             #endregion
         }
