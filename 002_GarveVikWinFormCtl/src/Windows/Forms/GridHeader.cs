@@ -2391,8 +2391,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			RectangleF recField = new RectangleF();
 			recField.X = 0;
 			recField.Y = 0;
-			recField.Height = (float)this.columnHeight;
-			recField.Width = (float)this.Width;
+			recField.Height = this.columnHeight;
+			recField.Width = this.Width;
 			
 			// A zero or negative header height or control width draws nothing. This also covers a
 			// zero-sized brush rectangle.

@@ -1378,8 +1378,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				rCellRegion.Y = this.cellMatrix.BindedRow.Fields.FieldTop(
 					this.cellMatrix.BindedRow.TopMostVisibleFieldIndex, ts);
 				rCellRegion.Height = this.cellMatrix.BindedRow.Fields.FieldHeight(ts, te);
-				rCellRegion.X = rCellRegion.X + (int)this.cellMatrix.Left;
-				rCellRegion.Y = rCellRegion.Y + (int)this.cellMatrix.Top;
+				rCellRegion.X = rCellRegion.X + this.cellMatrix.Left;
+				rCellRegion.Y = rCellRegion.Y + this.cellMatrix.Top;
 			}
 			return rCellRegion;
 		}
@@ -1397,7 +1397,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			int maxColumnFieldIndex = -1;
 			for (int i = this.columnHeader.Fields.Count - 1; i >= 0; i--) 
 			{
-				if (!((ColumnHeaderField)this.columnHeader.Fields[i]).Hide) 
+				if (!this.columnHeader.Fields[i].Hide) 
 				{
 					lastWidth = currentWidth;
 					currentWidth = currentWidth + this.columnHeader.Fields[i].Width;
