@@ -558,20 +558,20 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						{
 							if (this.printingSettings.PrinterPaperSize != null)
 							{
-								this.paperSizeWidth = (float)this.printingSettings.PrinterPaperSize.Height;
-								this.paperSizeHeight = (float)this.printingSettings.PrinterPaperSize.Width;
+								this.paperSizeWidth = this.printingSettings.PrinterPaperSize.Height;
+								this.paperSizeHeight = this.printingSettings.PrinterPaperSize.Width;
 							}
 						}
 						else
 						{
 							if (this.printingSettings.CustomPaperSize != null)
 							{
-								this.paperSizeWidth = (float)this.printingSettings.CustomPaperSize.Height;
-								this.paperSizeHeight = (float)this.printingSettings.CustomPaperSize.Width;
+								this.paperSizeWidth = this.printingSettings.CustomPaperSize.Height;
+								this.paperSizeHeight = this.printingSettings.CustomPaperSize.Width;
 							}
 						}
-						this.printableWidth = this.paperSizeWidth - (float)this.printingSettings.Margins.Top - (float)this.printingSettings.Margins.Bottom;
-						this.printableHeight = this.paperSizeHeight - (float)this.printingSettings.Margins.Right - (float)this.printingSettings.Margins.Left;
+						this.printableWidth = this.paperSizeWidth - this.printingSettings.Margins.Top - this.printingSettings.Margins.Bottom;
+						this.printableHeight = this.paperSizeHeight - this.printingSettings.Margins.Right - this.printingSettings.Margins.Left;
 					}
 					else
 					{
@@ -581,27 +581,27 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						{
 							if (this.printingSettings.PrinterPaperSize != null)
 							{
-								this.paperSizeWidth = (float)this.printingSettings.PrinterPaperSize.Width;
-								this.paperSizeHeight = (float)this.printingSettings.PrinterPaperSize.Height;
+								this.paperSizeWidth = this.printingSettings.PrinterPaperSize.Width;
+								this.paperSizeHeight = this.printingSettings.PrinterPaperSize.Height;
 							}
 						}
 						else
 						{
 							if (this.printingSettings.CustomPaperSize != null)
 							{
-								this.paperSizeWidth = (float)this.printingSettings.CustomPaperSize.Width;
-								this.paperSizeHeight = (float)this.printingSettings.CustomPaperSize.Height;
+								this.paperSizeWidth = this.printingSettings.CustomPaperSize.Width;
+								this.paperSizeHeight = this.printingSettings.CustomPaperSize.Height;
 							}
 						}
-						this.printableWidth = this.paperSizeWidth - (float)this.printingSettings.Margins.Left - (float)this.printingSettings.Margins.Right;
-						this.printableHeight = this.paperSizeHeight - (float)this.printingSettings.Margins.Top - (float)this.printingSettings.Margins.Bottom;
+						this.printableWidth = this.paperSizeWidth - this.printingSettings.Margins.Left - this.printingSettings.Margins.Right;
+						this.printableHeight = this.paperSizeHeight - this.printingSettings.Margins.Top - this.printingSettings.Margins.Bottom;
 					}
 					// Space for the page number is reserved below the printable area, at the
 					// bottom of every page. PrintPage draws the number at TopMargin +
 					// printableHeight.
 					if (this.printingSettings.PrintPageNumber)
 					{
-						this.printableHeight -= (float)this.printingSettings.PageNumberHeight;
+						this.printableHeight -= this.printingSettings.PageNumberHeight;
 					}
 					for (int index = 0; index < this.maxGridWidth.Length; index++)
 					{
@@ -617,7 +617,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						horizontalPages = 1;
 					}
-					else if ((double)contentWidth > (double)this.printableWidth)
+					else if ((double)contentWidth > this.printableWidth)
 					{
 						// The count is one page plus however many more paper widths the content
 						// overflows, with the left margin counted against the first page. With
@@ -644,7 +644,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					// printable width. It never enlarges.
 					if (this.printingSettings.HorizonalScaleToOnePage)
 					{
-						if ((double)this.printableWidth < (double)contentWidth)
+						if (this.printableWidth < (double)contentWidth)
 						{
 							this.horizontalScale = this.printableWidth / contentWidth;
 						}
@@ -671,7 +671,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						{
 							contentHeight += (float)this.queriedPageSettings.ReportFooterRowFields.TotalHeight();
 						}
-						if ((double)this.printableHeight < (double)contentHeight)
+						if (this.printableHeight < (double)contentHeight)
 						{
 							this.verticalScale = this.printableHeight / contentHeight;
 						}
@@ -701,7 +701,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						{
 							minimumHeight += (float)this.queriedPageSettings.ReportFooterRowFields.TotalHeight();
 						}
-						if ((double)minimumHeight > (double)this.printableHeight)
+						if ((double)minimumHeight > this.printableHeight)
 						{
 							MessageBox.Show("纸张的高度不足以打印一份完整的数据，请重新设置！", "StandardPrinting.QueryPageSettings", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							e.Cancel = true;
@@ -720,10 +720,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							// Each horizontal page draws the same content shifted left by a whole
 							// paper width. PrintPage subtracts HorizontalOffset from every X. Page
 							// 2 of a row therefore shows content from X = paper width onward.
-							page.HorizontalOffset = this.paperSizeWidth * (float)pageIndex;
+							page.HorizontalOffset = this.paperSizeWidth * pageIndex;
 							QueriedPageSettings.Page.Span span = new QueriedPageSettings.Page.Span();
 							span.ReportHeader.CellMatrix = this.sheet.reportHeader;
-							if ((double)this.queriedPageSettings.ReportHeaderRowFields.TotalHeight() > (double)this.printableHeight)
+							if ((double)this.queriedPageSettings.ReportHeaderRowFields.TotalHeight() > this.printableHeight)
 							{
 								this.verticalScaleReportHeader = this.printableHeight / (float)this.queriedPageSettings.ReportHeaderRowFields.TotalHeight();
 							}
@@ -755,7 +755,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						for (int pageIndex = 0; pageIndex < horizontalPages; pageIndex++)
 						{
 							QueriedPageSettings.Page page2 = new QueriedPageSettings.Page();
-							page2.HorizontalOffset = this.paperSizeWidth * (float)pageIndex;
+							page2.HorizontalOffset = this.paperSizeWidth * pageIndex;
 							QueriedPageSettings.Page.Span span2 = new QueriedPageSettings.Page.Span();
 							this.FillPrintingData(span2);
 							span2.PageHeader.Visible = true;
@@ -825,13 +825,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						float usedHeight = 0f;
 						// A report header taller than the printable height is forced onto its own
 						// page. It is scaled down to fit. The content pages then start without it.
-						if (!reportHeaderDone && (double)this.queriedPageSettings.ReportHeaderRowFields.TotalHeight() > (double)this.printableHeight)
+						if (!reportHeaderDone && (double)this.queriedPageSettings.ReportHeaderRowFields.TotalHeight() > this.printableHeight)
 						{
 							this.verticalScaleReportHeader = this.printableHeight / (float)this.queriedPageSettings.ReportHeaderRowFields.TotalHeight();
 							for (int pageIndex = 0; pageIndex < horizontalPages; pageIndex++)
 							{
 								QueriedPageSettings.Page page3 = new QueriedPageSettings.Page();
-								page3.HorizontalOffset = this.paperSizeWidth * (float)pageIndex;
+								page3.HorizontalOffset = this.paperSizeWidth * pageIndex;
 								QueriedPageSettings.Page.Span span3 = new QueriedPageSettings.Page.Span();
 								span3.ReportHeader.CellMatrix = this.sheet.reportHeader;
 								page3.Spans.Add(span3);
@@ -868,7 +868,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 									usedHeight = 0f;
 								}
 								QueriedPageSettings.Page page4 = new QueriedPageSettings.Page();
-								page4.HorizontalOffset = this.paperSizeWidth * (float)pageIndex;
+								page4.HorizontalOffset = this.paperSizeWidth * pageIndex;
 								QueriedPageSettings.Page.Span span4 = new QueriedPageSettings.Page.Span();
 								this.FillPrintingData(span4);
 								span4.PageHeader.Visible = true;
@@ -933,7 +933,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 													// within the printable height. The first node that
 													// would overflow ends the grid on this page, and the
 													// node before it becomes EndingNodeIndex.
-													if ((double)(gridBottom + (float)span4.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height) > (double)this.printableHeight)
+													if ((double)(gridBottom + (float)span4.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height) > this.printableHeight)
 													{
 														// Progress is saved only on the last horizontal
 														// page. Every horizontal page of the same vertical
@@ -986,7 +986,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 											// height plus one row height per node shown. Nodes
 											// 10..19 with a header of 40 and rows of 20 give 40 +
 											// 20*10 = 240.
-											span4.PageGrids[gridColumn, gridRow].GridHeight = (float)span4.PageGrids[gridColumn, gridRow].BindedHeaderRowFields.TotalHeight() + (float)span4.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height * (float)(span4.PageGrids[gridColumn, gridRow].EndingNodeIndex - span4.PageGrids[gridColumn, gridRow].BeginningNodeIndex + 1);
+											span4.PageGrids[gridColumn, gridRow].GridHeight = (float)span4.PageGrids[gridColumn, gridRow].BindedHeaderRowFields.TotalHeight() + (float)span4.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height * (span4.PageGrids[gridColumn, gridRow].EndingNodeIndex - span4.PageGrids[gridColumn, gridRow].BeginningNodeIndex + 1);
 										}
 									}
 									// Once the page is full, later layout rows are not stacked.
@@ -1105,13 +1105,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						for (int pageIndex = 0; pageIndex < horizontalPages; pageIndex++)
 						{
 							QueriedPageSettings.Page page5 = new QueriedPageSettings.Page();
-							page5.HorizontalOffset = this.paperSizeWidth * (float)pageIndex;
+							page5.HorizontalOffset = this.paperSizeWidth * pageIndex;
 							QueriedPageSettings.Page.Span span6 = new QueriedPageSettings.Page.Span();
 							span6.ReportFooter.CellMatrix = this.sheet.reportFooter;
 							// A report footer page squeezes the footer when it is taller than the
 							// printable height. Otherwise it uses the shared verticalScale.
 							// PrintPage scales footer rows with verticalScaleReportFooter only.
-							if ((double)this.queriedPageSettings.ReportFooterRowFields.TotalHeight() > (double)this.printableHeight)
+							if ((double)this.queriedPageSettings.ReportFooterRowFields.TotalHeight() > this.printableHeight)
 							{
 								this.verticalScaleReportFooter = this.printableHeight / (float)this.queriedPageSettings.ReportFooterRowFields.TotalHeight();
 							}
@@ -1413,7 +1413,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							if (pageGrid.IndexColumnFields.Count > 0)
 							{
 								rect.X = -this.queriedPageSettings.Pages[pageIndex].HorizontalOffset + this.queriedPageSettings.LeftMargin + pageGrid.Left;
-								rect.Y = this.queriedPageSettings.TopMargin + pageGrid.Top + pageGrid.BindedHeaderRowFields.TotalHeight() * this.verticalScale + (float)(nodeIndex - pageGrid.BeginningNodeIndex) * pageGrid.ViewNodeRowField.Height * this.verticalScale;
+								rect.Y = this.queriedPageSettings.TopMargin + pageGrid.Top + pageGrid.BindedHeaderRowFields.TotalHeight() * this.verticalScale + (nodeIndex - pageGrid.BeginningNodeIndex) * pageGrid.ViewNodeRowField.Height * this.verticalScale;
 								rect.Width = pageGrid.IndexColumnFields.TotalFieldWidth() * this.horizontalScale;
 								rect.Height = pageGrid.ViewNodeRowField.Height * this.verticalScale;
 								// The index column shows the node's position across the whole
@@ -1426,13 +1426,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 								// Tree text is indented by (Level - 1) * NodeIndent, so top-level
 								// nodes start flush. The second draw then puts the border around
 								// the full tree column.
-								rect.X = -this.queriedPageSettings.Pages[pageIndex].HorizontalOffset + this.queriedPageSettings.LeftMargin + pageGrid.Left + pageGrid.IndexColumnFields.TotalFieldWidth() * this.horizontalScale + (float)(pageGrid.Nodes[nodeIndex].Level - 1) * pageGrid.NodeIndent * this.horizontalScale;
-								rect.Y = this.queriedPageSettings.TopMargin + pageGrid.Top + pageGrid.BindedHeaderRowFields.TotalHeight() * this.verticalScale + (float)(nodeIndex - pageGrid.BeginningNodeIndex) * pageGrid.ViewNodeRowField.Height * this.verticalScale;
-								rect.Width = (pageGrid.TreeColumnFields.TotalFieldWidth() - (float)(pageGrid.Nodes[nodeIndex].Level - 1) * pageGrid.NodeIndent) * this.horizontalScale;
+								rect.X = -this.queriedPageSettings.Pages[pageIndex].HorizontalOffset + this.queriedPageSettings.LeftMargin + pageGrid.Left + pageGrid.IndexColumnFields.TotalFieldWidth() * this.horizontalScale + (pageGrid.Nodes[nodeIndex].Level - 1) * pageGrid.NodeIndent * this.horizontalScale;
+								rect.Y = this.queriedPageSettings.TopMargin + pageGrid.Top + pageGrid.BindedHeaderRowFields.TotalHeight() * this.verticalScale + (nodeIndex - pageGrid.BeginningNodeIndex) * pageGrid.ViewNodeRowField.Height * this.verticalScale;
+								rect.Width = (pageGrid.TreeColumnFields.TotalFieldWidth() - (pageGrid.Nodes[nodeIndex].Level - 1) * pageGrid.NodeIndent) * this.horizontalScale;
 								rect.Height = pageGrid.ViewNodeRowField.Height * this.verticalScale;
 								this.DrawGridNode(e, rect, pageGrid.Nodes[nodeIndex].Text, StringAlignment.Near, StandardPrinting.GetScaleFont(Math.Min(this.horizontalScale, this.verticalScale), pageGrid.Font), false);
 								rect.X = -this.queriedPageSettings.Pages[pageIndex].HorizontalOffset + this.queriedPageSettings.LeftMargin + pageGrid.Left + pageGrid.IndexColumnFields.TotalFieldWidth() * this.horizontalScale;
-								rect.Y = this.queriedPageSettings.TopMargin + pageGrid.Top + pageGrid.BindedHeaderRowFields.TotalHeight() * this.verticalScale + (float)(nodeIndex - pageGrid.BeginningNodeIndex) * pageGrid.ViewNodeRowField.Height * this.verticalScale;
+								rect.Y = this.queriedPageSettings.TopMargin + pageGrid.Top + pageGrid.BindedHeaderRowFields.TotalHeight() * this.verticalScale + (nodeIndex - pageGrid.BeginningNodeIndex) * pageGrid.ViewNodeRowField.Height * this.verticalScale;
 								rect.Width = pageGrid.TreeColumnFields.TotalFieldWidth() * this.horizontalScale;
 								rect.Height = pageGrid.ViewNodeRowField.Height * this.verticalScale;
 								this.DrawGridNode(e, rect, "", StringAlignment.Near, StandardPrinting.GetScaleFont(Math.Min(this.horizontalScale, this.verticalScale), pageGrid.Font), true);
@@ -1467,7 +1467,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 											}
 										}
 										rect.X = -this.queriedPageSettings.Pages[pageIndex].HorizontalOffset + this.queriedPageSettings.LeftMargin + pageGrid.Left + pageGrid.IndexColumnFields.TotalFieldWidth() * this.horizontalScale + pageGrid.TreeColumnFields.TotalFieldWidth() * this.horizontalScale;
-										rect.Y = this.queriedPageSettings.TopMargin + pageGrid.Top + pageGrid.BindedHeaderRowFields.TotalHeight() * this.verticalScale + (float)(nodeIndex - pageGrid.BeginningNodeIndex) * pageGrid.ViewNodeRowField.Height * this.verticalScale;
+										rect.Y = this.queriedPageSettings.TopMargin + pageGrid.Top + pageGrid.BindedHeaderRowFields.TotalHeight() * this.verticalScale + (nodeIndex - pageGrid.BeginningNodeIndex) * pageGrid.ViewNodeRowField.Height * this.verticalScale;
 										rect.Height = pageGrid.ViewNodeRowField.Height * this.verticalScale;
 										// Span indexes below FixedColumns.Count are fixed zones.
 										// Higher indexes are dynamic zones offset by the fixed
@@ -2998,7 +2998,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             {
                                 using (Font scaleFont5 = StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
-                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, scaleFont5, new SizeF(rect.Width * (float)((decimal)1 - cell.DataBindCaptionWidthPercentage), rect.Height), genericDefault, out charactersFitted, out linesFilled);
+                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, scaleFont5, new SizeF(rect.Width * (float)(1 - cell.DataBindCaptionWidthPercentage), rect.Height), genericDefault, out charactersFitted, out linesFilled);
                                 }
                             }
                             using (Font scaleFont6 = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
