@@ -461,7 +461,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 // the remainder is dropped.
                                 spanHeight = printingSettings.PrinterPaperSize.Width /
                                     printingSettings.DataCountPerPage;
-                                paperHeight = (float)printingSettings.PrinterPaperSize.Height;
+                                paperHeight = printingSettings.PrinterPaperSize.Height;
                             }
                         }
                         else
@@ -470,15 +470,15 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             {
                                 spanHeight = printingSettings.CustomPaperSize.Width /
                                     printingSettings.DataCountPerPage;
-                                paperHeight = (float)printingSettings.CustomPaperSize.Height;
+                                paperHeight = printingSettings.CustomPaperSize.Height;
                             }
                         }
                         // This scale is applied to every width and height below, so the layout
                         // keeps its proportions. For example, a span of 400 with margins of 50 and
                         // 50 and a 200-wide layout gives a scale of 1.5. A layout whose total
                         // column width is zero divides by zero here.
-                        horizontalScale = (float)((spanHeight - printingSettings.Margins.Top - printingSettings.Margins.Bottom) /
-                           Fundamental.DisplayToCentiinch(sheet.ColumnHeaderFields.TotalFieldWidth()));
+                        horizontalScale = (spanHeight - printingSettings.Margins.Top - printingSettings.Margins.Bottom) /
+                           Fundamental.DisplayToCentiinch(sheet.ColumnHeaderFields.TotalFieldWidth());
                     }
                     else
                     {
@@ -491,7 +491,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             {
                                 spanHeight = printingSettings.PrinterPaperSize.Height /
                                     (printingSettings.DataCountPerPage);
-                                paperHeight =(float)printingSettings.PrinterPaperSize.Width;
+                                paperHeight =printingSettings.PrinterPaperSize.Width;
                             }
                         }
                         else
@@ -500,13 +500,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             {
                                 spanHeight = printingSettings.CustomPaperSize.Height /
                                     (printingSettings.DataCountPerPage);
-                                paperHeight = (float)printingSettings.CustomPaperSize.Width;
+                                paperHeight = printingSettings.CustomPaperSize.Width;
                             }
                         }
                         // For example, width 850, margins 50 and 50 and a 500-wide layout give a
                         // scale of 750 / 500 = 1.5.
-                        horizontalScale = (float)((paperHeight - printingSettings.Margins.Left - printingSettings.Margins.Right) /
-                              Fundamental.DisplayToCentiinch(sheet.ColumnHeaderFields.TotalFieldWidth()));
+                        horizontalScale = (paperHeight - printingSettings.Margins.Left - printingSettings.Margins.Right) /
+                              Fundamental.DisplayToCentiinch(sheet.ColumnHeaderFields.TotalFieldWidth());
                     }
                     queriedPageSettings = new QueriedPageSettings();
                     queriedPageSettings.LeftMargin = printingSettings.Margins.Left;
