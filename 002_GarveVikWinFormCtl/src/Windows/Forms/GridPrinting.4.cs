@@ -86,7 +86,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     }
                     finally
                     {
-                        if (fontOfReportHeader != null) ((IDisposable)fontOfReportHeader).Dispose();
+                        if (fontOfReportHeader != null) fontOfReportHeader.Dispose();
                     }
                 }
                 //页眉
@@ -109,7 +109,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     }
                     finally
                     {
-                        if (fontOfPageHeaderL != null) ((IDisposable)fontOfPageHeaderL).Dispose();
+                        if (fontOfPageHeaderL != null) fontOfPageHeaderL.Dispose();
                     }
                     // The centre third starts one third of the scaled grid width to the right of
                     // the left third.
@@ -124,7 +124,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     }
                     finally
                     {
-                        if (fontOfPageHeaderC != null) ((IDisposable)fontOfPageHeaderC).Dispose();
+                        if (fontOfPageHeaderC != null) fontOfPageHeaderC.Dispose();
                     }
                     // The right third starts two thirds across. It is written as two added thirds
                     // so it matches the widths of the other two cells exactly.
@@ -139,7 +139,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     }
                     finally
                     {
-                        if (fontOfPageHeaderR != null) ((IDisposable)fontOfPageHeaderR).Dispose();
+                        if (fontOfPageHeaderR != null) fontOfPageHeaderR.Dispose();
                     }
                 }
                 //主区域边框绘制
@@ -293,7 +293,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             }
                             finally
                             {
-                                if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                                if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                             }
                         }
                         //绑定树区域列标题呈现
@@ -310,7 +310,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             }
                             finally
                             {
-                                if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                                if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                             }
                         }
                         //绑定静态列区域列标题呈现
@@ -334,7 +334,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 }
                                 finally
                                 {
-                                    if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                                    if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                                 }
                             }
                         }
@@ -358,7 +358,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 }
                                 finally
                                 {
-                                    if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                                    if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                                 }
                             }
                         }
@@ -389,7 +389,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             }
                             finally
                             {
-                                if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                                if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                             }
 
                         }
@@ -402,7 +402,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             }
                             finally
                             {
-                                if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                                if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                             }
 
                         }
@@ -428,7 +428,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         }
                         finally
                         {
-                            if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                            if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                         }
                         //绑定树区域的背景矩形呈现
                         rect.X = -queriedPageSettings.Pages[intQueriedPageSettingsPageNumber].HorizontalOffset + queriedPageSettings.LeftMargin + grid.IndexColumnFields.TotalFieldWidth() * horizontalScale;
@@ -446,7 +446,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         }
                         finally
                         {
-                            if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                            if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                         }
                     }
                     //绑定列区域单元内容呈现
@@ -529,7 +529,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                     }
                                     finally
                                     {
-                                        if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                                        if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                                     }
 
                                 }
@@ -542,7 +542,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                     }
                                     finally
                                     {
-                                        if (fontOfBindedGridData != null) ((IDisposable)fontOfBindedGridData).Dispose();
+                                        if (fontOfBindedGridData != null) fontOfBindedGridData.Dispose();
                                     }
                                 }
                             }
@@ -566,7 +566,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     }
                     finally
                     {
-                        if (fontOfPageFooterL != null) ((IDisposable)fontOfPageFooterL).Dispose();
+                        if (fontOfPageFooterL != null) fontOfPageFooterL.Dispose();
                     }
                     rect.X = -queriedPageSettings.Pages[intQueriedPageSettingsPageNumber].HorizontalOffset + queriedPageSettings.LeftMargin + grid.GridWidth / 3f * horizontalScale;
                     rect.Y = queriedPageSettings.TopMargin + grid.Top + grid.GridHeight + printingSettings.PageFooterRowHeight * intPageFooterPrintingData;
@@ -579,7 +579,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     }
                     finally
                     {
-                        if (fontOfPageFooterC != null) ((IDisposable)fontOfPageFooterC).Dispose();
+                        if (fontOfPageFooterC != null) fontOfPageFooterC.Dispose();
                     }
                     rect.X = -queriedPageSettings.Pages[intQueriedPageSettingsPageNumber].HorizontalOffset + queriedPageSettings.LeftMargin + grid.GridWidth / 3f * horizontalScale + grid.GridWidth / 3f * horizontalScale;
                     rect.Y = queriedPageSettings.TopMargin + grid.Top + grid.GridHeight + printingSettings.PageFooterRowHeight * intPageFooterPrintingData;
@@ -592,7 +592,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     }
                     finally
                     {
-                        if (fontOfPageFooterR != null) ((IDisposable)fontOfPageFooterR).Dispose();
+                        if (fontOfPageFooterR != null) fontOfPageFooterR.Dispose();
                     }
                 }
                 //绑定表格页码
