@@ -986,7 +986,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 				
                     // PageNumberLocation is read as an int: 0 is centre, 1 is left, 2 is right.
                     // Any other value keeps the centre default.
-                    switch((int)this.queriedPageSettings.PageNumberLocation)
+                    switch(this.queriedPageSettings.PageNumberLocation)
 				    {
 					    case 0 :	//居中
 						    alignment = StringAlignment.Center ;

@@ -501,7 +501,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					}
 
 					// 设置垂直打印页面的个数
-					rows = (int)System.Math.Ceiling((Double)viewNodesCount / (Double)pageRows);
+					rows = (int)System.Math.Ceiling((Double)viewNodesCount / pageRows);
 
 
 					// Pages are added row by row. For each vertical page, all its horizontal pages
