@@ -88,7 +88,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 this.AddDataRowForSheet();
             }
 
-            Grid grid = (Grid)e.Grid;
+            Grid grid = e.Grid;
             int iSheetID = (int)this.dataSetSheet.Tables[DataTableSheet.TableSheet].Rows[0]["SheetID"];
             string sGridName;
             int iGridCol = -1;
@@ -351,7 +351,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     for (int iRow = 0; iRow < this.gridLayoutPanel.RowFields.Count; iRow++)
                     {
-                        if (this.gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
+                        if (this.gridLayoutPanel.Controls[iCol, iRow] == sender)
                         {
                             SheetGridCancelEventArgs se = new SheetGridCancelEventArgs(iCol, iRow,
                                 e.columnHeader, e.columnHeaderField, e.columnHeaderFieldIndex);
@@ -554,7 +554,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     {
                         // A listener runs only when the sender is found in the layout. If the grid
                         // is not found, e.Cancel is left as it was.
-                        if (gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
+                        if (gridLayoutPanel.Controls[iCol, iRow] == sender)
                         {
                             se = new SheetGridCancelEventArgs(iCol, iRow);
                             se.node = e.node;
@@ -591,7 +591,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     for (int iRow = 0; iRow < this.gridLayoutPanel.RowFields.Count; iRow++)
                     {
-                        if ((object)this.gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
+                        if (this.gridLayoutPanel.Controls[iCol, iRow] == sender)
                         {
                             se = new SheetGridCancelEventArgs(iCol, iRow, e.node);
                             this.BeforeNodeFieldCheckedChange(this, se);
@@ -621,7 +621,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     for (int iRow = 0; iRow < this.gridLayoutPanel.RowFields.Count; iRow++)
                     {
-                        if ((object)this.gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
+                        if (this.gridLayoutPanel.Controls[iCol, iRow] == sender)
                         {
                             se = new SheetGridCancelEventArgs(iCol, iRow, e.node);
                             this.BeforeSelectedNodeFieldChange(this, se);
@@ -650,7 +650,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     for (int iRow = 0; iRow < this.gridLayoutPanel.RowFields.Count; iRow++)
                     {
-                        if ((object)this.gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
+                        if (this.gridLayoutPanel.Controls[iCol, iRow] == sender)
                         {
                             SheetGridNodeFieldControlEventArgs se = new SheetGridNodeFieldControlEventArgs(iCol, iRow, e.Node);
                             this.BeforeShowNodeFieldControl(this, se);
@@ -681,7 +681,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     for (int iRow = 0; iRow < this.gridLayoutPanel.RowFields.Count; iRow++)
                     {
-                        if (gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
+                        if (gridLayoutPanel.Controls[iCol, iRow] == sender)
                         {
                             this.GridColumnHeaderFieldAdded(this, new SheetGridEventArgs(iCol, iRow,
                                 e.columnHeader, e.columnHeaderField, e.columnHeaderFieldIndex));
@@ -709,7 +709,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     for (int iRow = 0; iRow < this.gridLayoutPanel.RowFields.Count; iRow++)
                     {
-                        if (gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
+                        if (gridLayoutPanel.Controls[iCol, iRow] == sender)
                         {
                             this.GridColumnHeaderFieldPropertyChanged(this, new SheetGridEventArgs(iCol, iRow,
                                 e.columnHeader, e.columnHeaderField, e.columnHeaderFieldIndex));
@@ -737,7 +737,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 {
                     for (int iRow = 0; iRow < this.gridLayoutPanel.RowFields.Count; iRow++)
                     {
-                        if (gridLayoutPanel.Controls[iCol, iRow] == (object)sender)
+                        if (gridLayoutPanel.Controls[iCol, iRow] == sender)
                         {
                             this.GridColumnHeaderFieldRemoved(this, new SheetGridEventArgs(iCol, iRow,
                                 e.columnHeader, e.columnHeaderField, e.columnHeaderFieldIndex));
@@ -853,7 +853,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 this.AddDataRowForSheet();
             }
 
-            Grid grid = (Grid)e.Grid;
+            Grid grid = e.Grid;
             int iSheetID = (int)this.dataSetSheet.Tables[DataTableSheet.TableSheet].Rows[0]["SheetID"];
             string sGridName;
             int iGridCol = -1;
