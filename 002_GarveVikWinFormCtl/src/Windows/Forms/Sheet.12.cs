@@ -739,7 +739,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
 
             DataView dataView = new DataView();
-            dataView.Table = (DataTable)(dataSetGrid.Tables[i]);
+            dataView.Table = dataSetGrid.Tables[i];
             // Sorting by NodeLevel puts parents before their children, so each parent is already
             // in NodesAll when its child looks for it. For example, a level 2 row is only
             // processed after every level 1 row. The order within one level is not fixed by this
@@ -796,7 +796,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                     // later children search there.
                     for (int r = 0; r < this.Grids[gridColumnIndex, gridRowIndex].View.NodesAll.Count; r++)
                     {
-                        if (parentID == (int)this.Grids[gridColumnIndex, gridRowIndex].View.NodesAll[r].ID)
+                        if (parentID == this.Grids[gridColumnIndex, gridRowIndex].View.NodesAll[r].ID)
                         {
                             this.Grids[gridColumnIndex, gridRowIndex].View.NodesAll[r].Nodes.Add(node);
                             break;

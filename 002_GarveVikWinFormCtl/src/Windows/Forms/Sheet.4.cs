@@ -732,19 +732,19 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             if (this.SelectedCellChanged != null)
             {
                 SheetCellEventArgs e1 = null;
-                if (((CellMatrix)e.cellMatrix) == this.reportHeader)
+                if (e.cellMatrix == this.reportHeader)
                 {
                     e1 = new SheetCellEventArgs(CellZone.ReportHeader, e.selectedCell, e.r1C1);
                 }
-                if (((CellMatrix)e.cellMatrix) == this.reportFooter)
+                if (e.cellMatrix == this.reportFooter)
                 {
                     e1 = new SheetCellEventArgs(CellZone.ReportFooter, e.selectedCell, e.r1C1);
                 }
-                if (((CellMatrix)e.cellMatrix) == this.pageHeader)
+                if (e.cellMatrix == this.pageHeader)
                 {
                     e1 = new SheetCellEventArgs(CellZone.PageHeader, e.selectedCell, e.r1C1);
                 }
-                if (((CellMatrix)e.cellMatrix) == this.pageFooter)
+                if (e.cellMatrix == this.pageFooter)
                 {
                     e1 = new SheetCellEventArgs(CellZone.PageFooter, e.selectedCell, e.r1C1);
                 }

@@ -598,7 +598,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							}
 						}
 					}
-					DataRow dataRow = (DataRow)dataSetGrid.Tables[k].NewRow();
+					DataRow dataRow = dataSetGrid.Tables[k].NewRow();
 					dataRow["NodeLevel"] = node.Level;
 
 					if (node.Parent != null)
