@@ -102,7 +102,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // Compares references rather than values, so the event fires only when a different
             // Cell object is now selected. A click on empty space that leaves selectedCell null,
             // after a null selection, raises nothing.
-            if ((object)previousSelectedCell != (object)selectedCell)
+            if (previousSelectedCell != selectedCell)
             {
                 if (SelectedCellChanged != null)
                 {

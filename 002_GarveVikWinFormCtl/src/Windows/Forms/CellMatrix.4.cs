@@ -845,7 +845,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
             if (widthPercentage >= 0 && widthPercentage <= CellMatrix.DATABINDCAPTION_WIDTH_PERCENTAGE_MAXIMUM)
             {
-                this.cellForm.trackBarDataBindCaptionWidthPercentage.Value = (int)widthPercentage;
+                this.cellForm.trackBarDataBindCaptionWidthPercentage.Value = widthPercentage;
             }
             else if (widthPercentage > CellMatrix.DATABINDCAPTION_WIDTH_PERCENTAGE_MAXIMUM)
             {

@@ -546,7 +546,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms {
 					if(!isIndeterminate) {
 						this.gridTextBoxDataBindCaptionWidth.Text
 							= ((int)(dataBindCaptionWidthPercentage
-								 * (decimal)(CellMatrix.DATABINDCAPTION_WIDTH_PERCENTAGE_MAXIMUM))).ToString();
+								 * CellMatrix.DATABINDCAPTION_WIDTH_PERCENTAGE_MAXIMUM)).ToString();
 					}
 				}
 			}
