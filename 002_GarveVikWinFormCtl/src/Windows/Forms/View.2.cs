@@ -906,7 +906,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // footer. Example: with nodeHeight 20, a height of 200 and 2 footers, an offset of
                 // 7 gives 160 >= 160, so the view scrolls. It also scrolls when the selection is
                 // off screen above, shown by an offset below zero.
-                if (((this.nodeHeight * ((float)(this.selectedNodeOffset + 1)) >= this.Height - ((this.showFooter) ? this.footerNodes.Count * this.nodeHeight : 0))) || this.selectedNodeOffset < 0)
+                if (((this.nodeHeight * (this.selectedNodeOffset + 1) >= this.Height - ((this.showFooter) ? this.footerNodes.Count * this.nodeHeight : 0))) || this.selectedNodeOffset < 0)
                 {
                     if (ScrollDown != null)
                     {

@@ -363,11 +363,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 // Left edge = span X + 5 px padding + one indent per level, plus one image width
                 // when the node has both expand and collapse images and the list is not empty. For
                 // example, with X=0, level 2, indent 16 and 16-px images: 0 + 5 + 32 + 16 = 53.
-                FieldTreeArea.X = rectSpan.X + 5f + ((float)node.Level) * ((float)nodeIndent) + (float)imageList.ImageSize.Width;
+                FieldTreeArea.X = rectSpan.X + 5f + ((float)node.Level) * nodeIndent + imageList.ImageSize.Width;
             }
             else
             {
-                FieldTreeArea.X = rectSpan.X + 5f + ((float)node.Level) * ((float)nodeIndent);
+                FieldTreeArea.X = rectSpan.X + 5f + ((float)node.Level) * nodeIndent;
             }
 
             // Only the text is measured for the width, so clicks just past the text fall outside
