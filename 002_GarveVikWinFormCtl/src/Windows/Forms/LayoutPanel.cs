@@ -485,7 +485,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         public void PerformLayout()
         {
-            this.PerformLayout((Control)null, (string)null);
+            this.PerformLayout(null, null);
         }
 
         /// <summary>
@@ -495,7 +495,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// <param name="affectedProperty">发生更改的属性</param>
         public void PerformLayout(Control affectedControl, string affectedProperty)
         {
-            this.OnLayout((LayoutEventArgs)new LayoutEventArgs(affectedControl, affectedProperty));
+            this.OnLayout(new LayoutEventArgs(affectedControl, affectedProperty));
         }
 
         /// <summary>
