@@ -1364,7 +1364,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             // LargeChange starts at 1. SetGridControlSizePreProcessScrollBar raises it to
             // HORIZONTAL_SCROLL_LARGECHANGE once there is a range.
             hScrollBarForDynamic.LargeChange = HORIZONTAL_SCROLL_SMALLCHANGE;
-            hScrollBarForDynamic.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
+            hScrollBarForDynamic.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             hScrollBarForDynamic.TabStop = false;
             hScrollBarForDynamic.Visible = false;
             hScrollBarForDynamic.Scroll += new System.Windows.Forms.ScrollEventHandler(this.HScrollBarForDynamic_Scroll);
@@ -1375,7 +1375,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             hScrollBarForFixed.Minimum = 0;
             hScrollBarForFixed.SmallChange = HORIZONTAL_SCROLL_SMALLCHANGE;
             hScrollBarForFixed.LargeChange = HORIZONTAL_SCROLL_SMALLCHANGE;
-            hScrollBarForFixed.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left));
+            hScrollBarForFixed.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             hScrollBarForFixed.TabStop = false;
             hScrollBarForFixed.Visible = false;
             hScrollBarForFixed.Scroll += new System.Windows.Forms.ScrollEventHandler(this.HScrollBarForFixed_Scroll);
@@ -1385,7 +1385,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             vScrollBar = new System.Windows.Forms.VScrollBar();
             vScrollBar.Minimum = 0;
             vScrollBar.LargeChange = VERTICAL_SCROLL_SMALLCHANGE;
-            vScrollBar.Anchor = ((System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right));
+            vScrollBar.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             vScrollBar.TabStop = false;
             vScrollBar.Visible = false;
 
@@ -1529,9 +1529,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
             }
             // The anchors keep each strip on its edge when the grid is resized without a new
             // layout.
-            bottomBorder.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Left));
-            leftBorder.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left));
-            rightBorder.Anchor = ((AnchorStyles)(AnchorStyles.Top | AnchorStyles.Right));
+            bottomBorder.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+            leftBorder.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+            rightBorder.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             // The strips are brought to the front last so that no child covers them.
             bottomBorder.BringToFront();
             leftBorder.BringToFront();
