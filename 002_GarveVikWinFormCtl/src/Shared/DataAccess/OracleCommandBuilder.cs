@@ -269,7 +269,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 		{
 			// DataTableBase is handed to the DataTable script builder, so both overloads produce
 			// the same text for the same columns.
-			string commandText = GetOracleUpdateScript((DataTable)dataTableBase, updateColumns);
+			string commandText = GetOracleUpdateScript(dataTableBase, updateColumns);
 			OracleCommand cmd = new OracleCommand(commandText);
 			cmd.CommandText = commandText;
 			cmd.CommandType = CommandType.Text;
@@ -612,7 +612,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
 		/// <returns>Update指令脚本</returns>
 		private static string GetOracleUpdateScript(DataTableBase dataTableBase)
 		{
-			return GetOracleUpdateScript((DataTable)dataTableBase,
+			return GetOracleUpdateScript(dataTableBase,
 				null);
 		}
 

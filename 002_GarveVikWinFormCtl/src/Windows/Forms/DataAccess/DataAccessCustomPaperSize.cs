@@ -112,14 +112,14 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 					OleDbConnection		connection		= new OleDbConnection(dbConnectionInfo.ConnectionString);
 					OleDbDataAdapter	dataAdapter		= new OleDbDataAdapter();
 					GarveVik.WinFormCtl.Shared.DataAccess.OleDbCommandBuilder	commandBuilder	= new GarveVik.WinFormCtl.Shared.DataAccess.OleDbCommandBuilder();
-					return PerformSave(dbConnectionInfo, (IDbConnection)connection, (IDbDataAdapter)dataAdapter, (IDbCommandBuilder)commandBuilder, ref dsCustomPaperSize);
+					return PerformSave(dbConnectionInfo, connection, dataAdapter, commandBuilder, ref dsCustomPaperSize);
 				}
 				case DatabaseType.Oracle:
 				{
 					OracleConnection		connection		= new OracleConnection(dbConnectionInfo.ConnectionString);
 					OracleDataAdapter		dataAdapter		= new OracleDataAdapter();
 					GarveVik.WinFormCtl.Shared.DataAccess.OracleCommandBuilder	commandBuilder	= new GarveVik.WinFormCtl.Shared.DataAccess.OracleCommandBuilder();
-					return PerformSave(dbConnectionInfo, (IDbConnection)connection, (IDbDataAdapter)dataAdapter, (IDbCommandBuilder)commandBuilder, ref dsCustomPaperSize);
+					return PerformSave(dbConnectionInfo, connection, dataAdapter, commandBuilder, ref dsCustomPaperSize);
 				}
 				default:
 				{
