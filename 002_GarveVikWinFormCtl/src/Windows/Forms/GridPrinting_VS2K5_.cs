@@ -367,12 +367,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 printingForm.PrintPreviewControl1.AutoZoom = false;
 
                 // 得到指定的百分数, 转换成 数字
-                char[] charTrimEnd;
                 string temp;
                 double dtemp;
-                charTrimEnd = new char[] { '%' };
                 temp = printingForm.cmbZoom.SelectedItem.ToString();
-                temp = temp.TrimEnd(charTrimEnd);
+                temp = temp.TrimEnd('%');
                 // The item text is a percentage such as "75%". Trimming '%' and dividing by 100
                 // gives 0.75, the scale PrintPreviewControl.Zoom expects.
                 dtemp = double.Parse(temp) / 100;

@@ -1601,8 +1601,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 		}
 		private static int GetVScrollMaxValueFinalProcess(int topMostFieldIndex)
 		{
-			int value = topMostFieldIndex + 1;
-			return value;
+			return topMostFieldIndex + 1;
 		}
 		/// <summary>
 		/// This is the vertical counterpart of GetHScrollValue: it minimises the same squared edge
