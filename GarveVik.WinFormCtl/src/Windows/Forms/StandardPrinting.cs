@@ -278,13 +278,13 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 											}
 											if (dynamicBlank)
 											{
-												QueriedPageSettings.BlankColumnInfo blankColumnInfo2 = new QueriedPageSettings.BlankColumnInfo();
-												blankColumnInfo2.GridColumnIndex = i;
-												blankColumnInfo2.GridRowIndex = j;
-												blankColumnInfo2.Zone = BlankColumnZone.DynamicList;
-												blankColumnInfo2.ZoneIndex = n;
-												blankColumnInfo2.FieldIndex = dynamicFieldIndex;
-												this.queriedPageSettings.BlankColumnInfos.Add(blankColumnInfo2);
+												QueriedPageSettings.BlankColumnInfo blankColumnInfo = new QueriedPageSettings.BlankColumnInfo();
+												blankColumnInfo.GridColumnIndex = i;
+												blankColumnInfo.GridRowIndex = j;
+												blankColumnInfo.Zone = BlankColumnZone.DynamicList;
+												blankColumnInfo.ZoneIndex = n;
+												blankColumnInfo.FieldIndex = dynamicFieldIndex;
+												this.queriedPageSettings.BlankColumnInfos.Add(blankColumnInfo);
 											}
 										}
 									}
@@ -309,16 +309,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					}
 					for (int index = 0; index < this.sheet.GridLayoutPanelColumnFields.Count; index++)
 					{
-						QueriedPageSettings.ColumnField columnField2 = new QueriedPageSettings.ColumnField();
+						QueriedPageSettings.ColumnField columnField = new QueriedPageSettings.ColumnField();
 						if (this.sheet.GridLayoutPanelColumnFields[index].Hide)
 						{
-							columnField2.Width = 0f;
+							columnField.Width = 0f;
 						}
 						else
 						{
-							columnField2.Width = Fundamental.DisplayToCentiinch(this.sheet.GridLayoutPanelColumnFields[index].Width);
+							columnField.Width = Fundamental.DisplayToCentiinch(this.sheet.GridLayoutPanelColumnFields[index].Width);
 						}
-						this.queriedPageSettings.GridColumnFields.Add(columnField2);
+						this.queriedPageSettings.GridColumnFields.Add(columnField);
 					}
 					for (int index = 0; index < this.sheet.PageHeaderRowHeaderFields.Count; index++)
 					{
@@ -335,55 +335,55 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					}
 					for (int index = 0; index < this.sheet.PageFooterRowHeaderFields.Count; index++)
 					{
-						QueriedPageSettings.RowField rowField2 = new QueriedPageSettings.RowField();
+						QueriedPageSettings.RowField rowField = new QueriedPageSettings.RowField();
 						if (this.sheet.PageFooterRowHeaderFields[index].Hide)
 						{
-							rowField2.Height = 0f;
+							rowField.Height = 0f;
 						}
 						else
 						{
-							rowField2.Height = Fundamental.DisplayToCentiinch(this.sheet.PageFooterRowHeaderFields[index].Height);
+							rowField.Height = Fundamental.DisplayToCentiinch(this.sheet.PageFooterRowHeaderFields[index].Height);
 						}
-						this.queriedPageSettings.PageFooterRowFields.Add(rowField2);
+						this.queriedPageSettings.PageFooterRowFields.Add(rowField);
 					}
 					for (int index = 0; index < this.sheet.ReportHeaderRowHeaderFields.Count; index++)
 					{
-						QueriedPageSettings.RowField rowField3 = new QueriedPageSettings.RowField();
+						QueriedPageSettings.RowField rowField = new QueriedPageSettings.RowField();
 						if (this.sheet.ReportHeaderRowHeaderFields[index].Hide)
 						{
-							rowField3.Height = 0f;
+							rowField.Height = 0f;
 						}
 						else
 						{
-							rowField3.Height = Fundamental.DisplayToCentiinch(this.sheet.ReportHeaderRowHeaderFields[index].Height);
+							rowField.Height = Fundamental.DisplayToCentiinch(this.sheet.ReportHeaderRowHeaderFields[index].Height);
 						}
-						this.queriedPageSettings.ReportHeaderRowFields.Add(rowField3);
+						this.queriedPageSettings.ReportHeaderRowFields.Add(rowField);
 					}
 					for (int index = 0; index < this.sheet.ReportFooterRowHeaderFields.Count; index++)
 					{
-						QueriedPageSettings.RowField rowField4 = new QueriedPageSettings.RowField();
+						QueriedPageSettings.RowField rowField = new QueriedPageSettings.RowField();
 						if (this.sheet.ReportFooterRowHeaderFields[index].Hide)
 						{
-							rowField4.Height = 0f;
+							rowField.Height = 0f;
 						}
 						else
 						{
-							rowField4.Height = Fundamental.DisplayToCentiinch(this.sheet.ReportFooterRowHeaderFields[index].Height);
+							rowField.Height = Fundamental.DisplayToCentiinch(this.sheet.ReportFooterRowHeaderFields[index].Height);
 						}
-						this.queriedPageSettings.ReportFooterRowFields.Add(rowField4);
+						this.queriedPageSettings.ReportFooterRowFields.Add(rowField);
 					}
 					for (int index = 0; index < this.sheet.GridLayoutPanelRowFields.Count; index++)
 					{
-						QueriedPageSettings.RowField rowField5 = new QueriedPageSettings.RowField();
+						QueriedPageSettings.RowField rowField = new QueriedPageSettings.RowField();
 						if (this.sheet.GridLayoutPanelRowFields[index].Hide)
 						{
-							rowField5.Height = 0f;
+							rowField.Height = 0f;
 						}
 						else
 						{
-							rowField5.Height = Fundamental.DisplayToCentiinch(this.sheet.GridLayoutPanelRowFields[index].Height);
+							rowField.Height = Fundamental.DisplayToCentiinch(this.sheet.GridLayoutPanelRowFields[index].Height);
 						}
-						this.queriedPageSettings.GridRowFields.Add(rowField5);
+						this.queriedPageSettings.GridRowFields.Add(rowField);
 					}
 					// Grid sizes are indexed as [layout column][layout row], matching
 					// Grids[column, row].
@@ -459,9 +459,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 										}
 										if (this.queriedPageSettings.BlankColumnInfos[blankIndex].Zone == BlankColumnZone.DynamicList)
 										{
-											int zoneIndex2 = this.queriedPageSettings.BlankColumnInfos[blankIndex].ZoneIndex;
-											int fieldIndex2 = this.queriedPageSettings.BlankColumnInfos[blankIndex].FieldIndex;
-											widthSum -= this.sheet.Grids[gridColumn, gridRow].Header.DynamicColumnHeaders[zoneIndex2].Fields[fieldIndex2].Width;
+											int zoneIndex = this.queriedPageSettings.BlankColumnInfos[blankIndex].ZoneIndex;
+											int fieldIndex = this.queriedPageSettings.BlankColumnInfos[blankIndex].FieldIndex;
+											widthSum -= this.sheet.Grids[gridColumn, gridRow].Header.DynamicColumnHeaders[zoneIndex].Fields[fieldIndex].Width;
 										}
 									}
 								}
@@ -754,63 +754,63 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						for (int pageIndex = 0; pageIndex < horizontalPages; pageIndex++)
 						{
-							QueriedPageSettings.Page page2 = new QueriedPageSettings.Page();
-							page2.HorizontalOffset = this.paperSizeWidth * pageIndex;
-							QueriedPageSettings.Page.Span span2 = new QueriedPageSettings.Page.Span();
-							this.FillPrintingData(span2);
-							span2.PageHeader.Visible = true;
-							span2.PageFooter.Visible = true;
+							QueriedPageSettings.Page contentPage = new QueriedPageSettings.Page();
+							contentPage.HorizontalOffset = this.paperSizeWidth * pageIndex;
+							QueriedPageSettings.Page.Span contentSpan = new QueriedPageSettings.Page.Span();
+							this.FillPrintingData(contentSpan);
+							contentSpan.PageHeader.Visible = true;
+							contentSpan.PageFooter.Visible = true;
 							if (this.printingSettings.InsertPageBreakAfterReportHeader)
 							{
-								span2.ReportHeader.Visible = false;
-								span2.PageHeader.Top = 0f;
+								contentSpan.ReportHeader.Visible = false;
+								contentSpan.PageHeader.Top = 0f;
 							}
 							else
 							{
-								span2.ReportHeader.Visible = true;
-								span2.PageHeader.Top = (float)this.queriedPageSettings.ReportHeaderRowFields.TotalHeight() * this.verticalScale;
+								contentSpan.ReportHeader.Visible = true;
+								contentSpan.PageHeader.Top = (float)this.queriedPageSettings.ReportHeaderRowFields.TotalHeight() * this.verticalScale;
 							}
 							// Grids take up the page header height plus the sum of the per-row
 							// maximum grid heights, all scaled. The page footer starts right after
 							// them.
-							span2.PageFooter.Top = span2.PageHeader.Top + ((float)this.queriedPageSettings.PageHeaderRowFields.TotalHeight() + totalGridHeight) * this.verticalScale;
+							contentSpan.PageFooter.Top = contentSpan.PageHeader.Top + ((float)this.queriedPageSettings.PageHeaderRowFields.TotalHeight() + totalGridHeight) * this.verticalScale;
 							if (this.printingSettings.InsertPageBreakBeforeReportFooter)
 							{
-								span2.ReportFooter.Visible = false;
+								contentSpan.ReportFooter.Visible = false;
 							}
 							else
 							{
-								span2.ReportFooter.Visible = true;
-								span2.ReportFooter.Top = span2.PageFooter.Top + (float)this.queriedPageSettings.PageFooterRowFields.TotalHeight() * this.verticalScale;
+								contentSpan.ReportFooter.Visible = true;
+								contentSpan.ReportFooter.Top = contentSpan.PageFooter.Top + (float)this.queriedPageSettings.PageFooterRowFields.TotalHeight() * this.verticalScale;
 							}
-							for (int gridIndex = 0; gridIndex < span2.PageGrids.Count; gridIndex++)
+							for (int gridIndex = 0; gridIndex < contentSpan.PageGrids.Count; gridIndex++)
 							{
-								span2.PageGrids[gridIndex].Visible = true;
-								span2.PageGrids[gridIndex].Top = span2.PageHeader.Top + (float)this.queriedPageSettings.PageHeaderRowFields.TotalHeight() * this.verticalScale;
+								contentSpan.PageGrids[gridIndex].Visible = true;
+								contentSpan.PageGrids[gridIndex].Top = contentSpan.PageHeader.Top + (float)this.queriedPageSettings.PageHeaderRowFields.TotalHeight() * this.verticalScale;
 								// A grid's top is the page header bottom plus the heights of all
 								// earlier layout rows. Each row's height is the tallest grid in
 								// that row (maxGridHeight).
-								for (int rowIndex = 0; rowIndex < span2.PageGrids[gridIndex].RowIndex; rowIndex++)
+								for (int rowIndex = 0; rowIndex < contentSpan.PageGrids[gridIndex].RowIndex; rowIndex++)
 								{
-									span2.PageGrids[gridIndex].Top += this.maxGridHeight[rowIndex] * this.verticalScale;
+									contentSpan.PageGrids[gridIndex].Top += this.maxGridHeight[rowIndex] * this.verticalScale;
 								}
-								span2.PageGrids[gridIndex].Left = 0f;
-                                for (int columnIndex = 0; columnIndex < span2.PageGrids[gridIndex].ColumnIndex; columnIndex++)
+								contentSpan.PageGrids[gridIndex].Left = 0f;
+                                for (int columnIndex = 0; columnIndex < contentSpan.PageGrids[gridIndex].ColumnIndex; columnIndex++)
                                 {
-                                    span2.PageGrids[gridIndex].Left += this.maxGridWidth[columnIndex] * this.horizontalScale;
+                                    contentSpan.PageGrids[gridIndex].Left += this.maxGridWidth[columnIndex] * this.horizontalScale;
                                 }
-								span2.PageGrids[gridIndex].BeginningNodeIndex = 0;
-								span2.PageGrids[gridIndex].EndingNodeIndex = span2.PageGrids[gridIndex].Nodes.Count - 1;
+								contentSpan.PageGrids[gridIndex].BeginningNodeIndex = 0;
+								contentSpan.PageGrids[gridIndex].EndingNodeIndex = contentSpan.PageGrids[gridIndex].Nodes.Count - 1;
 							}
-							page2.Spans.Add(span2);
-							this.queriedPageSettings.Pages.Add(page2);
+							contentPage.Spans.Add(contentSpan);
+							this.queriedPageSettings.Pages.Add(contentPage);
 							if (horizontalPages > 1)
 							{
-								page2.PageNumber = verticalPages + 1 + " - " + (pageIndex + 1);
+								contentPage.PageNumber = verticalPages + 1 + " - " + (pageIndex + 1);
 							}
 							else
 							{
-								page2.PageNumber = (verticalPages + 1).ToString();
+								contentPage.PageNumber = (verticalPages + 1).ToString();
 							}
 							// verticalPages rises only after the last horizontal page, so all
 							// horizontal pages share one vertical number.
@@ -830,19 +830,19 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							this.verticalScaleReportHeader = this.printableHeight / (float)this.queriedPageSettings.ReportHeaderRowFields.TotalHeight();
 							for (int pageIndex = 0; pageIndex < horizontalPages; pageIndex++)
 							{
-								QueriedPageSettings.Page page3 = new QueriedPageSettings.Page();
-								page3.HorizontalOffset = this.paperSizeWidth * pageIndex;
-								QueriedPageSettings.Page.Span span3 = new QueriedPageSettings.Page.Span();
-								span3.ReportHeader.CellMatrix = this.sheet.reportHeader;
-								page3.Spans.Add(span3);
-								this.queriedPageSettings.Pages.Add(page3);
+								QueriedPageSettings.Page reportHeaderPage = new QueriedPageSettings.Page();
+								reportHeaderPage.HorizontalOffset = this.paperSizeWidth * pageIndex;
+								QueriedPageSettings.Page.Span reportHeaderSpan = new QueriedPageSettings.Page.Span();
+								reportHeaderSpan.ReportHeader.CellMatrix = this.sheet.reportHeader;
+								reportHeaderPage.Spans.Add(reportHeaderSpan);
+								this.queriedPageSettings.Pages.Add(reportHeaderPage);
 								if (horizontalPages > 1)
 								{
-									page3.PageNumber = verticalPages + 1 + " - " + (pageIndex + 1);
+									reportHeaderPage.PageNumber = verticalPages + 1 + " - " + (pageIndex + 1);
 								}
 								else
 								{
-									page3.PageNumber = (verticalPages + 1).ToString();
+									reportHeaderPage.PageNumber = (verticalPages + 1).ToString();
 								}
 							}
 							verticalPages++;
@@ -867,21 +867,21 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 								{
 									usedHeight = 0f;
 								}
-								QueriedPageSettings.Page page4 = new QueriedPageSettings.Page();
-								page4.HorizontalOffset = this.paperSizeWidth * pageIndex;
-								QueriedPageSettings.Page.Span span4 = new QueriedPageSettings.Page.Span();
-								this.FillPrintingData(span4);
-								span4.PageHeader.Visible = true;
-								span4.PageFooter.Visible = true;
+								QueriedPageSettings.Page contentPage = new QueriedPageSettings.Page();
+								contentPage.HorizontalOffset = this.paperSizeWidth * pageIndex;
+								QueriedPageSettings.Page.Span contentSpan = new QueriedPageSettings.Page.Span();
+								this.FillPrintingData(contentSpan);
+								contentSpan.PageHeader.Visible = true;
+								contentSpan.PageFooter.Visible = true;
 								if (reportHeaderDone)
 								{
-									span4.ReportHeader.Visible = false;
-									span4.PageHeader.Top = 0f;
+									contentSpan.ReportHeader.Visible = false;
+									contentSpan.PageHeader.Top = 0f;
 								}
 								else
 								{
-									span4.ReportHeader.Visible = true;
-									span4.PageHeader.Top = usedHeight;
+									contentSpan.ReportHeader.Visible = true;
+									contentSpan.PageHeader.Top = usedHeight;
 									if (pageIndex == horizontalPages - 1)
 									{
 										reportHeaderDone = true;
@@ -889,12 +889,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 								}
 								usedHeight += (float)this.queriedPageSettings.PageHeaderRowFields.TotalHeight();
 								usedHeight += (float)this.queriedPageSettings.PageFooterRowFields.TotalHeight();
-								for (int gridIndex = 0; gridIndex < span4.PageGrids.Count; gridIndex++)
+								for (int gridIndex = 0; gridIndex < contentSpan.PageGrids.Count; gridIndex++)
 								{
-									span4.PageGrids[gridIndex].Left = 0f;
-									for (int columnIndex = 0; columnIndex < span4.PageGrids[gridIndex].ColumnIndex; columnIndex++)
+									contentSpan.PageGrids[gridIndex].Left = 0f;
+									for (int columnIndex = 0; columnIndex < contentSpan.PageGrids[gridIndex].ColumnIndex; columnIndex++)
 									{
-										span4.PageGrids[gridIndex].Left += this.maxGridWidth[columnIndex] * this.horizontalScale;
+										contentSpan.PageGrids[gridIndex].Left += this.maxGridWidth[columnIndex] * this.horizontalScale;
 									}
 								}
 								// FinishedInPage stops a grid from being laid out twice within one
@@ -918,22 +918,22 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 									{
 										if (this.queriedPageSettings.GridInfos[gridColumn, gridRow] != null && !this.queriedPageSettings.GridInfos[gridColumn, gridRow].Finished && !this.queriedPageSettings.GridInfos[gridColumn, gridRow].FinishedInPage)
 										{
-											span4.PageGrids[gridColumn, gridRow].Visible = true;
+											contentSpan.PageGrids[gridColumn, gridRow].Visible = true;
 											// Each page resumes a grid at the node after the last
 											// one placed. FilledNodeIndex starts at its default,
 											// so the first page begins at node 0 (FilledNodeIndex
 											// + 1 = 0).
-											span4.PageGrids[gridColumn, gridRow].BeginningNodeIndex = this.queriedPageSettings.GridInfos[gridColumn, gridRow].FilledNodeIndex + 1;
-											float gridBottom = usedHeight + (float)span4.PageGrids[gridColumn, gridRow].BindedHeaderRowFields.TotalHeight();
-											if (span4.PageGrids[gridColumn, gridRow].Nodes.Count > 0)
+											contentSpan.PageGrids[gridColumn, gridRow].BeginningNodeIndex = this.queriedPageSettings.GridInfos[gridColumn, gridRow].FilledNodeIndex + 1;
+											float gridBottom = usedHeight + (float)contentSpan.PageGrids[gridColumn, gridRow].BindedHeaderRowFields.TotalHeight();
+											if (contentSpan.PageGrids[gridColumn, gridRow].Nodes.Count > 0)
 											{
-												for (int nodeIndex = span4.PageGrids[gridColumn, gridRow].BeginningNodeIndex; nodeIndex < span4.PageGrids[gridColumn, gridRow].Nodes.Count; nodeIndex++)
+												for (int nodeIndex = contentSpan.PageGrids[gridColumn, gridRow].BeginningNodeIndex; nodeIndex < contentSpan.PageGrids[gridColumn, gridRow].Nodes.Count; nodeIndex++)
 												{
 													// A node is placed only while its bottom stays
 													// within the printable height. The first node that
 													// would overflow ends the grid on this page, and the
 													// node before it becomes EndingNodeIndex.
-													if ((double)(gridBottom + (float)span4.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height) > this.printableHeight)
+													if ((double)(gridBottom + (float)contentSpan.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height) > this.printableHeight)
 													{
 														// Progress is saved only on the last horizontal
 														// page. Every horizontal page of the same vertical
@@ -943,7 +943,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 														{
 															this.queriedPageSettings.GridInfos[gridColumn, gridRow].FilledNodeIndex = nodeIndex - 1;
 														}
-														span4.PageGrids[gridColumn, gridRow].EndingNodeIndex = nodeIndex - 1;
+														contentSpan.PageGrids[gridColumn, gridRow].EndingNodeIndex = nodeIndex - 1;
 														pageFull = true;
 														// rowHeight keeps the tallest grid in this layout
 														// row. A shorter grid that hits the page end does
@@ -957,8 +957,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 													}
 													else
 													{
-														gridBottom += (float)span4.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height;
-														if (nodeIndex == span4.PageGrids[gridColumn, gridRow].Nodes.Count - 1)
+														gridBottom += (float)contentSpan.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height;
+														if (nodeIndex == contentSpan.PageGrids[gridColumn, gridRow].Nodes.Count - 1)
 														{
 															this.queriedPageSettings.GridInfos[gridColumn, gridRow].FinishedInPage = true;
 															// Finished is set only on the last horizontal page,
@@ -968,7 +968,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 															{
 																this.queriedPageSettings.GridInfos[gridColumn, gridRow].Finished = true;
 															}
-															span4.PageGrids[gridColumn, gridRow].EndingNodeIndex = span4.PageGrids[gridColumn, gridRow].Nodes.Count - 1;
+															contentSpan.PageGrids[gridColumn, gridRow].EndingNodeIndex = contentSpan.PageGrids[gridColumn, gridRow].Nodes.Count - 1;
 															if ((double)(gridBottom - usedHeight) > (double)rowHeight)
 															{
 																rowHeight = gridBottom - usedHeight;
@@ -986,7 +986,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 											// height plus one row height per node shown. Nodes
 											// 10..19 with a header of 40 and rows of 20 give 40 +
 											// 20*10 = 240.
-											span4.PageGrids[gridColumn, gridRow].GridHeight = (float)span4.PageGrids[gridColumn, gridRow].BindedHeaderRowFields.TotalHeight() + (float)span4.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height * (span4.PageGrids[gridColumn, gridRow].EndingNodeIndex - span4.PageGrids[gridColumn, gridRow].BeginningNodeIndex + 1);
+											contentSpan.PageGrids[gridColumn, gridRow].GridHeight = (float)contentSpan.PageGrids[gridColumn, gridRow].BindedHeaderRowFields.TotalHeight() + (float)contentSpan.PageGrids[gridColumn, gridRow].ViewNodeRowField.Height * (contentSpan.PageGrids[gridColumn, gridRow].EndingNodeIndex - contentSpan.PageGrids[gridColumn, gridRow].BeginningNodeIndex + 1);
 										}
 									}
 									// Once the page is full, later layout rows are not stacked.
@@ -996,18 +996,18 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 										usedHeight += rowHeight;
 									}
 									ArrayList visibleRows = new ArrayList();
-									for (int gridIndex = 0; gridIndex < span4.PageGrids.Count; gridIndex++)
+									for (int gridIndex = 0; gridIndex < contentSpan.PageGrids.Count; gridIndex++)
 									{
-										if (span4.PageGrids[gridIndex].Visible && !visibleRows.Contains(span4.PageGrids[gridIndex].RowIndex))
+										if (contentSpan.PageGrids[gridIndex].Visible && !visibleRows.Contains(contentSpan.PageGrids[gridIndex].RowIndex))
 										{
-											visibleRows.Add(span4.PageGrids[gridIndex].RowIndex);
+											visibleRows.Add(contentSpan.PageGrids[gridIndex].RowIndex);
 										}
 									}
-									for (int gridIndex = 0; gridIndex < span4.PageGrids.Count; gridIndex++)
+									for (int gridIndex = 0; gridIndex < contentSpan.PageGrids.Count; gridIndex++)
 									{
-										if (span4.PageGrids[gridIndex].RowIndex == gridRow)
+										if (contentSpan.PageGrids[gridIndex].RowIndex == gridRow)
 										{
-											span4.PageGrids[gridIndex].Top = span4.PageHeader.Top + (float)this.queriedPageSettings.PageHeaderRowFields.TotalHeight();
+											contentSpan.PageGrids[gridIndex].Top = contentSpan.PageHeader.Top + (float)this.queriedPageSettings.PageHeaderRowFields.TotalHeight();
 											// Rows after the first sit below the previous layout
 											// row, using that row's recorded height. The
 											// single-visible-row case keeps them at the page
@@ -1015,11 +1015,11 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 											// never finished on this page.
 											if (gridRow > 0 && visibleRows.Count > 1)
 											{
-												for (int previousGridIndex = 0; previousGridIndex < span4.PageGrids.Count; previousGridIndex++)
+												for (int previousGridIndex = 0; previousGridIndex < contentSpan.PageGrids.Count; previousGridIndex++)
 												{
-													if (span4.PageGrids[previousGridIndex].RowIndex == gridRow - 1)
+													if (contentSpan.PageGrids[previousGridIndex].RowIndex == gridRow - 1)
 													{
-														span4.PageGrids[gridIndex].Top = span4.PageGrids[previousGridIndex].Top + rowHeights[gridRow - 1];
+														contentSpan.PageGrids[gridIndex].Top = contentSpan.PageGrids[previousGridIndex].Top + rowHeights[gridRow - 1];
 														break;
 													}
 												}
@@ -1031,29 +1031,29 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 								// grid on this page. Its top is that row's top plus the last
 								// measured row height.
 								int lastRowIndex = 0;
-								for (int gridIndex = 0; gridIndex < span4.PageGrids.Count; gridIndex++)
+								for (int gridIndex = 0; gridIndex < contentSpan.PageGrids.Count; gridIndex++)
 								{
-									if (span4.PageGrids[gridIndex].Visible && span4.PageGrids[gridIndex].RowIndex > lastRowIndex)
+									if (contentSpan.PageGrids[gridIndex].Visible && contentSpan.PageGrids[gridIndex].RowIndex > lastRowIndex)
 									{
-										lastRowIndex = span4.PageGrids[gridIndex].RowIndex;
+										lastRowIndex = contentSpan.PageGrids[gridIndex].RowIndex;
 									}
 								}
-								for (int gridIndex = 0; gridIndex < span4.PageGrids.Count; gridIndex++)
+								for (int gridIndex = 0; gridIndex < contentSpan.PageGrids.Count; gridIndex++)
 								{
-									if (span4.PageGrids[gridIndex].RowIndex == lastRowIndex)
+									if (contentSpan.PageGrids[gridIndex].RowIndex == lastRowIndex)
 									{
-										span4.PageFooter.Top = span4.PageGrids[gridIndex].Top + rowHeight;
+										contentSpan.PageFooter.Top = contentSpan.PageGrids[gridIndex].Top + rowHeight;
 									}
 								}
-								page4.Spans.Add(span4);
-								this.queriedPageSettings.Pages.Add(page4);
+								contentPage.Spans.Add(contentSpan);
+								this.queriedPageSettings.Pages.Add(contentPage);
 								if (horizontalPages > 1)
 								{
-									page4.PageNumber = verticalPages + 1 + " - " + (pageIndex + 1);
+									contentPage.PageNumber = verticalPages + 1 + " - " + (pageIndex + 1);
 								}
 								else
 								{
-									page4.PageNumber = (verticalPages + 1).ToString();
+									contentPage.PageNumber = (verticalPages + 1).ToString();
 								}
 							}
 							verticalPages++;
@@ -1104,10 +1104,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					{
 						for (int pageIndex = 0; pageIndex < horizontalPages; pageIndex++)
 						{
-							QueriedPageSettings.Page page5 = new QueriedPageSettings.Page();
-							page5.HorizontalOffset = this.paperSizeWidth * pageIndex;
-							QueriedPageSettings.Page.Span span6 = new QueriedPageSettings.Page.Span();
-							span6.ReportFooter.CellMatrix = this.sheet.reportFooter;
+							QueriedPageSettings.Page reportFooterPage = new QueriedPageSettings.Page();
+							reportFooterPage.HorizontalOffset = this.paperSizeWidth * pageIndex;
+							QueriedPageSettings.Page.Span reportFooterSpan = new QueriedPageSettings.Page.Span();
+							reportFooterSpan.ReportFooter.CellMatrix = this.sheet.reportFooter;
 							// A report footer page squeezes the footer when it is taller than the
 							// printable height. Otherwise it uses the shared verticalScale.
 							// PrintPage scales footer rows with verticalScaleReportFooter only.
@@ -1119,16 +1119,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							{
 								this.verticalScaleReportFooter = this.verticalScale;
 							}
-							span6.ReportFooter.Visible = true;
-							page5.Spans.Add(span6);
-							this.queriedPageSettings.Pages.Add(page5);
+							reportFooterSpan.ReportFooter.Visible = true;
+							reportFooterPage.Spans.Add(reportFooterSpan);
+							this.queriedPageSettings.Pages.Add(reportFooterPage);
 							if (horizontalPages > 1)
 							{
-								page5.PageNumber = verticalPages + 1 + " - " + (pageIndex + 1);
+								reportFooterPage.PageNumber = verticalPages + 1 + " - " + (pageIndex + 1);
 							}
 							else
 							{
-								page5.PageNumber = (verticalPages + 1).ToString();
+								reportFooterPage.PageNumber = (verticalPages + 1).ToString();
 							}
 						}
 						verticalPages++;
@@ -1682,16 +1682,16 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 						}
 						for (int l = 0; l < this.sheet.Grids[i, j].Header.TreeColumnHeader.Fields.Count; l++)
 						{
-							QueriedPageSettings.ColumnField columnField2 = new QueriedPageSettings.ColumnField();
+							QueriedPageSettings.ColumnField columnField = new QueriedPageSettings.ColumnField();
 							if (this.sheet.Grids[i, j].Header.TreeColumnHeader.Fields[l].Hide)
 							{
-								columnField2.Width = 0f;
+								columnField.Width = 0f;
 							}
 							else
 							{
-								columnField2.Width = Fundamental.DisplayToCentiinch(this.sheet.Grids[i, j].Header.TreeColumnHeader.Fields[l].Width);
+								columnField.Width = Fundamental.DisplayToCentiinch(this.sheet.Grids[i, j].Header.TreeColumnHeader.Fields[l].Width);
 							}
-							pageGrid.TreeColumnFields.Add(columnField2);
+							pageGrid.TreeColumnFields.Add(columnField);
 						}
 						for (int m = 0; m < this.sheet.Grids[i, j].Header.FixedColumnHeaders.Count; m++)
 						{
@@ -1710,22 +1710,22 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 										break;
 									}
 								}
-								QueriedPageSettings.ColumnField columnField3 = new QueriedPageSettings.ColumnField();
+								QueriedPageSettings.ColumnField columnField = new QueriedPageSettings.ColumnField();
 								if (this.sheet.Grids[i, j].Header.FixedColumnHeaders[m].Fields[n].Hide || isBlank)
 								{
-									columnField3.Width = 0f;
+									columnField.Width = 0f;
 								}
 								else
 								{
-									columnField3.Width = Fundamental.DisplayToCentiinch(this.sheet.Grids[i, j].Header.FixedColumnHeaders[m].Fields[n].Width);
+									columnField.Width = Fundamental.DisplayToCentiinch(this.sheet.Grids[i, j].Header.FixedColumnHeaders[m].Fields[n].Width);
 								}
-								columnFieldCollection.Add(columnField3);
+								columnFieldCollection.Add(columnField);
 							}
 							pageGrid.FixedColumns.Add(columnFieldCollection);
 						}
 						for (int zoneIndex = 0; zoneIndex < this.sheet.Grids[i, j].Header.DynamicColumnHeaders.Count; zoneIndex++)
 						{
-							QueriedPageSettings.ColumnFieldCollection columnFieldCollection2 = new QueriedPageSettings.ColumnFieldCollection();
+							QueriedPageSettings.ColumnFieldCollection columnFieldCollection = new QueriedPageSettings.ColumnFieldCollection();
 							for (int fieldIndex = 0; fieldIndex < this.sheet.Grids[i, j].Header.DynamicColumnHeaders[zoneIndex].Fields.Count; fieldIndex++)
 							{
 								bool isBlank = false;
@@ -1737,18 +1737,18 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 										break;
 									}
 								}
-								QueriedPageSettings.ColumnField columnField4 = new QueriedPageSettings.ColumnField();
+								QueriedPageSettings.ColumnField columnField = new QueriedPageSettings.ColumnField();
 								if (this.sheet.Grids[i, j].Header.DynamicColumnHeaders[zoneIndex].Fields[fieldIndex].Hide || isBlank)
 								{
-									columnField4.Width = 0f;
+									columnField.Width = 0f;
 								}
 								else
 								{
-									columnField4.Width = Fundamental.DisplayToCentiinch(this.sheet.Grids[i, j].Header.DynamicColumnHeaders[zoneIndex].Fields[fieldIndex].Width);
+									columnField.Width = Fundamental.DisplayToCentiinch(this.sheet.Grids[i, j].Header.DynamicColumnHeaders[zoneIndex].Fields[fieldIndex].Width);
 								}
-								columnFieldCollection2.Add(columnField4);
+								columnFieldCollection.Add(columnField);
 							}
-							pageGrid.DynamicColumns.Add(columnFieldCollection2);
+							pageGrid.DynamicColumns.Add(columnFieldCollection);
 						}
 						for (int rowIndex = 0; rowIndex < this.sheet.Grids[i, j].Header.RowHeaderFields.Count; rowIndex++)
 						{
@@ -2899,12 +2899,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 sizeF = e.Graphics.MeasureString(text, scaleFont, new SizeF(rect.Width, rect.Height), genericDefault, out charactersFitted, out linesFilled);
                             }
                         }
-                        using (Font scaleFont2 = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                        using (Font scaleFont = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                         {
                             if (cell.Format.VAlign == VerticalAlignment.Bottom)
                             {
                                 layoutRectangle = new RectangleF(rect.Left, rect.Top + (rect.Height - sizeF.Height), rect.Width, sizeF.Height);
-                                GridPrinting.DrawString(this.printDocument, e, text, scaleFont2, this.solidBrushContent, layoutRectangle, genericDefault);
+                                GridPrinting.DrawString(this.printDocument, e, text, scaleFont, this.solidBrushContent, layoutRectangle, genericDefault);
                             }
                             if (cell.Format.VAlign == VerticalAlignment.Middle)
                             {
@@ -2912,12 +2912,12 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                                 // rounds up and adds one unit. Cell height 30 with text height 13
                                 // gives ceil(8.5) + 1 = 10 below the top.
                                 layoutRectangle = new RectangleF(rect.Left, (float)Math.Ceiling((double)((rect.Height - sizeF.Height) / 2f)) + rect.Top + 1f, rect.Width, sizeF.Height);
-                                GridPrinting.DrawString(this.printDocument, e, text, scaleFont2, this.solidBrushContent, layoutRectangle, genericDefault);
+                                GridPrinting.DrawString(this.printDocument, e, text, scaleFont, this.solidBrushContent, layoutRectangle, genericDefault);
                             }
                             if (cell.Format.VAlign == VerticalAlignment.Top)
                             {
                                 layoutRectangle = new RectangleF(rect.Left, rect.Top, rect.Width, rect.Height);
-                                GridPrinting.DrawString(this.printDocument, e, text, scaleFont2, this.solidBrushContent, layoutRectangle, genericDefault);
+                                GridPrinting.DrawString(this.printDocument, e, text, scaleFont, this.solidBrushContent, layoutRectangle, genericDefault);
                             }
                         }
                     }
@@ -2939,39 +2939,39 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             SizeF fullSize = default(SizeF);
                             if (cell.ScaleFontToFit)
                             {
-                                using (Font font2 = new Font(cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                                using (Font font = new Font(cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
-                                    sizeF = e.Graphics.MeasureString(text, font2, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                    sizeF = e.Graphics.MeasureString(text, font, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
                                     fullSize = sizeF;
                                 }
-                                using (Font cellScaleFont2 = this.GetCellScaleFont(rect, sizeF, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                                using (Font cellScaleFont = this.GetCellScaleFont(rect, sizeF, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
-                                    sizeF = e.Graphics.MeasureString(text, cellScaleFont2, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                    sizeF = e.Graphics.MeasureString(text, cellScaleFont, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
                                 }
                             }
                             else
                             {
-                                using (Font scaleFont3 = StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                                using (Font scaleFont = StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
-                                    sizeF = e.Graphics.MeasureString(text, scaleFont3, new SizeF(rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Height), genericDefault, out charactersFitted, out linesFilled);
+                                    sizeF = e.Graphics.MeasureString(text, scaleFont, new SizeF(rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Height), genericDefault, out charactersFitted, out linesFilled);
                                 }
                             }
-                            using (Font scaleFont4 = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                            using (Font scaleFont = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                             {
                                 if (cell.Format.BindTextVAlign == VerticalAlignment.Bottom)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left, rect.Top + (rect.Height - sizeF.Height), rect.Width * (float)cell.DataBindCaptionWidthPercentage, sizeF.Height);
-                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont4, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                                 if (cell.Format.BindTextVAlign == VerticalAlignment.Middle)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left, (float)Math.Ceiling((double)((rect.Height - sizeF.Height) / 2f)) + rect.Top + 1f, rect.Width * (float)cell.DataBindCaptionWidthPercentage, sizeF.Height);
-                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont4, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                                 if (cell.Format.BindTextVAlign == VerticalAlignment.Top)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left, rect.Top, rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Height);
-                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont4, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                             }
                         }
@@ -2984,39 +2984,39 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                             SizeF fullSize = default(SizeF);
                             if (cell.ScaleFontToFit)
                             {
-                                using (Font font3 = new Font(cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                                using (Font font = new Font(cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
-                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, font3, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, font, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
                                     fullSize = sizeF;
                                 }
-                                using (Font cellScaleFont3 = this.GetCellScaleFont(rect, sizeF, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                                using (Font cellScaleFont = this.GetCellScaleFont(rect, sizeF, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
-                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, cellScaleFont3, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
+                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, cellScaleFont, new SizeF(rect.Width, this.printableHeight), genericDefault, out charactersFitted, out linesFilled);
                                 }
                             }
                             else
                             {
-                                using (Font scaleFont5 = StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                                using (Font scaleFont = StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                                 {
-                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, scaleFont5, new SizeF(rect.Width * (float)(1 - cell.DataBindCaptionWidthPercentage), rect.Height), genericDefault, out charactersFitted, out linesFilled);
+                                    sizeF = e.Graphics.MeasureString(cell.FormattedText, scaleFont, new SizeF(rect.Width * (float)(1 - cell.DataBindCaptionWidthPercentage), rect.Height), genericDefault, out charactersFitted, out linesFilled);
                                 }
                             }
-                            using (Font scaleFont6 = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
+                            using (Font scaleFont = cell.ScaleFontToFit ? this.GetCellScaleFont(rect, fullSize, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle) : StandardPrinting.GetScaleFont(scale, cell.Format.FontFace, cell.Format.FontSize, cell.Format.FontStyle))
                             {
                                 if (cell.Format.VAlign == VerticalAlignment.Bottom)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left + rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Top + (rect.Height - sizeF.Height), rect.Width * (1f - (float)cell.DataBindCaptionWidthPercentage), sizeF.Height);
-                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont6, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                                 if (cell.Format.VAlign == VerticalAlignment.Middle)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left + rect.Width * (float)cell.DataBindCaptionWidthPercentage, (float)Math.Ceiling((double)((rect.Height - sizeF.Height) / 2f)) + rect.Top + 1f, rect.Width * (1f - (float)cell.DataBindCaptionWidthPercentage), sizeF.Height);
-                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont6, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                                 if (cell.Format.VAlign == VerticalAlignment.Top)
                                 {
                                     layoutRectangle = new RectangleF(rect.Left + rect.Width * (float)cell.DataBindCaptionWidthPercentage, rect.Top, rect.Width * (1f - (float)cell.DataBindCaptionWidthPercentage), rect.Height);
-                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont6, this.solidBrushContent, layoutRectangle, genericDefault);
+                                    GridPrinting.DrawString(this.printDocument, e, text, scaleFont, this.solidBrushContent, layoutRectangle, genericDefault);
                                 }
                             }
                         }
