@@ -128,10 +128,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 							int curIndex = rIndex + m;
 							for (int n = 0; n < grid.Header.DynamicColumnHeaders[m].Fields.Count; n++)
 							{
-								bool flag2 = true;
+								bool flag = true;
 								if (grid.Header.DynamicColumnHeaders[m].Fields[n].Hide == true)
 								{
-									flag2 = false;
+									flag = false;
 								}
 								else
 								{
@@ -148,21 +148,21 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 												else
 												{
 													//不处理
-													flag2 = false;
+													flag = false;
 													break;
 												}
 											}
 										}
 									}
-									if (flag2 == true)
+									if (flag == true)
 									{
-										QueriedPageSettings.BlankColumnInfo info2 = new QueriedPageSettings.BlankColumnInfo();
-										info2.GridColumnIndex = 0;
-										info2.GridRowIndex = 0;
-										info2.Zone = BlankColumnZone.DynamicList;
-										info2.ZoneIndex = m;
-										info2.FieldIndex = n;
-										queriedPageSettings.BlankColumnInfos.Add(info2);
+										QueriedPageSettings.BlankColumnInfo info = new QueriedPageSettings.BlankColumnInfo();
+										info.GridColumnIndex = 0;
+										info.GridRowIndex = 0;
+										info.Zone = BlankColumnZone.DynamicList;
+										info.ZoneIndex = m;
+										info.FieldIndex = n;
+										queriedPageSettings.BlankColumnInfos.Add(info);
 									}
 								}
 							}
@@ -399,7 +399,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 					int iField;
 					int iPage;
 					int iColumn;
-					int j2;
+					int iFooter;
 					for (iPage = 0; iPage < verticalPages; iPage++)
 					{
 						for (int iSpan = 0; iSpan < horizontalPages; iSpan++)
@@ -546,9 +546,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 								}
 							}
 
-							for (j2 = 0; j2 < grid.View.FooterNodes.Count; j2++)
+							for (iFooter = 0; iFooter < grid.View.FooterNodes.Count; iFooter++)
 							{
-								pageGrid.Nodes.Add(grid.View.FooterNodes[j2]);
+								pageGrid.Nodes.Add(grid.View.FooterNodes[iFooter]);
 							}
 
 							// 开始记录数据了
