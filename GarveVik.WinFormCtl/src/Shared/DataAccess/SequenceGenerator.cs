@@ -141,8 +141,6 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
         /// <returns>如果操作成功，返回要获取数据表在数据库顺序表中的序号，失败则返回为-1</returns>
         public static int GetSetSequence(IDbConnectionInfo dcInfo, DataTable dataTable, int sequenceCount)
         {
-            int rtnResult = 0;  // 作为默认返回值
-
             // This only writes a debug message; the call goes on with the given count.
             if (sequenceCount <= 0)
             {

@@ -177,7 +177,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
                 foreach (DataRow r in dsCustomPaperSizes.Tables[DataTableCustomPaperSize.TableCustomPaperSize].Rows)
                 {
-                    if (r.RowState == DataRowState.Deleted) { continue; }
+                    if (r.RowState == DataRowState.Deleted)
+                    {
+                        continue;
+                    }
                     paperName = r["CustomPaperName"].ToString();
                     // PaperSize takes its width and height in hundredths of an inch, while the
                     // file stores millimetres. decimal.Parse throws if the stored text is not a

@@ -78,7 +78,10 @@ public partial class GridPrinting : IDisposable
             for (Int32 i = 0; (i
                         <= (dataSetCustomPaperSizes.Tables[DataAccess.DataTableCustomPaperSize.TableCustomPaperSize].Rows.Count - 1)); i++)
             {
-                if (dataSetCustomPaperSizes.Tables[DataAccess.DataTableCustomPaperSize.TableCustomPaperSize].Rows[i].RowState == System.Data.DataRowState.Deleted) { continue; }
+                if (dataSetCustomPaperSizes.Tables[DataAccess.DataTableCustomPaperSize.TableCustomPaperSize].Rows[i].RowState == System.Data.DataRowState.Deleted)
+                {
+                    continue;
+                }
                 printingSettingsForm.cmbCustomPaperSize.Items.Add(
                     dataSetCustomPaperSizes.Tables[DataAccess.DataTableCustomPaperSize.TableCustomPaperSize].Rows[i]
                     ["CustomPaperName"].ToString());

@@ -106,27 +106,24 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         /// </summary>
         public void Clear()
         {
-            // BeforeRemoveRowField is raised only when something handles it.
+            if (this.list.Count > 0)
             {
-                if (this.list.Count > 0)
+                do
                 {
-                    do
+                    LayoutPanelRowField field = this[this.list.Count - 1];
+                    int index = this.list.Count - 1;
+                    if (BeforeRemoveRowField != null)
                     {
-                        LayoutPanelRowField field = this[this.list.Count - 1];
-                        int index = this.list.Count - 1;
-                        if (BeforeRemoveRowField != null)
-                        {
-                            BeforeRemoveRowField(this, new LayoutPanelRowFieldEventArgs(field, index));
-                        }
+                        BeforeRemoveRowField(this, new LayoutPanelRowFieldEventArgs(field, index));
+                    }
 
-                        field.HeightChanged -= Field_HeightChanged;
-                        list.RemoveAt(index);
-                        if (RowFieldRemoved != null)
-                        {
-                            RowFieldRemoved(panel, new LayoutPanelRowFieldEventArgs(field, index));
-                        }
-                    } while (this.list.Count > 0);
-                }
+                    field.HeightChanged -= Field_HeightChanged;
+                    list.RemoveAt(index);
+                    if (RowFieldRemoved != null)
+                    {
+                        RowFieldRemoved(panel, new LayoutPanelRowFieldEventArgs(field, index));
+                    }
+                } while (this.list.Count > 0);
             }
         }
 

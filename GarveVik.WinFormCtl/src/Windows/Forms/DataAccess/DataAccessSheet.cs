@@ -723,13 +723,10 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 				{
 					dataSetSheet.Tables[DataTableSheet.TableSheet].GetErrors()[0].ClearErrors();
 					transaction.Rollback();
-					connection.Close();
-					return false;
 				} else 
 				{
 					transaction.Commit();
 					dataSetSheet.AcceptChanges();
-					connection.Close();
 
 					return true;
 				}
@@ -737,12 +734,15 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 			catch (Exception ex)
 			{
 				transaction.Rollback();
-				connection.Close();
 				MessageBox.Show(ex.Message + "\n" + ex.StackTrace,"Message",MessageBoxButtons.OK,MessageBoxIcon.Exclamation);
 
 				return false;
 			}
-			return true;
+			finally
+			{
+				connection.Close();
+			}
+			return false;
 		}
 
 		static public int CheckIndex(int index,DbConnectionInfo cnnInfo)
