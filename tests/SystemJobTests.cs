@@ -272,6 +272,24 @@ public class SystemJobTests : IDisposable
         Assert.Equal("SysAdministrator", Scalar("SELECT sGroupId FROM Sys_UserGroup WHERE sGroupId = 'SysAdministrator'"));
     }
 
+    [Fact]
+    public void UsersAndGroups_AnotherAdministratorIsProtectedFromOtherGroups()
+    {
+        Exec("INSERT INTO Sys_User (sUserId, sUserName, sPsw, sUserGroup, sUserDept, bActived) VALUES "
+            + "('j20tadm', 'j20t管理员', '" + En_Decrypt.EncryptByDES("p9") + "', 'SysAdministrator', '一科', 1)");
+        using (FrmSysUser form = new FrmSysUser())
+        {
+            Click(form, "FrmSysUser_Load");
+            Get<TabControl>(form, "tabs").SelectedIndex = 1;
+            Click(form, "tabs_SelectedIndexChanged");
+            LogInAs("j20tu1");
+            Select(Get<Grid>(form, "gridUser"), 0, "j20tadm");
+            // An edit dialog that opens is closed at once.
+            Dialog<FrmAddOrModifyUser>(() => Press(form, "toolStripButton2"), dialog => dialog.Close());
+        }
+        Assert.Equal(new[] { "您没有权限修改“系统管理员”的信息!" }, messages);
+    }
+
     /// <summary>The rights manager as the main window opens it, with the grantee and the module ticked.</summary>
     private static void Tick(FrmRightManager form, Func<Node, bool> grantee, decimal moduleId, bool value)
     {

@@ -76,11 +76,10 @@ namespace Business.SystemManagement
                             if (this.gridUser.View.SelectedNodes[0] != null)
                             {
                                 Common.DataStructure.Sys_User.Sys_UserRow rowSelected = (Common.DataStructure.Sys_User.Sys_UserRow)this.gridUser.View.SelectedNodes[0].Tag;
-                                // All three conditions must hold to block the edit: the selected
-                                // account is "admin", its group is SysAdministrator, and the
-                                // current user is not "admin". Any other user row opens for
-                                // editing.
-                                if (rowSelected != null && rowSelected.sUserId == "admin" && rowSelected.sUserGroup == Common.Enumerate.FixGroupEnum.SysAdministrator.ToString() && Common.BizVar.CurrentUserInfo.sUserId != "admin")
+                                // Both conditions must hold to block the edit: the selected
+                                // account's group is SysAdministrator, and the current user's
+                                // group is not. Any other user row opens for editing.
+                                if (rowSelected != null && rowSelected.sUserGroup == Common.Enumerate.FixGroupEnum.SysAdministrator.ToString() && Common.BizVar.CurrentUserInfo.sUserGroup != Common.Enumerate.FixGroupEnum.SysAdministrator.ToString())
                                 {
                                     Brinolor.Common.MsgBox.MsgHelper.WarnMSG("您没有权限修改“系统管理员”的信息!");
                                     return;
