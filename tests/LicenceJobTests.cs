@@ -533,6 +533,21 @@ public class LicenceJobTests : IDisposable
     }
 
     [Fact]
+    public void CheckWithNoFirmTickedKeepsTheDialogOpen()
+    {
+        AddProject(Prog, Named + "审核", "0");
+        Exec("INSERT INTO Biz_ProgBidOrga (nId, nProgId, nOrgaId, bEntered, bPermited) VALUES (" + Orga + ", " + Prog + ", " + Orga + ", 1, 0)");
+        using (FrmOrgaListCheck form = new FrmOrgaListCheck(Prog.ToString()))
+        {
+            form.Show();
+            Click(form, "FrmOrgaListCheck_Load");
+            Click(form, "btnA_Click");
+            Assert.True(form.Visible && !form.IsDisposed);
+        }
+        Assert.Equal(new[] { "请选择核准单位!" }, messages.ToArray());
+    }
+
+    [Fact]
     public void ResultSetsTheWinningFirmAndItsAppraisersThatAcceptanceNeeds()
     {
         AddProject(Prog, Named + "结果", "0");

@@ -64,10 +64,8 @@ namespace Business.Licenece.PingGu
             {
                 sAllowOrgaNames = sAllowOrgaNames.Remove(0, 1);
             }
-            // FrmSave closes the form on success; the Close below also closes it after a failed or
-            // empty save.
+            // FrmSave closes the form on success; after a failed or empty save it stays open.
             FrmSave(sAllowOrgaIds, sAllowOrgaNames);
-            Close();
         }
 
         private void FrmOrgaListCheck_Load(object sender, EventArgs e)
