@@ -487,6 +487,21 @@ public class LicenceJobTests : IDisposable
     }
 
     [Fact]
+    public void SignUpWithNoFirmChosenKeepsTheDialogOpen()
+    {
+        AddProject(Prog, Named + "报名", "0");
+        AddDemand();
+        using (FrmSignup form = new FrmSignup(Prog.ToString(), Prog.ToString()))
+        {
+            form.Show();
+            Get<GridTextBox>(form, "gtxtOrga").Tag = string.Empty;
+            Click(form, "btnA_Click");
+            Assert.True(form.Visible && !form.IsDisposed);
+        }
+        Assert.Equal(new[] { "请选择报名单位!" }, messages.ToArray());
+    }
+
+    [Fact]
     public void QualifyingListShowsTheFirmsOfTheDemandedLevelAndKeepsTheTickedOnes()
     {
         AddProject(Prog, Named + "符合", "0");

@@ -58,7 +58,6 @@ namespace Business.Licenece.PingGu
 			string orgaID=this.gtxtOrga.Tag.ToString();
 			string orgaNames=this.gtxtOrga.Text.Trim();
 			this.FrmSave(orgaID,orgaNames);
-		    this.Close();
 		}
 
 		private void btnC_Click(object sender, System.EventArgs e)
