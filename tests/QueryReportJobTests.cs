@@ -187,6 +187,21 @@ public class QueryReportJobTests : IDisposable
         }
     }
 
+    [Theory]
+    [InlineData("nLevel")]
+    public void LotteryRecordShowsANoticeWithoutALevelOrVoteDate(string empty)
+    {
+        Exec("INSERT INTO Biz_ProgramDemand (nId, nProgId, dDate, dVoteDate, dblPrice, nDemandMonth, nLevel, nPersonNum, sVoteAddress) VALUES "
+                + "(919503, 919503, 20310505, 20310620, 1500, 3, 13, 10, '会议室')",
+            "UPDATE Biz_ProgramDemand SET " + empty + " = NULL WHERE nId = 919503");
+        using (FrmPingGuInfo form = new FrmPingGuInfo("919503", "919503"))
+        {
+            Click(form, "FrmPingGuInfo_Load");
+            Assert.Equal("会议室", Get<TextBox>(form, "txtsVoteAddress").Text);
+            Assert.Equal(empty == "nLevel" ? "" : "一级", Get<ComboBox>(form, "cmbLevel").Text);
+        }
+    }
+
     [Fact]
     public void ExpiryReminderListsTheLatestLicencesEndingWithin45DaysExpiredOnesRed()
     {

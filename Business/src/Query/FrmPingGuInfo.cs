@@ -121,9 +121,9 @@ namespace Business.Query
                 this.ntxtMonth.Text = drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.nDemandMonthColumn.ColumnName].ToString();
                 this.ntxtNum.Text = drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.nPersonNumColumn.ColumnName].ToString();
                 this.ntxtPrice.Text = drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.dblPriceColumn.ColumnName].ToString();
-                // A null nLevel value makes Convert.ToInt32 return 0, so no item is selected
-                // unless a level has id 0.
-                InitCombox(Convert.ToInt32(drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.nLevelColumn.ColumnName]));
+                // A null nLevel value is passed on as 0, so no item is selected unless a level has
+                // id 0.
+                InitCombox(drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.nLevelColumn.ColumnName] == System.DBNull.Value ? 0 : Convert.ToInt32(drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.nLevelColumn.ColumnName]));
                 this.txtsFetchAddress.Text = drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.sFetchAddressColumn.ColumnName].ToString();
                 this.txtsVoteAddress.Text = drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.sVoteAddressColumn.ColumnName].ToString();
                 this.txtsConnectMan.Text = drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.sConnectManColumn.ColumnName].ToString();
