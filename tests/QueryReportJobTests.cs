@@ -189,6 +189,7 @@ public class QueryReportJobTests : IDisposable
 
     [Theory]
     [InlineData("nLevel")]
+    [InlineData("dVoteDate")]
     public void LotteryRecordShowsANoticeWithoutALevelOrVoteDate(string empty)
     {
         Exec("INSERT INTO Biz_ProgramDemand (nId, nProgId, dDate, dVoteDate, dblPrice, nDemandMonth, nLevel, nPersonNum, sVoteAddress) VALUES "

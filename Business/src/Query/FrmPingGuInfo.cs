@@ -130,8 +130,11 @@ namespace Business.Query
                 this.txtsConnectTel.Text = drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.sConnectTelColumn.ColumnName].ToString();
                 this.txtsConnectFax.Text = drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.sConnectFaxColumn.ColumnName].ToString();
                 // The vote date is stored as a number; DateCon.FormatDate2 turns it into text that
-                // Convert.ToDateTime can parse. A null value converts to 0 and is passed on as 0.
-                this.dVoteDate.Value = Convert.ToDateTime(DateCon.FormatDate2(Convert.ToDecimal(drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.dVoteDateColumn.ColumnName])));
+                // Convert.ToDateTime can parse. A null value leaves the picker's date as it is.
+                if (drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.dVoteDateColumn.ColumnName] != System.DBNull.Value)
+                {
+                    this.dVoteDate.Value = Convert.ToDateTime(DateCon.FormatDate2(Convert.ToDecimal(drDemand[_Biz_ProgramDemand._Biz_ProgramDemand.dVoteDateColumn.ColumnName])));
+                }
             }
             else
             {
