@@ -753,6 +753,18 @@ public class LicenceJobTests : IDisposable
     }
 
     [Fact]
+    public void NoticeOfAProjectWithoutContactPersonsFillsTheRestOfItsSlots()
+    {
+        AddProject(Prog, Named + "登报", "5");
+        Exec("UPDATE Biz_Program SET sBaniPersonId = NULL, sEvaluatePersonId = NULL WHERE nProgramId = " + Prog);
+        AddIntake(Main, Prog, 1, "5");
+        AddLicence(Main, Prog, 1, 916, "领导");
+        string notice = Assert.Single(Printed(() => new Business.TempletOperate.W09(Prog.ToString(), Main.ToString()).print()));
+        Assert.Empty(messages);
+        Assert.Contains(Rtf("2026年12月13日至2027年2月13日止"), notice);
+    }
+
+    [Fact]
     public void IssueSignsTheLicenceAndItsConfirmationClosesTheIntake()
     {
         AddProject(Prog, Named + "核发", "5");

@@ -184,21 +184,20 @@ namespace Business.TempletOperate
                 }
                 catch{}
 
-                // Only the first of the '|'-separated person ids is used; this line sits outside
-                // any inner try, so a null id list jumps to the outer catch and stops all later
-                // slots.
-                sqlstr = "SELECT sPersonName  FROM Biz_BaniOrgaPerson WHERE nPersonId = " + ToSqlId(biz_ProgramRow.sBaniPersonId.Split('|')[0]);
+                // Only the first of the '|'-separated person ids is used; a null id list leaves
+                // only its own slot unset.
                 try
                 {
+                    sqlstr = "SELECT sPersonName  FROM Biz_BaniOrgaPerson WHERE nPersonId = " + ToSqlId(biz_ProgramRow.sBaniPersonId.Split('|')[0]);
                     toReplaceStr[13] = conn.QueryScalar(sqlstr);
                 }
                 catch{}
 
 
                 //评估单位联系人姓名
-                sqlstr = "SELECT sPersonName FROM Biz_EvaluateOrgaPerson WHERE nPersonId = " + ToSqlId(biz_ProgramRow.sEvaluatePersonId.Split('|')[0]);
                 try
                 {
+                    sqlstr = "SELECT sPersonName FROM Biz_EvaluateOrgaPerson WHERE nPersonId = " + ToSqlId(biz_ProgramRow.sEvaluatePersonId.Split('|')[0]);
                     toReplaceStr[14] = conn.QueryScalar(sqlstr);
                 }
                 catch{}
