@@ -762,6 +762,9 @@ public class LicenceJobTests : IDisposable
         string notice = Assert.Single(Printed(() => new Business.TempletOperate.W09(Prog.ToString(), Main.ToString()).print()));
         Assert.Empty(messages);
         Assert.Contains(Rtf("2026年12月13日至2027年2月13日止"), notice);
+        string entry = Assert.Single(Printed(() => new Business.TempletOperate.W10(Prog.ToString(), Main.ToString()).print()));
+        Assert.Empty(messages);
+        Assert.Contains(Rtf("示范区房屋征收服务中心"), entry);
     }
 
     [Fact]

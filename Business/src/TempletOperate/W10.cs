@@ -59,8 +59,8 @@ namespace Business.TempletOperate {
         // sBaniPersonId has the form "lead|id,id,...". The part before '|' is the person named
         // alone, and the comma list after it names the others. For example, "5|8,9" puts person 5
         // in slot 5 and persons 8 and 9 in slot 7.
-        sqlstr = "SELECT sPersonName  FROM Biz_BaniOrgaPerson WHERE nPersonId = " + SqlId(this.biz_ProgramRow.sBaniPersonId.Split('|')[0]);
         try {
+          sqlstr = "SELECT sPersonName  FROM Biz_BaniOrgaPerson WHERE nPersonId = " + SqlId(this.biz_ProgramRow.sBaniPersonId.Split('|')[0]);
           toReplaceStr[5] = dbOperator.QueryScalar(sqlstr);
         } catch { }
 
@@ -75,14 +75,16 @@ namespace Business.TempletOperate {
           toReplaceStr[7] = string.Empty;
         } catch { }
 
-        // If there is no '|' in the value, index [1] throws. The outer catch then shows a warning,
-        // and every later slot stays unfilled.
-        for (int i = 0; i < this.biz_ProgramRow.sBaniPersonId.Split('|')[1].Split(',').Length; i++) {
-          sqlstr = "SELECT sPersonName  FROM Biz_BaniOrgaPerson WHERE nPersonId = " + SqlId(this.biz_ProgramRow.sBaniPersonId.Split('|')[1].Split(',')[i]);
-          try {
-            toReplaceStr[7] += " " + dbOperator.QueryScalar(sqlstr);
-          } catch { }
-        }
+        // If the value is null or has no '|', index [1] throws and slot 7 keeps what it has; the
+        // later slots are still filled.
+        try {
+          for (int i = 0; i < this.biz_ProgramRow.sBaniPersonId.Split('|')[1].Split(',').Length; i++) {
+            sqlstr = "SELECT sPersonName  FROM Biz_BaniOrgaPerson WHERE nPersonId = " + SqlId(this.biz_ProgramRow.sBaniPersonId.Split('|')[1].Split(',')[i]);
+            try {
+              toReplaceStr[7] += " " + dbOperator.QueryScalar(sqlstr);
+            } catch { }
+          }
+        } catch { }
 
 
         sqlstr = "select a.sOrgaName from  Biz_EvaluateOrga a ,Biz_Program b where a.nOrgaId = b.nEvaluateOrgaId and b.nProgramId =" + SqlId(ProgId);
@@ -93,8 +95,8 @@ namespace Business.TempletOperate {
 
 
         // sEvaluatePersonId uses the same "lead|id,id,..." form as sBaniPersonId.
-        sqlstr = "SELECT sPersonName FROM Biz_EvaluateOrgaPerson WHERE nPersonId = " + SqlId(this.biz_ProgramRow.sEvaluatePersonId.Split('|')[0]);
         try {
+          sqlstr = "SELECT sPersonName FROM Biz_EvaluateOrgaPerson WHERE nPersonId = " + SqlId(this.biz_ProgramRow.sEvaluatePersonId.Split('|')[0]);
           toReplaceStr[9] = dbOperator.QueryScalar(sqlstr);
         } catch { }
 
@@ -108,12 +110,14 @@ namespace Business.TempletOperate {
           toReplaceStr[11] = string.Empty;
         } catch { }
 
-        for (int i = 0; i < this.biz_ProgramRow.sEvaluatePersonId.Split('|')[1].Split(',').Length; i++) {
-          sqlstr = "SELECT sPersonName FROM Biz_EvaluateOrgaPerson WHERE nPersonId = " + SqlId(this.biz_ProgramRow.sEvaluatePersonId.Split('|')[1].Split(',')[i]);
-          try {
-            toReplaceStr[11] += " " + dbOperator.QueryScalar(sqlstr);
-          } catch { }
-        }
+        try {
+          for (int i = 0; i < this.biz_ProgramRow.sEvaluatePersonId.Split('|')[1].Split(',').Length; i++) {
+            sqlstr = "SELECT sPersonName FROM Biz_EvaluateOrgaPerson WHERE nPersonId = " + SqlId(this.biz_ProgramRow.sEvaluatePersonId.Split('|')[1].Split(',')[i]);
+            try {
+              toReplaceStr[11] += " " + dbOperator.QueryScalar(sqlstr);
+            } catch { }
+          }
+        } catch { }
 
         try {
           toReplaceStr[12] = "示范区房屋征收服务中心";
