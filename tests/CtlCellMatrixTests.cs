@@ -109,5 +109,12 @@ namespace Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void APasteIsToldApartFromAnUnknownClipboardOperation()
+		{
+			Assert.NotEqual(CellMatrixClipboardOperation.Unknown, CellMatrixClipboardOperation.Paste);
+			Assert.Equal("Unknown", CellMatrixClipboardOperation.Unknown.ToString());
+		}
 	}
 }
