@@ -70,6 +70,16 @@ namespace Tests
         }
 
         [Fact]
+        public void SchemaScript_HandsBackTheScriptTheDbManagerAppendsTo()
+        {
+            RecordingDbManager dbManager = new RecordingDbManager();
+
+            DataSet script = GarveVik.WinFormCtl.Windows.Forms.DataAccess.DataSchema.GetSchemaScript(DataAccessSheet.GetDataSet(), dbManager);
+
+            Assert.Same(dbManager.SchemaScript, script);
+        }
+
+        [Fact]
         public void SequenceForADatabaseTypeItCannotCountFailsInsteadOfHandingOutIdOneAgain()
         {
             // An enforced Oracle connection is counted by neither branch, so no IDs are reserved;

@@ -19,6 +19,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 		public static DataSet GetSchemaScript(DataSet dataSetTables, IDbManager dbManager)
 		{
 			DataSet datasetScript			= new SchemaScript();
+			dbManager.SchemaScript			= (SchemaScript)datasetScript;
 			foreach(GarveVik.WinFormCtl.Shared.DataAccess.DataTableBase dataTable in dataSetTables.Tables)
 			{
 				dbManager.AppendTableToSchemaScript(dataTable);
