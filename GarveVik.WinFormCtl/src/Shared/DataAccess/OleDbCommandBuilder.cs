@@ -555,6 +555,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
         }
       }
       updateScript.Append(" WHERE ");
+      int keyConditionsStart = updateScript.Length;
       // Key conditions come first with no leading AND. With no key column, the first non-key
       // condition below begins with " AND " directly after WHERE.
       isFirst = true;
@@ -573,6 +574,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
           updateScript.Append(dataTable.Columns[i].ColumnName + " = @old" + dataTable.Columns[i].ColumnName);
         }
       }
+      string keyConditions = updateScript.ToString(keyConditionsStart, updateScript.Length - keyConditionsStart);
 
       if (updateColumns != null)
       {
@@ -603,8 +605,8 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
       }
 
       isFirst = true;
-      // The trailing SELECT has no WHERE, so it returns the listed columns for every row of the
-      // table.
+      // The trailing SELECT takes the key conditions of the update, so it returns the listed
+      // columns of the updated row only.
       updateScript.Append("; SELECT ");
       if (updateColumns == null)
       {
@@ -646,7 +648,7 @@ namespace GarveVik.WinFormCtl.Shared.DataAccess
           }
         }
       }
-      updateScript.Append(" FROM " + dataTable.TableName);
+      updateScript.Append(" FROM " + dataTable.TableName + " WHERE " + keyConditions);
       return updateScript.ToString();
     }
 
