@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using GarveVik.WinFormCtl.Shared;
@@ -169,6 +170,45 @@ namespace Tests
 
 				grid.Filter = "f[0][0] like 验收";
 				Assert.Equal(1, grid.FilterValidatedNodeCount);
+			}
+		}
+
+		[Fact]
+		public void ARadioButtonWithNoValueIsPaintedWithoutAMessage()
+		{
+			using (Form form = new Form())
+			{
+				Grid grid = new Grid();
+				grid.Dock = DockStyle.Fill;
+				form.Controls.Add(grid);
+				Ctl.ColumnHeader header = new Ctl.ColumnHeader();
+				grid.Header.DynamicColumnHeaders.Add(header);
+				ColumnHeaderField choice = new ColumnHeaderField("选择", 60);
+				choice.DataType = ControlDataType.Boolean;
+				choice.BindedControlType = BindedControlType.GroupedRadioButton;
+				header.Fields.Add(choice);
+				grid.Nodes.Add(grid.NewNode());
+
+				// A message box shown while painting is counted and closed, and the grid hidden so
+				// that it is not painted again.
+				int messages = 0;
+				using (Timer timer = new Timer { Interval = 50 })
+				{
+					timer.Tick += delegate
+					{
+						foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Text == "View.DrawNodeFieldContent").ToArray())
+						{
+							messages++;
+							grid.Visible = false;
+							box.Close();
+						}
+					};
+					timer.Start();
+					form.Show();
+					grid.View.Refresh();
+					Application.DoEvents();
+				}
+				Assert.Equal(0, messages);
 			}
 		}
 

@@ -237,9 +237,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 			}
 			// 绘制Boolean类型的GroupedRadioButton.
 			if (recField.Width > 0 && column.Fields[fieldIndex].BindedControlType == BindedControlType.GroupedRadioButton) {
-				// The radio path casts Value to bool directly. A null value throws
-				// NullReferenceException, which the caller's catch reports.
-				if ((bool)node.Spans[columnIndex][fieldIndex].Value) {
+				// A null value draws the radio button unchecked.
+				if (node.Spans[columnIndex][fieldIndex].Value != null && (bool)node.Spans[columnIndex][fieldIndex].Value) {
 					if (node.Spans[columnIndex][fieldIndex].ReadOnly || node.Spans[columnIndex][fieldIndex].ColumnField.ReadOnly) {
 						DrawRadioButtonChecked(recField, e, false);
 					} else {
