@@ -174,6 +174,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void FilterForFalseOnABooleanColumnKeepsTheFalseRows()
+		{
+			using (Form form = new Form())
+			{
+				Grid grid = NewGrid(form, "新建", "修改", "删除");
+				grid.Nodes[1].Spans[0][1].Value = true;
+
+				grid.Filter = "d[0][1] = false";
+				Assert.Equal(2, grid.FilterValidatedNodeCount);
+			}
+		}
+
+		[Fact]
 		public void ARadioButtonWithNoValueIsPaintedWithoutAMessage()
 		{
 			using (Form form = new Form())

@@ -535,8 +535,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
         }
 
         /// <summary>
-        /// For Bool, a cell equals the value only when both are true. A false cell against false
-        /// does not pass.
+        /// For Bool, a cell equals the value when both are true or both are false.
         /// </summary>
         private bool DoValidateE(string nodeFieldString, GarveVik.WinFormCtl.Shared.ControlDataType dataType)
         {
@@ -552,6 +551,9 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                 case GarveVik.WinFormCtl.Shared.ControlDataType.Bool:
                     if (String.Compare(nodeFieldString, SECTION_COLUMN_VALUE_TRUE, true) == 0 &&
                         String.Compare(valueString, SECTION_COLUMN_VALUE_TRUE, true) == 0)
+                        return true;
+                    else if (String.Compare(nodeFieldString, SECTION_COLUMN_VALUE_FALSE, true) == 0 &&
+                        String.Compare(valueString, SECTION_COLUMN_VALUE_FALSE, true) == 0)
                         return true;
                     else
                         return false;
