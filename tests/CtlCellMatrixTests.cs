@@ -116,5 +116,37 @@ namespace Tests
 			Assert.NotEqual(CellMatrixClipboardOperation.Unknown, CellMatrixClipboardOperation.Paste);
 			Assert.Equal("Unknown", CellMatrixClipboardOperation.Unknown.ToString());
 		}
+
+		[Fact]
+		public void EnterOnTheLastButtonCellRaisesItsClick()
+		{
+			using (Form form = new Form())
+			{
+				SimpleSheet sheet = new SimpleSheet();
+				sheet.Size = new Size(400, 300);
+				sheet.Style = CellMatrixStyle.BindedControlEnabled;
+				form.Controls.Add(sheet);
+				sheet.ColumnHeaderFields.Add(new ColumnHeaderField());
+				sheet.RowHeaderFields.Add(new RowHeaderField());
+				form.Show();
+				Cell button = sheet.NewCell(new CellMatrixRegion(0, 0, 0, 0));
+				button.Type = CellType.Advanced;
+				button.DataBindControlType = CellBindedControlType.Button;
+				sheet.Cells.Add(button);
+				int clicks = 0;
+				sheet.CellButtonClick += delegate { clicks++; };
+
+				// A click on the button raises its click, and so does Enter, though no cell follows it.
+				CellMatrix cellMatrix = Ui.Get<CellMatrix>(sheet, "cellMatrix");
+				MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+				Ui.Call(cellMatrix, "OnMouseDown", args);
+				Ui.Call(cellMatrix, "OnMouseUp", args);
+				Assert.Equal(1, clicks);
+				Ui.Call(cellMatrix, "OnKeyDown", new KeyEventArgs(Keys.Return));
+				Assert.Equal(2, clicks);
+
+				form.Close();
+			}
+		}
 	}
 }

@@ -33,8 +33,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
 
                             DoCellControlReturnKeyDownAndRaiseKeyDownEvent(e);
                         }
-
-                        if (selectedCell.DataBindControlType == CellBindedControlType.CheckBox)
+                        else if (selectedCell.DataBindControlType == CellBindedControlType.CheckBox)
                         {
                             DoCellControlReturnKeyDown(e);
                         }
