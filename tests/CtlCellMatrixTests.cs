@@ -148,5 +148,38 @@ namespace Tests
 				form.Close();
 			}
 		}
+
+		[Fact]
+		public void EnterOnADisabledButtonCellRaisesNoClick()
+		{
+			using (Form form = new Form())
+			{
+				SimpleSheet sheet = new SimpleSheet();
+				sheet.Size = new Size(400, 300);
+				sheet.Style = CellMatrixStyle.BindedControlEnabled;
+				form.Controls.Add(sheet);
+				sheet.ColumnHeaderFields.Add(new ColumnHeaderField());
+				sheet.RowHeaderFields.Add(new RowHeaderField());
+				form.Show();
+				Cell button = sheet.NewCell(new CellMatrixRegion(0, 0, 0, 0));
+				button.Type = CellType.Advanced;
+				button.DataBindControlType = CellBindedControlType.Button;
+				button.Enabled = false;
+				sheet.Cells.Add(button);
+				int clicks = 0;
+				sheet.CellButtonClick += delegate { clicks++; };
+
+				// A click on the disabled button selects it and raises no click; nor does Enter.
+				CellMatrix cellMatrix = Ui.Get<CellMatrix>(sheet, "cellMatrix");
+				MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+				Ui.Call(cellMatrix, "OnMouseDown", args);
+				Ui.Call(cellMatrix, "OnMouseUp", args);
+				Assert.Same(button, cellMatrix.SelectedCell);
+				Ui.Call(cellMatrix, "OnKeyDown", new KeyEventArgs(Keys.Return));
+				Assert.Equal(0, clicks);
+
+				form.Close();
+			}
+		}
 	}
 }

@@ -24,7 +24,7 @@ namespace GarveVik.WinFormCtl.Windows.Forms
                         if (selectedCell.DataBindControlType == CellBindedControlType.Button)
                         {
                             SetCellButtonState(selectedCell, ButtonState.Pushed);
-                            if (CellButtonClick != null)
+                            if (CellButtonClick != null && selectedCell.Enabled == true)
                             {
                                 CellButtonClick(this, System.EventArgs.Empty);
                             }
