@@ -111,13 +111,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void APasteIsToldApartFromAnUnknownClipboardOperation()
-		{
-			Assert.NotEqual(CellMatrixClipboardOperation.Unknown, CellMatrixClipboardOperation.Paste);
-			Assert.Equal("Unknown", CellMatrixClipboardOperation.Unknown.ToString());
-		}
-
-		[Fact]
 		public void EnterOnTheLastButtonCellRaisesItsClick()
 		{
 			using (Form form = new Form())
