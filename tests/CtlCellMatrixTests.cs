@@ -110,8 +110,10 @@ namespace Tests
 			}
 		}
 
-		[Fact]
-		public void EnterOnTheLastButtonCellRaisesItsClick()
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void EnterOnTheLastButtonCellRaisesItsClickOnlyWhenEnabled(bool enabled)
 		{
 			using (Form form = new Form())
 			{
@@ -125,51 +127,21 @@ namespace Tests
 				Cell button = sheet.NewCell(new CellMatrixRegion(0, 0, 0, 0));
 				button.Type = CellType.Advanced;
 				button.DataBindControlType = CellBindedControlType.Button;
+				button.Enabled = enabled;
 				sheet.Cells.Add(button);
 				int clicks = 0;
 				sheet.CellButtonClick += delegate { clicks++; };
 
-				// A click on the button raises its click, and so does Enter, though no cell follows it.
-				CellMatrix cellMatrix = Ui.Get<CellMatrix>(sheet, "cellMatrix");
-				MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
-				Ui.Call(cellMatrix, "OnMouseDown", args);
-				Ui.Call(cellMatrix, "OnMouseUp", args);
-				Assert.Equal(1, clicks);
-				Ui.Call(cellMatrix, "OnKeyDown", new KeyEventArgs(Keys.Return));
-				Assert.Equal(2, clicks);
-
-				form.Close();
-			}
-		}
-
-		[Fact]
-		public void EnterOnADisabledButtonCellRaisesNoClick()
-		{
-			using (Form form = new Form())
-			{
-				SimpleSheet sheet = new SimpleSheet();
-				sheet.Size = new Size(400, 300);
-				sheet.Style = CellMatrixStyle.BindedControlEnabled;
-				form.Controls.Add(sheet);
-				sheet.ColumnHeaderFields.Add(new ColumnHeaderField());
-				sheet.RowHeaderFields.Add(new RowHeaderField());
-				form.Show();
-				Cell button = sheet.NewCell(new CellMatrixRegion(0, 0, 0, 0));
-				button.Type = CellType.Advanced;
-				button.DataBindControlType = CellBindedControlType.Button;
-				button.Enabled = false;
-				sheet.Cells.Add(button);
-				int clicks = 0;
-				sheet.CellButtonClick += delegate { clicks++; };
-
-				// A click on the disabled button selects it and raises no click; nor does Enter.
+				// A click on the button selects it and raises its click when it is enabled; so does
+				// Enter, though no cell follows it.
 				CellMatrix cellMatrix = Ui.Get<CellMatrix>(sheet, "cellMatrix");
 				MouseEventArgs args = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
 				Ui.Call(cellMatrix, "OnMouseDown", args);
 				Ui.Call(cellMatrix, "OnMouseUp", args);
 				Assert.Same(button, cellMatrix.SelectedCell);
+				Assert.Equal(enabled ? 1 : 0, clicks);
 				Ui.Call(cellMatrix, "OnKeyDown", new KeyEventArgs(Keys.Return));
-				Assert.Equal(0, clicks);
+				Assert.Equal(enabled ? 2 : 0, clicks);
 
 				form.Close();
 			}
