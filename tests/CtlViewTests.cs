@@ -191,15 +191,8 @@ namespace Tests
 		{
 			using (Form form = new Form())
 			{
-				Grid grid = new Grid();
-				grid.Dock = DockStyle.Fill;
-				form.Controls.Add(grid);
-				Ctl.ColumnHeader header = new Ctl.ColumnHeader();
-				grid.Header.DynamicColumnHeaders.Add(header);
-				ColumnHeaderField choice = new ColumnHeaderField("选择", 60);
-				choice.DataType = ControlDataType.Boolean;
-				choice.BindedControlType = BindedControlType.GroupedRadioButton;
-				header.Fields.Add(choice);
+				Grid grid = NewGrid(form);
+				grid.Header.DynamicColumnHeaders[0].Fields[1].BindedControlType = BindedControlType.GroupedRadioButton;
 				grid.Nodes.Add(grid.NewNode());
 
 				// A message box shown while painting is counted and closed, and the grid hidden so

@@ -18,8 +18,8 @@ namespace GarveVik.WinFormCtl.Windows.Forms.DataAccess
 		/// <include file='doc\DataSchema.uex' path='docs/doc[@for="DataSchema.GetSchemaScript"]/*' />
 		public static DataSet GetSchemaScript(DataSet dataSetTables, IDbManager dbManager)
 		{
-			DataSet datasetScript			= new SchemaScript();
-			dbManager.SchemaScript			= (SchemaScript)datasetScript;
+			SchemaScript datasetScript		= new SchemaScript();
+			dbManager.SchemaScript			= datasetScript;
 			foreach(GarveVik.WinFormCtl.Shared.DataAccess.DataTableBase dataTable in dataSetTables.Tables)
 			{
 				dbManager.AppendTableToSchemaScript(dataTable);
